@@ -1,0 +1,8 @@
+using Microsoft.Maui.Controls.Xaml;
+
+namespace BelviLix;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class ActionsPopupPage : BindablePopupPage<ActionsViewModel>
+{
+}

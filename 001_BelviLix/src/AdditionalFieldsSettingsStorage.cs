@@ -1,0 +1,115 @@
+using BelviLix.Mobile.Data.Storage;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace BelviLix
+{
+	public class AdditionalFieldsSettingsStorage : IAdditionalFieldsSettingsStorage
+	{
+		private readonly IStorageService StorageService;
+		private const string StorageKey = "newstorageTranscx382actionSrv1c3";
+		private Dictionary<AdditionalFieldsSettingsType, bool> memory;
+		/// <summary>
+		/// Static, so all instances share one lock around the single storage key.
+		/// </summary>
+		private static object LockObject = new object();
+
+		public AdditionalFieldsSettingsStorage(IStorageService storageService)
+		{
+			StorageService = storageService;
+			lock (LockObject)
+			{
+				Dictionary<AdditionalFieldsSettingsType, bool> initialInDisk = StorageService.ReadObject<Dictionary<AdditionalFieldsSettingsType, bool>>(StorageKey);
+				TrySyncDiskDataWithCurrentData(ref initialInDisk);
+				memory = initialInDisk;
+			}
+		}
+
+		private void TrySyncDiskDataWithCurrentData(ref Dictionary<AdditionalFieldsSettingsType, bool> disk)
+		{
+			// Only a missing stored dictionary is replaced: every known field starts off (false)
+			// and the defaults are written back at once, so later reads find them.
+			if (disk == null)
+			{
+				disk = new Dictionary<AdditionalFieldsSettingsType, bool>();
+				disk[AdditionalFieldsSettingsType.Amount] = false;
+				disk[AdditionalFieldsSettingsType.Comment] = false;
+				disk[AdditionalFieldsSettingsType.Model] = false;
+				disk[AdditionalFieldsSettingsType.PO] = false;
+				disk[AdditionalFieldsSettingsType.Serial] = false;
+				disk[AdditionalFieldsSettingsType.State] = false;
+				disk[AdditionalFieldsSettingsType.Tax] = false;
+				disk[AdditionalFieldsSettingsType.FollowUp] = false;
+				disk[AdditionalFieldsSettingsType.StreetNumber] = false;
+				disk[AdditionalFieldsSettingsType.ZipCode] = false;
+				StorageService.PutObject<Dictionary<AdditionalFieldsSettingsType, bool>>(disk, StorageKey);
+			}
+		}
+
+		public async Task<bool> GetValue(AdditionalFieldsSettingsType type)
+		{
+			lock (LockObject)
+			{
+				// Throws KeyNotFoundException for a type missing from the stored dictionary; only
+				// a null read is filled with defaults.
+				return memory[type];
+			}
+		}
+
+		public async Task<bool> SaveValue(AdditionalFieldsSettingsType type, bool newValue)
+		{
+			lock (LockObject)
+			{
+				// Each save re-reads the whole dictionary from storage instead of trusting memory,
+				// then replaces memory with it, so the write is based on what is on disk.
+				Dictionary<AdditionalFieldsSettingsType, bool> disk = StorageService.ReadObject<Dictionary<AdditionalFieldsSettingsType, bool>>(StorageKey);
+				TrySyncDiskDataWithCurrentData(ref disk);
+				memory = disk;
+				// Saving a value equal to the stored one skips the disk write but still returns
+				// true.
+				if (disk[type] == newValue)
+				{
+					return true;
+				}
+				else
+				{
+					disk[type] = newValue;
+					memory = disk;
+					StorageService.PutObject<Dictionary<AdditionalFieldsSettingsType, bool>>(disk, StorageKey);
+				}
+			}
+			return true;
+		}
+	}
+
+	public class SDKAdditionalFieldsSettingsNothingAllowedStorage : IAdditionalFieldsSettingsStorage
+	{
+		Dictionary<AdditionalFieldsSettingsType, bool> _nothingAllowedSettings = new Dictionary<AdditionalFieldsSettingsType, bool>();
+
+		public SDKAdditionalFieldsSettingsNothingAllowedStorage()
+		{
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.Amount] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.Comment] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.Model] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.PO] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.Serial] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.State] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.Tax] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.FollowUp] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.StreetNumber] = false;
+			_nothingAllowedSettings[AdditionalFieldsSettingsType.ZipCode] = false;
+		}
+
+		public Task<bool> GetValue(AdditionalFieldsSettingsType type)
+		{
+			// Unknown types also read as false, so this variant always reports a field as off.
+			return Task.FromResult(_nothingAllowedSettings.TryGetValue(type, out bool value) && value);
+		}
+
+		public Task<bool> SaveValue(AdditionalFieldsSettingsType type, bool newValue)
+		{
+			// Nothing is stored here; false tells the caller the change was not kept.
+			return Task.FromResult(false);
+		}
+	}
+}

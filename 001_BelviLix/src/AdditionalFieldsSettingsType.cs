@@ -1,0 +1,13 @@
+namespace BelviLix
+{
+    /// <summary>
+    /// Keys for optional fields that can each be turned on or off; used as dictionary keys in the
+    /// settings storage.
+    /// </summary>
+    public enum AdditionalFieldsSettingsType
+    {
+        Invoice,
+        Email,
+        PhoneNumber
+    }
+}

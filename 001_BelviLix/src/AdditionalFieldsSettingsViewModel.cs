@@ -1,0 +1,52 @@
+using BelviLix.Domain.Enums;
+using System;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Settings for the optional invoice, email and phone fields.
+    /// </summary>
+    public class AdditionalFieldsSettingsViewModel : BaseViewModel
+    {
+        private readonly IAdditionalFieldsSettingsStorage Storage;
+
+        public AdditionalFieldsSettingsViewModel(IAdditionalFieldsSettingsStorage storage)
+        {
+            Storage = storage;
+        }
+
+        public override string LeftIcon { get; }
+        public override EventHandler LeftIconClick { get; }
+        public override string LeftText { get; }
+
+        /// <summary>
+        /// async void because it is used as an event handler; an exception from the reset cannot be
+        /// awaited by the caller.
+        /// </summary>
+        private async void LeftTextClickHandler(object sender, EventArgs e)
+        {
+            await HardResetApp();
+        }
+        public override EventHandler LeftTextClick => LeftTextClickHandler;
+
+        /// <summary>
+        /// Each setter raises a change notice so the bound toggle redraws when the option object is
+        /// replaced.
+        /// </summary>
+        private BindableTogglableOption _invoiceOptions;
+        public BindableTogglableOption InvoiceOptions
+        {
+            set { _invoiceOptions = value; OnPropertyChanged(nameof(InvoiceOptions)); }
+        }
+        private BindableTogglableOption _emailOptions;
+        public BindableTogglableOption EmailOptions
+        {
+            set { _emailOptions = value; OnPropertyChanged(nameof(EmailOptions)); }
+        }
+        private BindableTogglableOption _phoneOptions;
+        public BindableTogglableOption PhoneOptions
+        {
+            set { _phoneOptions = value; OnPropertyChanged(nameof(PhoneOptions)); }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using BelviLix.Common.Enumeration;
+
+namespace BelviLix;
+
+public partial class AmountTransactionDetailItemDataTemplate : DataTemplate
+{
+    public AmountTransactionDetailItemDataTemplate()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix
+{
+    public class AutoFontSizeLabel : Label
+    {
+        public AutoFontSizeLabel()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Logic comes entirely from the generic base with BatchDetailsViewModel; the attribute ties it
+    /// to its XAML file.
+    /// </summary>
+    [XamlFilePath("Modules/Batch/List/BatchDetailsPopupPage.xaml")]
+    public class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix;
+
+public partial class BlueValueTransactionDetailItemDataTemplate : DataTemplate
+{
+    public BlueValueTransactionDetailItemDataTemplate()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CKActivityIndicator : ActivityIndicator
+    {
+        public CKActivityIndicator()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix;
+
+public partial class CKActivityIndicator : ActivityIndicator
+{
+    public CKActivityIndicator()
+    {
+        InitializeComponent();
+    }
+}

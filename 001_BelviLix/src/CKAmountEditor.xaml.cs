@@ -1,0 +1,36 @@
+namespace BelviLix;
+public class CKAmountEditor : Editor
+{
+    public Color CursorColor
+    {
+        set
+        {
+            var oldControlHandler = Handler;
+
+            Handler = null;
+
+            Handler = oldControlHandler;
+        }
+    }
+
+    public bool? ShowSoftInputOnFocus
+    {
+        get;
+        set
+        {
+            if (ShowSoftInputOnFocus == value)
+            {
+                return;
+            }
+
+            OnPropertyChanging();
+            field = value;
+            OnPropertyChanged();
+        }
+    }
+
+    static CKAmountEditor()
+    {
+
+    }
+}

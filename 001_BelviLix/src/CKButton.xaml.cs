@@ -1,0 +1,5 @@
+namespace BelviLix;
+
+public class CKButton : Button
+{
+}

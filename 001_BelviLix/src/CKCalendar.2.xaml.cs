@@ -1,0 +1,11 @@
+namespace BelviLix;
+
+public partial class CKCalendar : ContentView
+{
+    public CKCalendar()
+    {
+        InitializeComponent();
+
+        PropertyChanged += CKCalendar_PropertyChanged;
+    }
+}

@@ -1,0 +1,5 @@
+using Microsoft.Maui.Controls;
+
+namespace BelviLix;
+
+public class CKDeepLinkShell : CKBaseShell;

@@ -1,0 +1,25 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// The tint colour is only stored in a field; this class applies it nowhere.
+    /// </summary>
+    public class CKImage : Image
+    {
+        private Color _tintColor;
+
+        /// <summary>
+        /// Gets or sets the color of the tint.
+        /// </summary>
+        /// <value>
+        /// The color of the tint.
+        /// </value>
+        public Color TintColor { set { _tintColor = value; } }
+
+        public CKImage() : base()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix;
+
+public partial class CKPieChartLabelTemplate : CKGrid
+{
+	public CKPieChartLabelTemplate()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,9 @@
+namespace BelviLix
+{
+    public class CKScrollView : ScrollView
+    {
+        public CKScrollView()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BelviLix;
+
+using CommunityToolkit.Maui.Views;
+
+public class CKSignaturePad : DrawingView
+{
+	public CKSignaturePad()
+	{
+    }
+
+}

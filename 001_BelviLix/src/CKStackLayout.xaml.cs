@@ -1,0 +1,8 @@
+namespace BelviLix;
+
+public class CKStackLayout : StackLayout
+{
+    public CKStackLayout()
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using BelviLix.Domain.Models;
+
+namespace BelviLix;
+
+public partial class CURecurringScheduleContentView : BindableContentView<AbstractCURecurringScheduleViewModel>
+{
+	public CURecurringScheduleContentView()
+	{
+		InitializeComponent();
+	}
+	public void InitViewModel(AbstractCURecurringScheduleViewModel vm)
+	{
+		Model = vm;
+	}
+
+	public TooltipMessageFrame TooltipMessageFrame
+	{
+		set
+		{
+
+		}
+	}
+}

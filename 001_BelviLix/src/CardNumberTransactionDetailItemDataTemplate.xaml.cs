@@ -1,0 +1,9 @@
+namespace BelviLix;
+
+public partial class CardNumberTransactionDetailItemDataTemplate : DataTemplate
+{
+    public CardNumberTransactionDetailItemDataTemplate()
+    {
+        InitializeComponent();
+    }
+}

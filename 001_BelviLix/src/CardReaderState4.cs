@@ -1,0 +1,15 @@
+namespace BelviLix
+{
+    /// <summary>
+    /// Member names split pairing steps done by the app from search and connect steps done by the
+    /// SDK.
+    /// </summary>
+    public enum CardReaderState4
+    {
+        App_Pairing,
+        App_Pairing_Failure,
+        SDK_SearchingFor,
+        SDK_Connecting,
+        SDK_Connected,
+    }
+}

@@ -1,0 +1,8 @@
+namespace BelviLix;
+
+public class ClickableBorder : Border
+{
+	public ClickableBorder()
+	{
+    }
+}

@@ -1,0 +1,19 @@
+using Microsoft.Maui.Controls;
+namespace BelviLix
+{
+	public class ClickableLabelBindableItem : BaseViewModel
+	{
+		public ClickableLabelBindableItem(string title, Command clickCommand, string rightIcon = null, string leftIcon = null)
+		{
+		}
+
+		protected ClickableLabelBindableItem()
+		{
+		}
+
+		public virtual string Title { get; }
+		public string LeftIconName { get; }
+		public virtual string RightIconName { get; }
+		public virtual Command ClickCommand { get; }
+	}
+}

@@ -1,0 +1,15 @@
+namespace BelviLix
+{
+    public static class Constants
+    {
+        /// <summary>
+        /// Matches one address or a list of addresses, each one optionally followed by a comma.
+        /// </summary>
+        public const string EmailRegex = @"^([a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+(\.[a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*(\.[a-zA-Z]{2,63})[,]?)+$";
+        
+        /// <summary>
+        /// Captures the text between underscores that contains an @ sign.
+        /// </summary>
+        public const string RegexForGetEmailFromKeyId = @"_(.*[@].*?)_";
+    }
+}

@@ -1,0 +1,51 @@
+using BelviLix.Common;
+using BelviLix.Domain;
+using BelviLix.Domain.Handlers;
+using BelviLix.Domain.Models;
+using BelviLix.Domain.Services;
+using BelviLix.Mobile;
+using System.Runtime.CompilerServices;
+
+namespace BelviLix
+{
+    public class CreateRecurringScheduleViewModel : AbstractCURecurringScheduleViewModel
+    {
+        public override bool IsNew
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get => true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override Task HandleSaveRecurringSchedule()
+        {
+            return SaveNewRecurringSchedule();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private async Task SaveNewRecurringSchedule()
+        {
+            Loading = true;
+
+            var recurringSchedule = new RecurringSchedule()
+            {
+                FrequencyType = _frequencyType ?? FrequencyType.Daily,
+                UntilType = _untilType,
+                LastBillDate = _lastBillDate,
+                OccurrenceCount = OccurrenceCount,
+                Amount = Convert.ToDecimal(Amount),
+            };
+
+            var response = await _recurringScheduleService.Create(CustomerID, new() { RecurringSchedule = recurringSchedule, PaymentMethodInfo = PaymentMethodInfo });
+
+            Loading = false;
+
+            await HandleApiResponse(response.ToBaseResponse(),
+                onSuccess: () =>
+                {
+                    return NavigationMessanger.PopModal();
+                }
+            );
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace BelviLix;
+
+public partial class CustomerCheckNewTransactionContentView : INextPreviousElementRegistration
+{
+  public CustomerCheckNewTransactionContentView()
+  {
+    InitializeComponent();
+    
+    accountName.NextPreviousElements = [routingNumber];
+    routingNumber.NextPreviousElements = [accountNumber];
+  }
+}

@@ -1,0 +1,80 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace BelviLix
+{
+    using FocusableTargetType = CustomerNewTransactionPage.FocusableTargetTypeForCustomerTransaction;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CustomerCommonFieldsNewTransaction : BindableContentView<CustomerNewTransactionViewModel>
+    {
+        public CustomerCommonFieldsNewTransaction()
+        {
+            InitializeComponent();
+        }
+
+        public override void SubscribeToViewModel()
+        {
+            base.SubscribeToViewModel();
+        }
+
+        public override void UnsubscribeFromViewModel()
+        {
+            base.UnsubscribeFromViewModel();
+        }
+        public KeyboardScroller CreateKeyboardScroller(KeyboardScroller keyboardScroller)
+        {
+            // Only iOS gets the email field registered for keyboard scrolling; on other platforms
+            // the scroller is returned unchanged, so the field is not scrolled into view by it.
+            if (Device.RuntimePlatform == Device.iOS)
+            {
+                keyboardScroller.Register(receiptAddressContainer, () => receiptAddress.IsFocused);
+            }
+
+            return keyboardScroller;
+        }
+        /// <summary>
+        /// Maps a focus target to this view's control; only RecipientEmail is handled here, every
+        /// other target returns null.
+        /// </summary>
+        public IFocusableTarget MapFrom(FocusableTargetType type)
+        {
+            switch (type)
+            {
+                case FocusableTargetType.RecipientEmail:
+                    return receiptAddress;
+            }
+
+            return null;
+        }
+
+
+        /// <summary>
+        /// Compares by reference, so only the receiptAddress instance itself maps back to
+        /// RecipientEmail.
+        /// </summary>
+        public FocusableTargetType? ReverseMapFrom(VisualElement el)
+        {
+            if (ReferenceEquals(el, receiptAddress))
+            {
+                return FocusableTargetType.RecipientEmail;
+            }
+
+            return null;
+        }
+
+
+        /// <summary>
+        /// Keep this switch in step with MapFrom and ReverseMapFrom.
+        /// </summary>
+        public VisualElement MapElementFrom(FocusableTargetType target)
+        {
+            switch (target)
+            {
+                case FocusableTargetType.RecipientEmail:
+                    return receiptAddress;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using BelviLix.Mobile.Domain.Entity;
+
+namespace BelviLix
+{
+    public class CustomerDetailsPayload(CustomerDetailsTabType typesForReload)
+    {
+        public CustomerDetailsTabType TypesForReload { get; } = typesForReload;
+    }
+}

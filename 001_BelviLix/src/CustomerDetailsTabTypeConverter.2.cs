@@ -1,0 +1,14 @@
+using Microsoft.Maui.Controls;
+
+namespace BelviLix;
+
+public partial class CustomerDetailsTabTypeConverter : BindableObject, IValueConverter
+{
+	public CustomerDetailsTabType CurrentState
+	{
+		set
+		{
+
+		}
+	}
+}

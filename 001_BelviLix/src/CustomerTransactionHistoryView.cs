@@ -1,0 +1,15 @@
+using BelviLix.Domain.Models;
+using BelviLix.Domain.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix {
+    [XamlFilePath("Modules/Customers/Details/CustomerTransactionHistoryView.xaml")]
+    public partial class CustomerTransactionHistoryView: BindableContentView<CustomerTransactionHistoryViewModel> {
+        
+        public CustomerTransactionHistoryView(CustomerTransactionHistoryViewModel vm): 
+                base(vm) {
+            this.InitializeComponent();
+        }
+    }
+}

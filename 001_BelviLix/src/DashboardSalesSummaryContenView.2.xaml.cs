@@ -1,0 +1,16 @@
+using Autofac;
+using System.Reactive.Disposables;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using BelviLix.Interfaces;
+using Xamarin.Essentials;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Content view shell bound to DashboardSalesSummaryViewModel.
+    /// </summary>
+    public class DashboardSalesSummaryContenView : BindableContentView<DashboardSalesSummaryViewModel>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace BelviLix;
+
+public class DeepLinkError
+{
+    public string Message { get; private set; }
+
+    public DeepLinkError(string message)
+    {
+        Message = message;
+
+    }
+}

@@ -1,0 +1,14 @@
+using Autofac;
+
+namespace BelviLix;
+
+public class DeepLinkErrorModule : BaseModule
+{
+
+    public override string ScopeTag => ModuleScopes.DeepLinkError;
+
+    protected override void Load(ContainerBuilder builder)
+    {
+        
+    }
+}

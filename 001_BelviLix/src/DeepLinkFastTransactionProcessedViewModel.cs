@@ -1,0 +1,43 @@
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using System;
+using BelviLix.Common;
+
+namespace BelviLix
+{
+    public class DeepLinkFastTransactionProcessedViewModel : TransactionProcessedViewModel
+    {
+        Uri redirectUri;
+        public override bool IsBrandIconClickEnabled { get{ return false; } }
+        public Uri RedirectUri { set { redirectUri = value; } }
+
+        async Task FetchTransactionAsync()
+        {
+            // Pre-processing runs before the fetch, which then uses the same current endpoint
+            // settings.
+            await base.bT.NetCore_DoTransactionPreProcessing(base.aX.CurrentEndpointSettings);
+            // The redirect target comes from RedirectUri, so it has to be set before this runs.
+            await base.bT.NetCore_DoFastDeepLinkTransactionFetch(redirectUri, base.aX.CurrentEndpointSettings);
+            base.HM.DoNullMaybe();
+        }
+
+        async Task RefetchTransactionAsync()
+        {
+            await base.bT.NetCore_DoTransactionPreProcessing(base.aX.CurrentEndpointSettings);
+            await base.bT.NetCore_DoFastDeepLinkTransactionFetch(redirectUri, base.aX.CurrentEndpointSettings);
+            base.HM.DoNullMaybe();
+        }
+
+        /// <summary>
+        /// This variant takes its endpoint settings from the deep-link host activity resolved
+        /// through ub rather than from the current endpoint settings.
+        /// </summary>
+        async Task FetchTransactionFromHostAsync()
+        {
+            await base.bT.NetCore_DoTransactionPreProcessing(base.aX.CurrentEndpointSettings);
+            // Get is used directly on the result, so the activity must already be registered.
+            IDroid_DeepLinkHostActivity maybe = base.ub.Get<IDroid_DeepLinkHostActivity>();
+            await base.bT.NetCore_DoFastDeepLinkTransactionFetch(redirectUri, maybe.DeepLinkFastHost._customEndpointSettings());
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Autofac;
+
+namespace BelviLix;
+
+public class DeepLinkLogoModule : BaseModule
+{
+
+    public override string ScopeTag => ModuleScopes.DeepLinkLogo;
+
+    protected override void Load(ContainerBuilder builder)
+    {
+        
+    }
+}

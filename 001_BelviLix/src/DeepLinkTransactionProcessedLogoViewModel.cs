@@ -1,0 +1,7 @@
+namespace BelviLix;
+public class DeepLinkTransactionProcessedLogoViewModel : StubViewModel
+{
+
+
+
+}

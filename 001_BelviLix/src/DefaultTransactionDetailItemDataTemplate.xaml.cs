@@ -1,0 +1,9 @@
+namespace BelviLix;
+
+public partial class DefaultTransactionDetailItemDataTemplate : DataTemplate
+{
+    public DefaultTransactionDetailItemDataTemplate()
+    {
+        InitializeComponent();
+    }
+}

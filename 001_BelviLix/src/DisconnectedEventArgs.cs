@@ -1,0 +1,14 @@
+using System;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Marks a reader disconnect; it carries no payload.
+    /// </summary>
+    public class DisconnectedEventArgs : EventArgs
+    {
+        public DisconnectedEventArgs()
+        {
+        }
+    }
+}

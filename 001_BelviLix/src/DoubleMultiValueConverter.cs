@@ -1,0 +1,11 @@
+using Microsoft.Maui.Controls;
+
+namespace BelviLix
+{
+	public partial class DoubleMultiValueConverter : IMultiValueConverter
+	{
+		public DoubleMultiValueConverter()
+		{
+		}
+	}
+}

@@ -1,0 +1,96 @@
+using BelviLix.Domain.Models.PaymentEngine;
+using System.Linq;
+using System.Net;
+using Domain.Models.PaymentEngine.GlobalPayments;
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+	public class EditDeviceViewModel : NewDeviceViewModel
+	{
+        public override bool IsNewDevice { get; } = false;
+
+        /// <summary>
+        /// Two paths: when live, the reader must be reachable and issue a token before storage is
+        /// updated; otherwise DeviceManager.UpdateDevice is used with forLiveMode false.
+        /// </summary>
+        internal async override void HandleSave()
+        {
+            try
+            {
+                if (await this.IsEcrLive)
+                {
+                    StartSaving();
+                    var od = BindingDevice;
+
+                    // Any port typed into the address is stripped; the Port property supplies the
+                    // port.
+                    var ipAddr = Common.RemovePort(IPAddress);
+
+                    od.IPAddress = ipAddr;
+                    od.Port = Port.ToString();
+
+                    var isOnline = await DeviceManager.CheckIfDeviceIsOnline(od);
+                    if (isOnline)
+                    {
+                        // Looked up by the edited device's Name; with no match the edit is
+                        // rejected before a token is requested.
+                        var existingDevice = existingDevices.FirstOrDefault(d => d.Name == od.Name);
+                        if (existingDevice == null)
+                            throw new PEDeviceException("Invalid Device");
+
+                        var (tokenSuccess, result) = await DeviceTokenService.Obtain(od);
+                        if (tokenSuccess)
+                        {
+                            // The shared list is changed only after storage accepts the update.
+                            if (await ipDeviceStorageService.UpdateIPDevice(od))
+                            {
+                                existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
+                                // When the form's Name differs, the old entry is removed from the
+                                // list and from storage so no stale entry remains.
+                                if (existingDevice.Name != Name)
+                                {
+                                    existingDevices.RemoveFirst(d => d.Name == existingDevice.Name);
+                                    existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
+                                    await ipDeviceStorageService.RemoveIPDevice(existingDevice.Name);
+                                }
+                                InvokeRefreshDelegate(DeviceOperation.edit);
+                                await Navigation.PopToRootAsync();
+                            }
+                            else
+                            {
+                                throw new PEDeviceException("Unable to update existing device");
+                            }
+                        }
+                        else
+                        {
+                            throw new PEDeviceException(result);
+                        }
+
+                    }
+                    else
+                    {
+                        throw new PEDeviceException("Failed to connect with provided settings");
+                    }
+                }
+                else
+                {
+                    var success = await DeviceManager.UpdateDevice(Device, ecrId, forLiveMode: false);
+                    if (success)
+                    {
+                        InvokeRefreshDelegate(DeviceOperation.edit);
+                        await Navigation.PopAsync();
+                        return;
+                    }
+
+                    throw new PEDeviceException("Unable to update device");
+                }
+
+            }
+            finally
+            {
+                StopSaving();
+            }
+        }
+	}
+}

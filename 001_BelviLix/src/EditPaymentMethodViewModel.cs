@@ -1,0 +1,100 @@
+using Autofac;
+using BelviLix.Common;
+using BelviLix.Domain;
+using BelviLix.Domain.Services;
+using BelviLix.Mobile.Domain.Services;
+using BelviLix.Mobile.Common;
+using CommunityToolkit.Maui.Converters;
+using System.Linq.Expressions;
+namespace BelviLix;
+
+public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
+{
+    private PaymentMethod ExistingPaymentMethod;
+    private CustomerDetailsPermissionElements customerDetailsPermission;
+
+    private async void TryDeletePaymentMethod(object sender, EventArgs e)
+    {
+
+
+         var result =  await DisplayAlertService.DisplayAlert("Delete", "Are you sure you want to delete this PaymentMethod?");
+
+        if (!result) return;
+        DisplayAlertService.DisplayLoading();
+        var r = await CustomerService.DeletePaymentMethod(new DeletePaymentMethodRequest()
+        {
+            PaymentMethodID = ExistingPaymentMethod!.PaymentMethodID,
+
+        });
+        DisplayAlertService.HideLoading();
+        if (!r.IsSuccess() || r.ResponseObject == null)
+        {
+            await HandleServiceError(r);
+            return;
+        }
+        await Navigation.PopAsync();
+        var isDeletingLastPM = Data.Count == 1;
+        if(isDeletingLastPM == false || CustomerDetailsPermissionSettings.GetArchived() is false)
+            SendCustomerPaymentMethodDeletedMessage(r.ResponseObject!);
+        else
+            SendCustomerDeleteMessage(r.ResponseObject!);
+    }
+    private void FillPropertiesFromExistingPaymentMethod()
+    {
+        FirstName = ExistingPaymentMethod!.CustomerFirstName;
+        MiddleInitial = ExistingPaymentMethod!.CustomerMiddleInitital;
+        LastName = ExistingPaymentMethod!.CustomerLastName;
+        PhoneNumber = ExistingPaymentMethod!.CustomerPhone;
+        Email = ExistingPaymentMethod!.CustomerEmail;
+        CompanyName = ExistingPaymentMethod!.CompanyName;
+        AvsStreet = ExistingPaymentMethod!.AvsStreet;
+        AvsZip = ExistingPaymentMethod!.AvsZip;
+        AccUpdaterEnabled = ExistingPaymentMethod!.AccUpdaterEnabled;
+
+    }
+    async Task<ServiceResult<BaseResponse?>?> sendUpdateRequest() {
+
+        var validationSucceed = Validate();
+        if (validationSucceed)
+        {
+            var paymentMethodForUpdate = ModelFromProperties();
+
+            var result = await CustomerService.UpdatePaymentMethod(paymentMethodForUpdate);
+            return result;
+
+        }
+        return null;
+
+    }
+
+    public override bool IsNew => false;
+
+    public override string RightIcon
+    {
+        get
+        {
+            if (customerDetailsPermission.PaymentMethodsRemove)
+            {
+                return null;
+            }
+            var res = base.RightIcon;
+            if (String.IsNullOrEmpty(res))
+            {
+                return "mi_trash_24";
+            }
+            return null;
+        }
+    }
+
+    public override EventHandler RightItemClick
+    {
+        get
+        {
+            if (String.IsNullOrEmpty(RightIcon) is false)
+            {
+                return TryDeletePaymentMethod;
+            }
+            return base.RightItemClick;
+        }
+    }
+}

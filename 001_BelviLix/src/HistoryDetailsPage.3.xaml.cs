@@ -1,0 +1,5 @@
+namespace BelviLix;
+
+public partial class HistoryDetailsPage : BindableNavigablePage<HistoryDetailsViewModel>
+{
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Implemented by screens that host a bubble strip and hand its view model to the child view.
+    /// </summary>
+    public interface IBaseFilterBubblesViewModelParent
+    {
+        IBaseFilterBubblesViewModel ProvidedBubblesViewModel { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelviLix
+{
+    /// <summary>
+    /// Hooks up the card reader events used during firmware updates.
+    /// </summary>
+    public interface ICardReaderFirmwareManager
+    {
+        void SetupCardReaderEvents();
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    public interface IEntryScreenUser
+    {
+        void UseLoginScreen();
+        /// <summary>
+        /// When usePageAsIs is true, the page is used without further wrapping.
+        /// </summary>
+        void UseRootScreen(Page pageToUse, bool usePageAsIs = false);
+    }
+}

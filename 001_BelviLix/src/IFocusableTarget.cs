@@ -1,0 +1,15 @@
+using System;
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+	/// <summary>
+	/// Lets form fields be focused in code.
+	/// </summary>
+	public interface IFocusableTarget
+	{
+		void InvokeFocus();
+
+		event EventHandler<FocusEventArgs> OnFocus;
+	}
+}

@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+
+using BelviLix.Common;
+using Autofac;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Converter class with only an empty constructor shown here.
+    /// </summary>
+    public class IsState : IValueConverter
+    {
+        public IsState()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// A converter that performs a logical AND between all the arguments provided.
+    /// </summary>
+    public class LogicalAndMultiValueConverter : IMultiValueConverter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MandatoryMFAPopupMessage : BindablePopupPage<SetupMFAViewModel>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+namespace BelviLix.Modules._Shared._test
+{
+	using Xamarin.Forms;
+
+	public partial class testTransactions : BindablePage
+	{
+		public testTransactions()
+		{
+			this.InitializeComponent();
+		}
+
+		/// <summary>
+		/// Base not called, so keyboard height and open state are ignored.
+		/// </summary>
+		protected override void InternalOnKeyboardEvent(double keyboardHeight, bool keyboardOpen)
+		{
+		}
+	}
+}

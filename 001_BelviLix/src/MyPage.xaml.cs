@@ -1,0 +1,74 @@
+namespace BelviLix
+{
+    using Autofac;
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MyPage : BindableNavigablePage<StubViewModel>
+    {
+        private void LoadSettings(object sender, System.EventArgs e)
+        {
+            ResponseInfoToText(Helpers.SettingsManager.Instance.CurrentDeviceInfo);
+        }
+
+        private void OpenAdvancedOptions(object sender, System.EventArgs e)
+        {
+            NavigationService.PresentModallyAsync<OptionsView>(new OptionsViewModel());
+        }
+
+        private void OpenNewTransaction(object sender, System.EventArgs e)
+        {
+            var hi = new NewTransactionViewModel();
+
+            NavigationService.PresentModallyAsync<NewTransactionPage>(hi);
+        }
+
+        private void OpenNewTransactionCustomer(object sender, System.EventArgs e)
+        {
+            // Resolved through the container so its dependencies are injected, unlike the directly
+            // constructed view models above.
+            var viewModel = Container.Resolve<AddCustomerViewModel>();
+            NavigationService.PresentModallyAsync<AddCustomerPage>(viewModel);
+        }
+
+        private void OpenNewFollowUpTransaction(object sender, System.EventArgs e)
+        {
+            var viewModel = Container.Resolve<FollowUpViewModel>();
+            NavigationService.PresentModallyAsync<FollowUpTransPage>(viewModel);
+        }
+
+        private void OpenDeviceConfiguration(object sender, System.EventArgs e)
+        {
+            var s = new BelviLix.DeviceInfoModel();
+
+            // The freshly created model is replaced at once; the configuration page gets the
+            // settings manager's current device info.
+            s = BelviLix.Helpers.SettingsManager.Instance.CurrentDeviceInfo;
+            var viewModel = new DeviceConfigurationViewModel(s);
+            NavigationService.PresentModallyAsync<DeviceConfigurationPage>(viewModel);
+        }
+
+        private void Button_Clicked(object sender, System.EventArgs e)
+        {
+            // This variant supplies a back action that navigates back on the main thread, which
+            // the plain new-transaction entry does not.
+            NavigationService.PresentModallyAsync<NewTransactionPage>(
+                new NewTransactionViewModel { BackFunctionality = () => Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateBackAsync()) });
+        }
+
+        private void ResetLegacyBehaviourEnableBluetoothAndMakeDefaultIfSwiped(object sender, System.EventArgs e)
+        {
+            // Stores the Android platform name as the old start-up device preference, then
+            // refreshes the shown device info so the change is visible.
+            Xamarin.Essentials.Preferences.Set(PrefConstants.OldStartUpDevice, Xamarin.Essentials.DevicePlatform.Android.ToString());
+            ResponseInfoToText(Helpers.SettingsManager.Instance.CurrentDeviceInfo);
+        }
+
+        private void OpenPESwipe(object sender, System.EventArgs e)
+        {
+            // Presented without a view model argument, unlike the other entries on this page.
+            NavigationService.PresentModallyAsync<PESwipe>();
+        }
+    }
+}

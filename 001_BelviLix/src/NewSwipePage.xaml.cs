@@ -1,0 +1,6 @@
+namespace BelviLix
+{
+	public partial class NewSwipePage : BindableNavigablePage<AbstractVP3300ViewModel>
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using BelviLix;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlFilePath("Controls/NoInternetControl/NoInternetConnectionControlTemplate.xaml")]
+    public partial class NoInternetConnectionControlTemplate : ControlTemplate
+    {
+        /// <summary>
+        /// Builds the template from its paired XAML file.
+        /// </summary>
+        public NoInternetConnectionControlTemplate()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    public partial class NotificationPage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Opens settings asynchronously.
+    /// </summary>
+    public delegate Task OpenSettingsDelegate();
+}

@@ -1,0 +1,81 @@
+namespace BelviLix;
+
+public class OptionsFilterViewModel : SLOptionsViewModel
+{
+    #region PRIVATE FIELDS
+    private readonly FilterType _type;
+    #endregion
+
+    private FilterType FilterType => _type;
+
+    #region PRIVATE FUNCTIONS
+    private async Task ApplyClick()
+    {
+        var filterResult = new FilterResultMessageModel
+        {
+            hasError = false,
+            filterType = FilterType
+        };
+        var appliedFilters = Options.Where(x => x.IsSelected);
+        foreach (var item in appliedFilters)
+        {
+            if (item.IsSelected && item.CheckerType == CheckerType.Date)
+            {
+                var dateFilter = new DateFilter(HistoryDate.CustomDate, DateTime.UtcNow.Date, DateTime.UtcNow.Date);
+                if (item.Value is HistoryDate date)
+                {
+                    dateFilter = new DateFilter(date);
+                }
+                else if (item.Value is CustomDateTimeFilterResult customDate)
+                {
+                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.BeginDate.Date, customDate.EndDate.Date);
+                }
+
+                filterResult.historyDateFilterResult = dateFilter;
+                break;
+            }
+            else
+            {
+                filterResult.filterValue = (string)item.Value;
+                break;
+            }
+        }
+
+        if (FilterType == FilterType.HistoryDateFilter && appliedFilters.Any())
+        {
+            var dateFilter = new DateFilter(HistoryDate.CustomDate, DateTime.UtcNow.Date, DateTime.UtcNow.Date);
+            var historyDate = appliedFilters.ToList().First().Value as HistoryDate?;
+            if (historyDate is null)
+            {
+                if (appliedFilters.ToList().First().Value is CustomDateTimeFilterResult customDate)
+                {
+                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.BeginDate.Date, customDate.EndDate.Date);
+                }
+            }
+            else
+            {
+                dateFilter = new DateFilter(historyDate.Value);
+            }
+
+            filterResult.historyDateFilterResult = dateFilter;
+        }
+
+        if (!appliedFilters.Any())
+        {
+            switch (FilterType)
+            {
+                case FilterType.HistoryDateFilter:
+                    filterResult.historyDateFilterResult = new DateFilter(HistoryDate.Today);
+                    break;
+                default:
+                    filterResult.filterValue = null;
+                    break;
+            }
+        }
+
+        await SecureStorage.SetAsync(FilterType.ToString(), filterResult.filterValue ?? filterResult.historyDateFilterResult?.DateType.ToString());
+        WeakReferenceMessenger.Default.Send(filterResult);
+        await Shell.Current.GoToAsync("..");
+    }
+    #endregion
+}

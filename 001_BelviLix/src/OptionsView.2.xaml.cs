@@ -1,0 +1,8 @@
+namespace BelviLix
+{
+    using Xamarin.Forms.Xaml;
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OptionsView : BindablePopupPage<OptionsViewModel>
+    { }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix
+{
+	public partial class PESwipeNewTransactionPage : BindableNavigablePage<AppPESwipeViewModel>
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+
+namespace BelviLix;
+
+public partial class PopupSuccessView : ContentView
+{
+    public static readonly BindableProperty MessageProperty = BindableProperty.Create(nameof(Message), typeof(string), typeof(PopupSuccessView), propertyChanged: (bindable, oldval, newval) => ((PopupSuccessView)bindable)._successText.Text = (string)newval);
+    public string Message
+    {
+        set => SetValue(MessageProperty, value);
+    }
+    public static readonly BindableProperty CloseCommandProperty = BindableProperty.Create(nameof(CloseCommand), typeof(Command), typeof(PopupSuccessView));
+    public Command CloseCommand { set => SetValue(CloseCommandProperty, value); }
+
+    public PopupSuccessView()
+    {
+        Loaded += (s, e) =>
+        {
+            Content.AnchorX = Content.AnchorY = 0.5;
+            Content.Scale = 0;
+            Content.FadeTo(1, 200);
+            Content.ScaleTo(1, 200, Easing.SpringOut);
+        };
+
+        InitializeComponent();
+    }
+}

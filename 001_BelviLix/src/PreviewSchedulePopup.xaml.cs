@@ -1,0 +1,15 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    public partial class PreviewSchedulePopup : BindablePopupPage<PreviewScheduleViewModel>
+    {
+        /// <summary>
+        /// Popup bound to PreviewScheduleViewModel.
+        /// </summary>
+        public PreviewSchedulePopup()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    public partial class RecurringScheduleDeletePopup : BindablePopupPage<RecurringScheduleDeleteViewModel>
+    {
+    }
+}

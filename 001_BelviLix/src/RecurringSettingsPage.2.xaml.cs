@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RecurringSettingsPage : BindableNavigablePage<RecurringSettingsViewModel>, IKeyboardHandler
+    {
+
+    }
+}

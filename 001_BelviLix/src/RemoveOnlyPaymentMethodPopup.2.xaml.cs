@@ -1,0 +1,12 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Popup shell; all behaviour comes from RemoveOnlyPaymentMethodPopupViewModel through the base
+    /// class.
+    /// </summary>
+    public class RemoveOnlyPaymentMethodPopup : BindablePopupPage<RemoveOnlyPaymentMethodViewModel>
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace BelviLix;
+
+public partial class SDKAdvancedOptionsPage : BindableNavigablePage<AdvancedOptionsViewModel>
+{}

@@ -1,0 +1,84 @@
+using CommunityToolkit.Maui.Converters;
+using Microsoft.Maui.Layouts;
+using BelviLix.Mobile.Domain.Enums;
+
+namespace BelviLix;
+
+public partial class SLOptionsViewModel : BaseViewModel
+{
+    public string Title { get; }
+    public ActionAsync<object> CustomApplySelection { protected get; set; }
+
+    protected bool IsMultiSelectionEnabled;
+    bool debounceSelection = false;
+
+    ObservableCollectionFast<OptionsBindableItem> _itemsSource;
+    public ObservableCollectionFast<OptionsBindableItem> ItemsSource => _itemsSource;
+
+    protected SLOptionsViewModel(string title, Dictionary<object, string> items, object[] defaultSelectedItems = null,
+        bool isMultiSelector = false)
+    {
+
+    }
+
+
+    Command _closePopupCommand;
+    public Command ClosePopupCommand => _closePopupCommand ??= new Command(async () => await PopupNavigation.Instance.PopAllAsync());
+
+    Command<OptionsBindableItem> _itemClickCommand;
+    public Command<OptionsBindableItem> ItemClickCommand => _itemClickCommand ??= new Command<OptionsBindableItem>(async i =>
+    {
+        try
+        {
+            if (debounceSelection)
+                return;
+
+            debounceSelection = true;
+
+            if (!IsMultiSelectionEnabled)
+            {
+                foreach (var ii in ItemsSource)
+                    ii.IsSelected = ii == i;
+
+                await ApplySelection();
+                return;
+            }
+
+            i.IsSelected = !i.IsSelected;
+        }
+        finally
+        {
+            debounceSelection = false;
+        }
+
+    });
+
+    Command _applyCommand;
+    public Command ApplyCommand => _applyCommand ??= new Command(async () =>
+    {
+        await ApplySelection();
+    });
+
+    private async Task ApplySelection()
+    {
+        if (IsBusy)
+            return;
+
+        try
+        {
+            IsBusy = true;
+
+            if (CustomApplySelection != null)
+                await CustomApplySelection(GetSelectedItems());
+        }
+        catch (Exception ex)
+        {
+            CommonControls.ExceptionHandler(ex, "SLOptionsViewModel.ApplySelection");
+        }
+        finally
+        {
+            IsBusy = false;
+        }
+    }
+
+}

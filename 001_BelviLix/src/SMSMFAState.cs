@@ -1,0 +1,12 @@
+namespace BelviLix
+{
+    /// <summary>
+    /// Steps of verifying a phone number for SMS sign-in codes.
+    /// </summary>
+    public enum SMSMFAState
+    {
+        VerifyPhoneNumber,
+        ConfirmCode,
+        VerifiedPhoneNumber
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Selects a device asynchronously.
+    /// </summary>
+    public delegate Task SelectDeviceDelegate<TDevice>(TDevice device);
+}

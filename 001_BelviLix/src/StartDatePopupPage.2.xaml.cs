@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    public partial class StartDatePopupPage : BindablePopupPage<StartDatePopupViewModel>
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Converts a string's length to a double; DoubleValue holds the number used in the conversion.
+    /// </summary>
+    public class StringLenghtToDouble : IValueConverter
+    {
+        private double _doubleValue;
+
+        public double DoubleValue { set => _doubleValue = value; }
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    public partial class StringToBooleanConverter : BindableObject, IValueConverter
+    {
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SuccessfullyRefundedPage : BindablePopupPage<SuccessfullyRefundedViewModel>
+{
+}

@@ -1,0 +1,9 @@
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    public partial class TransactionProcessedPopup
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Popup shell bound to TransactionResultPopupViewModel.
+    /// </summary>
+    public class TransactionResultPopup : BindablePopupPage<TransactionResultPopupViewModel>
+    {
+    }
+}

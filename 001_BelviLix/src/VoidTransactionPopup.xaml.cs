@@ -1,0 +1,16 @@
+using BelviLix.Domain;
+using BelviLix.Domain.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlFilePath("Modules/TransactionHistory/Details/VoidTransactionPopup.xaml")]
+    public partial class VoidTransactionPopup : BindablePopupPage<VoidPopupViewModel>
+    {
+        public VoidTransactionPopup(VoidPopupViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BelviLix.Common;
+
+public class Amount
+{
+    public Amount(double amount)
+    {
+        Value = amount;
+    }
+
+    public double Value { get; }
+}

@@ -1,0 +1,8 @@
+namespace BelviLix.Common;
+
+using System.Text.Json.Serialization;
+
+public class BaseKeyCreateRequestDto : BaseKeyManagementRequestDto
+{
+	public string BusinessName { get; set; }
+}

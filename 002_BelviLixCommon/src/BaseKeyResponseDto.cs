@@ -1,0 +1,8 @@
+namespace BelviLix.Common;
+
+using System.Text.Json.Serialization;
+
+public class BaseKeyResponseDto<T> : BaseResponse
+{
+	public T Data { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace BelviLix.Common;
+
+public class BaseMerchantRequestDto
+{
+    public readonly string SoftwareName;
+    public readonly string SoftwareVersion;
+}

@@ -1,0 +1,7 @@
+namespace BelviLix.Domain.Models
+{
+    public class PETransaction : TransactionBase
+    {
+        public PETransaction() { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelviLix
+{
+    using Common;
+    public enum TransactionMethodType
+    {
+        TapToPhone,
+        BluetoothDevice,
+        IPDevice,
+    }
+}

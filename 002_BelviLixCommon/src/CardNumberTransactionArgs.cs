@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class CardNumberTransactionArgs : TransactionBaseArgs, ICardNumberTransactionArgs
+{
+    public string? CardNumber { get; set; }
+}

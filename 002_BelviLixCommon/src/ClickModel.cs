@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class ClickModel : MetricBaseAbstractModel, INeedSourceGeneratorWithSTJ
+{
+    public override string Type => "Click";
+}

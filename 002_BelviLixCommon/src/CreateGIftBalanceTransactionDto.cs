@@ -1,0 +1,13 @@
+using System.Diagnostics;
+namespace BelviLix.Common;
+
+public class CreateGIftBalanceTransactionDto : CreateTransactionDto
+{
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string remainingBalance;
+    
+    public string xRemainingBalance
+    {
+        set => remainingBalance = value;
+    }
+}

@@ -1,0 +1,7 @@
+namespace BelviLix.Common;
+
+using System.Text.Json.Serialization;
+
+public class CreateUserResponse : BaseCreateKeyResponse
+{
+}

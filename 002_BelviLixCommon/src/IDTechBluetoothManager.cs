@@ -1,0 +1,58 @@
+using System;
+using BelviLix.Common.ProxyType;
+using PaymentEngine.Data.Helpers;
+using PaymentEngine.Enums;
+using PaymentEngine.Interfaces;
+using PaymentEngine.Types.CardTech.CardReader;
+using xCore.Helpers;
+using xCore.Interfaces;
+using xCore.Interfaces.Payment.Factory;
+using xCore.Interfaces.Services;
+
+namespace BelviLix.Common;
+
+public class IDTechBluetoothManager : IDTechManager, IIDTechBluetoothManager
+{
+    public event Action OnBluetoothOnAndReady;
+    private ConnectRequest<string> _connectAddressRequest;
+    private ConnectRequest<string> _connectNameRequest;
+    private readonly IIDTechBluetoothService IDTechBleService;
+
+    public new event Action<string> OnDeviceAttachDettach;
+
+    public event Action                OnBluetoothPermissionsForeverDenied;
+    protected  void OnPermissionsForeverDeniedInvoke() => OnBluetoothPermissionsForeverDenied?.Invoke();
+    public event Action<bool> OnRequestBluetoothPermissions;
+    public override void ExecuteCardReaderSubscription(bool subscribe)
+    {
+    }
+
+    private async void ConnectAddress_PermissionsHandler(object sender, OnRequestPermissionArg ar)
+    {
+        
+    }
+
+    private async void ConnectName_PermissionsHandler(object sender, OnRequestPermissionArg ar)
+    {
+        
+    }
+
+    private void BluetoothReadyHandler()
+    {
+        OnBluetoothOnAndReady?.Invoke();
+    }
+
+    private void CardReaderService_OnDeviceAttachDettach(string deviceName)
+    {
+        OnDeviceAttachDettach?.Invoke(deviceName);
+    }
+
+    public string CurrentBLEDevice { get; }
+    public bool IsScanning { get; }
+    protected override void Log(string message) {  }
+
+    public async void Android_RequestBluetoothPermissions()
+    {
+    
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class KeyCreateRequestDto : BaseKeyCreateRequestDto
+{
+	public KeyCreateDataDto Data { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class KeyDeleteRequestDto : BaseKeyManagementRequestDto
+{
+	public KeyDetailsDto Data { get; set; }
+}

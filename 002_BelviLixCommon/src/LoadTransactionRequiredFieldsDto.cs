@@ -1,0 +1,16 @@
+namespace BelviLix.Common
+{
+    /// <summary>
+    /// Класс LoadTransactionRequiredFieldsDto.
+    /// </summary>
+    public class LoadTransactionRequiredFieldsDto : GalnelorRecordBaseResponseDto
+    {
+        /// <summary>
+        /// Gets or sets the data.
+        /// </summary>
+        /// <value>
+        /// The data.
+        /// </value>
+        public LoadTransactionRequiredFieldsDtoData Data { set { } }
+    }
+}

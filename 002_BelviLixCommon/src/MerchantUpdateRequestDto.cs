@@ -1,0 +1,9 @@
+namespace BelviLix.Common
+{
+    public class MerchantUpdateRequestDto : BaseMerchantRequestDto
+    {
+        public int Revision { get; set; }
+        public ScheduleReportSettingDto ScheduleReportSettings { get; set; }
+        public MaxRetriesReachedNotificationDto MaxRetriesReachedNotification { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace BelviLix.Common
+{
+    public class PaymentMethodsResult : BaseResponse
+    {
+        public string NextToken { get; set; }
+        public IEnumerable<PaymentMethodDto> PaymentMethods { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace BelviLix.Common;
+
+public class RecurringSchedulesListResult : BaseResponse
+{
+    public string NextToken { get; set; }
+    
+    public IEnumerable<RecurringScheduleDto> Schedules { get; set; }
+}

@@ -1,0 +1,32 @@
+using BelviLix.SDK;
+using BelviLix.SDK.Implementation;
+using System.Runtime.CompilerServices;
+using xCore.Utilities;
+
+
+#if MONOANDROID
+
+using BelviLix.SDK.Android;
+
+#else
+
+using BelviLix.SDK.iOS;
+
+#endif
+
+namespace BelviLix.Common;
+
+public static partial class SDKEventing
+{
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void OutOfScope(ISDKCardReaderCallback SdkCardReaderCallback, IDTechManagerMessage msg)
+    {
+        OutOfScope2(SdkCardReaderCallback, msg);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void CustomUI(ISDKCardReaderCallback SdkCardReaderCallback, IDTechManagerMessage msg)
+    {
+        CustomUI2(SdkCardReaderCallback, msg);
+    }
+}

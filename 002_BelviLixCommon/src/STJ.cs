@@ -1,0 +1,17 @@
+using System.Text.Json;
+using BelviLix.Common.ClearExtension;
+using BelviLix.Mobile.Data.Model;
+
+
+namespace BelviLix.Common
+{
+    public static class STJ
+    {
+        public static JsonSerializerOptions GetDefaultOptions => new ()
+        {
+            PropertyNameCaseInsensitive = true,
+            TypeInfoResolver = STJTypeInfoResolver.Create,
+            WriteIndented = true
+        };
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class SaveKeyRequestDto : BaseKeyManagementRequestDto
+{
+	public SaveKeyDataDto Data { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class SaveUserRequestDto : BaseKeyManagementRequestDto
+{
+	public SaveUserDataDto Data { get; set; }
+}

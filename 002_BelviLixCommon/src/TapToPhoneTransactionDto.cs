@@ -1,0 +1,7 @@
+using System.Text.Json.Serialization;
+
+namespace BelviLix.Common;
+
+public class TapToPhoneTransactionDto : CreateTransactionDto
+{
+}

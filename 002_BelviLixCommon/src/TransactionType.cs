@@ -1,0 +1,23 @@
+namespace BelviLix.Common
+{
+    public enum TransactionType
+    {
+        Sale,
+        Auth,
+        Capture,
+        Credit,
+        Refund,
+        Save
+    }
+
+    public static class TransactionTypeExtensions
+    {
+        /// <summary>
+        /// Returns false when the type is null, whatever val is.
+        /// </summary>
+        public static bool Is(this TransactionType? type, TransactionType val)
+        {
+            return type.HasValue && type == val;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BelviLix.Common;
+
+public class UserDeleteRequestDto : BaseKeyManagementRequestDto
+{
+	public UserDetailsDto Data { get; set; }
+}

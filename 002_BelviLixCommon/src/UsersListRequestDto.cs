@@ -1,0 +1,5 @@
+namespace BelviLix.Common;
+
+public class UsersListRequestDto : BaseKeysListRequestDto
+{
+}

@@ -1,0 +1,22 @@
+using BelviLix.Common;
+
+namespace BelviLix.Data
+{
+    public class ApplicationGatewayMetadataService : IGatewayMetadataService
+    {
+        public ApplicationGatewayMetadataService()
+        {
+
+        }
+
+        public string xSoftwareName
+        {
+            get;
+        }
+
+        public string xVersion
+        {
+            get;
+        }
+    }
+}

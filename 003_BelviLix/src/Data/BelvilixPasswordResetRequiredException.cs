@@ -1,0 +1,12 @@
+using System;
+
+namespace BelviLix.Data
+{
+    public class BelvilixPasswordResetRequiredException : Exception
+    {
+        public BelvilixPasswordResetRequiredException(Amazon.CognitoIdentityProvider.Model.PasswordResetRequiredException amazonEx, string message)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+using BelviLix.Common;
+
+namespace BelviLix.Data
+{
+    public class BelvilixUserNotConfirmedException : System.Exception
+    {
+        public BelvilixUserNotConfirmedException(Amazon.CognitoIdentityProvider.Model.UserNotConfirmedException amazonEx, string message)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix.Mobile.Data
+{
+    /// <summary>
+    /// This interface has no members and only tags the history type.
+    /// </summary>
+    public interface IHistoryResponseRequestBillingFields
+    {
+    }
+}

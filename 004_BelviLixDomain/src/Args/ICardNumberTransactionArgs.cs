@@ -1,0 +1,13 @@
+using BelviLix.Domain.Models;
+using static BelviLix.Common.EmvUtils;
+
+namespace BelviLix.Domain.Args
+{
+    /// <summary>
+    /// Adds the card number to the base transaction arguments.
+    /// </summary>
+    public interface ICardNumberTransactionArgs: IBaseTransactionArgs
+    {
+        string CardNumber { get; set; }
+    }
+}

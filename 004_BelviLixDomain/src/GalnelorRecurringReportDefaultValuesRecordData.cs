@@ -1,0 +1,29 @@
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using BelviLix.Domain.Services;
+
+namespace BelviLix.Domain
+{
+    /// <summary>
+    /// Recurring-report defaults record. ActiveDefault is false unless it is assigned.
+    /// </summary>
+    [SuppressMessage( "ReSharper", "InconsistentNaming" )]
+    [SuppressMessage( "ReSharper", "SA1306" )]
+    public class GalnelorRecurringReportDefaultValuesRecordData : IDataDictionaryConverter
+    {
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _ActiveDefault;
+
+        public bool ActiveDefault { [MethodImpl( MethodImplOptions.NoInlining )] set { _ActiveDefault = value; } }
+
+        /// <summary>
+        /// The parameterless constructor allows creation by serializers and mappers before the
+        /// setter is called.
+        /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public GalnelorRecurringReportDefaultValuesRecordData()
+        {
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using BelviLix.Domain.Services;
+
+namespace BelviLix.Domain
+{
+    /// <summary>
+    /// Tipping options: whether tips are on, whether the options are percentages, three preset
+    /// values and a custom-tip switch.
+    /// </summary>
+    [SuppressMessage( "ReSharper", "InconsistentNaming" )]
+    [SuppressMessage( "ReSharper", "SA1306" )]
+    public class GalnelorTipRecordData : IDataDictionaryConverter
+    {
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _IsTipEnabled;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _IsPercentage;
+        /// <summary>
+        /// The preset values are doubles, and IsPercentage decides how they are read. For example,
+        /// 15 means 15 percent when the flag is true and an amount of 15 when it is false.
+        /// </summary>
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private double _Option2;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private double _Option3;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private double _Option4;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _IsCustomTipEnabled;
+
+        /// <summary>
+        /// All properties in this class are write-only; their values are readable only through the
+        /// private fields.
+        /// </summary>
+        public bool IsTipEnabled { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsTipEnabled = value; } }
+
+        public bool IsPercentage { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsPercentage = value; } }
+
+        public double Option2 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option2 = value; } }
+
+        public double Option3 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option3 = value; } }
+
+        public double Option4 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option4 = value; } }
+
+        public bool IsCustomTipEnabled { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsCustomTipEnabled = value; } }
+
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public GalnelorTipRecordData()
+        {
+        }
+    }
+}

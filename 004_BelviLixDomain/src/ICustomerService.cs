@@ -1,0 +1,26 @@
+using BelviLix.Domain.Models;
+using System.Threading.Tasks;
+namespace BelviLix.Domain
+{
+    /// <summary>
+    /// Handles creating, reading, updating and deleting customers. Update and delete return only
+    /// success or failure, with no payload.
+    /// </summary>
+    public interface ICustomerService
+    {
+        Task<ServiceResult<NewCustomerResponse>> CreateCustomerAsync(Customer customer);
+
+        Task<ServiceResult<CustomersResponse>> GetCustomersAsync(CustomerOptions options);
+
+        Task<ServiceResult<CustomerResponse>> GetCustomerAsync(string customerId);
+
+        Task<ServiceResult> UpdateCustomerAsync(Customer customer);
+
+        Task<ServiceResult> DeleteCustomerAsync(string customerId);
+
+        /// <summary>
+        /// This is the filter state applied when listing customers.
+        /// </summary>
+        ICustomerFilter CustomerFilter { get; }
+    }
+}

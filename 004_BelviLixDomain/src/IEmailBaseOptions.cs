@@ -1,0 +1,9 @@
+namespace BelviLix.Domain
+{
+    public interface IEmailBaseOptions
+    {
+        string GetTemplateId();
+
+        IEmailBaseTemplateParams GetTemplateParams();
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix.Domain
+{
+    public interface IEmailBaseTemplateParams
+    {
+        string GetToEmail();
+
+        EmailTemplate GetEmailTemplate();
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using BelviLix.Mobile.Data.Http;
+
+namespace BelviLix.Domain
+{
+    /// <summary>
+    /// Sends API calls, errors and metrics over HTTP.
+    /// </summary>
+    public interface IHttpLoggerService : IHttpService
+    {
+        Task LogApiCall(string url, object request, object response);
+        Task LogError(string url, object payload, System.Exception ex);
+        /// <summary>
+        /// Each string is one metric event already serialised.
+        /// </summary>
+        Task LogMetrics(List<string> payloads);
+    }
+}

@@ -1,0 +1,16 @@
+using System.Threading.Tasks;
+
+namespace BelviLix.Domain
+{
+    public interface ILatestVersionService
+    {
+        /// <summary>
+        /// True when the app store has a newer version than the one installed.
+        /// </summary>
+        Task<bool> CheckIfExistNewestVersionAsync();
+
+        Task SaveAppStoreVersion();
+
+        Task ShowAppStorePage();
+    }
+}

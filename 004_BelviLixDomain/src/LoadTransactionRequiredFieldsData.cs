@@ -1,0 +1,212 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using BelviLix.Domain.Services;
+
+namespace BelviLix.Domain
+{
+    /// <summary>
+    /// Settings record with one flag per transaction field saying whether that field must be filled
+    /// in.
+    /// </summary>
+    [SuppressMessage( "ReSharper", "InconsistentNaming" )]
+    [SuppressMessage( "ReSharper", "SA1306" )]
+    public class LoadTransactionRequiredFieldsData : IDataDictionaryConverter
+    {
+        /// <summary>
+        /// Backing fields are hidden from debugger windows, so only the property names show when
+        /// inspecting an instance.
+        /// </summary>
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Address;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _AvsStreet;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _AvsZip;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _City;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Company;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Country;
+
+        /// <summary>
+        /// Because of the Conditional attributes, calls to this method compile only when DEBUG or
+        /// SDKDEBUG is defined; in other builds the call sites and their argument evaluation are
+        /// removed entirely.
+        /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        [Conditional( "DEBUG" )]
+        [Conditional( "SDKDEBUG" )]
+        private void MapAlwaysRequiredFields( ref Dictionary<string, string> dictionary )
+        {
+        }
+
+        /// <summary>
+        /// Passes the same value to all 37 parameters of the full constructor. If a parameter is
+        /// added to or removed from that constructor, the argument count here must change to match,
+        /// or this call will not compile.
+        /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public LoadTransactionRequiredFieldsData( bool allRequired )
+            : this( allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired, allRequired )
+        {
+        }
+
+        /// <summary>
+        /// Parameters follow the property order: address fields, Custom1 to Custom19, the two CVV
+        /// flags, then the rest alphabetically. Callers pass arguments by position, so reordering
+        /// the parameters silently swaps flags that share the bool type.
+        /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public LoadTransactionRequiredFieldsData( bool Address, bool AvsStreet, bool AvsZip, bool City, bool Company, bool Country, bool Custom1, bool Custom2, bool Custom3, bool Custom4, bool Custom5, bool Custom6, bool Custom7, bool Custom8, bool Custom9, bool Custom10, bool Custom11, bool Custom12, bool Custom13, bool Custom14, bool Custom15, bool Custom16, bool Custom17, bool Custom18, bool Custom19, bool CvvAllTransactionsRequired, bool CvvNewTransactionsOnlyRequired, bool Description, bool Email, bool FirstName, bool Invoice, bool LastName, bool OrderId, bool PhoneNumber, bool PoNumber, bool State, bool Zip )
+        {
+        }
+
+        /// <summary>
+        /// Amount, CardNumber and ExpirationDate are get-only, so only a constructor can assign
+        /// them and no caller can change them later. Neither constructor here assigns them, so they
+        /// keep the bool default of false.
+        /// </summary>
+        public bool Amount { [MethodImpl( MethodImplOptions.NoInlining )] get; }
+
+        public bool CardNumber { [MethodImpl( MethodImplOptions.NoInlining )] get; }
+
+        public bool ExpirationDate { [MethodImpl( MethodImplOptions.NoInlining )] get; }
+
+        /// <summary>
+        /// The flag properties from here on are write-only. Their values can be read back only
+        /// inside this class, through the backing fields.
+        /// </summary>
+        public bool Address { [MethodImpl( MethodImplOptions.NoInlining )] set { _Address = value; } }
+
+        public bool AvsStreet { [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsStreet = value; } }
+
+        public bool AvsZip { [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsZip = value; } }
+
+        public bool City { [MethodImpl( MethodImplOptions.NoInlining )] set { _City = value; } }
+
+        public bool Company { [MethodImpl( MethodImplOptions.NoInlining )] set { _Company = value; } }
+
+        public bool Country { [MethodImpl( MethodImplOptions.NoInlining )] set { _Country = value; } }
+
+        /// <summary>
+        /// One backing field for each of the nineteen generic custom fields, kept in the same order
+        /// as the Custom1 to Custom19 properties.
+        /// </summary>
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom1;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom2;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom3;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom4;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom5;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom6;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom7;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom8;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom9;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom10;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom11;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom12;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom13;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom14;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom15;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom16;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom17;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom18;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Custom19;
+
+        public bool Custom1 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom1 = value; } }
+        public bool Custom2 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom2 = value; } }
+        public bool Custom3 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom3 = value; } }
+        public bool Custom4 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom4 = value; } }
+        public bool Custom5 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom5 = value; } }
+        public bool Custom6 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom6 = value; } }
+        public bool Custom7 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom7 = value; } }
+        public bool Custom8 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom8 = value; } }
+        public bool Custom9 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom9 = value; } }
+        public bool Custom10 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom10 = value; } }
+        public bool Custom11 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom11 = value; } }
+        public bool Custom12 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom12 = value; } }
+        public bool Custom13 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom13 = value; } }
+        public bool Custom14 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom14 = value; } }
+        public bool Custom15 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom15 = value; } }
+        public bool Custom16 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom16 = value; } }
+        public bool Custom17 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom17 = value; } }
+        public bool Custom18 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom18 = value; } }
+        public bool Custom19 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom19 = value; } }
+
+        /// <summary>
+        /// There are two separate CVV flags, one for all transactions and one for new transactions
+        /// only. Nothing in this class stops both from being set at once.
+        /// </summary>
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _CvvAllTransactionsRequired;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _CvvNewTransactionsOnlyRequired;
+
+        public bool CvvAllTransactionsRequired { [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvAllTransactionsRequired = value; } }
+
+        public bool CvvNewTransactionsOnlyRequired { [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvNewTransactionsOnlyRequired = value; } }
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Description;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Email;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _FirstName;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Invoice;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _LastName;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _OrderId;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _PhoneNumber;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _PoNumber;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _State;
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool _Zip;
+
+        public bool Description { [MethodImpl( MethodImplOptions.NoInlining )] set { _Description = value; } }
+
+        public bool Email { [MethodImpl( MethodImplOptions.NoInlining )] set { _Email = value; } }
+
+        public bool FirstName { [MethodImpl( MethodImplOptions.NoInlining )] set { _FirstName = value; } }
+
+        public bool Invoice { [MethodImpl( MethodImplOptions.NoInlining )] set { _Invoice = value; } }
+
+        public bool LastName { [MethodImpl( MethodImplOptions.NoInlining )] set { _LastName = value; } }
+
+        public bool OrderId { [MethodImpl( MethodImplOptions.NoInlining )] set { _OrderId = value; } }
+
+        public bool PhoneNumber { [MethodImpl( MethodImplOptions.NoInlining )] set { _PhoneNumber = value; } }
+
+        public bool PoNumber { [MethodImpl( MethodImplOptions.NoInlining )] set { _PoNumber = value; } }
+
+        public bool State { [MethodImpl( MethodImplOptions.NoInlining )] set { _State = value; } }
+
+        public bool Zip { [MethodImpl( MethodImplOptions.NoInlining )] set { _Zip = value; } }
+    }
+}

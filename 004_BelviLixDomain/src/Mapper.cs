@@ -1,0 +1,22 @@
+using BelviLix.Common;
+using BelviLix.Domain.Models;
+using BelviLix.Domain.Views;
+using BelviLix.Mobile.Data.Repositories.Transactions;
+using System;
+
+namespace BelviLix.Domain
+{
+    public static class TransactionMappingExtensions
+    {
+        public static void MapBase(this TransactionBase x, CreateTransactionDtoBase createTransactionDtoBase)
+        {
+            createTransactionDtoBase.CloseBatch = x.CloseBatch;
+            createTransactionDtoBase.SaveToken = x.SaveToken;
+            createTransactionDtoBase.Software = x.Software;
+            createTransactionDtoBase.Version = x.Version;
+        }
+    }
+    public class Mapper: IMapper
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace BelviLix.Domain.Models
+{
+    /// <summary>
+    /// None comes first, so an unset field reads as None.
+    /// </summary>
+    public enum IntervalType
+    {
+        None,
+        Day,
+        Week,
+        Month,
+        Year
+    }
+}

@@ -1,0 +1,13 @@
+namespace BelviLix.Domain.Models
+{
+    public enum KeysValidationErrorCode
+    {
+        // Common
+        NoError,
+        Unknown,
+        GeneralError,
+
+        // Custom
+        NoKeys = 4
+    }
+}

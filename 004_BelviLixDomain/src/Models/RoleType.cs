@@ -1,0 +1,18 @@
+namespace BelviLix.Domain.Models
+{
+    /// <summary>
+    /// None comes first, so an unset role reads as None.
+    /// </summary>
+    public enum RoleType
+    {
+        None,
+        Admin,
+        Standard,
+        ViewOnly,
+        SaveOnly,
+        AuthOnly,
+        SaleOnly,
+        Custom,
+        Advanced,
+    }
+}

@@ -1,0 +1,12 @@
+namespace BelviLix.Domain.Models
+{
+    /// <summary>
+    /// The action a step-up check guards; Unknown is the default value 0.
+    /// </summary>
+    public enum StepUpMFAType
+    {
+        Unknown,
+        Settings,
+        CheckRefund
+    }
+}

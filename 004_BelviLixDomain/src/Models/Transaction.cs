@@ -1,0 +1,8 @@
+namespace BelviLix.Domain.Models
+{
+    /// <summary>
+    /// Represent Transaction model
+    /// </summary>
+    public class Transaction : TransactionBase {   
+    }
+}

@@ -1,0 +1,9 @@
+using BelviLix.Mobile.Data.Http;
+
+namespace BelviLix.Domain
+{
+    public class SDKMockedAddingFromTemporaryStorageService : IRapid7AddingToTemporaryStorageService
+    {
+
+    }
+}

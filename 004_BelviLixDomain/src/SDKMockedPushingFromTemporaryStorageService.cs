@@ -1,0 +1,13 @@
+using BelviLix.Common;
+
+using BelviLix.Mobile.Data.Http;
+
+using Newtonsoft.Json;
+
+namespace BelviLix.Domain
+{
+    public class SDKMockedPushingFromTemporaryStorageService : IRapid7PushingFromTemporaryStorageService
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix.Domain.Services.Authentication
+{
+    public class ValidAuthItemProvider
+    {
+        public ValidAuthItemProvider()
+        {
+        }
+    }
+}

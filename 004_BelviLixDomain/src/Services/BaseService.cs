@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using BelviLix.Common;
+
+namespace BelviLix.Domain.Services
+{
+    public class BaseService
+    {
+        protected ILogger Logger { get; }
+
+        public BaseService(ILogger logger)
+        {
+            Logger = logger;
+        }
+
+        /// <summary>
+        /// Caller attributes fill the method name and line at compile time; the logger is optional,
+        /// so a null logger silently drops the call.
+        /// </summary>
+        public void LogError(Exception ex, [CallerMemberName] string callingMethod = "unknown method", [CallerLineNumber] int lineNumber = -1)
+        {
+            Logger?.LogError(ex, callingMethod, lineNumber);
+        }
+
+        public void LogMessage(string message, [CallerMemberName] string callingMethod = "unknown method", [CallerLineNumber] int lineNumber = -1)
+        {
+            Logger?.LogMessage(message, callingMethod, lineNumber);
+        }
+
+        /// <summary>
+        /// Later collections win on duplicate keys only if ToDictionary accepts them; a key
+        /// repeated across inputs makes ToDictionary throw ArgumentException rather than overwrite.
+        /// </summary>
+        protected bool TryMergeOptions(out ICollection<KeyValuePair<string, string>> merged, params ICollection<KeyValuePair<string, string>>[] options)
+        {
+            merged = null;
+
+            // An empty params array yields false with merged left null.
+            if (options.Any())
+            {
+                if (options.Length == 1)
+                {
+                    // A single input is returned as the same instance, not a copy, so callers
+                    // mutating merged also mutate it.
+                    merged = options[0];
+                    return true;
+                }
+
+                var last = options[0];
+                for (int i = 1, l = options.Length; i < l; i++)
+                {
+                    var option = options[i];
+
+                    // Each step concatenates the running result with the next collection; with
+                    // three inputs A, B, C this builds (A+B) then ((A+B)+C).
+                    last = last
+                      .Concat(option)
+                      .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+                }
+
+                merged = last;
+                return true;
+
+            }
+
+            return false;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System.Runtime.CompilerServices;
+
+using BelviLix.Mobile.Data;
+
+namespace BelviLix.Domain.Services
+{
+    /// <summary>
+    /// Default convenience fee cache with only a parameterless constructor.
+    /// </summary>
+    public class DefaultConvenienceFeeCache : IGalnelorConvenienceFeeCache
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DefaultConvenienceFeeCache() { }
+    }
+}

@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System.Runtime.CompilerServices;
+
+using BelviLix.Mobile.Data;
+
+namespace BelviLix.Domain.Services
+{
+    /// <summary>
+    /// Default sales tax cache, although the file is named for the service fee.
+    /// </summary>
+    public class DefaultSalesTaxCache : IGalnelorSalesTaxCache
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DefaultSalesTaxCache() { }
+    }
+}

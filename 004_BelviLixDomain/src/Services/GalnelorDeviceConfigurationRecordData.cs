@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+
+using BelviLix.Domain.Models.PaymentEngine;
+using BelviLix.Common;
+using BelviLix.Mobile.Common;
+using BelviLix.Mobile.Data.Storage;
+
+namespace BelviLix.Domain.Services
+{
+    /// <summary>
+    /// Device configuration record data that holds the device list.
+    /// </summary>
+    public class GalnelorDeviceConfigurationRecordData : IDataDictionaryConverter
+    {
+        private List<PEDevice> devices;
+        /// <summary>
+        /// Write-only: the list is stored by reference, so later changes the caller makes to it are
+        /// seen here.
+        /// </summary>
+        public List<PEDevice> Devices { [MethodImpl(MethodImplOptions.NoInlining)]set { devices = value; } }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GalnelorDeviceConfigurationRecordData() { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelviLix.Domain.Services
+{
+    public interface IGalnelorSalesTaxCache
+    {
+        /// <summary>
+        /// Returns the cached sales tax settings.
+        /// </summary>
+        GalnelorSalesTaxRecordData GetSalesTaxCache();
+    }
+}

@@ -1,0 +1,34 @@
+using BelviLix.Domain.Models;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace BelviLix.Domain.Services
+{
+    /// <summary>
+    /// The current account principal; several may exist, one selected.
+    /// </summary>
+    public interface IPrincipalService
+    {
+        Task<bool> SetPrincipalAsync(Principal principal);
+
+        /// <summary>
+        /// Selects a principal by key instead of a full object.
+        /// </summary>
+        Task<bool> SetPrincipalAsync(string principalKey);
+
+        Task<Principal> GetPrincipalAsync();
+
+        /// <summary>
+        /// Null when no principal is set.
+        /// </summary>
+        Task<int?> GetPrincipalIdAsync();
+
+        Task<IEnumerable<PrincipalSimple>> GetPrincipalsSimpleAsync();
+
+        Task<PrincipalSimple> GetSelectedPrincipalAsync();
+
+        PrincipalSimple GetSelectedPrincipal();
+
+        Task<bool> DeletePrincipalAsync();
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelviLix.Domain.Services
+{
+    public interface ITransactionCustomLabelsCache
+    {
+        /// <summary>
+        /// Returns the cached transaction custom labels.
+        /// </summary>
+        LoadTransactionCustomLabelsData GetTransactionCustomLabelsCache();
+    }
+}

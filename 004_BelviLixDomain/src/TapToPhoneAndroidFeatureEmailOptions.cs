@@ -1,0 +1,10 @@
+using BelviLix.Common;
+using BelviLix.Domain.Services;
+using BelviLix.Domain.Transactions;
+
+namespace BelviLix.Domain
+{
+    public class TapToPhoneAndroidFeatureEmailOptions: IEmailBaseOptions
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using BelviLix.Mobile.Common.SDK;
+using Foundation;
+
+namespace BelviLix.Mobile.iOS.SDK;
+
+public class iOSAppVersionProvider: BaseiOSSDKVersionProvider
+{
+    /// <inheritdoc/>
+    public override NSBundle ProvideBundle() {
+        var bundle = NSBundle.MainBundle;
+
+        return bundle;
+    }
+}

@@ -1,0 +1,15 @@
+using BelviLix.Common;
+using System.Runtime.CompilerServices;
+
+namespace BelviLix.Mobile.SDK.Common.ExternalSDK
+{
+    /// <summary>
+    /// ProcessInScope may return null, so callers must handle a missing transaction.
+    /// </summary>
+    public interface ISDKDirectRequestHandler
+    {
+        ISDKBaseRequest Request { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        ITransaction? ProcessInScope();
+    }
+}

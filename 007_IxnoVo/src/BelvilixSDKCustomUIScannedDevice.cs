@@ -1,0 +1,46 @@
+using System.Diagnostics;
+using BelviLix.Common;
+using IxnoVo;
+using Foundation;
+
+/// <summary>
+/// Managed copy of a scanned device, built fresh from each device the scanner reports.
+/// </summary>
+[Register("BelvilixSDKCustomUIScannedDevice")]
+[Preserve(AllMembers = true)]
+public class BelvilixSDKCustomUIScannedDevice : NSObjectBase, IBluetoothScannedDevice
+{
+    /// <summary>
+    /// Values are copied as given; nulls are stored without checks.
+    /// </summary>
+    internal BelvilixSDKCustomUIScannedDevice(string displayName, string name, string identifier) : base()
+    {
+        DisplayName = displayName;
+        Name = name;
+        Identifier = identifier;
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string displayNameValue;
+
+    public string DisplayName
+    {
+        set { displayNameValue = value; }
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string nameValue;
+
+    public string Name
+    {
+        set { nameValue = value; }
+    }
+
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    private string identifierValue;
+
+    public string Identifier
+    {
+        set { identifierValue = value; }
+    }
+}

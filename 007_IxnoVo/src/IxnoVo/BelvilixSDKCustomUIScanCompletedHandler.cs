@@ -1,0 +1,27 @@
+using System.Runtime.CompilerServices;
+using BelviLix.Common;
+using IxnoVo;
+using Foundation;
+
+namespace IxnoVo
+{
+    /// <summary>
+    /// Posts the final device list once a scan finishes.
+    /// </summary>
+    static class BelvilixSDKCustomUIScanCompletedHandler
+    {
+        /// <summary>
+        /// Observers must listen for this exact name.
+        /// </summary>
+        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScanCompletedHandler_Payload";
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SendNotification(BelvilixSDKCustomUIScanCompleted response)
+        {
+            var eventArgs = new NotificationEventArgs();
+            eventArgs.UserInfo = new ProcessedNotificationEventArgs(response);
+            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), eventArgs);
+            NSNotificationCenter.DefaultCenter.PostNotification(notif);
+        }
+    }
+}

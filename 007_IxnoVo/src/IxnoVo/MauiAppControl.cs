@@ -1,0 +1,7 @@
+using Microsoft.Maui.Controls;
+
+namespace IxnoVo;
+
+public class MauiAppControl : Application
+{
+}

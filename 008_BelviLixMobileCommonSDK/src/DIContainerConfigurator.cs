@@ -1,0 +1,14 @@
+using Autofac;
+
+namespace BelviLix.Mobile.Common.SDK
+{
+    public class DIContainerConfigurator 
+    {
+        public static void InitializeDependencyInjectionContainer(ContainerBuilder builder)
+        {
+            CustomUIManagerBLE.Register(ref builder);
+            CustomUIManagerUSB.Register(ref builder);
+        }
+
+    }
+}

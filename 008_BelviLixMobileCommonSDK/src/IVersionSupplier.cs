@@ -1,0 +1,10 @@
+using BelviLix.Common;
+using System;
+
+namespace BelviLix.Mobile.Common.SDK
+{
+	public interface IVersionSupplier
+	{
+		Version Version();
+	}
+}

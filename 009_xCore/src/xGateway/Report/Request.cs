@@ -1,0 +1,97 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using xCore.XGateway;
+
+namespace xCore.xGateway.Report
+{
+    public class Request : xGatewayBaseReport
+    {
+        /// <exclude>Not for external use</exclude>
+	    public int xMaxTransactions;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void xBeginDate_Set(DateTime beginDate)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void xBeginDate_Set(DateTime beginDate, bool secondsToZero = false)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void xEndDate_Set(DateTime endDate)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void xEndDate_Set(DateTime endDate, bool secondsTo59 = false)
+        {
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Request(RequestSettings settings) : base(settings) { }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Request() : base((RequestSettings)null) { }
+
+
+        /// <summary>
+        /// Returns a Response even when the gateway reports an error, so callers need to check
+        /// xError and xResult rather than expect an exception.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<Response> DoRequest()
+        {
+            // Sends the report query built from the base settings; the reply comes back as a
+            // key/value dictionary.
+            ymwDictionary responseReport = await BaseDoRequest(xUrl, BaseRequests, false).ConfigureAwait(false);
+
+            ymwDictionary responseDictionary;
+
+            // On an error the error text becomes the response content and xReportData is never
+            // decoded.
+            if (string.IsNullOrEmpty(responseReport.GetValueFromKey("xError", true)))
+            {
+                // An empty report produces an empty dictionary instead of a decode of blank data.
+                if (responseReport.GetValueFromKey("xReportData", true).xValue() != string.Empty)
+                {
+                    responseDictionary = responseReport.xReportData__GetDictionary();
+                }
+                else
+                {
+                    responseDictionary = new ymwDictionary("");
+                }
+            }
+            else
+            {
+                responseDictionary = new ymwDictionary(responseReport.GetValueFromKey("xError", true));
+            }
+
+            // Raw reply fields are copied after construction, so they are present whichever branch
+            // built the dictionary.
+            Response Operation = new Response(responseDictionary);
+            Operation.xResult = responseReport.GetValueFromKey("xResult", true);
+            Operation.xStatus = responseReport.GetValueFromKey("xStatus", true);
+            Operation.xError = responseReport.GetValueFromKey("xError", true);
+            Operation.xRefNum = responseReport.GetValueFromKey("xRefNum", true);
+            Operation.xReportData = responseReport.GetValueFromKey("xReportData", true);
+            Operation.xReportUrl = responseReport.GetValueFromKey("xReportUrl", true);
+
+            // The gateway sends counts as text; they are loaded as int here.
+            Operation.xRecordsReturned = responseReport.GetValueFromKey("xRecordsReturned", true).__Load<int>();
+            Operation.xReportingMaxTransactions = responseReport.GetValueFromKey("xReportingMaxTransactions", true).__Load<int>();
+
+            Operation.xReceipt = responseReport.GetValueFromKey("xReceipt", true);
+            Operation.xAdditionalData = responseReport.GetValueFromKey("xAdditionalData", true);
+
+            return Operation;
+        }
+
+
+
+    }
+}

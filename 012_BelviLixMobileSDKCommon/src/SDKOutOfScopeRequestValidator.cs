@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+using BelviLix;
+using BelviLix.Common;
+using BelviLix.Mobile.Common;
+using BelviLix.Mobile.Domain.Workflows;
+using CKExecutionContext = BelviLix.Mobile.Common.ExecutionContext;
+
+namespace BelviLix.Mobile.SDK.Common
+{
+    /// <summary>
+    /// Adds no members; it only closes the base validator over ISDKVisualRequest, so visual
+    /// requests use base rules.
+    /// </summary>
+    public class SDKOutOfScopeRequestValidator : SDKRequestBaseValidator<ISDKVisualRequest>
+    {
+    }
+}
