@@ -157,6 +157,8 @@ namespace BelviLix
             _propertyHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = "") => RaisePropertyChanged(propertyName);
+
         public virtual void OnManagedDispose()
         { }
 
@@ -194,6 +196,12 @@ namespace BelviLix
         public virtual void OnDisappearing() { OnDisappearingEvent?.Invoke(); }
 
         public virtual void OnDisappearingByNavigation()
+        { }
+
+        /// <summary>
+        /// Called once the page of this model has been popped off the navigation stack.
+        /// </summary>
+        public virtual void OnPopped()
         { }
 
 

@@ -27,6 +27,13 @@ namespace BelviLix
 		protected abstract void InternalOnKeyboardEvent(double keyboardHeight, bool keyboardOpen);
 
 		public virtual bool SkipTokenClearOnEnterForeground { get; } = false;
+
+		public BaseViewModel GetBaseViewModel() => BindingContext as BaseViewModel;
+
+		/// <summary>
+		/// Set by CKNavigationPage once it has told the view model that this page was removed.
+		/// </summary>
+		public bool ExecutablePageRemoved { get; set; }
 		
 
 		public void SendOnAppearing(IBindablePageContentHandler caller)

@@ -25,7 +25,7 @@ namespace BelviLix
         /// back. A null value throws here.
         /// </summary>
         private Type CurrentViewModelType {
-            set => Logger?.Info("New Page = " + value.Name);
+            set => Logger?.LogMessage("New Page = " + value.Name);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace BelviLix
                     Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.NavigationPage.SetBarHeight(this, navBarHeight);
             } catch (Exception ex) {
                 // Best effort attempt
-                Logger?.Error("Could not set NavBar Height on DroidSDK platform", ex);
+                Logger?.LogError(ex);
             }
         }
 
@@ -153,8 +153,10 @@ namespace BelviLix
         }
 
         public CKMasterDetailsPage MasterDetailsPage {
+            get => masterDetailsPage;
             set => Device.BeginInvokeOnMainThread(() =>
             {
+                masterDetailsPage = value;
                 // The handler picks back or menu from the live stack at click time, not from the
                 // state when the page was set.
                 BrandIconClick = async (o, args) =>
@@ -234,8 +236,7 @@ namespace BelviLix
 
         private void ExecutePageRemoved(Page page) {
             var bp = page as BindablePage;
-            bp?.GetBaseViewModel()?.OnDisappearing()
-                ?.SafeFireAndForget(onException: ex => Logger?.Error(ex));
+            bp?.GetBaseViewModel()?.OnDisappearing();
             // The flag is set even when the view model is null, marking the page as removed by
             // this container.
             if (bp != null) bp.ExecutablePageRemoved = true; // Bug Fix. OnDisappearing does not fire on Master-Details
@@ -290,7 +291,7 @@ namespace BelviLix
             // Always starts as menu; InternalSetupNavigation corrects it from WillPop on
             // non-Android platforms.
             BrandIconFileName = "ck_brand_menu";
-            BrandIconClick = viewModel.BrandImageClick;
+            BrandIconClick = viewModel.BrandIconClick;
             LeftIcon = viewModel.LeftIcon;
             LeftIconColor = viewModel.LeftIconColor;
             LeftIconClick = viewModel.LeftIconClick;

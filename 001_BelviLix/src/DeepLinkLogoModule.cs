@@ -1,4 +1,5 @@
 using Autofac;
+using BelviLix.Mobile.Common.Modules;
 
 namespace BelviLix;
 

@@ -349,7 +349,7 @@ namespace BelviLix
                 ViewModelResolver.ResolveStartViewModel(out TransactionHistoryViewModel vm);
                 var page = PageResolver.Resolve(vm);
                 // Cancel replaces the root with transaction history instead of popping a page.
-                App.UseRootScreen(page, redisplay: false);
+                App.UseRootScreen(page, usePageAsIs: false);
             }
         }
 

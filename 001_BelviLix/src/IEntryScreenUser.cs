@@ -8,6 +8,6 @@ namespace BelviLix
         /// <summary>
         /// When usePageAsIs is true, the page is used without further wrapping.
         /// </summary>
-        void UseRootScreen(Page pageToUse, bool usePageAsIs = false);
+        void UseRootScreen(Page pageToUse = null, bool usePageAsIs = false);
     }
 }

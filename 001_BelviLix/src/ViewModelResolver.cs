@@ -24,7 +24,8 @@ namespace BelviLix
         public ViewModelResolver()
         {
             // Only these types may open a scope through ResolveStartViewModel.
-            scopeStarts = new List<Type> { typeof(SaleViewModel) };
+            scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
+                typeof(BatchListViewModel), typeof(SettingsViewModel) };
         }
 
         private ILifetimeScope CurrentScope { get; set; }
