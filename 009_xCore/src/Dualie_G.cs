@@ -157,36 +157,6 @@ namespace xCore
 	
 	#region [ Interface Types ]
 	
-	#region IExceptionMetadata
-	
-	public interface IExceptionMetadata
-	{
-		
-		string AdditionalTextToLog
-		{
-			
-			get;
-			
-		}
-		
-		bool IsInfoLogLevel
-		{
-			
-			get;
-			
-		}
-		
-		bool IsExposable
-		{
-			
-			get;
-			
-		}
-		
-	}
-	
-	#endregion
-	
 	#region IymwDictionary_Core
 	
 	public interface IymwDictionary_Core
@@ -271,6 +241,11 @@ namespace xCore
 	{
 		
 		void DoTask();
+		
+		string UniqueKey
+		{
+			get;
+		}
 		
 	}
 	

@@ -12,9 +12,8 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using xCore.Globalization;
 using xCore.xGateway;
-using xCore.xGateway.Receipt;
+using static xCore.xGateway.Receipt;
 
 namespace xCore
 {
@@ -309,7 +308,7 @@ namespace xCore
     #region Dictionary
 
     [Serializable()]
-    public class solvodexDictionary : Dictionary<string, string>, IDisposable
+    public partial class solvodexDictionary : Dictionary<string, string>, IDisposable
     {
         /// <summary>
         /// This hides Dictionary.Add rather than overriding it. Code holding this object as
@@ -366,6 +365,9 @@ namespace xCore
         public new void Deserialize(string data)
         {
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
+        public string Serialize() => string.Join("&", System.Linq.Enumerable.Select(this, p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value ?? "")));
 
     }
     #endregion

@@ -9,7 +9,7 @@ namespace xCore
     /// values are written as two characters per byte, so "E0F8C8" is three bytes.
     /// </summary>
     [Microsoft.VisualBasic.CompilerServices.StandardModule]
-    public sealed class xEMV
+    public sealed partial class xEMV
     {
         /// <summary>
         /// Brand display names. Some brands share a name (Amex and AmexCredit are both "Amex"), so
@@ -359,6 +359,7 @@ namespace xCore
 
             public solvodexDictionary AdditionalParameters
             {
+                [DebuggerNonUserCode] get => _AdditionalParameters;
                 [DebuggerNonUserCode]
                 set => _AdditionalParameters = value;
             }
@@ -367,6 +368,7 @@ namespace xCore
 
             public solvodexDictionary.EnumListTypes ListType
             {
+                [DebuggerNonUserCode] get => _ListType;
                 [DebuggerNonUserCode]
                 set => _ListType = value;
             }
@@ -423,12 +425,14 @@ namespace xCore
 
             public solvodexDictionary AdditionalParameters
             {
+                [DebuggerNonUserCode] get => _AdditionalParameters;
                 [DebuggerNonUserCode]
                 set => _AdditionalParameters = value;
             }
 
             public solvodexDictionary.EnumListTypes ListType
             {
+                [DebuggerNonUserCode] get => _ListType;
                 [DebuggerNonUserCode]
                 set => _ListType = value;
             }

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Mail;
-using solvodexEmail;
+using static xCore.solvodexEmail;
 using xCore;
-using static xUtility.Utility;
 
 namespace xCore
 {

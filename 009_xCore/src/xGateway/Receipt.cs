@@ -1,4 +1,4 @@
-using xEMV;
+using static xCore.xEMV;
 
 namespace xCore.xGateway
 {

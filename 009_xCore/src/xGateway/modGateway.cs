@@ -1,7 +1,3 @@
-using CoreHtml;
-using CoreJson;
-using CoreSecurity;
-using CoreType;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Runtime.CompilerServices;

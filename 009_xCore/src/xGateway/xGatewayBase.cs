@@ -22,6 +22,7 @@ namespace xCore.xGateway
         private ymwDictionary.EnumListTypes _ListType;
         public ymwDictionary.EnumListTypes ListType
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _ListType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -41,6 +42,7 @@ namespace xCore.xGateway
         private ymwDictionary _AdditionalParameters = new ymwDictionary();
         public ymwDictionary AdditionalParameters
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _AdditionalParameters;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {

@@ -34,11 +34,11 @@ public class SingleUseToken
     }
 
     /// <summary>
-    /// The property is public but its setter is internal, like the other members.
+    /// The property is public, and so is its lone setter.
     /// </summary>
     public TokenDataType TokenDataType
     {
-        internal set => this._TokenDataType = value;
+        set => this._TokenDataType = value;
     }
 
     internal IEnumerable<string> TokenDataTypeSpecificData

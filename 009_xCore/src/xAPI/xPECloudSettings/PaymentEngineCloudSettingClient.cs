@@ -7,7 +7,7 @@ public class PaymentEngineCloudSettingClient : ApiHttpClient
 {
     public PaymentEngineCloudSettingClient()
     {
-        this.Host = xGateway.eHost.CoreApi;
+        this.Host = xGateway.eHost.API;
         this.Timeout = 300;
     }
 

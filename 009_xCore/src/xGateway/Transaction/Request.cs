@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using xCore.Extensions;
-using xCore.Net2Pay;
-using xCore.xGateway.Transaction.Bindings;
-using ymwCore;
 
 namespace xCore.xGateway.Transaction
 {
@@ -13,7 +9,7 @@ namespace xCore.xGateway.Transaction
 	/// Transaction request whose public properties can only be set. Each setter stores the value in
 	/// a private field and also writes it to NextRequest, so the two always hold the same value.
 	/// </summary>
-	public class Request : xGatewayBase
+	public partial class Request : xGatewayBase
 	{
 		#region Public properties
 

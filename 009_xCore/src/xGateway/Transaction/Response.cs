@@ -16,6 +16,7 @@ namespace xCore.xGateway.Transaction
         private ymwDictionary _AdditionalParameters;
         public ymwDictionary AdditionalParameters
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _AdditionalParameters;
             // Every accessor in this class carries NoInlining, so the JIT never inlines its body
             // into a caller. Keep that attribute on any accessor added alongside these.
             [MethodImpl(MethodImplOptions.NoInlining)] set => _AdditionalParameters = value;
@@ -24,36 +25,42 @@ namespace xCore.xGateway.Transaction
         private ymwDictionary.EnumListTypes _ListType;
         public ymwDictionary.EnumListTypes ListType
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _ListType;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _ListType = value;
         }
 
         private string _xResult;
         public string xResult
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xResult;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xResult = value;
         }
 
         private string _xStatus;
         public string xStatus
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xStatus;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xStatus = value;
         }
 
         private string _xError;
         public string xError
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xError;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xError = value;
         }
 
         private string _xErrorCode;
         public string xErrorCode
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xErrorCode;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xErrorCode = value;
         }
 
         private string _xAuthCode;
         public string xAuthCode
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xAuthCode;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xAuthCode = value;
         }
 
@@ -72,6 +79,7 @@ namespace xCore.xGateway.Transaction
         private string _xRefNum;
         public string xRefNum
         {
+            [MethodImpl(MethodImplOptions.NoInlining)] get => _xRefNum;
             [MethodImpl(MethodImplOptions.NoInlining)] set => _xRefNum = value;
         }
 
@@ -660,7 +668,7 @@ namespace xCore.xGateway.Transaction
                 // falls through every branch and leaves _xCVM as it was.
                 if (value == xEMV.BR_EMV_CVM_TYPE_FLAGS.BR_NOCVM.ToString())
                 {
-                    _xCVM = xEMV.EnumCVM.BR_NOCVM.ToxValue();
+                    _xCVM = xEMV.EnumCVM.NoSignatureRequired.ToxValue();
                 }
                 else if (value == xEMV.BR_EMV_CVM_TYPE_FLAGS.BR_SIGN.ToString())
                 {
@@ -668,7 +676,7 @@ namespace xCore.xGateway.Transaction
                 }
                 else if (value == xEMV.BR_EMV_CVM_TYPE_FLAGS.BR_PIN.ToString())
                 {
-                    _xCVM = xEMV.EnumCVM.PIN.ToxValue();
+                    _xCVM = xEMV.EnumCVM.VerifiedByPin.ToxValue();
                 }
             }
         }
