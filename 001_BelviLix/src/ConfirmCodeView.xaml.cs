@@ -26,12 +26,12 @@ namespace BelviLix
             CloseCommand = new Command(HandleBack);
 
             // Any other MFA type leaves Message unset.
-            if (this.loginResult.MFAType == MFAType.GoogleAuthenticator)
+            if (this.loginResult.MFAType == MFAType.SoftwareToken)
             {
                 Message =
                     "Type theation code from your Multi Factor Authentication (MFA) app into the field below. (You can also copy and paste it.)";
             }
-            else if (this.loginResult.MFAType == MFAType.SMS)
+            else if (this.loginResult.MFAType == MFAType.Sms)
             {
                 Message =
                     "A confirmation code has been sent to you by SMS. Type the confirmation code into the field below.";

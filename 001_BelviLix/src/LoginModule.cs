@@ -15,6 +15,12 @@ namespace BelviLix
             base.Load(builder);
 
             Register<LoginViewModel>(builder.RegisterType<LoginViewModel>());
+            Register<ConfirmCodeViewModel>(builder.RegisterType<ConfirmCodeViewModel>());
+            Register<ForgotPasswordViewModel>(builder.RegisterType<ForgotPasswordViewModel>());
+            Register<ForgotPasswordInputViewModel>(builder.RegisterType<ForgotPasswordInputViewModel>());
+            Register<ForgotPasswordConfirmViewModel>(builder.RegisterType<ForgotPasswordConfirmViewModel>());
+            Register<RegistrationViewModel>(builder.RegisterType<RegistrationViewModel>());
+            Register<ConfirmRegistrationViewModel>(builder.RegisterType<ConfirmRegistrationViewModel>());
         }
     }
 }

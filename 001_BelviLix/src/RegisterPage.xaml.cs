@@ -1,5 +1,4 @@
 using Autofac;
-using BelviLix.ViewModels.Login;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

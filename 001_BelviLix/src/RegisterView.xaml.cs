@@ -1,4 +1,3 @@
-using BelviLix.ViewModels.Login;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
