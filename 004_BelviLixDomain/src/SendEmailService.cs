@@ -15,7 +15,7 @@ namespace BelviLix.Domain
         private readonly IHttpService httpService;
         private readonly IUserService userService;
         private readonly string SoftwareName = ApplicationSettings.SoftwareName;
-        private readonly string SendUrl = "https://api.emailjs.com/api/v1.0/email/send";
+        private readonly string SendUrl = ApplicationSettings.ServerUrl("https://api.emailjs.com/api/v1.0/email/send");
 
         public SendEmailService(IHttpService httpService, IUserService userService)
         {

@@ -118,7 +118,8 @@ public static class Api
 				if (s.Tokens.TryGetValue(Str(body, "Token"), out var card))
 				{
 					method["MaskedNumber"] = Gateway.Mask(card.Number);
-					method["CardType"] = method["Issuer"] = (string)method["TokenType"] == "CC" ? Gateway.CardType(card.Number) : "";
+					method["CardType"] = (string)method["TokenType"] == "CC" ? Gateway.CardType(card.Number) : "";
+					method["Issuer"] = (string)method["CardType"];
 					method["Exp"] = Str(method, "Exp") ?? card.Exp;
 					method["Name"] = Str(method, "Name") ?? card.Name;
 				}

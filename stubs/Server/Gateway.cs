@@ -36,6 +36,8 @@ public static class Gateway
 		"xKey", "xCommand", "xBeginDate", "xEndDate", "xGetNewest", "xMaxRecords", "xFields", "xSoftwareName", "xSoftwareVersion",
 		"xVersion", "xSdkVersion", "xSdkName", "xRefNum", "xEmail", "xCustReceipt", "xBatch"
 	};
+	// Commands that move money in a batch total (sales positive, refunds and credits negative).
+	static readonly HashSet<string> Settled = new HashSet<string> { "cc:sale", "cc:capture", "cc:postauth", "cc:refund", "cc:credit" };
 	const int ReportMax = 1000;
 
 	public static string Handle(State s, Dictionary<string, string> f)
@@ -279,7 +281,7 @@ public static class Gateway
 		if (batch == null) return Error(s, "01270");
 		batch.Closed = s.NextEntered();
 		return Line(("xResult", "A"), ("xStatus", "Approved"), ("xError", ""), ("xErrorCode", "00000"), ("xRefNum", s.NextRef()),
-			("xBatch", batch.Id), ("xBatchAmount", Money(s.Txs.Where(t => t.Batch == batch.Id && t.Result == "A" && !t.Void).Sum(t => t.Amount))));
+			("xBatch", batch.Id), ("xBatchAmount", Money(s.Txs.Where(t => t.Batch == batch.Id && t.Result == "A" && !t.Void && Settled.Contains(t.Command)).Sum(t => t.Amount))));
 	}
 
 	static JsonObject Row(State s, Tx t)
@@ -377,7 +379,7 @@ public static class Gateway
 		{
 			var closed = State.ToApi(batch.Closed.Value);
 			var row = new JsonObject { ["xBatch"] = batch.Id, ["xBatchDate"] = closed.ToString("MM/dd/yyyy", Inv), ["xBatchTime"] = closed.ToString("HH:mm:ss", Inv) };
-			var txs = s.Txs.Where(t => t.Batch == batch.Id && t.Result == "A" && !t.Void && t.Command.StartsWith("cc:") && t.Amount != 0).ToList();
+			var txs = s.Txs.Where(t => t.Batch == batch.Id && t.Result == "A" && !t.Void && Settled.Contains(t.Command)).ToList();
 			void Add(string prefix, IEnumerable<Tx> list)
 			{
 				row["x" + prefix + "SaleCount"] = list.Count(t => t.Amount > 0);

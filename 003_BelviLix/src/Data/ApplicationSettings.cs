@@ -28,16 +28,26 @@ namespace BelviLix.Data
         /// </summary>
         static ApplicationSettings()
         {
-            ApiEndpoint = "https://x1.payments.example/";
-            RecurringApiEndpoint = "https://devapi.payments.example/v2";
+            ApiEndpoint = ServerUrl("https://x1.payments.example/");
+            RecurringApiEndpoint = ServerUrl("https://devapi.payments.example/v2");
 
-            LoginEndpoint = "https://devapi.payments.example/sso/oauth/gateway/";
+            LoginEndpoint = ServerUrl("https://devapi.payments.example/sso/oauth/gateway/");
             GalnelorAuthority = "devkvaas.payments.example";
 
-            GalnelorEndpoint = $"https://{GalnelorAuthority}/v1/";
+            GalnelorEndpoint = ServerUrl($"https://{GalnelorAuthority}/v1/");
             GalnelorMinorVersion = "1.0";
             SettingsTableName = "devBelvilixPortalSettings";
-            PaymentSiteApiEndpoint = "https://devpsm-us-west-2.payments.example/";
+            PaymentSiteApiEndpoint = ServerUrl("https://devpsm-us-west-2.payments.example/");
+        }
+
+        /// <summary>
+        /// With the environment variable BELVILIX_SERVER set (e.g. http://127.0.0.1:5080/), https://HOST/PATH
+        /// becomes {BELVILIX_SERVER}HOST/PATH, the server stand-in on this machine; without it the address stays.
+        /// </summary>
+        public static string ServerUrl(string url)
+        {
+            var server = System.Environment.GetEnvironmentVariable("BELVILIX_SERVER");
+            return string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + "/" + url.Substring(url.IndexOf("://") + 3);
         }
 
         public const string CustomerServiceEmail = @"cs@payments.example";

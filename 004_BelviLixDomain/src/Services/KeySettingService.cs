@@ -23,10 +23,10 @@ namespace BelviLix.Domain.Services
         /// </summary>
         public IUserFilter UserFilter => new UserFilter();
 
-        private readonly string LoadListUrl = "https://api.example/Prod/keysettings/listkeys";
-        private readonly string LoadKeyUrl = "https://api.example/Prod/keysettings/load";
-        private readonly string SaveKeyUrl = "https://api.example/Prod/keysettings/save";
-        private readonly string CreateKeyUrl = "https://api.example/Prod/keysettings/createkey";
+        private readonly string LoadListUrl = ApplicationSettings.ServerUrl("https://api.example/Prod/keysettings/listkeys");
+        private readonly string LoadKeyUrl = ApplicationSettings.ServerUrl("https://api.example/Prod/keysettings/load");
+        private readonly string SaveKeyUrl = ApplicationSettings.ServerUrl("https://api.example/Prod/keysettings/save");
+        private readonly string CreateKeyUrl = ApplicationSettings.ServerUrl("https://api.example/Prod/keysettings/createkey");
 
         public KeySettingService(IHttpService httpService, ILogger logger, IPrincipalService principalService)
         {
