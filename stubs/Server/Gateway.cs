@@ -340,7 +340,7 @@ public static class Gateway
 		var rows = found.Select(t => Row(s, t)).ToList();
 		foreach (var filter in f.Where(p => !NotFilters.Contains(p.Key) && p.Value != "").ToList())
 			rows = rows.Where(r => Matches(r, filter.Key, filter.Value)).ToList();
-		if (command != "report:transactions" && command != "report:related")
+		if (!Get(f, "xGetNewest").Equals("False", StringComparison.OrdinalIgnoreCase) && command != "report:transactions")
 			rows.Reverse();
 		var max = int.TryParse(Get(f, "xMaxRecords"), out var m) && m > 0 ? Math.Min(m, ReportMax) : ReportMax;
 		rows = rows.Take(max).ToList();

@@ -69,11 +69,16 @@ public class Program
 		}
 	}
 
+	/// <summary>Gateway fields, form-encoded (or, from a JSON-posting client, one JSON object).</summary>
 	static Dictionary<string, string> Form(string text)
 	{
 		var form = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-		foreach (var pair in QueryHelpers.ParseQuery(text ?? ""))
-			form[pair.Key] = pair.Value.ToString();
+		if (text?.TrimStart().StartsWith('{') == true)
+			foreach (var (name, value) in Json(text))
+				form[name] = value?.ToString();
+		else
+			foreach (var pair in QueryHelpers.ParseQuery(text ?? ""))
+				form[pair.Key] = pair.Value.ToString();
 		return form;
 	}
 
