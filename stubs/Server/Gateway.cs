@@ -166,6 +166,8 @@ public static class Gateway
 				("xRefNum", tx.RefNum), ("xMaskedCardNumber", tx.Masked), ("xCardType", tx.CardType), ("xDate", Date(tx.Entered)));
 		}
 		tx.Result = "A";
+		if (Get(f, "xEmail") != "" && (Get(f, "xCustReceipt") is "1" || Get(f, "xCustReceipt").Equals("True", StringComparison.OrdinalIgnoreCase)))
+			Receipt(s, key, Get(f, "xEmail"), Row(s, tx));
 		tx.AuthCode = command == "cc:postauth" ? Get(f, "xAuthCode") : System.Random.Shared.Next(100000, 999999).ToString(Inv);
 		if (!noAmount)
 			tx.Batch = s.OpenBatch(key).Id;
@@ -360,14 +362,14 @@ public static class Gateway
 			data.Add(shown);
 		}
 		if (command == "report:transaction" && Get(f, "xEmail") != "" && Get(f, "xCustReceipt") == "1")
-		{
-			var t = rows[0];
-			s.AddMail(Get(f, "xEmail"), "Receipt from " + (key.Dba ?? key.Merchant.Name),
-				$"Ref {t["xRefNum"]}: {t["xCommand"]} {t["xAmount"]} {t["xResponseResult"]} {t["xMaskedCardNumber"]} {t["xEnteredDate"]}");
-		}
+			Receipt(s, key, Get(f, "xEmail"), rows[0]);
 		return Line(("xResult", "S"), ("xStatus", "Success"), ("xError", ""), ("xRefNum", s.NextRef()),
 			("xReportingMaxTransactions", max.ToString(Inv)), ("xRecordsReturned", rows.Count.ToString(Inv)), ("xReportData", data.ToJsonString()));
 	}
+
+	static void Receipt(State s, Key key, string email, JsonObject t) =>
+		s.AddMail(email, "Receipt from " + (key.Dba ?? key.Merchant.Name),
+			$"Ref {t["xRefNum"]}: {t["xCommand"]} {t["xAmount"]} {t["xResponseResult"]} {t["xMaskedCardNumber"]} {t["xEnteredDate"]}");
 
 	static string BatchReport(State s, Key key, Dictionary<string, string> f)
 	{
