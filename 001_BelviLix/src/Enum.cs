@@ -16,15 +16,6 @@ namespace BelviLix
 		Sensor
 	}
 
-	public enum CardReaderError
-	{ 
-		CardNoResponse,
-		ContactlessInMsr,
-		Timeout,
-		Unknown,
-		TransactionStartError,
-	}
-
 	public enum CardError
 	{
 		Unrecognized,

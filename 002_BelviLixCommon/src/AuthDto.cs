@@ -1,6 +1,6 @@
 using System.Diagnostics;
 using System.Text.Json.Serialization;
-namespace BelviLix.Common;
+namespace BelviLix.Mobile.Data.Dto;
 
 public class AuthDto : BaseDto
 {
@@ -9,14 +9,14 @@ public class AuthDto : BaseDto
     
     public string xAssemblyVersion
     {
-        set => assemblyVersion = value;
+        get => assemblyVersion; set => assemblyVersion = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private IEnumerable<AuthItemDto> resultData;
     public IEnumerable<AuthItemDto> xResultData
     {
-        set => resultData = value;
+        get => resultData; set => resultData = value;
     }
 }
 
@@ -28,16 +28,16 @@ public class AuthItemDto
     [JsonPropertyName("dba")]
     public string Dba
     {
-        set => dba = value;
+        get => dba; set => dba = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private string dbaAlias;
     
-    [JsonPropertyName("dba_alias")]
+    [JsonPropertyName("dba_alias"), Newtonsoft.Json.JsonProperty("dba_alias")]
     public string DbaAlias
     {
-        set => dbaAlias = value;
+        get => dbaAlias; set => dbaAlias = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -46,7 +46,7 @@ public class AuthItemDto
     [JsonPropertyName("key")]
     public string Key
     {
-        set => key = value;
+        get => key; set => key = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -54,7 +54,7 @@ public class AuthItemDto
     [JsonPropertyName("role")]
     public string Role
     {
-        set => role = value;
+        get => role; set => role = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -62,7 +62,7 @@ public class AuthItemDto
     [JsonPropertyName("sortorder")]
     public string SortOrder
     {
-        set => sortOrder = value;
+        get => sortOrder; set => sortOrder = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -71,7 +71,7 @@ public class AuthItemDto
     [JsonPropertyName("revision")]
     public string Revision
     {
-        set => revision = value;
+        get => revision; set => revision = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -80,7 +80,7 @@ public class AuthItemDto
     [JsonPropertyName("mid")]
     public string MID
     {
-        set => mid = value;
+        get => mid; set => mid = value;
     }
 
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -88,6 +88,6 @@ public class AuthItemDto
 
     public ValidateKeyDto ValidationInfo
     {
-        set => validationInfo = value;
+        get => validationInfo; set => validationInfo = value;
     }
 }

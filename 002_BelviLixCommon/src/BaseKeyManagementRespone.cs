@@ -1,3 +1,4 @@
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 namespace BelviLix.Common;
 
 using System.Text.Json.Serialization;

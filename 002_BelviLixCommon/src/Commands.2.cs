@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace BelviLix.Common {
-	public sealed class Commands : IEquatable<Commands> 
+	public sealed partial class Commands : IEquatable<Commands> 
 	{
 		/// <summary>
 		/// Converting a null Commands to string throws NullReferenceException, since Value is read

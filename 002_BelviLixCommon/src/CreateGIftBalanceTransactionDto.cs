@@ -1,3 +1,4 @@
+using BelviLix.Mobile.Data.Dto;
 using System.Diagnostics;
 namespace BelviLix.Common;
 
@@ -8,6 +9,7 @@ public class CreateGIftBalanceTransactionDto : CreateTransactionDto
     
     public string xRemainingBalance
     {
+        get => remainingBalance;
         set => remainingBalance = value;
     }
 }

@@ -1,5 +1,5 @@
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 using BelviLix.Common;
-using BelviLix.Mobile.Common.Data.Dto.GalneLor;
 
 namespace BelviLix.Common;
 

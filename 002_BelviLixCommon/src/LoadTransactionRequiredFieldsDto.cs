@@ -1,3 +1,5 @@
+using BelviLix.Data;
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 namespace BelviLix.Common
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 using System.Collections.Generic;
 
 namespace BelviLix.Common

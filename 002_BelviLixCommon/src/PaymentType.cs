@@ -7,7 +7,12 @@ namespace BelviLix.Common
 		Ebtfs,
 		Ebtcb,
 		Gift,
-		Fraud
+		Fraud,
+		// the names the domain and app use
+		CreditCard = CC,
+		EbtFoodStamps = Ebtfs,
+		EbtCashBenefits = Ebtcb,
+		GiftId = Gift
     
 	}
 

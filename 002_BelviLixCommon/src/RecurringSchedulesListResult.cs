@@ -1,3 +1,5 @@
+using BelviLix.Mobile.Data.Dto;
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 using System.Collections.Generic;
 
 namespace BelviLix.Common;

@@ -28,5 +28,15 @@ namespace BelviLix.Common
         public RestResult(Exception ex) : base(ex)
         {
         }
+
+        public static RestResult<T> Success(T data, HttpStatusCode? statusCode = HttpStatusCode.OK)
+        {
+            return new RestResult<T>(true, statusCode, data);
+        }
+
+        public static RestResult<T> Failure(Exception ex)
+        {
+            return new RestResult<T>(ex);
+        }
     }
 }

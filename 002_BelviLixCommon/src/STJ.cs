@@ -1,5 +1,4 @@
 using System.Text.Json;
-using BelviLix.Common.ClearExtension;
 using BelviLix.Mobile.Data.Model;
 
 

@@ -1,3 +1,4 @@
+using BelviLix.Mobile.Data.Dto;
 using System.Text.Json.Serialization;
 
 namespace BelviLix.Common;

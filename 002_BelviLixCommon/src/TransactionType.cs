@@ -7,7 +7,12 @@ namespace BelviLix.Common
         Capture,
         Credit,
         Refund,
-        Save
+        Save,
+        CreditAuth,
+        Void,
+        GiftBalance,
+        // the name the domain and app use
+        AuthOnly = Auth
     }
 
     public static class TransactionTypeExtensions

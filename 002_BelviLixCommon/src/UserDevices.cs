@@ -1,3 +1,4 @@
+using BelviLix.Mobile.Data;
 using System.Collections.Generic;
 
 

@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Data.Storage;
 using Newtonsoft.Json;
@@ -19,6 +20,12 @@ namespace BelviLix.Domain
 
         private const int CountForShowingAppReviewPopup = 5;
 
+        public AppReviewService(IStorageService storageService, IUserService userService, ILogger logger) : base(logger)
+        {
+            this.storageService = storageService;
+            this.userService = userService;
+        }
+
         /// <summary>
         /// Reads, increments and writes back without locking, so two concurrent calls can lose one
         /// increment.
@@ -30,7 +37,7 @@ namespace BelviLix.Domain
             //Load
             try
             {
-                var data = await this.storageService.GetDataAsync(AppReviewStorageKey);
+                var data = await this.storageService.GetAsync(AppReviewStorageKey);
 
                 if (data == null)
                 {
@@ -99,7 +106,7 @@ namespace BelviLix.Domain
         {
             try
             {
-                var data = await this.storageService.GetDataAsync(AppReviewStorageKey);
+                var data = await this.storageService.GetAsync(AppReviewStorageKey);
 
                 if (data == null)
                 {

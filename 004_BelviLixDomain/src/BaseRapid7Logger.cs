@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;

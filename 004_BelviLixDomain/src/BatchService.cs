@@ -3,7 +3,6 @@ using BelviLix.Mobile.Data;
 using BelviLix.Mobile.Data.Http;
 using BelviLix.Mobile.Data.Storage;
 using BelviLix.Data;
-using BelviLix.Domain.ErrorHandling.Exceptions;
 using BelviLix.Domain.Factory;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;

@@ -1,7 +1,6 @@
+using BelviLix.Common;
 using AutoMapper;
 using BelviLix.Data;
-using BelviLix.Data.Extensions;
-using BelviLix.Domain.ErrorHandling.Exceptions;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Data;

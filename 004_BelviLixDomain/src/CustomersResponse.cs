@@ -1,3 +1,4 @@
+using BelviLix.Domain.Models;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 using System.Collections.Generic;
 

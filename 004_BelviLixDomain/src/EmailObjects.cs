@@ -6,6 +6,10 @@ public class EmptyEmailTemplateParams : IEmailBaseTemplateParams
     public EmptyEmailTemplateParams()
     {
     }
+
+    public string GetToEmail() => null;
+
+    public EmailTemplate GetEmailTemplate() => null;
 }
 
 public class MessagingApiRequestBody

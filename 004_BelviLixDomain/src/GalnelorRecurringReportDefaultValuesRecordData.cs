@@ -25,5 +25,13 @@ namespace BelviLix.Domain
         public GalnelorRecurringReportDefaultValuesRecordData()
         {
         }
+    
+        public System.Collections.Generic.Dictionary<string, string> ConvertDataToDictionary()
+        {
+            return new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "active_default", _ActiveDefault.ToString().ToLowerInvariant() },
+            };
+        }
     }
 }

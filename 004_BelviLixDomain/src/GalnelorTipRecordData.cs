@@ -50,5 +50,18 @@ namespace BelviLix.Domain
         public GalnelorTipRecordData()
         {
         }
+    
+        public System.Collections.Generic.Dictionary<string, string> ConvertDataToDictionary()
+        {
+            return new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "is_tip_enabled", _IsTipEnabled.ToString().ToLowerInvariant() },
+                { "is_percentage", _IsPercentage.ToString().ToLowerInvariant() },
+                { "option2", _Option2.ToString(System.Globalization.CultureInfo.InvariantCulture) },
+                { "option3", _Option3.ToString(System.Globalization.CultureInfo.InvariantCulture) },
+                { "option4", _Option4.ToString(System.Globalization.CultureInfo.InvariantCulture) },
+                { "is_custom_tip_enabled", _IsCustomTipEnabled.ToString().ToLowerInvariant() },
+            };
+        }
     }
 }

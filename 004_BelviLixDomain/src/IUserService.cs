@@ -21,5 +21,7 @@ namespace BelviLix.Domain
         /// A null result means no choice has been stored, which is different from false.
         /// </summary>
         Nullable<bool> GetRemeberMe();
+
+        bool GaveUserMerchantId { get; }
     }
 }

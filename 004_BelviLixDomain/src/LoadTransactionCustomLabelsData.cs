@@ -81,5 +81,43 @@ namespace BelviLix.Domain
         private string Custom18 { get; }
 
         private string Custom19 { get; }
+    
+        /// <summary>
+        /// The labels that are set, under their record keys.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> ConvertDataToDictionary()
+        {
+            var dic = new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "address", Address },
+                { "avs_street", AvsStreet },
+                { "avs_zip", AvsZip },
+                { "card_number", CardNumber },
+                { "city", City },
+                { "company", Company },
+                { "country", Country },
+                { "custom_1", Custom1 },
+                { "custom_2", Custom2 },
+                { "custom_3", Custom3 },
+                { "cvv", Cvv },
+                { "description", Description },
+                { "email", Email },
+                { "first_name", FirstName },
+                { "invoice", Invoice },
+                { "last_name", LastName },
+                { "phone_number", PhoneNumber },
+                { "po_number", PoNumber },
+                { "state", State },
+                { "valid_until", ValidUntil },
+                { "zip", Zip },
+                { "order_id", OrderId },
+            };
+            foreach (var key in System.Linq.Enumerable.ToList(dic.Keys))
+            {
+                if (string.IsNullOrEmpty(dic[key]))
+                    dic.Remove(key);
+            }
+            return dic;
+        }
     }
 }

@@ -208,5 +208,52 @@ namespace BelviLix.Domain
         public bool State { [MethodImpl( MethodImplOptions.NoInlining )] set { _State = value; } }
 
         public bool Zip { [MethodImpl( MethodImplOptions.NoInlining )] set { _Zip = value; } }
+    
+        /// <summary>
+        /// Every flag under its record key, as "true" or "false".
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> ConvertDataToDictionary()
+        {
+            return new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "address", _Address.ToString().ToLowerInvariant() },
+                { "avs_street", _AvsStreet.ToString().ToLowerInvariant() },
+                { "avs_zip", _AvsZip.ToString().ToLowerInvariant() },
+                { "city", _City.ToString().ToLowerInvariant() },
+                { "company", _Company.ToString().ToLowerInvariant() },
+                { "country", _Country.ToString().ToLowerInvariant() },
+                { "custom_1", _Custom1.ToString().ToLowerInvariant() },
+                { "custom_2", _Custom2.ToString().ToLowerInvariant() },
+                { "custom_3", _Custom3.ToString().ToLowerInvariant() },
+                { "custom_4", _Custom4.ToString().ToLowerInvariant() },
+                { "custom_5", _Custom5.ToString().ToLowerInvariant() },
+                { "custom_6", _Custom6.ToString().ToLowerInvariant() },
+                { "custom_7", _Custom7.ToString().ToLowerInvariant() },
+                { "custom_8", _Custom8.ToString().ToLowerInvariant() },
+                { "custom_9", _Custom9.ToString().ToLowerInvariant() },
+                { "custom_10", _Custom10.ToString().ToLowerInvariant() },
+                { "custom_11", _Custom11.ToString().ToLowerInvariant() },
+                { "custom_12", _Custom12.ToString().ToLowerInvariant() },
+                { "custom_13", _Custom13.ToString().ToLowerInvariant() },
+                { "custom_14", _Custom14.ToString().ToLowerInvariant() },
+                { "custom_15", _Custom15.ToString().ToLowerInvariant() },
+                { "custom_16", _Custom16.ToString().ToLowerInvariant() },
+                { "custom_17", _Custom17.ToString().ToLowerInvariant() },
+                { "custom_18", _Custom18.ToString().ToLowerInvariant() },
+                { "custom_19", _Custom19.ToString().ToLowerInvariant() },
+                { "cvv_all_transactions_required", _CvvAllTransactionsRequired.ToString().ToLowerInvariant() },
+                { "cvv_new_transactions_only_required", _CvvNewTransactionsOnlyRequired.ToString().ToLowerInvariant() },
+                { "description", _Description.ToString().ToLowerInvariant() },
+                { "email", _Email.ToString().ToLowerInvariant() },
+                { "first_name", _FirstName.ToString().ToLowerInvariant() },
+                { "invoice", _Invoice.ToString().ToLowerInvariant() },
+                { "last_name", _LastName.ToString().ToLowerInvariant() },
+                { "order_id", _OrderId.ToString().ToLowerInvariant() },
+                { "phone_number", _PhoneNumber.ToString().ToLowerInvariant() },
+                { "po_number", _PoNumber.ToString().ToLowerInvariant() },
+                { "state", _State.ToString().ToLowerInvariant() },
+                { "zip", _Zip.ToString().ToLowerInvariant() },
+            };
+        }
     }
 }

@@ -1,7 +1,5 @@
 using BelviLix.Common;
 using BelviLix.Domain.Models;
-using BelviLix.Domain.Views;
-using BelviLix.Mobile.Data.Repositories.Transactions;
 using System;
 
 namespace BelviLix.Domain

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using BelviLix.Common;
-using BelviLix.Common.Exceptions;
 using BelviLix.Domain.Services;
 
 namespace BelviLix.Domain

@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using AutoMapper;
 using BelviLix.Data;
 using BelviLix.Domain.Services;

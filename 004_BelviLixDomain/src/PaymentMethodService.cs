@@ -1,7 +1,5 @@
 using AutoMapper;
 using BelviLix.Common;
-using BelviLix.Data.Extensions;
-using BelviLix.Domain.ErrorHandling.Exceptions;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Data.Dto.HttpRequest;

@@ -15,7 +15,7 @@ namespace BelviLix.Domain
         /// Personal maps to the app's private documents folder, so buffered logs survive restarts
         /// but not a reinstall.
         /// </summary>
-        public static Environment.SpecialFolder ExceptionBufferFilePath = Environment.SpecialFolder.Personal;
+        public static System.Environment.SpecialFolder ExceptionBufferFilePath = System.Environment.SpecialFolder.Personal;
         /// <summary>
         /// The property name is its own value, so renaming it changes the ErrorType text stored and
         /// sent.

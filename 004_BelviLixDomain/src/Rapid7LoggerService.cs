@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using BelviLix.Common;
 
-using BelviLix.Domain.Exceptions;
 using BelviLix.Domain.Services;
 
 using BelviLix.Mobile.Data.Http;

@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 using BelviLix.Mobile.Data.Http;
 

@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

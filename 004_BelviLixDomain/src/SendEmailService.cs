@@ -38,9 +38,8 @@ namespace BelviLix.Domain
             try
             {
                 var headers = await GetHeaders();
-                // isAbsoluteUrl makes the HTTP service use SendUrl as given instead of joining it
-                // to a base endpoint.
-                var response = await httpService.PostAsync<string>(SendUrl, null, options, headers, isAbsoluteUrl: true);
+                // With no relative path, the HTTP service uses SendUrl as given.
+                var response = await httpService.PostAsync<string>(SendUrl, null, options, headers);
                 if (response.IsSuccessful)
                 {
                     return ServiceResult.Success();
@@ -83,7 +82,7 @@ namespace BelviLix.Domain
             List<string> toEmail = new List<string>();
             toEmail.Add(userEmail);
             toEmail.AddRange(emails);
-            template.toEmail = EmailExstension.ConvertEmailListToOneString(toEmail);
+            template.toEmail = EmailExstension.ConvertEmailListToOneString(toEmail, ',');
 
             WelcomeToBelvilixtEmailOptions options = new WelcomeToBelvilixtEmailOptions(template);
             return await InternalSendMail(options);

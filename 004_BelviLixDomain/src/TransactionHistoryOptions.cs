@@ -38,6 +38,16 @@ namespace BelviLix.Domain
         public string xBeginDate => this["xBeginDate"];
 
         /// <summary>
+        /// The optional filters TransactionService adds by these names.
+        /// </summary>
+        public string xAmount => this["xAmount"];
+        public string xName => this["xName"];
+        public string xCardLastFour => this["xCardLastFour"];
+        public string xFilterCommand => this["xFilterCommand"];
+        public string xCustom01 => this["xCustom01"];
+        public string xResponseBatch => this["xResponseBatch"];
+
+        /// <summary>
         /// This is true only when the stored command equals the ReportAll value.
         /// </summary>
         public bool AreForAllTransactions => this.ContainsKey("xCommand") && this["xCommand"] == Common.Commands.ReportAll.Value;

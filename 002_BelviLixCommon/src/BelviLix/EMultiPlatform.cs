@@ -1,3 +1,4 @@
+using BelviLix.Domain.Args;
 using System.Collections.Generic;
 using BelviLix.Common;
 

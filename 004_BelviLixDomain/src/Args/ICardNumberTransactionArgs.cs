@@ -1,5 +1,4 @@
 using BelviLix.Domain.Models;
-using static BelviLix.Common.EmvUtils;
 
 namespace BelviLix.Domain.Args
 {

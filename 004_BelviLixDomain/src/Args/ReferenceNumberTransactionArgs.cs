@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Args;
 namespace BelviLix.Domain.Args

@@ -4,9 +4,6 @@ using System.Threading.Tasks;
 using BelviLix.Common;
 
 using BelviLix.Domain;
-using BelviLix.Domain.Enumerations;
-using BelviLix.Domain.Exceptions;
-using BelviLix.Domain.Methods;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 

@@ -26,7 +26,7 @@ namespace BelviLix.Domain.Models
         /// Only the exact, case-sensitive text "Disable" maps to Disable; null, empty or any other
         /// text becomes ContinueNextInterval.
         /// </summary>
-        public static AfterMaxRetriesActionType ConvertAfterMaxRetriesActionType(string afterMaxRetriesAction)
+        public static AfterMaxRetriesActionType ConvertAfterMaxRetriesActionType(this string afterMaxRetriesAction)
         {
             switch (afterMaxRetriesAction)
             {
@@ -42,7 +42,7 @@ namespace BelviLix.Domain.Models
         /// Emits the same strings that ConvertAfterMaxRetriesActionType reads back, so the two must
         /// change together.
         /// </summary>
-        internal static string MapToDto(AfterMaxRetriesActionType afterMaxRetriesAction)
+        internal static string MapToDto(this AfterMaxRetriesActionType afterMaxRetriesAction)
         {
 
             switch (afterMaxRetriesAction)

@@ -19,8 +19,8 @@ public abstract class BaseKeyInfo
     {
         Id = id;
         KeyDescription = dto.KeyDescription;
-        KeyType = dto.KeyType;
-        RoleType = dto.RoleType;
+        KeyType = KeyTypeExtension.Convert(dto.KeyType);
+        RoleType = dto.Role.ConvertType();
         IsMasterKey = dto.IsMasterKey;
         EmailAddress = dto.EmailAddress;
     }

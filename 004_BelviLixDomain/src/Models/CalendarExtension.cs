@@ -12,7 +12,7 @@ namespace BelviLix.Domain.Models
         /// <summary>
         /// Matching ignores case; null or any other text yields CalendarType.None.
         /// </summary>
-        public static CalendarType ConvertCalendarType(String calendar)
+        public static CalendarType ConvertCalendarType(this String calendar)
         {
             if (calendar?.ToLower() == CalendarType.Gregorian.ToString().ToLower())
             {

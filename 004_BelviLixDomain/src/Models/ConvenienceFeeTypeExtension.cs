@@ -6,7 +6,7 @@ namespace BelviLix.Domain.Models
         /// <summary>
         /// Maps the API codes "1" and "2". Null and any other value give Unknown.
         /// </summary>
-        public static ConvenienceFeeType ConvertConvenienceFeeType(String value)
+        public static ConvenienceFeeType ConvertConvenienceFeeType(this String value)
         {
             switch (value)
             {

@@ -34,7 +34,7 @@ namespace BelviLix.Domain.Models
         /// Matching is case sensitive and uses camelCase names. Null and unknown values fall back
         /// to Dashboard, not to an error.
         /// </summary>
-        public static FirstScreenType ConvertFirstScreenType(String firstScreen)
+        public static FirstScreenType ConvertFirstScreenType(this String firstScreen)
         {
             switch (firstScreen)
             {
@@ -61,7 +61,7 @@ namespace BelviLix.Domain.Models
         /// Performs the reverse of ConvertFirstScreenType, and its strings must stay identical to
         /// the ones matched there so that settings round-trip. An unlisted value throws.
         /// </summary>
-        public static String ToSettingString(FirstScreenType type)
+        public static String ToSettingString(this FirstScreenType type)
         {
             switch (type)
             {

@@ -11,6 +11,10 @@ namespace BelviLix.Domain.Models
         /// This value picks which stored setting the base options address.
         /// </summary>
         public override SettingType SettingType => SettingType.DeviceConfiguration;
+
+        public GalnelorDeviceConfigurationRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 
     /// <summary>
@@ -23,5 +27,9 @@ namespace BelviLix.Domain.Models
         /// record.
         /// </summary>
         public override SettingType SettingType => SettingType.DeviceConfiguration;
+
+        public GalnelorDeviceConfigurationUpdateRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 }

@@ -8,6 +8,10 @@ namespace BelviLix.Domain.Models
     public class GalnelorRecurringReportDefaultValuesRecordOptions : GalnelorRecordBaseOptions
     {
         public override SettingType SettingType => SettingType.RecurringReportDefaultValues;
+
+        public GalnelorRecurringReportDefaultValuesRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 
     /// <summary>
@@ -19,5 +23,9 @@ namespace BelviLix.Domain.Models
         /// This must match the read options, so a saved value is the one later loaded.
         /// </summary>
         public override SettingType SettingType => SettingType.RecurringReportDefaultValues;
+
+        public GalnelorRecurringReportDefaultValuesUpdateRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 }

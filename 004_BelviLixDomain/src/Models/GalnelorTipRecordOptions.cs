@@ -8,6 +8,10 @@ namespace BelviLix.Domain.Models
     public class GalnelorTipRecordOptions : GalnelorRecordBaseOptions
     {
         public override SettingType SettingType => SettingType.Tip;
+
+        public GalnelorTipRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 
     /// <summary>
@@ -19,5 +23,9 @@ namespace BelviLix.Domain.Models
         /// This must match the read options, so reads and writes hit the same record.
         /// </summary>
         public override SettingType SettingType => SettingType.Tip;
+
+        public GalnelorTipUpdateRecordOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 }

@@ -11,5 +11,9 @@ namespace BelviLix.Domain.Models
         /// Each options class maps to exactly one setting type.
         /// </summary>
         public override SettingType SettingType => SettingType.TransactionCustomLabels;
+
+        public GalnelorTransactionCustomLabelsOptions(string primaryKeyPrefix) : base(primaryKeyPrefix)
+        {
+        }
     }
 }

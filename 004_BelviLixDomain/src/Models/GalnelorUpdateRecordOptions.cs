@@ -333,8 +333,8 @@ namespace BelviLix.Domain.Models
         {
             var attributesToRemove = new List<string>();
 
-            // Date is listed for removal unless it is TimeFilter.Unknown.
-            if (Data.Date != TimeFilter.Unknown)
+            // Date is listed for removal unless it is HistoryDate.Unknown.
+            if (Data.Date != HistoryDate.Unknown)
             {
                 attributesToRemove.Add("Date".ToLowerInvariant());
             }

@@ -66,7 +66,7 @@ namespace BelviLix.Domain.Models
         /// unrecognised text gives Unknown rather than an error; a null string throws on
         /// ToLowerInvariant.
         /// </summary>
-        public static HistoryDate ConvertTransactionHistoryDate(string data)
+        public static HistoryDate ConvertTransactionHistoryDate(this string data)
         {
             switch (data.ToLowerInvariant())
             {
@@ -103,7 +103,7 @@ namespace BelviLix.Domain.Models
 		        /// 30, 60 and 90 day filters and ThisMonth throw here, even though the parser
 		        /// accepts "30", "60" and "90".
 		        /// </summary>
-		        public static string ToSettingString(HistoryDate date)
+		        public static string ToSettingString(this HistoryDate date)
         {
             switch (date)
             {

@@ -47,7 +47,7 @@ namespace BelviLix.Domain.Models
             }
         }
 
-        public static string ConvertToDto(KeyType keyType)
+        public static string ConvertToDto(this KeyType keyType)
         {
             switch (keyType)
             {

@@ -49,10 +49,10 @@ namespace BelviLix.Domain.Models
         /// <param name="mfaType">Valid MFA required to complete login</param>
         /// <param name="sessionId">Session Id to be used for response challange</param>
         /// <returns>Instance of Login</returns>
-        public static Login RequiresMFA(MFAType mfaType, string sessionId)
+        public static Login RequiresMFA(MFAType mfaType, string sessionID)
         {
             // Error stays null. The caller answers the challenge using the type and session id.
-            return new Login(LoginResult.RequiresMFA, null, mfaType, sessionId);
+            return new Login(LoginResult.RequiresMFA, null, mfaType, sessionID);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace BelviLix.Domain.Models
         /// Convert string, that represents RoleType DTO to RoleType
         /// </summary>
         /// <param name="type">Role type in string format</param>
-        public static RoleType ConvertType(string type)
+        public static RoleType ConvertType(this string type)
         {
             // Matching is exact and case-sensitive; "Admin" or any unknown string maps to
             // RoleType.None instead of throwing.
@@ -67,7 +67,7 @@ namespace BelviLix.Domain.Models
         /// Convert role type to string, that represents RoleType DTO
         /// </summary>
         /// <param name="role">Current role type</param>
-        internal static string ConvertToDto(RoleType role)
+        internal static string ConvertToDto(this RoleType role)
         {
             // RoleType.None and any unregistered value throw, so a None obtained from ConvertType
             // cannot be sent back to the server.

@@ -14,6 +14,11 @@ namespace BelviLix.Domain.Models
         RecurringSchedules,
         MFASettings,
         ConvenienceFees,
-        SalesTax
+        SalesTax,
+        Tip,
+        DeviceConfiguration,
+        RecurringReportDefaultValues,
+        TransactionCustomLabels,
+        TransactionRequiredFields
     }
 }

@@ -26,6 +26,11 @@ namespace BelviLix.Domain.Models
                 case SettingType.MFASettings:               return "mfaSettings";
                 case SettingType.ConvenienceFees:           return "convenienceFees";
                 case SettingType.SalesTax:                  return "salesTax";
+                case SettingType.Tip:                       return "tip";
+                case SettingType.DeviceConfiguration:       return "deviceConfiguration";
+                case SettingType.RecurringReportDefaultValues: return "recurringReportDefaultValues";
+                case SettingType.TransactionCustomLabels:   return "transactionCustomLabels";
+                case SettingType.TransactionRequiredFields: return "transactionRequiredFields";
                 default:
                     // Only debug builds throw; release returns an empty string for unknown
                     // settings.

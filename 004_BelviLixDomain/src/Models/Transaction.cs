@@ -4,5 +4,8 @@ namespace BelviLix.Domain.Models
     /// Represent Transaction model
     /// </summary>
     public class Transaction : TransactionBase {   
+        public Transaction() { }
+
+        public Transaction(PaymentMethodType paymentMethodType) : base(paymentMethodType) { }
     }
 }

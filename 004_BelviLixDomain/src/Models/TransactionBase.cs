@@ -43,5 +43,12 @@ namespace BelviLix.Domain.Models
             // Signature prompting is on by default; callers must clear it explicitly.
             HasToAskForSignature = true;
         }
+
+        public TransactionBase(PaymentMethodType paymentMethodType) : this()
+        {
+            PaymentMethodType = paymentMethodType;
+        }
+
+        public PaymentMethodType PaymentMethodType { get; }
     }
 }

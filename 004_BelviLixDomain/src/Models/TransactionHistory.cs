@@ -1,7 +1,5 @@
 using BelviLix.Common;
-using BelviLix.Common.Resources;
 using BelviLix.Data;
-using BelviLix.Domain.Abstract;
 using System;
 using System.Linq;
 

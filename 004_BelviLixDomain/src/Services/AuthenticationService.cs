@@ -10,15 +10,12 @@ using BelviLix.Mobile.Data.Model;
 using Amazon.CognitoIdentityProvider;
 using BelviLix.Common;
 using BelviLix.Data;
-using BelviLix.Data.Misc;
 using BelviLix.Mobile.Data.Amazon;
 using BelviLix.Mobile.Data.Dto;
 using Newtonsoft.Json;
 using BelviLix.Mobile.Data.Storage;
-using BelviLix.Domain.Interfaces.Services;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
-using BelviLix.Mobile.Data.Http.HttpEngine;
 
 namespace BelviLix.Domain.Services
 {

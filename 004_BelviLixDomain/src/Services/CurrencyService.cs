@@ -1,4 +1,3 @@
-using BelviLix.Domain.Interfaces.Services;
 using System;
 
 namespace BelviLix.Domain.Services

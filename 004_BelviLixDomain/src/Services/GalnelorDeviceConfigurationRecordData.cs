@@ -23,5 +23,16 @@ namespace BelviLix.Domain.Services
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public GalnelorDeviceConfigurationRecordData() { }
+    
+        /// <summary>
+        /// The devices go as one JSON string under "devices", as the record keeps them.
+        /// </summary>
+        public Dictionary<string, string> ConvertDataToDictionary()
+        {
+            return new Dictionary<string, string>
+            {
+                { "devices", JsonConvert.SerializeObject(devices ?? new List<PEDevice>()) },
+            };
+        }
     }
 }

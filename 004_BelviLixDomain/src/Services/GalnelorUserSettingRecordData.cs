@@ -69,7 +69,7 @@ namespace BelviLix.Domain.Services
             var values = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(Timezone))
                 values.Add(nameof(Timezone).ToLowerInvariant(), Timezone);
-            if (InitialPage != FirstScreenType.Undefined)
+            if (InitialPage != FirstScreenType.None)
                 values.Add(nameof(GalnelorUserSettingsRecordDataDto.Initial_page).ToLowerInvariant(), InitialPage.ToSettingString());
             if (DisplayOpenBatchesByDefault)
                 values.Add(nameof(GalnelorUserSettingsRecordDataDto.Display_open_batches_by_default).ToLowerInvariant(),

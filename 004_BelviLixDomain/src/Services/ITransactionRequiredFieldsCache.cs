@@ -1,4 +1,3 @@
-using static BelviLix.LoadTransactionRequiredFieldsResponse;
 
 namespace BelviLix.Domain.Services
 {

@@ -53,7 +53,7 @@ namespace BelviLix.Domain.Services
             {
                 var headers = await GetHeaders();
                 var options = new BaseMerchantRequestDto();
-                var response = await httpService.PostAsync<DescribeMerchant>(DescribeMerchantUrl, options: options, headers: headers);
+                var response = await httpService.PostAsync<DescribeMerchant>(DescribeMerchantUrl, null, options, headers);
                 if (response.IsSuccessful)
                 {
                     if (response.Data.Result == "S")
@@ -92,7 +92,7 @@ namespace BelviLix.Domain.Services
                     options.Revision = 1;
                 }
 
-                var response = await httpService.PostAsync<BaseResponse>(UpdateMerchantUrl, options: options, headers: headers);
+                var response = await httpService.PostAsync<BaseResponse>(UpdateMerchantUrl, null, options, headers);
                 if (response.IsSuccessful)
                 {
                     if (response.Data.Result == "S")

@@ -112,10 +112,10 @@ namespace BelviLix.Domain.Services
             if (string.IsNullOrWhiteSpace(xKey)) throw new ArgumentException("Missing xKey value in the SDK configuration");
             var dummyValidAuthItem = new ValidAuthItem
                 (
-                    partialKey: "",
-                    merchantAccount: "",
+                    companyName: "",
+                    companyNameAlias: "",
                     key: xKey,
-                    merchantLegalName: "",
+                    revision: "",
                     null);
             var dummyPrincipalSimple = new PrincipalSimple(dummyValidAuthItem, string.Empty, false);
             return dummyPrincipalSimple;

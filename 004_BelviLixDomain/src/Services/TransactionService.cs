@@ -1014,7 +1014,7 @@ namespace BelviLix.Domain.Services
 			try
 			{
 				//calling async stuff in sync way, **NEVER TO RUN v. this always**
-				response = Task.Run(async () => await this.httpService.PostAsync<string>(ReportEndpoint, "", options, null, BelviLix.Mobile.Data.Http.ContentType.URLENCODED, cancellationToken: token)).ConfigureAwait(false).GetAwaiter().GetResult();
+				response = Task.Run(async () => await this.httpService.PostAsync<string>(ReportEndpoint, "", options, null, BelviLix.Mobile.Data.Http.ContentType.FormUrlEncoded, cancellationToken: token)).ConfigureAwait(false).GetAwaiter().GetResult();
 				LogMessage($"Gateway RESPONSE is: {SerializeData(response)}", nameof(ExecuteTransactionHistoryRequest));
 			}
 			catch (Exception e)
@@ -1912,7 +1912,7 @@ namespace BelviLix.Domain.Services
 							path: "",
 							data: options,
 							headers: null,
-							contentType: BelviLix.Mobile.Data.Http.ContentType.URLENCODED,
+							contentType: BelviLix.Mobile.Data.Http.ContentType.FormUrlEncoded,
 							cancellationToken: CancellationToken.None
 							)
 						)
@@ -2035,7 +2035,7 @@ namespace BelviLix.Domain.Services
 			try
 			{
 				var principal = await principalService.GetSelectedPrincipalAsync();
-				var options = new BaseOptions(principal.Key, Commands.CCSettle);
+				var options = new Models.BaseOptions(principal.Key, Commands.CCSettle);
 				RestResult<string> r = this.ExecuteHttpRequest(Gateway, options);
 
 				if (r.IsNoInternetException())

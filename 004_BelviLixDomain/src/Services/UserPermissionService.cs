@@ -1,12 +1,10 @@
 using System;
 using System.Net.Http;
-using System.Web.Services.Protocols;
 
 using Newtonsoft.Json;
 
 using BelviLix.Common;
 using BelviLix.Domain.Models;
-using BelviLix.Domain.Rest.Services;
 using BelviLix.Mobile.Common;
 
 namespace BelviLix.Domain.Services

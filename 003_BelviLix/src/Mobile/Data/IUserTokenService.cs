@@ -1,3 +1,4 @@
+using BelviLix.Domain;
 #nullable enable
 using System.Threading.Tasks;
 using BelviLix.Common;

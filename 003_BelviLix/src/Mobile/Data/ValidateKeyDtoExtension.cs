@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using BelviLix.Mobile.Data.Dto;
-using BelviLix.Extensions;
 
 using Newtonsoft.Json;
 

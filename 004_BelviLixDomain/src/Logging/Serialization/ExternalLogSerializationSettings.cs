@@ -17,11 +17,7 @@ namespace BelviLix.Domain.Logging.Serialization
 
         private class ExternalLogContractResolver : DefaultContractResolver
         {
-            /// <summary>
-            /// Passing true to the base makes resolvers share their cached contracts, so each type
-            /// is reflected only once.
-            /// </summary>
-            public ExternalLogContractResolver() : base(true)
+            public ExternalLogContractResolver() : base()
             {
             }
         }

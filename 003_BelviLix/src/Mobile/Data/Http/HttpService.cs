@@ -1,3 +1,4 @@
+using BelviLix.Common;
 using System.Net;
 using System.Net.Http;
 using System.Threading;

@@ -1,5 +1,4 @@
 using AutoMapper;
-using BelviLix.Mobile.Data.Attributes;
 using BelviLix.Mobile.Data.Model;
 
 namespace BelviLix.Mobile.Data.Mapping

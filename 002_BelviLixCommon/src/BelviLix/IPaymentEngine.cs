@@ -1,3 +1,4 @@
+using BelviLix.Domain.Args;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;

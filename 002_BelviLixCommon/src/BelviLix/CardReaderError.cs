@@ -1,0 +1,13 @@
+using System;
+
+namespace BelviLix
+{
+	public enum CardReaderError
+	{ 
+		CardNoResponse,
+		ContactlessInMsr,
+		Timeout,
+		Unknown,
+		TransactionStartError,
+	}
+}

@@ -1,0 +1,11 @@
+namespace BelviLix.Common;
+
+/// <summary>
+/// A Bluetooth card reader found by a scan: the name shown, its advertised name and its identifier.
+/// </summary>
+public interface IBluetoothScannedDevice
+{
+    string DisplayName { get; set; }
+    string Name { get; }
+    string Identifier { get; }
+}

@@ -1,0 +1,9 @@
+namespace BelviLix.Common
+{
+    /// <summary>
+    /// Marks a reply that may carry a gateway reference number.
+    /// </summary>
+    public interface IRefNumResponse
+    {
+    }
+}
