@@ -1,4 +1,3 @@
-using BelviLix.Mobile.Common.Models;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -161,14 +161,16 @@ namespace BelviLix
             var keyValidationOutcome = await authenticationService.TryValidateKey(bc.CompanyId);
 
             switch(keyValidationOutcome.Data) {
-                case ValidateKeyResultType.KeyValid:
+                case ValidateKeyResultType.SuccessKeyValid:
                     toInvoke();
                     break;
-                case ValidateKeyResultType.ErrorValidatingKey:
+                case ValidateKeyResultType.ErrorNoKeyInPrincipal:
+                case ValidateKeyResultType.ErrorOnDeviceKeyPersist:
+                case ValidateKeyResultType.ErrorMemoryKeyPersist:
+                case ValidateKeyResultType.ErrorInactiveKey:
+                case ValidateKeyResultType.ErrorNoInternetConnection:
                     await DisplayError(keyValidationOutcome.ErrorMessage.Message, "Ok");
                     break;
-                case ValidateKeyResultType.KeyInvalid:
-                    throw new NotImplementedException($"Not implemented - {keyValidationOutcome.Data}");
                 default: throw new NotImplementedException($"Not implemented - {keyValidationOutcome.Data}");
             }
 
@@ -176,7 +178,7 @@ namespace BelviLix
             // selected state.
             BindCompaniesAsync();
 
-            if (keyValidationOutcome.Data == ValidateKeyResultType.KeyValid)
+            if (keyValidationOutcome.Data == ValidateKeyResultType.SuccessKeyValid)
             {
                 // Raised only for a valid key; the popup owner closes on it.
                 OnDbaChanged?.Invoke();

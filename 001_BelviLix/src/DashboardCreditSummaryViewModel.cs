@@ -27,13 +27,13 @@ namespace BelviLix
             // back to the zero-value chart.
             if (transaction != null && transaction.Any(e => e.Credit < 0))
             {
-                var mainCards = new List<CardType>() { CardType.Visa, CardType.MasterCard, CardType.AmericanExpress, CardType.Discover };
+                var mainCards = new List<CardType>() { CardType.Visa, CardType.Mastercard, CardType.Amex, CardType.Discover };
                 var credits = transaction.Where(e => e.Credit < 0);
                 // Refunds are stored as negatives, so each brand sums absolute values, e.g. -12.50
                 // and -7.50 give 20.
                 var visaAmount = credits.Where(e => e.CardType == CardType.Visa).Sum(p => System.Math.Abs(p.Credit));
-                var masterCardAmount = credits.Where(e => e.CardType == CardType.MasterCard).Sum(p => System.Math.Abs(p.Credit));
-                var amexAmount = credits.Where(e => e.CardType == CardType.AmericanExpress).Sum(p => System.Math.Abs(p.Credit));
+                var masterCardAmount = credits.Where(e => e.CardType == CardType.Mastercard).Sum(p => System.Math.Abs(p.Credit));
+                var amexAmount = credits.Where(e => e.CardType == CardType.Amex).Sum(p => System.Math.Abs(p.Credit));
                 var discoverAmount = credits.Where(e => e.CardType == CardType.Discover).Sum(p => System.Math.Abs(p.Credit));
                 // Every card type outside the four main brands is pooled here, so each refund
                 // lands in exactly one slice.
@@ -48,10 +48,10 @@ namespace BelviLix
                     items.Add(new ChartItem(CardType.Visa.ToString(), visaAmount));
 
                 if (masterCardAmount > 0)
-                    items.Add(new ChartItem(CardType.MasterCard.ToString(), masterCardAmount));
+                    items.Add(new ChartItem(CardType.Mastercard.ToString(), masterCardAmount));
 
                 if (amexAmount > 0)
-                    items.Add(new ChartItem(CardType.AmericanExpress.ToString(), amexAmount));
+                    items.Add(new ChartItem(CardType.Amex.ToString(), amexAmount));
 
                 if (discoverAmount > 0)
                     items.Add(new ChartItem(CardType.Discover.ToString(), discoverAmount));

@@ -30,7 +30,7 @@ namespace BelviLix
                 // credits -5 and -3 give 8. Card type is set to Undefine because a merged point
                 // mixes cards.
                 ChartItem.Transactions.Add(new DashboardTransaction(timezoneLocalizationService,
-                   grouped.Sum(e => e.Sale), Math.Abs(grouped.Sum(e => e.Credit)), grouped.Key, Domain.CardType.Undefine));
+                   grouped.Sum(e => e.Sale), Math.Abs(grouped.Sum(e => e.Credit)), grouped.Key, Domain.CardType.Unknown));
             }
         }
         GrossRevenueChartItem _chartItem;

@@ -38,7 +38,7 @@ namespace BelviLix
             {
                 List<CardType> mainCards = new List<CardType>
                 {
-                    CardType.Visa, CardType.Discover, CardType.MasterCard, CardType.Amex
+                    CardType.Visa, CardType.Discover, CardType.Mastercard, CardType.Amex
                 };
                 
                 // Only rows with a positive Sale are counted; refunds and voids carry their amount
@@ -47,7 +47,7 @@ namespace BelviLix
                 
                 double vizaTransaction = onlySaleTransactions.Where(e => e.CardType == CardType.Visa).Sum(p => p.Sale);
                 double decoverTransaction = onlySaleTransactions.Where(e => e.CardType == CardType.Discover).Sum(p => p.Sale);
-                double mastercardTransaction = onlySaleTransactions.Where(e => e.CardType == CardType.MasterCard).Sum(p => p.Sale);
+                double mastercardTransaction = onlySaleTransactions.Where(e => e.CardType == CardType.Mastercard).Sum(p => p.Sale);
                 double amexTransaction = onlySaleTransactions.Where(e => e.CardType == CardType.Amex).Sum(p => p.Sale);
                 // Every brand outside the four main ones is pooled into a single "Other" slice.
                 double others = onlySaleTransactions.Where(e => !mainCards.Contains(e.CardType)).Sum(p => p.Sale);
@@ -69,7 +69,7 @@ namespace BelviLix
 
                 if (mastercardTransaction > 0)
                 {
-                    result.Add(new ChartItem(CardType.MasterCard.ToString(), mastercardTransaction));
+                    result.Add(new ChartItem(CardType.Mastercard.ToString(), mastercardTransaction));
                 }
 
                 if (amexTransaction > 0)

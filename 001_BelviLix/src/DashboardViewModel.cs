@@ -1,9 +1,7 @@
 using Autofac;
 using BelviLix.Domain;
-using BelviLix.Domain.Contracts;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using CKEnums;
 using Newtonsoft.Json;
 using System;
 using System.Collections;
@@ -287,22 +285,22 @@ namespace BelviLix
             {
                 case DashboardSectionType.GrossRevenue:
                     
-                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, parameters: new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
+                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, prms: new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
                     newPage = new DashboardGrossRevenueContentView(viewModelGR);
                     break;
                 case DashboardSectionType.TransactionActivity:
 
-                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, prms: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardTransactionActivityContentView(viewModelTA);
                     break;
                 case DashboardSectionType.SalesSummary:
 
-                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, prms: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardSalesSummaryContenView(viewModelSS);
                     break;
                 case DashboardSectionType.CreditSummary:
 
-                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, prms: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardCreditSummaryContentView(viewModelCS);
                     break;
                 default:
@@ -420,8 +418,8 @@ namespace BelviLix
         ObservableCollectionFast<BindableOptionsViewItem> _datePickerValues;
 
         /// <summary>
-        /// Built once, on first access. The option matching the current DateFilter is selected at
-        /// that point. First throws if DateFilter is not one of the eight listed ranges.
+        /// Built once, on first access, from the ranges the settings store can keep. The option
+        /// matching the current DateFilter is selected at that point.
         /// </summary>
         public ObservableCollectionFast<BindableOptionsViewItem> DatePickerValues
         {
@@ -433,12 +431,15 @@ namespace BelviLix
                     {
                         { HistoryDate.Today, HistoryDate.Today.TransactionHistoryDateLocalization() },
                         { HistoryDate.Yesterday, HistoryDate.Yesterday.TransactionHistoryDateLocalization() },
-                        { HistoryDate.ThisWeek, HistoryDate.ThisWeek.TransactionHistoryDateLocalization() },
-                        { HistoryDate.LastWeek, HistoryDate.LastWeek.TransactionHistoryDateLocalization() },
-                        { HistoryDate.ThisMonth, HistoryDate.ThisMonth.TransactionHistoryDateLocalization() },
-                        { HistoryDate.LastMonth, HistoryDate.LastMonth.TransactionHistoryDateLocalization() },
-                        { HistoryDate.ThisYear, HistoryDate.ThisYear.TransactionHistoryDateLocalization() },
-                        { HistoryDate.LastYear, HistoryDate.LastYear.TransactionHistoryDateLocalization() }
+                        { HistoryDate.Last2Days, HistoryDate.Last2Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last3Days, HistoryDate.Last3Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last4Days, HistoryDate.Last4Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last5Days, HistoryDate.Last5Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last6Days, HistoryDate.Last6Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last7Days, HistoryDate.Last7Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last30Days, HistoryDate.Last30Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last60Days, HistoryDate.Last60Days.TransactionHistoryDateLocalization() },
+                        { HistoryDate.Last90Days, HistoryDate.Last90Days.TransactionHistoryDateLocalization() }
                     };
 
                     _datePickerValues	 = OptionsViewModel.Generate(values);

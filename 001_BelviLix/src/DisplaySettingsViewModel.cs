@@ -30,8 +30,9 @@ namespace BelviLix
 
         private static readonly HistoryDate[] DashboardDateRanges =
         {
-            HistoryDate.Today, HistoryDate.Yesterday, HistoryDate.ThisWeek, HistoryDate.LastWeek,
-            HistoryDate.ThisMonth, HistoryDate.LastMonth, HistoryDate.ThisYear, HistoryDate.LastYear
+            HistoryDate.Today, HistoryDate.Yesterday, HistoryDate.Last2Days, HistoryDate.Last3Days, HistoryDate.Last4Days,
+            HistoryDate.Last5Days, HistoryDate.Last6Days, HistoryDate.Last7Days, HistoryDate.Last30Days, HistoryDate.Last60Days,
+            HistoryDate.Last90Days
         };
 
         private readonly ISettingService settingService;
@@ -50,7 +51,7 @@ namespace BelviLix
             Loading = true;
             OpenTimezonePickerCommand = new Command(async () => await TimezonePickerMediator.ShowPicker(this, ChosenTimezone));
             OpenDashboardDateRangePickerCommand = new Command(async () => await OpenPicker("Dashboard date range",
-                DashboardDateRanges.ToDictionary(e => e, e => HistoryDateExtensions.TransactionHistoryDateLocalization(e)), ChosenDashboardDateRange,
+                DashboardDateRanges.ToDictionary(e => e, e => e.TransactionHistoryDateLocalization()), ChosenDashboardDateRange,
                 value => ChosenDashboardDateRange = value));
             OpenFirstScreenPickerCommand = new Command(async () => await OpenPicker("First screen", FirstScreenNames, ChosenFirstScreen,
                 value => ChosenFirstScreen = value));
@@ -77,7 +78,7 @@ namespace BelviLix
             set { SetProperty(ref _chosenDashboardDateRange, value); RaisePropertyChanged(nameof(DisplayChosenDashboardDateRange)); }
         }
 
-        public string DisplayChosenDashboardDateRange => HistoryDateExtensions.TransactionHistoryDateLocalization(ChosenDashboardDateRange);
+        public string DisplayChosenDashboardDateRange => ChosenDashboardDateRange.TransactionHistoryDateLocalization();
 
         public FirstScreenType ChosenFirstScreen
         {

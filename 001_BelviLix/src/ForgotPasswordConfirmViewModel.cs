@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using BelviLix.Common.ViewModels;
 using BelviLix.Domain.Services;
 using Xamarin.Forms;
 

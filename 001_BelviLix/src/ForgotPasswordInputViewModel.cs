@@ -2,7 +2,6 @@ using System;
 using System.Reactive;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using BelviLix.Common.ViewModels;
 using BelviLix.Domain.Services;
 using Xamarin.Forms;
 

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace BelviLix
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Modules/Settings/MFA/MFALoginConfirmationPopupPage.xaml")]
 	public partial class MFALoginConfirmationPopupPage : BindablePopupPage<MFALoginConfirmationViewModel>
     {
 		/// <summary>

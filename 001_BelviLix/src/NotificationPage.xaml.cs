@@ -1,4 +1,3 @@
-using BelviLix.Mobile.Modules.Notifications;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,5 @@
 using System;
 using Autofac;
-using BelviLix.Enums;
 using Xamarin.Forms;
 
 namespace BelviLix

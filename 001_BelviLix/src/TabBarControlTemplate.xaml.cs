@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix {
     // TabBarControlTemplate Class
-    [XamlFilePath("Modules/TabBarControlTemplate.xaml")]
     public partial class TabBarControlTemplate : ControlTemplate
     {
 	    /// <summary>

@@ -38,7 +38,7 @@ namespace BelviLix.Domain.Models
         /// Label for display. Every value listed here has a label; any value not listed throws
         /// NotImplementedException.
         /// </summary>
-        public static string TransactionHistoryDateLocalization(HistoryDate dateType)
+        public static string TransactionHistoryDateLocalization(this HistoryDate dateType)
         {
             switch (dateType)
             {
