@@ -3,13 +3,16 @@ using System.Linq;
 using Xamarin.Forms;
 
 using BelviLix.Mobile.Common.Helpers;
-using BelviLix.Mobile.Data.Models;
-using BelviLix.Mobile.Common.Keyboard;
 
 namespace BelviLix
 {
     public partial class CreateKeyPage : BindableNavigablePage<CreateKeyViewModel>
     {
+        public CreateKeyPage(CreateKeyViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
         protected override void OnAppearing()
         { }
 

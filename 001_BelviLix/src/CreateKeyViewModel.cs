@@ -113,8 +113,8 @@ namespace BelviLix
                 {
                     var sourceDictionary = new Dictionary<KeyType, string>
                     {
-                        { KeyType.Android, KeyType.Android.Localization(true) },
-                        { KeyType.IOS, KeyType.IOS.Localization(true) }
+                        { KeyType.Standard, KeyType.Standard.Localization(true) },
+                        { KeyType.IFields, KeyType.IFields.Localization(true) }
                     };
 
                     _keyTypePickerValues = OptionsViewModel.Generate(sourceDictionary);
@@ -127,7 +127,7 @@ namespace BelviLix
             }
         }
 
-        public bool IsiFieldsTypeSelected => ChosenKeyType == KeyType.IOS;
+        public bool IsiFieldsTypeSelected => ChosenKeyType == KeyType.IFields;
 
         private KeyDescriptionType _chosenKeyDescriptionType;
         public KeyDescriptionType ChosenKeyDescriptionType
@@ -159,7 +159,7 @@ namespace BelviLix
                         { KeyDescriptionType.Software, KeyDescriptionType.Software.Localization() },
                         { KeyDescriptionType.Store, KeyDescriptionType.Store.Localization() },
                         { KeyDescriptionType.Website, KeyDescriptionType.Website.Localization() },
-                        { KeyDescriptionType.Custom, KeyDescriptionType.Custom.Localization() }
+                        { KeyDescriptionType.Other, KeyDescriptionType.Other.Localization() }
                     };
 
                     _keyDescriptionTypePickerValues = OptionsViewModel.Generate(sourceDictionary);
@@ -197,9 +197,9 @@ namespace BelviLix
         {
             get
             {
-                if (ChosenKeyType == KeyType.IOS) return true;
+                if (ChosenKeyType == KeyType.IFields) return true;
 
-                if (ChosenKeyDescriptionType == KeyDescriptionType.Custom) return true;
+                if (ChosenKeyDescriptionType == KeyDescriptionType.Other) return true;
 
                 return false;
             }
@@ -209,7 +209,7 @@ namespace BelviLix
         /// This text is also built into the "is required" error message, so it names the field the
         /// user actually sees.
         /// </summary>
-        public string DescriptionLabelText => ChosenKeyDescriptionType == KeyDescriptionType.Custom ? "Custom Description" : "Description";
+        public string DescriptionLabelText => ChosenKeyDescriptionType == KeyDescriptionType.Other ? "Custom Description" : "Description";
 
 
         private RoleType _selectedRoleType;
@@ -465,7 +465,7 @@ namespace BelviLix
             {
                 ChosenKeyType = existingKey.KeyType;
 
-                if (ChosenKeyType == KeyType.IOS)
+                if (ChosenKeyType == KeyType.IFields)
                 {
                     Description = existingKey.KeyDescription;
                 }
@@ -485,7 +485,7 @@ namespace BelviLix
                             ChosenKeyDescriptionType = KeyDescriptionType.Website;
                             break;
                         default:
-                            ChosenKeyDescriptionType = KeyDescriptionType.Custom;
+                            ChosenKeyDescriptionType = KeyDescriptionType.Other;
                             Description = existingKey.KeyDescription;
                             break;
                     }
@@ -648,7 +648,7 @@ namespace BelviLix
                 case (nameof(ChosenKeyType)):
                     // Choosing iOS always switches the role to SaveOnly. The user can still pick
                     // another role afterwards.
-                    if (ChosenKeyType == KeyType.IOS)
+                    if (ChosenKeyType == KeyType.IFields)
                     {
                         HandleSelectRole(RoleType.SaveOnly);
                     }
@@ -677,8 +677,8 @@ namespace BelviLix
                 case (nameof(Description)):
                     DescriptionErrorText = "";
 
-                    if (ChosenKeyType == KeyType.IOS ||
-                        ChosenKeyDescriptionType == KeyDescriptionType.Custom)
+                    if (ChosenKeyType == KeyType.IFields ||
+                        ChosenKeyDescriptionType == KeyDescriptionType.Other)
                     {
                         if (string.IsNullOrWhiteSpace(Description))
                         {
@@ -860,8 +860,8 @@ namespace BelviLix
             key.Role = SelectedRoleType;
             key.KeyType = ChosenKeyType;
 
-            if (ChosenKeyType == KeyType.IOS ||
-                ChosenKeyDescriptionType == KeyDescriptionType.Custom)
+            if (ChosenKeyType == KeyType.IFields ||
+                ChosenKeyDescriptionType == KeyDescriptionType.Other)
             {
                 // Trimmed so the stored text matches what the uniqueness check compared.
                 key.KeyDescription = Description.Trim();

@@ -15,7 +15,7 @@ namespace BelviLix.Domain.Models
         /// Gives the display text for each type. An unlisted type throws, so a new
         /// KeyDescriptionType needs a case here.
         /// </summary>
-        public static String Localization(KeyDescriptionType type)
+        public static String Localization(this KeyDescriptionType type)
         {
             switch (type)
             {

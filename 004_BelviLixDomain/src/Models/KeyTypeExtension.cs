@@ -32,7 +32,7 @@ namespace BelviLix.Domain.Models
         /// Display text for a key type. With extendedVersion true, Standard gives "API
         /// (TransactionKey)" and IFields gives "iFields (TokenKey)"; Sso reads "SSO" either way.
         /// </summary>
-        public static string Localization(KeyType keyType, bool extendedVersion = false)
+        public static string Localization(this KeyType keyType, bool extendedVersion = false)
         {
             switch (keyType)
             {
