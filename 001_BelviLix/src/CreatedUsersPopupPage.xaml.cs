@@ -1,8 +1,12 @@
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Xaml;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace BelviLix;
 
 public partial class CreatedUsersPopupPage : BindablePopupPage<CreatedUsersViewModel>
 {
+    public CreatedUsersPopupPage(CreatedUsersViewModel vm) : base(vm)
+    {
+        InitializeComponent();
+    }
 }

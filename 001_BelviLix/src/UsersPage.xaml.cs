@@ -1,13 +1,26 @@
 using BelviLix;
-using CommunityToolkit.Maui.Views;
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Controls.Xaml;
 using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace BelviLix;
 
 public partial class UsersPage : BindableNavigablePage<UsersViewModel>
 {
+    public UsersPage(UsersViewModel vm) : base(vm)
+    {
+        InitializeComponent();
+    }
+
+    private double pageWidth => Width;
+
+    private double pageHeight => Height;
+
+    private void UserOptions_Tapped(object sender, EventArgs e)
+    {
+        ShowPopup((View)sender, ((View)sender).BindingContext);
+    }
+
     private void UsersCollectionView_Scrolled(object sender, ItemsViewScrolledEventArgs e)
     {
         scroll.LockScrolling(e.FirstVisibleItemIndex, ref usersCollectionView);
