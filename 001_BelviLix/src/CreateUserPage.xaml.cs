@@ -7,6 +7,19 @@ namespace BelviLix
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class CreateUserPage : BindableNavigablePage<CreateUserViewModel>
 	{
+		private const double TooltipEdgeSpacing = 10.0;
+
+		private CKScrollView scroll;
+		private RelativeLayout relativeLayout;
+		private TooltipFrame emailsTooltip;
+		private CKGrid buttonContainer;
+		private TooltipMessageFrame tooltipMessageFrame;
+
+		public CreateUserPage(CreateUserViewModel vm) : base(vm)
+		{
+			InitializeComponent();
+		}
+
 		private void InitializeComponent()
 		{
 			var booleanNegationConverter = new BooleanNegationConverter();
@@ -309,13 +322,13 @@ namespace BelviLix
 
 			var relativeLayoutView = new RelativeLayout();
 			RelativeLayout.SetWidthConstraint(content, Constraint.RelativeToParent(parent => parent.Width));
-			relativeLayoutView.Children.Add(content);
+			((System.Collections.Generic.ICollection<View>)relativeLayoutView.Children).Add(content);
 
 			var messageFrame = new TooltipMessageFrame();
 			messageFrame.SetBinding(TooltipMessageFrame.CommandProperty, "CloseTooltipMessageFrameCommand");
 			messageFrame.SetBinding(VisualElement.IsVisibleProperty, "IsTooltipMessageFrameVisible");
 			messageFrame.SetBinding(TooltipMessageFrame.TextProperty, "TooltipMessageText");
-			relativeLayoutView.Children.Add(messageFrame);
+			((System.Collections.Generic.ICollection<View>)relativeLayoutView.Children).Add(messageFrame);
 
 			var scrollView = new CKScrollView
 			{
