@@ -26,7 +26,6 @@ namespace BelviLix
             this.logger = logger;
 
             DependencyService.Register<INavigationService, NavigationService>();
-            Current = this;
 
             if (HasValidSession())
                 UseRootScreen();

@@ -30,6 +30,8 @@ namespace BelviLix
 
         public static CKNavigationPage Create(Page root) => new CKNavigationPage(root);
 
+        private void AfterPushNavUpdate() => AfterPopNavUpdate();
+
         public bool IsPushingProvider { get; private set; }
 
         public INavigableViewModel NavViewModel => (CurrentPage as INavigableViewModelPage)?.NavViewModel;

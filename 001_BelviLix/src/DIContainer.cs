@@ -98,7 +98,7 @@ namespace BelviLix
             return _instance.BeginLifetimeScope(tag, builder);
         }
 
-        public bool TryResolve<T>(out T instance)
+        public bool TryResolve<T>(out T instance) where T : class
         {
             return _instance.TryResolve<T>(out instance);
         }

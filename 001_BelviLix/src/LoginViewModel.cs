@@ -155,7 +155,7 @@ namespace BelviLix
         }
 
         #region members
-        BiometricCredentialData biometricCredentials;
+        Domain.Services.BiometricCredentialData biometricCredentials;
         string _email;
         string _password;
         bool _emailValid;

@@ -31,5 +31,37 @@ namespace BelviLix
         /// Empties the collection, raising a single Reset notice.
         /// </summary>
         public void Reset() => Clear();
+
+        /// <summary>
+        /// Replaces the whole contents, raising a single Reset notice.
+        /// </summary>
+        public void ReplaceWith(IEnumerable<T> items)
+        {
+            var list = new List<T>(items);
+            Items.Clear();
+            AddRange(list);
+        }
+
+        /// <summary>
+        /// Raises a Reset notice so bound views draw every item again; with items, the contents
+        /// are replaced first.
+        /// </summary>
+        public void Refresh(IEnumerable<T> items = null)
+        {
+            if (items != null)
+                ReplaceWith(items);
+            else
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        /// <summary>
+        /// Raises a Replace notice for the item, so bound views draw it again.
+        /// </summary>
+        public void RefreshItem(T item)
+        {
+            var index = IndexOf(item);
+            if (index >= 0)
+                SetItem(index, item);
+        }
     }
 }
