@@ -11,7 +11,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 
 using BelviLix.Domain;
-using BelviLix.Domain.Exceptions;
 
 using Acr.UserDialogs;
 using Permission = Xamarin.Essentials.Permissions;

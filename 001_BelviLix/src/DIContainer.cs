@@ -12,12 +12,10 @@ using BelviLix.Mobile.Data.Amazon;
 using BelviLix.Mobile.Data.Http;
 using BelviLix.Mobile.Data.Mapping;
 using BelviLix.Mobile.Data.Storage;
-using BelviLix.Mobile.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using BelviLix.Domain;
 using BelviLix.Domain.Mappings;
-using BelviLix.ViewModels;
 using BelviLix.Core.DependencyService;
 namespace BelviLix
 {

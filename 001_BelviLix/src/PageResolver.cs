@@ -132,7 +132,7 @@ namespace BelviLix
 					case Domain.Models.FirstScreenType.Transactions: 
 						viewModelResolver.ResolveStartViewModel(out TransactionHistoryViewModel transactionHistoryViewModel);
 						return Resolve(transactionHistoryViewModel);
-					case Domain.Models.FirstScreenType.NewTransaction:
+					case Domain.Models.FirstScreenType.NewTransactions:
 						viewModelResolver.ResolveStartViewModel(out SaleViewModel saleViewModel);
 						return Resolve(saleViewModel);
 					case Domain.Models.FirstScreenType.Customers: 
@@ -144,7 +144,7 @@ namespace BelviLix
 					case Domain.Models.FirstScreenType.Batches: 
 						viewModelResolver.ResolveStartViewModel(out BatchListViewModel batchListViewModel);
 						return Resolve(batchListViewModel);
-					case Domain.Models.FirstScreenType.PaymentPage: 
+					case Domain.Models.FirstScreenType.SendPaymentRequest: 
 						viewModelResolver.ResolveStartViewModel(out PaymentRequestViewModel paymentRequestViewModel);
 						return Resolve(paymentRequestViewModel);
 					// An unrecognised FirstScreenType value is treated like a missing preference.
