@@ -1,4 +1,3 @@
-using BelviLix.Common.Extensions;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
