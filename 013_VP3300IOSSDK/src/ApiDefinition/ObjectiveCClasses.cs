@@ -319,6 +319,7 @@ namespace VP3300IOSSDK {
 		Refund = 9,
 		Void = 11,
 	}
+#if VP3300_GENERATED_CLASSES // their definitions are in VP3300IOSSDK.2.cs: one of the two per compile
 	[Register ("BRAMETOAudioConnectionParams", true)]
 	public partial class BRAMETOAudioConnectionParams : BRAMETOBaseConnectionParams {
 
@@ -553,4 +554,5 @@ namespace VP3300IOSSDK {
 			}
 		}
 	}
+#endif
 }
