@@ -1,4 +1,4 @@
-using BelviLix.Mobile.iOS.SDK.Renderer;
+using BelviLix.Mobile.iOS.SDK.Renderers;
 using Foundation;
 using UIKit;
 using Xamarin.Forms.Platform.iOS;

@@ -1,5 +1,5 @@
 using System;
-using BelviLix.Mobile.iOS.SDK.Renderer;
+using BelviLix.Mobile.iOS.SDK.Renderers;
 using Foundation;
 using UIKit;
 using Xamarin.Forms.Platform.iOS;

@@ -1,5 +1,5 @@
 using Xamarin.Forms.Platform.iOS;
-using BelviLix.Mobile.iOS.SDK.Renderer;
+using BelviLix.Mobile.iOS.SDK.Renderers;
 using UIKit;
 using CoreGraphics;
 using Xamarin.Forms;

@@ -1,5 +1,5 @@
 using BelviLix.Data;
-using BelviLix.Mobile.iOS.SDK.Renderer;
+using BelviLix.Mobile.iOS.SDK.Renderers;
 using CoreAnimation;
 using CoreGraphics;
 using Foundation;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using BelviLix.Mobile.iOS.SDK.Renderer;
+using BelviLix.Mobile.iOS.SDK.Renderers;
 using Foundation;
 using UIKit;
 using Xamarin.Forms.Platform.iOS;

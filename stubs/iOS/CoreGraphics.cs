@@ -54,6 +54,8 @@ namespace CoreGraphics
 		public List<CGPoint> Points { get; } = new List<CGPoint> ();
 		public void MoveToPoint (nfloat x, nfloat y) => Points.Add (new CGPoint (x, y));
 		public void AddLineToPoint (nfloat x, nfloat y) => Points.Add (new CGPoint (x, y));
+		public void MoveToPoint (CGPoint point) => MoveToPoint (point.X, point.Y);
+		public void AddLineToPoint (CGPoint point) => AddLineToPoint (point.X, point.Y);
 		public void CloseSubpath () { if (Points.Count > 0) Points.Add (Points [0]); }
 	}
 }

@@ -61,6 +61,7 @@ namespace Foundation
 		public NativeHandle SuperHandle => Handle;
 		public virtual bool IsDirectBinding => GetType ().Assembly == typeof (NSObject).Assembly;
 		public virtual NSObject Self => this;
+		public virtual string Description => ToString ();
 
 		/// <summary>Boxes a managed value: an NSObject stays itself, a string becomes an NSString, a number an NSNumber.</summary>
 		public static NSObject FromObject (object obj)
@@ -105,6 +106,13 @@ namespace Foundation
 		public static explicit operator NSString (string str) => str is null ? null : new NSString (str);
 		public static implicit operator string (NSString str) => str?.value;
 		public static IntPtr CreateNative (string str) => IntPtr.Zero;
+
+		/// <summary>An estimate: 0.6 of the font size per character, one line high.</summary>
+		public CoreGraphics.CGSize GetSizeUsingAttributes (UIKit.UIStringAttributes attributes)
+		{
+			var size = attributes?.Font?.PointSize ?? 17;
+			return new CoreGraphics.CGSize (value.Length * size * (nfloat) 0.6, size * (nfloat) 1.2);
+		}
 		public static void ReleaseNative (IntPtr handle) { }
 	}
 
@@ -139,9 +147,16 @@ namespace Foundation
 
 	public class NSUuid : NSObject { }
 
-	public class NSDate : NSObject { }
+	public class NSDate : NSObject
+	{
+		public NSDate (DateTime value) { Value = value; }
+		public DateTime Value { get; }
+		public static NSDate Now => new NSDate (DateTime.Now);
+	}
 
 	public class NSError : NSObject { }
+
+	public class NSPredicate : NSObject { }
 
 	public class NSIndexPath : NSObject { }
 
@@ -173,6 +188,7 @@ namespace Foundation
 		public bool ContainsKey (NSObject key) => items.ContainsKey (key);
 		public NSObject ObjectForKey (NSObject key) => items.TryGetValue (key, out var value) ? value : null;
 		public NSObject this [NSObject key] => ObjectForKey (key);
+		public NSObject this [NSString key] => ObjectForKey (key);
 		public NSObject this [string key] => ObjectForKey (new NSString (key));
 		public nuint Count => (nuint) items.Count;
 	}
@@ -240,5 +256,13 @@ namespace Foundation
 	public class NSCalendar : NSObject
 	{
 		public static NSCalendar CurrentCalendar { get; } = new NSCalendar ();
+
+		public void GetComponentsFromDate (out nint era, out nint year, out nint month, out nint day, NSDate date)
+		{
+			era = 1;
+			year = date.Value.Year;
+			month = date.Value.Month;
+			day = date.Value.Day;
+		}
 	}
 }

@@ -118,6 +118,8 @@ namespace UIKit
 		public NSLayoutDimension HeightAnchor { get; } = new NSLayoutDimension ();
 		public UIGestureRecognizer [] GestureRecognizers => gestureRecognizers.ToArray ();
 
+		public void Add (UIView view) => AddSubview (view);
+
 		public virtual void AddSubview (UIView view)
 		{
 			view.RemoveFromSuperview ();
@@ -167,6 +169,7 @@ namespace UIKit
 	public class NSLayoutDimension : NSObject
 	{
 		public NSLayoutConstraint ConstraintEqualTo (nfloat constant) => new NSLayoutConstraint { Constant = constant };
+		public NSLayoutConstraint ConstraintLessThanOrEqualTo (nfloat constant) => new NSLayoutConstraint { Constant = constant };
 	}
 
 	public class NSLayoutConstraint : NSObject
@@ -250,6 +253,7 @@ namespace UIKit
 		public UILineBreakMode LineBreakMode { get; set; }
 		public nint Lines { get; set; } = 1;
 		public bool AdjustsFontSizeToFitWidth { get; set; }
+		public nfloat MinimumFontSize { get; set; }
 		public nfloat MinimumScaleFactor { get; set; }
 	}
 
@@ -432,8 +436,16 @@ namespace UIKit
 		public void SetItems (UIBarButtonItem [] items, bool animated) => Items = items;
 	}
 
+	public class UINavigationBarAppearance : NSObject
+	{
+		public UIColor ShadowColor { get; set; }
+	}
+
 	public class UINavigationBar : UIView
 	{
+		public UINavigationBarAppearance StandardAppearance { get; set; } = new UINavigationBarAppearance ();
+		public UINavigationBarAppearance CompactAppearance { get; set; }
+		public UINavigationBarAppearance ScrollEdgeAppearance { get; set; }
 		public UIColor BarTintColor { get; set; }
 		public bool Translucent { get; set; }
 	}
@@ -446,6 +458,8 @@ namespace UIKit
 		public UIBarButtonItem LeftBarButtonItem { get; set; }
 		public UIBarButtonItem RightBarButtonItem { get; set; }
 		public bool HidesBackButton { get; set; }
+		public UIView TitleView { get; set; }
+		public void SetHidesBackButton (bool hides, bool animated) => HidesBackButton = hides;
 	}
 
 	public class UIViewController : UIResponder
@@ -563,6 +577,7 @@ namespace UIKit
 		public nfloat WindowLevel { get; set; } = UIWindowLevel.Normal;
 		public UIViewController RootViewController { get; set; }
 		public bool IsKeyWindow => UIApplication.SharedApplication.KeyWindow == this;
+		public UIWindowScene WindowScene { get; set; }
 
 		public void MakeKeyAndVisible ()
 		{
@@ -571,6 +586,16 @@ namespace UIKit
 				app.windows.Add (this);
 			app.KeyWindow = this;
 		}
+	}
+
+	public class UIStatusBarManager : NSObject
+	{
+		public CGRect StatusBarFrame { get; set; }
+	}
+
+	public class UIWindowScene : NSObject
+	{
+		public UIStatusBarManager StatusBarManager { get; } = new UIStatusBarManager ();
 	}
 
 	public class UIApplication : UIResponder
@@ -585,6 +610,7 @@ namespace UIKit
 		public UIWindow KeyWindow { get; internal set; }
 		public UIWindow [] Windows => windows.ToArray ();
 		public bool IdleTimerDisabled { get; set; }
+		public CGRect StatusBarFrame { get; set; }
 
 		/// <summary>Records what was opened; nothing opens it.</summary>
 		public bool OpenUrl (NSUrl url)
