@@ -66,8 +66,6 @@ namespace CoreAnimation
 	public class CAGradientLayer : CALayer
 	{
 		public CGColor [] Colors { get; set; }
-		public CGPoint StartPoint { get; set; }
-		public CGPoint EndPoint { get; set; }
 	}
 
 	public class CATextLayer : CALayer

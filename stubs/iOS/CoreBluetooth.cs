@@ -37,7 +37,6 @@ namespace CoreBluetooth
 		public virtual void DiscoveredPeripheral (CBCentralManager central, CBPeripheral peripheral, NSDictionary advertisementData, NSNumber RSSI) { }
 		public virtual void ConnectedPeripheral (CBCentralManager central, CBPeripheral peripheral) { }
 		public virtual void FailedToConnectPeripheral (CBCentralManager central, CBPeripheral peripheral, NSError error) { }
-		public virtual void DisconnectedPeripheral (CBCentralManager central, CBPeripheral peripheral, NSError error) { }
 	}
 
 	public class CBCentralManager : NSObject
@@ -51,6 +50,5 @@ namespace CoreBluetooth
 		public void ScanForPeripherals (CBUUID serviceUuid) => IsScanning = State == CBManagerState.PoweredOn;
 		public void StopScan () => IsScanning = false;
 		public void ConnectPeripheral (CBPeripheral peripheral) => Delegate?.FailedToConnectPeripheral (this, peripheral, new NSError ());
-		public void CancelPeripheralConnection (CBPeripheral peripheral) { }
 	}
 }

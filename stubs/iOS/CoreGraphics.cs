@@ -37,8 +37,6 @@ namespace CoreGraphics
 		public nfloat Top => Y;
 		public nfloat Right => X + Width;
 		public nfloat Bottom => Y + Height;
-		public nfloat GetMidX () => X + Width / 2;
-		public nfloat GetMidY () => Y + Height / 2;
 		public static readonly CGRect Empty = default;
 	}
 

@@ -122,9 +122,6 @@ namespace Foundation
 		public NSNumber (int value) { this.value = value; }
 		public NSNumber (double value) { this.value = value; }
 		public NSNumber (bool value) { this.value = value ? 1 : 0; }
-		public int Int32Value => (int) value;
-		public double DoubleValue => value;
-		public bool BoolValue => value != 0;
 		public override string ToString () => value.ToString (System.Globalization.CultureInfo.InvariantCulture);
 		public override bool Equals (object obj) => obj is NSNumber other && other.value == value;
 		public override int GetHashCode () => value.GetHashCode ();
@@ -137,12 +134,6 @@ namespace Foundation
 		public CoreGraphics.CGRect RectangleFValue => CGRectValue;
 	}
 
-	public class NSUrl : NSObject
-	{
-		public NSUrl (string urlString) { AbsoluteString = urlString; }
-		public string AbsoluteString { get; }
-	}
-
 	public class NSData : NSObject { }
 
 	public class NSUuid : NSObject { }
@@ -151,7 +142,6 @@ namespace Foundation
 	{
 		public NSDate (DateTime value) { Value = value; }
 		public DateTime Value { get; }
-		public static NSDate Now => new NSDate (DateTime.Now);
 	}
 
 	public class NSError : NSObject { }
@@ -168,7 +158,6 @@ namespace Foundation
 		protected NSArray (IEnumerable<NSObject> items) { this.items = new List<NSObject> (items); }
 		public nuint Count => (nuint) items.Count;
 		public static NSArray FromObjects (params object [] items) => new NSArray (Array.ConvertAll (items, NSObject.FromObject));
-		public T GetItem<T> (nuint index) where T : NSObject => (T) items [(int) index];
 	}
 
 	public class NSMutableArray : NSArray
@@ -211,17 +200,20 @@ namespace Foundation
 	{
 		public static NSNotificationCenter DefaultCenter { get; } = new NSNotificationCenter ();
 
+		/// <summary>The token AddObserver hands back; disposing it stops the deliveries.</summary>
 		sealed class Observer : NSObject
 		{
+			public NSNotificationCenter Center;
 			public string Name;
 			public Action<NSNotification> Handler;
+			protected override void Dispose (bool disposing) => Center.RemoveObserver (this);
 		}
 
 		readonly List<Observer> observers = new List<Observer> ();
 
 		public NSObject AddObserver (NSString aName, Action<NSNotification> notify)
 		{
-			var observer = new Observer { Name = aName?.ToString (), Handler = notify };
+			var observer = new Observer { Center = this, Name = aName?.ToString (), Handler = notify };
 			lock (observers)
 				observers.Add (observer);
 			return observer;

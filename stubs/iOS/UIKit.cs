@@ -27,7 +27,6 @@ namespace UIKit
 	[Flags]
 	public enum UIInterfaceOrientationMask { Portrait = 2, LandscapeLeft = 16, LandscapeRight = 8, PortraitUpsideDown = 4, Landscape = LandscapeLeft | LandscapeRight, All = 30, AllButUpsideDown = 26 }
 	public enum UIScrollViewContentInsetAdjustmentBehavior { Automatic = 0, ScrollableAxes = 1, Never = 2, Always = 3 }
-	public enum UIDatePickerMode { Time = 0, Date = 1, DateAndTime = 2 }
 
 	public struct UIEdgeInsets
 	{
@@ -44,7 +43,6 @@ namespace UIKit
 	public class UIColor : NSObject
 	{
 		public UIColor (nfloat red, nfloat green, nfloat blue, nfloat alpha) { CGColor = new CGColor (red, green, blue, alpha); }
-		public static UIColor FromRGBA (nfloat red, nfloat green, nfloat blue, nfloat alpha) => new UIColor (red, green, blue, alpha);
 		public static UIColor Clear => new UIColor (0, 0, 0, 0);
 		public static UIColor White => new UIColor (1, 1, 1, 1);
 		public static UIColor Black => new UIColor (0, 0, 0, 1);
@@ -60,7 +58,6 @@ namespace UIKit
 		public static UIFont FromName (string name, nfloat size) => new UIFont (name, size);
 		public static UIFont SystemFontOfSize (nfloat size) => new UIFont ("System", size);
 		public static UIFont BoldSystemFontOfSize (nfloat size) => new UIFont ("System-Bold", size);
-		public UIFont WithSize (nfloat size) => new UIFont (Name, size);
 	}
 
 	public class UITraitCollection : NSObject { }
@@ -104,18 +101,13 @@ namespace UIKit
 		public virtual UIColor BackgroundColor { get; set; }
 		public virtual UIColor TintColor { get; set; }
 		public CALayer Layer { get; } = new CALayer ();
-		public bool Hidden { get; set; }
-		public nfloat Alpha { get; set; } = 1;
 		public bool UserInteractionEnabled { get; set; } = true;
-		public bool ClipsToBounds { get; set; }
 		public UIViewContentMode ContentMode { get; set; }
-		public bool TranslatesAutoresizingMaskIntoConstraints { get; set; } = true;
 		public UIView Superview { get; private set; }
 		public UIView [] Subviews => subviews.ToArray ();
 		public UIWindow Window => this as UIWindow ?? Superview?.Window;
 		public virtual UIEdgeInsets SafeAreaInsets { get; set; }
 		public NSLayoutDimension WidthAnchor { get; } = new NSLayoutDimension ();
-		public NSLayoutDimension HeightAnchor { get; } = new NSLayoutDimension ();
 		public UIGestureRecognizer [] GestureRecognizers => gestureRecognizers.ToArray ();
 
 		public void Add (UIView view) => AddSubview (view);
@@ -124,13 +116,6 @@ namespace UIKit
 		{
 			view.RemoveFromSuperview ();
 			subviews.Add (view);
-			view.Superview = this;
-		}
-
-		public void InsertSubview (UIView view, nint atIndex)
-		{
-			view.RemoveFromSuperview ();
-			subviews.Insert ((int) Math.Min (atIndex, subviews.Count), view);
 			view.Superview = this;
 		}
 
@@ -150,13 +135,9 @@ namespace UIKit
 
 		public virtual void LayoutSubviews () { }
 		public virtual void Draw (CGRect rect) { }
-		public void SetNeedsLayout () { }
-		public void LayoutIfNeeded () { }
 		public void SetNeedsDisplay () { }
 		public virtual void SizeToFit () { }
 		public virtual CGSize SizeThatFits (CGSize size) => Frame.Size;
-		public virtual void WillMoveToSuperview (UIView newsuper) { }
-		public virtual void MovedToSuperview () { }
 
 		/// <summary>No animation runs here: the changes are applied at once and completion follows.</summary>
 		public static void Animate (double duration, Action animation, Action completion = null)
@@ -168,7 +149,6 @@ namespace UIKit
 
 	public class NSLayoutDimension : NSObject
 	{
-		public NSLayoutConstraint ConstraintEqualTo (nfloat constant) => new NSLayoutConstraint { Constant = constant };
 		public NSLayoutConstraint ConstraintLessThanOrEqualTo (nfloat constant) => new NSLayoutConstraint { Constant = constant };
 	}
 
@@ -190,14 +170,11 @@ namespace UIKit
 		public UIGestureRecognizer (Action action) { this.action = _ => action (); }
 		protected UIGestureRecognizer (Action<UIGestureRecognizer> action) { this.action = action; }
 		public UIView View { get; internal set; }
-		public bool CancelsTouchesInView { get; set; } = true;
 		public virtual CGPoint LocationInView (UIView view) => CGPoint.Empty;
 		public virtual void TouchesBegan (NSSet touches, UIEvent evt) { }
 		public virtual void TouchesMoved (NSSet touches, UIEvent evt) { }
 		public virtual void TouchesEnded (NSSet touches, UIEvent evt) { }
 		public virtual void TouchesCancelled (NSSet touches, UIEvent evt) { }
-		/// <summary>What a recognised gesture would do: runs the action.</summary>
-		public void Recognize () => action?.Invoke (this);
 	}
 
 	public class UITapGestureRecognizer : UIGestureRecognizer
@@ -205,7 +182,6 @@ namespace UIKit
 		public UITapGestureRecognizer () { }
 		public UITapGestureRecognizer (Action action) : base (action) { }
 		public UITapGestureRecognizer (Action<UITapGestureRecognizer> action) : base (r => action ((UITapGestureRecognizer) r)) { }
-		public nuint NumberOfTapsRequired { get; set; } = 1;
 	}
 
 	public class UIControl : UIView
@@ -216,29 +192,10 @@ namespace UIKit
 		public UIControl (CGRect frame) : base (frame) { }
 
 		public bool Enabled { get; set; } = true;
-		public bool Selected { get; set; }
 
 		public void AddTarget (EventHandler notification, UIControlEvent events) => targets.Add ((notification, events));
 
-		public void RemoveTarget (EventHandler notification, UIControlEvent events) => targets.Remove ((notification, events));
 
-		/// <summary>Raises the given control events to the handlers added for them.</summary>
-		public void SendActionForControlEvents (UIControlEvent events)
-		{
-			foreach (var (handler, mask) in targets.ToArray ())
-				if ((mask & events) != 0)
-					handler (this, EventArgs.Empty);
-		}
-
-		public event EventHandler TouchUpInside {
-			add => AddTarget (value, UIControlEvent.TouchUpInside);
-			remove => RemoveTarget (value, UIControlEvent.TouchUpInside);
-		}
-
-		public event EventHandler ValueChanged {
-			add => AddTarget (value, UIControlEvent.ValueChanged);
-			remove => RemoveTarget (value, UIControlEvent.ValueChanged);
-		}
 	}
 
 	public class UILabel : UIView
@@ -246,7 +203,6 @@ namespace UIKit
 		public UILabel () { }
 		public UILabel (CGRect frame) : base (frame) { }
 		public virtual string Text { get; set; }
-		public virtual NSAttributedString AttributedText { get; set; }
 		public UIFont Font { get; set; }
 		public UIColor TextColor { get; set; }
 		public UITextAlignment TextAlignment { get; set; }
@@ -254,7 +210,6 @@ namespace UIKit
 		public nint Lines { get; set; } = 1;
 		public bool AdjustsFontSizeToFitWidth { get; set; }
 		public nfloat MinimumFontSize { get; set; }
-		public nfloat MinimumScaleFactor { get; set; }
 	}
 
 	public class UIButton : UIControl
@@ -264,18 +219,14 @@ namespace UIKit
 		readonly Dictionary<UIControlState, UIImage> images = new Dictionary<UIControlState, UIImage> ();
 
 		public UIButton () { }
-		public UIButton (UIButtonType type) { ButtonType = type; }
+		public UIButton (UIButtonType type) { }
 		public UIButton (CGRect frame) : base (frame) { }
-		public UIButtonType ButtonType { get; }
 		public UILabel TitleLabel { get; } = new UILabel ();
 		public UIEdgeInsets ContentEdgeInsets { get; set; }
 		public UIEdgeInsets TitleEdgeInsets { get; set; }
-		public UIEdgeInsets ImageEdgeInsets { get; set; }
 		public void SetTitle (string title, UIControlState forState) => titles [forState] = title;
-		public string Title (UIControlState state) => titles.TryGetValue (state, out var title) ? title : null;
 		public void SetTitleColor (UIColor color, UIControlState forState) => titleColors [forState] = color;
 		public void SetImage (UIImage image, UIControlState forState) => images [forState] = image;
-		public UIImage ImageForState (UIControlState state) => images.TryGetValue (state, out var image) ? image : null;
 	}
 
 	public class UIImageView : UIView
@@ -284,13 +235,6 @@ namespace UIKit
 		public UIImageView (UIImage image) { Image = image; }
 		public UIImageView (CGRect frame) : base (frame) { }
 		public UIImage Image { get; set; }
-	}
-
-	public class NSAttributedString : NSObject
-	{
-		public NSAttributedString (string str, UIStringAttributes attributes = null) { Value = str; Attributes = attributes; }
-		public string Value { get; }
-		public UIStringAttributes Attributes { get; }
 	}
 
 	public class UIStringAttributes : NSObject
@@ -304,8 +248,6 @@ namespace UIKit
 		public UITextField () { }
 		public UITextField (CGRect frame) : base (frame) { }
 		public string Text { get; set; }
-		public string Placeholder { get; set; }
-		public NSAttributedString AttributedPlaceholder { get; set; }
 		public UIFont Font { get; set; }
 		public UIColor TextColor { get; set; }
 		public UITextAlignment TextAlignment { get; set; }
@@ -319,17 +261,6 @@ namespace UIKit
 		public UIView InputView { get; set; }
 		public UIView InputAccessoryView { get; set; }
 		public Func<UITextField, bool> ShouldReturn { get; set; }
-		public Func<UITextField, NSRange, string, bool> ShouldChangeCharacters { get; set; }
-		public event EventHandler EditingDidBegin;
-		public event EventHandler EditingDidEnd;
-		public event EventHandler EditingChanged;
-	}
-
-	public struct NSRange
-	{
-		public NSRange (nint start, nint len) { Location = start; Length = len; }
-		public nint Location;
-		public nint Length;
 	}
 
 	public class UITextView : UIScrollView
@@ -344,10 +275,6 @@ namespace UIKit
 		public UIReturnKeyType ReturnKeyType { get; set; }
 		public UIView InputView { get; set; }
 		public UIView InputAccessoryView { get; set; }
-		public UIEdgeInsets TextContainerInset { get; set; }
-		public event EventHandler Changed;
-		public event EventHandler Started;
-		public event EventHandler Ended;
 	}
 
 	public class UIScrollView : UIView
@@ -355,13 +282,7 @@ namespace UIKit
 		public UIScrollView () { }
 		public UIScrollView (CGRect frame) : base (frame) { }
 		public CGPoint ContentOffset { get; set; }
-		public CGSize ContentSize { get; set; }
-		public UIEdgeInsets ContentInset { get; set; }
 		public UIScrollViewContentInsetAdjustmentBehavior ContentInsetAdjustmentBehavior { get; set; }
-		public bool Bounces { get; set; } = true;
-		public bool ShowsVerticalScrollIndicator { get; set; } = true;
-		public bool ShowsHorizontalScrollIndicator { get; set; } = true;
-		public bool ScrollEnabled { get; set; } = true;
 		public void SetContentOffset (CGPoint contentOffset, bool animated) => ContentOffset = contentOffset;
 	}
 
@@ -372,7 +293,6 @@ namespace UIKit
 		public NSDate Date { get; set; }
 		public NSDate MinimumDate { get; set; }
 		public NSDate MaximumDate { get; set; }
-		public UIDatePickerMode Mode { get; set; }
 	}
 
 	/// <summary>Asks its model for components, rows and titles; Select tells the model what was chosen.</summary>
@@ -387,7 +307,6 @@ namespace UIKit
 		public bool ShowSelectionIndicator { get; set; }
 		public nint NumberOfComponents => Model?.GetComponentCount (this) ?? 0;
 
-		public nint RowsInComponent (nint component) => Model?.GetRowsInComponent (this, component) ?? 0;
 
 		public void Select (nint row, nint component, bool animated) => selected [component] = row;
 
@@ -404,17 +323,14 @@ namespace UIKit
 		public virtual string GetTitle (UIPickerView pickerView, nint row, nint component) => null;
 		public virtual void Selected (UIPickerView pickerView, nint row, nint component) { }
 		public virtual nfloat GetComponentWidth (UIPickerView pickerView, nint component) => 0;
-		public virtual nfloat GetRowHeight (UIPickerView pickerView, nint component) => 0;
 	}
 
 	public class UIBarButtonItem : NSObject
 	{
 		public UIBarButtonItem (UIView customView) { CustomView = customView; }
-		public UIBarButtonItem (UIBarButtonSystemItem systemItem) { SystemItem = systemItem; }
-		public UIBarButtonItem (UIBarButtonSystemItem systemItem, EventHandler handler) { SystemItem = systemItem; Clicked += handler; }
-		public UIBarButtonItem (UIImage image, UIBarButtonItemStyle style, EventHandler handler) { Image = image; Style = style; Clicked += handler; }
+		public UIBarButtonItem (UIBarButtonSystemItem systemItem) { }
+		public UIBarButtonItem (UIBarButtonSystemItem systemItem, EventHandler handler) { Clicked += handler; }
 		public UIBarButtonItem (string title, UIBarButtonItemStyle style, EventHandler handler) { Title = title; Style = style; Clicked += handler; }
-		public UIBarButtonSystemItem? SystemItem { get; }
 		public UIView CustomView { get; set; }
 		public UIImage Image { get; set; }
 		public string Title { get; set; }
@@ -422,8 +338,6 @@ namespace UIKit
 		public UIColor TintColor { get; set; }
 		public bool Enabled { get; set; } = true;
 		public event EventHandler Clicked;
-		/// <summary>What a tap on the item does.</summary>
-		public void Tap () => Clicked?.Invoke (this, EventArgs.Empty);
 	}
 
 	public class UIToolbar : UIView
@@ -446,8 +360,6 @@ namespace UIKit
 		public UINavigationBarAppearance StandardAppearance { get; set; } = new UINavigationBarAppearance ();
 		public UINavigationBarAppearance CompactAppearance { get; set; }
 		public UINavigationBarAppearance ScrollEdgeAppearance { get; set; }
-		public UIColor BarTintColor { get; set; }
-		public bool Translucent { get; set; }
 	}
 
 	public class UINavigationItem : NSObject
@@ -486,33 +398,14 @@ namespace UIKit
 		public UIViewController ParentViewController { get; internal set; }
 		public virtual UINavigationController NavigationController => this as UINavigationController ?? ParentViewController?.NavigationController;
 		public UIModalPresentationStyle ModalPresentationStyle { get; set; }
-		public UIViewController [] ChildViewControllers => children.ToArray ();
-		readonly List<UIViewController> children = new List<UIViewController> ();
-
 		public virtual void ViewDidLoad () { }
 		public virtual void ViewWillAppear (bool animated) { }
 		public virtual void ViewDidAppear (bool animated) { }
 		public virtual void ViewWillDisappear (bool animated) { }
 		public virtual void ViewDidDisappear (bool animated) { }
-		public virtual void ViewWillLayoutSubviews () { }
-		public virtual void ViewDidLayoutSubviews () { }
 		public virtual void DidMoveToParentViewController (UIViewController parent) { }
-		public virtual void WillMoveToParentViewController (UIViewController parent) { }
 		public virtual UIInterfaceOrientationMask GetSupportedInterfaceOrientations () => UIInterfaceOrientationMask.AllButUpsideDown;
 		public virtual UIInterfaceOrientation PreferredInterfaceOrientationForPresentation () => UIInterfaceOrientation.Portrait;
-		public virtual bool ShouldAutorotate () => true;
-
-		public void AddChildViewController (UIViewController childController)
-		{
-			children.Add (childController);
-			childController.ParentViewController = this;
-		}
-
-		public void RemoveFromParentViewController ()
-		{
-			ParentViewController?.children.Remove (this);
-			ParentViewController = null;
-		}
 
 		/// <summary>Presents at once: the controller becomes this one's presented controller, then completion runs.</summary>
 		public virtual void PresentViewController (UIViewController viewControllerToPresent, bool animated, Action completionHandler)
@@ -549,8 +442,6 @@ namespace UIKit
 		public UINavigationBar NavigationBar { get; } = new UINavigationBar ();
 		public UIViewController [] ViewControllers { get => stack.ToArray (); set { stack.Clear (); stack.AddRange (value); } }
 		public UIViewController TopViewController => stack.LastOrDefault ();
-		public UIViewController VisibleViewController => PresentedViewController ?? TopViewController;
-		public bool NavigationBarHidden { get; set; }
 
 		public virtual void PushViewController (UIViewController viewController, bool animated)
 		{
@@ -558,16 +449,6 @@ namespace UIKit
 			viewController.ParentViewController = this;
 		}
 
-		public virtual UIViewController PopViewController (bool animated)
-		{
-			if (stack.Count <= 1)
-				return null;
-			var top = stack [stack.Count - 1];
-			stack.RemoveAt (stack.Count - 1);
-			return top;
-		}
-
-		public void SetNavigationBarHidden (bool hidden, bool animated) => NavigationBarHidden = hidden;
 	}
 
 	public class UIWindow : UIView
@@ -576,7 +457,6 @@ namespace UIKit
 		public UIWindow (CGRect frame) : base (frame) { }
 		public nfloat WindowLevel { get; set; } = UIWindowLevel.Normal;
 		public UIViewController RootViewController { get; set; }
-		public bool IsKeyWindow => UIApplication.SharedApplication.KeyWindow == this;
 		public UIWindowScene WindowScene { get; set; }
 
 		public void MakeKeyAndVisible ()
@@ -601,52 +481,31 @@ namespace UIKit
 	public class UIApplication : UIResponder
 	{
 		public static UIApplication SharedApplication { get; } = new UIApplication ();
-		public static readonly NSString DidEnterBackgroundNotification = new NSString ("UIApplicationDidEnterBackgroundNotification");
-		public static readonly NSString WillEnterForegroundNotification = new NSString ("UIApplicationWillEnterForegroundNotification");
-		public static readonly NSString DidFinishLaunchingNotification = new NSString ("UIApplicationDidFinishLaunchingNotification");
-		public static readonly NSString WillTerminateNotification = new NSString ("UIApplicationWillTerminateNotification");
 
 		internal readonly List<UIWindow> windows = new List<UIWindow> ();
 		public UIWindow KeyWindow { get; internal set; }
 		public UIWindow [] Windows => windows.ToArray ();
-		public bool IdleTimerDisabled { get; set; }
 		public CGRect StatusBarFrame { get; set; }
 
-		/// <summary>Records what was opened; nothing opens it.</summary>
-		public bool OpenUrl (NSUrl url)
-		{
-			OpenedUrls.Add (url);
-			return true;
-		}
-
-		public List<NSUrl> OpenedUrls { get; } = new List<NSUrl> ();
 	}
 
 	public class UIDevice : NSObject
 	{
 		public static UIDevice CurrentDevice { get; } = new UIDevice ();
-		public string Model { get; set; } = "iPhone";
-		public string Name { get; set; } = "iPhone";
-		public string SystemName { get; set; } = "iOS";
 		public string SystemVersion { get; set; } = "17.0";
-		public UIDeviceOrientation Orientation { get; set; } = UIDeviceOrientation.Portrait;
 		public bool CheckSystemVersion (int major, int minor) => Version.Parse (SystemVersion) >= new Version (major, minor);
 	}
-
-	public enum UIDeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }
 
 	public class UIKeyboardEventArgs : EventArgs
 	{
 		public UIKeyboardEventArgs (NSNotification notification) { Notification = notification; }
 		public NSNotification Notification { get; }
 		public CGRect FrameEnd => (Notification.UserInfo?.ObjectForKey (new NSString (UIKeyboard.FrameEndUserInfoKey)) as NSValue)?.CGRectValue ?? CGRect.Empty;
-		public double AnimationDuration => 0;
 	}
 
 	public static class UIKeyboard
 	{
 		public static readonly NSString FrameEndUserInfoKey = new NSString ("UIKeyboardFrameEndUserInfoKey");
-		public static readonly NSString WillChangeFrameNotification = new NSString ("UIKeyboardWillChangeFrameNotification");
 		public static readonly NSString WillShowNotification = new NSString ("UIKeyboardWillShowNotification");
 		public static readonly NSString WillHideNotification = new NSString ("UIKeyboardWillHideNotification");
 
@@ -655,7 +514,6 @@ namespace UIKit
 			static NSObject Observe (NSString name, EventHandler<UIKeyboardEventArgs> handler) =>
 				NSNotificationCenter.DefaultCenter.AddObserver (name, n => handler (null, new UIKeyboardEventArgs (n)));
 
-			public static NSObject ObserveWillChangeFrame (EventHandler<UIKeyboardEventArgs> handler) => Observe (WillChangeFrameNotification, handler);
 			public static NSObject ObserveWillShow (EventHandler<UIKeyboardEventArgs> handler) => Observe (WillShowNotification, handler);
 			public static NSObject ObserveWillHide (EventHandler<UIKeyboardEventArgs> handler) => Observe (WillHideNotification, handler);
 		}
@@ -671,8 +529,6 @@ namespace UIKit
 		public void AddArc (CGPoint center, nfloat radius, nfloat startAngle, nfloat endAngle, bool clockWise) =>
 			CGPath.AddLineToPoint (center.X + radius * (nfloat) Math.Cos (endAngle), center.Y + radius * (nfloat) Math.Sin (endAngle));
 		public void ClosePath () => CGPath.CloseSubpath ();
-		public void Stroke () { }
-		public void Fill () { }
 	}
 
 	public class UICollectionViewLayout : NSObject { }
@@ -680,7 +536,6 @@ namespace UIKit
 	public class UICollectionViewFlowLayout : UICollectionViewLayout
 	{
 		public CGSize EstimatedItemSize { get; set; }
-		public CGSize ItemSize { get; set; }
 	}
 
 	public class UICollectionViewCell : UIView

@@ -34,8 +34,6 @@ namespace Xamarin.Forms.Platform.iOS
 	public interface IImageVisualElementRenderer : IVisualElementRenderer
 	{
 		void SetImage (UIImage image);
-		bool IsDisposed { get; }
-		UIImageView GetImage ();
 	}
 
 	/// <summary>Sets a renderer's element, telling it the old and new one and following the new one's property changes.</summary>
@@ -58,7 +56,6 @@ namespace Xamarin.Forms.Platform.iOS
 		public UIView NativeView => this;
 		public virtual UIViewController ViewController => null;
 		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
-		public event EventHandler<ElementChangedEventArgs<TElement>> ElementChangedTyped;
 
 		public void SetElement (TElement element)
 		{
@@ -72,7 +69,6 @@ namespace Xamarin.Forms.Platform.iOS
 		protected virtual void OnElementChanged (ElementChangedEventArgs<TElement> e)
 		{
 			ElementChanged?.Invoke (this, new VisualElementChangedEventArgs (e.OldElement, e.NewElement));
-			ElementChangedTyped?.Invoke (this, e);
 		}
 
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
@@ -166,18 +162,10 @@ namespace Xamarin.Forms.Platform.iOS
 			base.OnElementChanged (e);
 		}
 
-		public bool IsDisposed { get; private set; }
 		public void SetImage (UIImage image) { if (Control != null) Control.Image = image; }
 
 		/// <summary>No image source is loaded here: the view keeps what it shows.</summary>
 		protected virtual Task TrySetImage (Image previous = null) => Task.CompletedTask;
-		public UIImageView GetImage () => Control;
-
-		protected override void Dispose (bool disposing)
-		{
-			IsDisposed = true;
-			base.Dispose (disposing);
-		}
 	}
 
 	public class BoxRenderer : VisualElementRenderer<BoxView> { }
@@ -246,8 +234,6 @@ namespace Xamarin.Forms.Platform.iOS
 			PushViewController (page.CreateViewController (), animated);
 			return Task.FromResult (true);
 		}
-
-		protected virtual Task<bool> OnPopViewAsync (Page page, bool animated) => Task.FromResult (PopViewController (animated) != null);
 	}
 
 	public abstract class PlatformEffect : PlatformEffect<UIView, UIView> { }
@@ -256,13 +242,11 @@ namespace Xamarin.Forms.Platform.iOS
 	{
 		public static UIColor ToUIColor (this Color color) => new UIColor ((nfloat) color.R, (nfloat) color.G, (nfloat) color.B, (nfloat) color.A);
 		public static CGColor ToCGColor (this Color color) => color.ToUIColor ().CGColor;
-		public static Color ToColor (this UIColor color) => color.CGColor.Components is var c ? new Color (c [0], c [1], c [2], c [3]) : default;
 	}
 
 	public static class DateExtensions
 	{
 		public static NSDate ToNSDate (this DateTime date) => new NSDate (date);
-		public static DateTime ToDateTime (this NSDate date) => date.Value;
 	}
 
 	public class ItemsViewLayout : UICollectionViewFlowLayout { }
@@ -274,8 +258,7 @@ namespace Xamarin.Forms.Platform.iOS
 
 	public class ItemsViewController<TItemsView> : UIViewController where TItemsView : ItemsView
 	{
-		public ItemsViewController (TItemsView itemsView, ItemsViewLayout layout) { ItemsView = itemsView; ItemsViewLayout = layout; }
-		public TItemsView ItemsView { get; }
+		public ItemsViewController (TItemsView itemsView, ItemsViewLayout layout) { ItemsViewLayout = layout; }
 		public ItemsViewLayout ItemsViewLayout { get; }
 		public UICollectionViewDelegateFlowLayout Delegator => delegator ??= CreateDelegator ();
 		UICollectionViewDelegateFlowLayout delegator;
