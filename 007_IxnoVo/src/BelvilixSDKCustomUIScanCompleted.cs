@@ -14,9 +14,9 @@ public class BelvilixSDKCustomUIScanCompleted : NSObject
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private NSArray scannedDevices;
 
-    public NSArray ScannedDevices
+    internal NSArray ScannedDevices
     {
         // Only the bridge can set the list; there is no getter on the C# side.
-        internal set { scannedDevices = value; }
+        set { scannedDevices = value; }
     }
 }

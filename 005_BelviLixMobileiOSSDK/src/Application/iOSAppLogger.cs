@@ -1,5 +1,6 @@
 using BelviLix.Common;
 using BelviLix.Mobile.SDK.Common;
+using BelviLix.Mobile.Common.SDK;
 
 namespace BelviLix.Mobile.iOS.SDK.Application
 {

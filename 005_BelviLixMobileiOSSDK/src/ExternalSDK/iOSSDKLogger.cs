@@ -1,6 +1,7 @@
 using System;
 using BelviLix.Common;
 using BelviLix.Mobile.SDK.Common;
+using BelviLix.Mobile.Common.SDK;
 
 namespace BelviLix.Mobile.iOS.SDK.ExternalSDK
 {

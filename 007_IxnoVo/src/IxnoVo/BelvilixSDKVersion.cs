@@ -30,6 +30,7 @@ namespace IxnoVo
         [Export("major")]
         public int Major
         {
+            get { return major; }
             internal set { major = value; }
         }
         
@@ -39,6 +40,7 @@ namespace IxnoVo
         [Export("minor")]
         public int Minor
         {
+            get { return minor; }
             internal set { minor = value; }
         }
 
@@ -48,6 +50,7 @@ namespace IxnoVo
         [Export("patch")]
         public int Patch
         {
+            get { return patch; }
             internal set { patch = value; }
         }
 
@@ -57,6 +60,7 @@ namespace IxnoVo
         [Export("build")]
         public int Build
         {
+            get { return build; }
             internal set { build = value; }
         }
     }
