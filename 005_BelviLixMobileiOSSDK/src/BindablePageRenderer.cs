@@ -58,10 +58,10 @@ namespace BelviLix.Mobile.iOS.SDK
                 case CKOrientation.Portrait:
                     toReturn = UIInterfaceOrientation.Portrait;
                     break;
-                case CKOrientation.PortraitReversed:
+                case CKOrientation.LandscapeLeft:
                     toReturn = UIInterfaceOrientation.LandscapeLeft;
                     break;
-                case CKOrientation.Landscape:
+                case CKOrientation.LandscapeRight:
                     toReturn = UIInterfaceOrientation.LandscapeRight;
                     break;
             }
@@ -78,10 +78,10 @@ namespace BelviLix.Mobile.iOS.SDK
                 case CKOrientation.Portrait:
                     toReturn = UIInterfaceOrientationMask.Portrait;
                     break;
-                case CKOrientation.PortraitReversed:
+                case CKOrientation.LandscapeLeft:
                     toReturn = UIInterfaceOrientationMask.LandscapeLeft;
                     break;
-                case CKOrientation.Landscape:
+                case CKOrientation.LandscapeRight:
                     toReturn = UIInterfaceOrientationMask.LandscapeRight;
                     break;
             }

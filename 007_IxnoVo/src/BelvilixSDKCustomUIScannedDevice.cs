@@ -25,6 +25,7 @@ public class BelvilixSDKCustomUIScannedDevice : NSObjectBase, IBluetoothScannedD
 
     public string DisplayName
     {
+        get { return displayNameValue; }
         set { displayNameValue = value; }
     }
 
@@ -33,6 +34,7 @@ public class BelvilixSDKCustomUIScannedDevice : NSObjectBase, IBluetoothScannedD
 
     public string Name
     {
+        get { return nameValue; }
         set { nameValue = value; }
     }
 
@@ -41,6 +43,7 @@ public class BelvilixSDKCustomUIScannedDevice : NSObjectBase, IBluetoothScannedD
 
     public string Identifier
     {
+        get { return identifierValue; }
         set { identifierValue = value; }
     }
 }
