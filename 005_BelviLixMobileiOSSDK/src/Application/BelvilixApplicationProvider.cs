@@ -18,6 +18,8 @@ namespace BelviLix.Mobile.iOS.SDK.Application
             // The device-info provider goes into the Xamarin.Forms DependencyService before the
             // Autofac container is built, so it is available to code using either lookup.
             DependencyService.Register<IDeviceInfoProvider, iOSAppDeviceInforProvider>();
+            DependencyService.Register<ICommonPlatformService, iOSCommonPlatformService>();
+            DependencyService.Register<ICardScannerServiceSDK, iOSCardScannerService2>();
             DIContainerConfigurator.InitializeDependencyInjectionContainer();
             // Resolves the single registered application instance; calling Create again returns
             // the same object only if the container is not rebuilt.
