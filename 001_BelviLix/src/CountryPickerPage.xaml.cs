@@ -1,12 +1,9 @@
 using Acr.UserDialogs;
 using BelviLix.Common;
-using BelviLix.Data.DataProvider;
-using CBA.Core.Common;
 using Autofac;
 using AutoMapper;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static BelviLix.Common.ConstantManager;
 
 namespace BelviLix
 {
@@ -14,7 +11,11 @@ namespace BelviLix
     /// All behaviour comes from the generic base bound to CountryPickerViewModel; this page adds no
     /// members.
     /// </summary>
-    public class CountryPickerPage : BindableNavigablePage<CountryPickerViewModel>
+    public partial class CountryPickerPage : BindableNavigablePage<CountryPickerViewModel>
     {
+        public CountryPickerPage(CountryPickerViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace BelviLix
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Modules/Settings/SettingMenuItem.xaml")]
 	public partial class SettingMenuItem : Grid
 	{
 		/// <summary>
