@@ -5,6 +5,15 @@ namespace BelviLix
 {
     public partial class NotificationExpandableItem
     {
+        public static readonly BindableProperty IsCheckedProperty = BindableProperty.Create(nameof(IsChecked), typeof(bool), typeof(NotificationExpandableItem), false,
+            propertyChanged: (bindable, oldValue, newValue) => ((NotificationExpandableItem)bindable).IsChecked = (bool)newValue);
+        public static readonly BindableProperty ToggleCheckCommandProperty = BindableProperty.Create(nameof(ToggleCheckCommand), typeof(Command), typeof(NotificationExpandableItem),
+            propertyChanged: (bindable, oldValue, newValue) => ((NotificationExpandableItem)bindable).ToggleCheckCommand = (Command)newValue);
+        public static readonly BindableProperty OnExpandingActionCommandProperty = BindableProperty.Create(nameof(OnExpandingActionCommand), typeof(Command), typeof(NotificationExpandableItem),
+            propertyChanged: (bindable, oldValue, newValue) => ((NotificationExpandableItem)bindable).OnExpandingActionCommand = (Command)newValue);
+        public static readonly BindableProperty FrameBackgroundColorProperty = BindableProperty.Create(nameof(FrameBackgroundColor), typeof(Color), typeof(NotificationExpandableItem), Color.White,
+            propertyChanged: (bindable, oldValue, newValue) => ((NotificationExpandableItem)bindable).FrameBackgroundColor = (Color)newValue);
+
         public string Title { set => HeaderContent.Title = value; }
 
         public bool IsExpanded { set => HeaderContent.IsExpanded = value; }
