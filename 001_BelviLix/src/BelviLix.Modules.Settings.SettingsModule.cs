@@ -1,6 +1,5 @@
 using Autofac;
 using BelviLix.Mobile.Common.Modules;
-using BelviLix.Mobile.Domain.Enums;
 
 namespace BelviLix
 {
