@@ -15,6 +15,28 @@ namespace BelviLix.Domain
         /// </summary>
         public LoadTransactionCustomLabelsData(string Address, string Amount, string AvsStreet, string AvsZip, string CardNumber, string City, string Company, string Country, string Custom1, string Custom2, string Custom3, string Custom4, string Custom5, string Custom6, string Custom7, string Custom8, string Custom9, string Custom10, string Custom11, string Custom12, string Custom13, string Custom14, string Custom15, string Custom16, string Custom17, string Custom18, string Custom19, string Cvv, string Description, string Email, string FirstName, string Invoice, string LastName, string OrderId, string PhoneNumber, string PoNumber, string State, string ValidUntil, string Zip)
         {
+            this.Address = Address;
+            this.AvsStreet = AvsStreet;
+            this.AvsZip = AvsZip;
+            this.CardNumber = CardNumber;
+            this.City = City;
+            this.Company = Company;
+            this.Country = Country;
+            this.Custom1 = Custom1;
+            this.Custom2 = Custom2;
+            this.Custom3 = Custom3;
+            this.Cvv = Cvv;
+            this.Description = Description;
+            this.Email = Email;
+            this.FirstName = FirstName;
+            this.Invoice = Invoice;
+            this.LastName = LastName;
+            this.OrderId = OrderId;
+            this.PhoneNumber = PhoneNumber;
+            this.PoNumber = PoNumber;
+            this.State = State;
+            this.ValidUntil = ValidUntil;
+            this.Zip = Zip;
         }
 
         /// <summary>

@@ -63,6 +63,43 @@ namespace BelviLix.Domain
         [MethodImpl( MethodImplOptions.NoInlining )]
         public LoadTransactionRequiredFieldsData( bool Address, bool AvsStreet, bool AvsZip, bool City, bool Company, bool Country, bool Custom1, bool Custom2, bool Custom3, bool Custom4, bool Custom5, bool Custom6, bool Custom7, bool Custom8, bool Custom9, bool Custom10, bool Custom11, bool Custom12, bool Custom13, bool Custom14, bool Custom15, bool Custom16, bool Custom17, bool Custom18, bool Custom19, bool CvvAllTransactionsRequired, bool CvvNewTransactionsOnlyRequired, bool Description, bool Email, bool FirstName, bool Invoice, bool LastName, bool OrderId, bool PhoneNumber, bool PoNumber, bool State, bool Zip )
         {
+            _Address = Address;
+            _AvsStreet = AvsStreet;
+            _AvsZip = AvsZip;
+            _City = City;
+            _Company = Company;
+            _Country = Country;
+            _Custom1 = Custom1;
+            _Custom2 = Custom2;
+            _Custom3 = Custom3;
+            _Custom4 = Custom4;
+            _Custom5 = Custom5;
+            _Custom6 = Custom6;
+            _Custom7 = Custom7;
+            _Custom8 = Custom8;
+            _Custom9 = Custom9;
+            _Custom10 = Custom10;
+            _Custom11 = Custom11;
+            _Custom12 = Custom12;
+            _Custom13 = Custom13;
+            _Custom14 = Custom14;
+            _Custom15 = Custom15;
+            _Custom16 = Custom16;
+            _Custom17 = Custom17;
+            _Custom18 = Custom18;
+            _Custom19 = Custom19;
+            _CvvAllTransactionsRequired = CvvAllTransactionsRequired;
+            _CvvNewTransactionsOnlyRequired = CvvNewTransactionsOnlyRequired;
+            _Description = Description;
+            _Email = Email;
+            _FirstName = FirstName;
+            _Invoice = Invoice;
+            _LastName = LastName;
+            _OrderId = OrderId;
+            _PhoneNumber = PhoneNumber;
+            _PoNumber = PoNumber;
+            _State = State;
+            _Zip = Zip;
         }
 
         /// <summary>

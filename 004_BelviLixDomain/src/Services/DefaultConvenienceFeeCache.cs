@@ -12,5 +12,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultConvenienceFeeCache() { }
+
+        public GalnelorConvenienceFeesRecordData GetConvenienceFeeCache() => GalnelorConvenienceFeesRecordData.GetDefaultData();
     }
 }

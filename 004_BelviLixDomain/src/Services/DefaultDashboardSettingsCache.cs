@@ -16,5 +16,7 @@ namespace BelviLix.Domain.Services
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultDashboardSettingsCache() { }
+
+        public GalnelorDashboardSettingRecordData LoadDashboardSettingsCache() => GalnelorDashboardSettingRecordData.GetDefaultData();
     }
 }

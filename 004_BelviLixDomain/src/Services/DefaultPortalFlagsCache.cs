@@ -16,5 +16,7 @@ namespace BelviLix.Domain.Services
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultPortalFlagsCache() { }
+
+        public GalnelorPortalFlagsRecordData LoadPortalFlagsCache() => GalnelorPortalFlagsRecordData.GetDefaultData();
     }
 }

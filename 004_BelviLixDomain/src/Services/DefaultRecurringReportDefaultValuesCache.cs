@@ -10,5 +10,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultRecurringReportDefaultValuesCache() { }
+
+        public GalnelorRecurringReportDefaultValuesRecordData GetRecurringReportDefaultValuesCache() => new GalnelorRecurringReportDefaultValuesRecordData();
     }
 }

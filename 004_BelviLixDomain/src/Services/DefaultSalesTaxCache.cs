@@ -12,5 +12,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultSalesTaxCache() { }
+
+        public GalnelorSalesTaxRecordData GetSalesTaxCache() => GalnelorSalesTaxRecordData.GetDefaultData();
     }
 }

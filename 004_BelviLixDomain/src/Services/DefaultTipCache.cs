@@ -12,5 +12,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultTipCache() { }
+
+        public GalnelorTipRecordData GetTipCache() => new GalnelorTipRecordData();
     }
 }

@@ -10,5 +10,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DefaultUserSettingsCache() { }
+
+        public GalnelorUserSettingRecordData GetUserSettingsCache() => GalnelorUserSettingRecordData.GetDefaultData();
     }
 }

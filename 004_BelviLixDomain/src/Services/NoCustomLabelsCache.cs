@@ -10,5 +10,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NoCustomLabelsCache() { }
+
+        public LoadTransactionCustomLabelsData GetTransactionCustomLabelsCache() => new LoadTransactionCustomLabelsData(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null);
     }
 }

@@ -10,5 +10,7 @@ namespace BelviLix.Domain.Services
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public NothingRequiredCache() { }
+
+        public LoadTransactionRequiredFieldsData GetTransactionRequiredFieldsCache() => new LoadTransactionRequiredFieldsData(false);
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 using Newtonsoft.Json;
 
@@ -21,9 +22,26 @@ namespace BelviLix.Domain.Services
         static TimeSpan ValidAccessTime;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StepUpMFAService() { }
+        public StepUpMFAService() { recentConfirmedAccess = new Dictionary<StepUpMFAType, DateTime>(); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static StepUpMFAService() { }
+        static StepUpMFAService() { ValidAccessTime = TimeSpan.FromMinutes(5); }
+
+        public Task<bool> HasRecentValidConfirmedAccess(StepUpMFAType type)
+        {
+            return Task.FromResult(recentConfirmedAccess.TryGetValue(type, out var confirmed) && DateTime.UtcNow - confirmed < ValidAccessTime);
+        }
+
+        public Task<bool> CleanAllRecentConfirmedAccess()
+        {
+            recentConfirmedAccess.Clear();
+            return Task.FromResult(true);
+        }
+
+        public Task SaveConfirmedAccess(StepUpMFAType type)
+        {
+            recentConfirmedAccess[type] = DateTime.UtcNow;
+            return Task.CompletedTask;
+        }
     }
 }
