@@ -12,12 +12,10 @@ using BelviLix.Mobile.Data.Amazon;
 using BelviLix.Mobile.Data.Http;
 using BelviLix.Mobile.Data.Mapping;
 using BelviLix.Mobile.Data.Storage;
-using BelviLix.Mobile.ViewModels;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using BelviLix.Domain;
 using BelviLix.Domain.Mappings;
-using BelviLix.ViewModels;
 using BelviLix.Core.DependencyService;
 namespace BelviLix
 {
@@ -98,7 +96,7 @@ namespace BelviLix
             return _instance.BeginLifetimeScope(tag, builder);
         }
 
-        public bool TryResolve<T>(out T instance)
+        public bool TryResolve<T>(out T instance) where T : class
         {
             return _instance.TryResolve<T>(out instance);
         }
