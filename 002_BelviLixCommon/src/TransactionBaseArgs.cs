@@ -1,4 +1,5 @@
 using System;
+using BelviLix.Domain;
 using BelviLix.Domain.Args;
 
 namespace BelviLix.Common

@@ -1,4 +1,6 @@
-namespace BelviLix.Domain.Args
+using BelviLix.Domain.Args;
+
+namespace BelviLix.Domain
 {
     /// <summary>
     /// The fields every transaction carries: details, main fields, billing, shipping, custom fields

@@ -1,4 +1,6 @@
-namespace BelviLix.Domain.Args
+using BelviLix.Domain.Args;
+
+namespace BelviLix.Domain
 {
     /// <summary>
     /// A reference-number transaction asked for by a deep link, under the key it names.

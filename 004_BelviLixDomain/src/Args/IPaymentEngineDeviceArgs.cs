@@ -1,4 +1,4 @@
-namespace BelviLix.Domain.Args
+namespace BelviLix.Domain
 {
     /// <summary>
     /// Where the payment-engine terminal is reached on the network.

@@ -1,4 +1,6 @@
-namespace BelviLix.Domain.Args
+using BelviLix.Domain.Args;
+
+namespace BelviLix.Domain
 {
     /// <summary>
     /// A transaction run on a payment-engine terminal: the terminal and the command it runs.

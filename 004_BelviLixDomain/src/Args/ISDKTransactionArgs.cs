@@ -1,4 +1,6 @@
-namespace BelviLix.Domain.Args
+using BelviLix.Domain.Args;
+
+namespace BelviLix.Domain
 {
     /// <summary>
     /// What an SDK request hands in: a card-number or reference-number transaction, the user

@@ -1,6 +1,8 @@
 using System;
 
-namespace BelviLix.Domain.Args
+using BelviLix.Domain.Args;
+
+namespace BelviLix.Domain
 {
     /// <summary>
     /// A tap-to-pay transaction: the command, where the result goes back, and the tap settings.

@@ -1,7 +1,8 @@
+using BelviLix.Domain.Services;
 using System.Collections.Generic;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 
-namespace BelviLix.Domain.Services
+namespace BelviLix.Domain
 {
     /// <summary>
     /// Payment portal switches; each is saved under its DTO member name in lower case.

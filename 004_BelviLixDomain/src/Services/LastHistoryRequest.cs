@@ -4,7 +4,7 @@ using System.Linq;
 using BelviLix.Domain.Models;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 
-namespace BelviLix.Domain.Services
+namespace BelviLix.Domain
 {
     /// <summary>
     /// A page of transaction history for a date range, with a flag that says whether more pages
