@@ -1,5 +1,4 @@
 using System;
-using BelviLix.Domain;
 using BelviLix.Domain.Args;
 
 namespace BelviLix.Common

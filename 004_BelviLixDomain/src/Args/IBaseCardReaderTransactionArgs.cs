@@ -1,4 +1,4 @@
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// A transaction read on a card reader, named by the reader it came from.

@@ -1,6 +1,4 @@
-using BelviLix.Domain.Args;
-
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// The fields every transaction carries: details, main fields, billing, shipping, custom fields

@@ -1,6 +1,4 @@
-using BelviLix.Domain.Args;
-
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// A reference-number transaction asked for by a deep link, under the key it names.

@@ -1,4 +1,4 @@
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// Where the payment-engine terminal is reached on the network.

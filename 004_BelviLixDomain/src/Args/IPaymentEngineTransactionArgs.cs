@@ -1,6 +1,4 @@
-using BelviLix.Domain.Args;
-
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// A transaction run on a payment-engine terminal: the terminal and the command it runs.

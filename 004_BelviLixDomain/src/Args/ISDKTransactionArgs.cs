@@ -1,6 +1,4 @@
-using BelviLix.Domain.Args;
-
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// What an SDK request hands in: a card-number or reference-number transaction, the user

@@ -1,8 +1,6 @@
 using System;
 
-using BelviLix.Domain.Args;
-
-namespace BelviLix.Domain
+namespace BelviLix.Domain.Args
 {
     /// <summary>
     /// A tap-to-pay transaction: the command, where the result goes back, and the tap settings.
