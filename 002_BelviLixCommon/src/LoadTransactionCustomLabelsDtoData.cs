@@ -163,7 +163,7 @@ namespace BelviLix.Common
         /// <value>
         /// The address.
         /// </value>
-        public string address { set { } }
+        public string address { get; set; }
 
         /// <summary>
         /// Gets or sets the amount.
@@ -171,7 +171,7 @@ namespace BelviLix.Common
         /// <value>
         /// The amount.
         /// </value>
-        public string amount { set { } }
+        public string amount { get; set; }
 
         /// <summary>
         /// Gets or sets the avs_street.
@@ -179,7 +179,7 @@ namespace BelviLix.Common
         /// <value>
         /// The avs_street.
         /// </value>
-        public string avs_street { set { } }
+        public string avs_street { get; set; }
 
         /// <summary>
         /// Gets or sets the avs_zip.
@@ -187,7 +187,7 @@ namespace BelviLix.Common
         /// <value>
         /// The avs_zip.
         /// </value>
-        public string avs_zip { set { } }
+        public string avs_zip { get; set; }
 
         /// <summary>
         /// Gets or sets the card_number.
@@ -195,7 +195,7 @@ namespace BelviLix.Common
         /// <value>
         /// The card_number.
         /// </value>
-        public string card_number { set { } }
+        public string card_number { get; set; }
 
         /// <summary>
         /// Gets or sets the city.
@@ -203,7 +203,7 @@ namespace BelviLix.Common
         /// <value>
         /// The city.
         /// </value>
-        public string city { set { } }
+        public string city { get; set; }
 
         /// <summary>
         /// Gets or sets the company.
@@ -211,7 +211,7 @@ namespace BelviLix.Common
         /// <value>
         /// The company.
         /// </value>
-        public string company { set { } }
+        public string company { get; set; }
 
         /// <summary>
         /// Gets or sets the country.
@@ -219,7 +219,7 @@ namespace BelviLix.Common
         /// <value>
         /// The country.
         /// </value>
-        public string country { set { } }
+        public string country { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_1.
@@ -227,7 +227,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_1.
         /// </value>
-        public string custom_1 { set { } }
+        public string custom_1 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_2.
@@ -235,7 +235,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_2.
         /// </value>
-        public string custom_2 { set { } }
+        public string custom_2 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_3.
@@ -243,7 +243,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_3.
         /// </value>
-        public string custom_3 { set { } }
+        public string custom_3 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_4.
@@ -251,7 +251,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_4.
         /// </value>
-        public string custom_4 { set { } }
+        public string custom_4 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_5.
@@ -259,7 +259,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_5.
         /// </value>
-        public string custom_5 { set { } }
+        public string custom_5 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_6.
@@ -267,7 +267,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_6.
         /// </value>
-        public string custom_6 { set { } }
+        public string custom_6 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_7.
@@ -275,7 +275,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_7.
         /// </value>
-        public string custom_7 { set { } }
+        public string custom_7 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_8.
@@ -283,7 +283,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_8.
         /// </value>
-        public string custom_8 { set { } }
+        public string custom_8 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_9.
@@ -291,7 +291,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_9.
         /// </value>
-        public string custom_9 { set { } }
+        public string custom_9 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_10.
@@ -299,7 +299,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_10.
         /// </value>
-        public string custom_10 { set { } }
+        public string custom_10 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_11.
@@ -307,7 +307,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_11.
         /// </value>
-        public string custom_11 { set { } }
+        public string custom_11 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_12.
@@ -315,7 +315,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_12.
         /// </value>
-        public string custom_12 { set { } }
+        public string custom_12 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_13.
@@ -323,7 +323,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_13.
         /// </value>
-        public string custom_13 { set { } }
+        public string custom_13 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_14.
@@ -331,7 +331,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_14.
         /// </value>
-        public string custom_14 { set { } }
+        public string custom_14 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_15.
@@ -339,7 +339,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_15.
         /// </value>
-        public string custom_15 { set { } }
+        public string custom_15 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_16.
@@ -347,7 +347,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_16.
         /// </value>
-        public string custom_16 { set { } }
+        public string custom_16 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_17.
@@ -355,7 +355,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_17.
         /// </value>
-        public string custom_17 { set { } }
+        public string custom_17 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_18.
@@ -363,7 +363,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_18.
         /// </value>
-        public string custom_18 { set { } }
+        public string custom_18 { get; set; }
 
         /// <summary>
         /// Gets or sets the custom_19.
@@ -371,7 +371,7 @@ namespace BelviLix.Common
         /// <value>
         /// The custom_19.
         /// </value>
-        public string custom_19 { set { } }
+        public string custom_19 { get; set; }
 
         /// <summary>
         /// Gets or sets the cvv.
@@ -379,7 +379,7 @@ namespace BelviLix.Common
         /// <value>
         /// The cvv.
         /// </value>
-        public string cvv { set { } }
+        public string cvv { get; set; }
 
         /// <summary>
         /// Gets or sets the description.
@@ -387,7 +387,7 @@ namespace BelviLix.Common
         /// <value>
         /// The description.
         /// </value>
-        public string description { set { } }
+        public string description { get; set; }
 
         /// <summary>
         /// Gets or sets the email.
@@ -395,7 +395,7 @@ namespace BelviLix.Common
         /// <value>
         /// The email.
         /// </value>
-        public string email { set { } }
+        public string email { get; set; }
 
         /// <summary>
         /// Gets or sets the first_name.
@@ -403,7 +403,7 @@ namespace BelviLix.Common
         /// <value>
         /// The first_name.
         /// </value>
-        public string first_name { set { } }
+        public string first_name { get; set; }
 
         /// <summary>
         /// Gets or sets the invoice.
@@ -411,7 +411,7 @@ namespace BelviLix.Common
         /// <value>
         /// The invoice.
         /// </value>
-        public string invoice { set { } }
+        public string invoice { get; set; }
 
         /// <summary>
         /// Gets or sets the last_name.
@@ -419,7 +419,7 @@ namespace BelviLix.Common
         /// <value>
         /// The last_name.
         /// </value>
-        public string last_name { set { } }
+        public string last_name { get; set; }
 
         /// <summary>
         /// Gets or sets the order_id.
@@ -427,7 +427,7 @@ namespace BelviLix.Common
         /// <value>
         /// The order_id.
         /// </value>
-        public string order_id { set { } }
+        public string order_id { get; set; }
 
         /// <summary>
         /// Gets or sets the phone_number.
@@ -435,7 +435,7 @@ namespace BelviLix.Common
         /// <value>
         /// The phone_number.
         /// </value>
-        public string phone_number { set { } }
+        public string phone_number { get; set; }
 
         /// <summary>
         /// Gets or sets the po_number.
@@ -443,7 +443,7 @@ namespace BelviLix.Common
         /// <value>
         /// The po_number.
         /// </value>
-        public string po_number { set { } }
+        public string po_number { get; set; }
 
         /// <summary>
         /// Gets or sets the state.
@@ -451,7 +451,7 @@ namespace BelviLix.Common
         /// <value>
         /// The state.
         /// </value>
-        public string state { set { } }
+        public string state { get; set; }
 
         /// <summary>
         /// Gets or sets the valid_until.
@@ -459,7 +459,7 @@ namespace BelviLix.Common
         /// <value>
         /// The valid_until.
         /// </value>
-        public string valid_until { set { } }
+        public string valid_until { get; set; }
 
         /// <summary>
         /// Gets or sets the zip.
@@ -467,6 +467,6 @@ namespace BelviLix.Common
         /// <value>
         /// The zip.
         /// </value>
-        public string zip { set { } }
+        public string zip { get; set; }
     }
 }

@@ -13,6 +13,6 @@ namespace BelviLix.Common
         /// <value>
         /// The data.
         /// </value>
-        public LoadTransactionRequiredFieldsDtoData Data { set { } }
+        public LoadTransactionRequiredFieldsDtoData Data { get; set; }
     }
 }

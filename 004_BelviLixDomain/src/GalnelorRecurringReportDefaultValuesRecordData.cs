@@ -15,7 +15,7 @@ namespace BelviLix.Domain
         [DebuggerBrowsable( DebuggerBrowsableState.Never )]
         private bool _ActiveDefault;
 
-        public bool ActiveDefault { [MethodImpl( MethodImplOptions.NoInlining )] set { _ActiveDefault = value; } }
+        public bool ActiveDefault { get { return _ActiveDefault; } [MethodImpl( MethodImplOptions.NoInlining )] set { _ActiveDefault = value; } }
 
         /// <summary>
         /// The parameterless constructor allows creation by serializers and mappers before the
@@ -32,6 +32,16 @@ namespace BelviLix.Domain
             {
                 { "active_default", _ActiveDefault.ToString().ToLowerInvariant() },
             };
+        }
+
+        public static GalnelorRecurringReportDefaultValuesRecordData FromDto(BelviLix.Mobile.Data.Dto.HttpRequest.GalnelorRecurringReportDefaultValuesRecordDataDto dataDto)
+        {
+            var data = new GalnelorRecurringReportDefaultValuesRecordData();
+            if (dataDto != null)
+            {
+                data.ActiveDefault = dataDto.Active_default;
+            }
+            return data;
         }
     }
 }

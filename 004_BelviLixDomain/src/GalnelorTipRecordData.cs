@@ -34,17 +34,17 @@ namespace BelviLix.Domain
         /// All properties in this class are write-only; their values are readable only through the
         /// private fields.
         /// </summary>
-        public bool IsTipEnabled { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsTipEnabled = value; } }
+        public bool IsTipEnabled { get { return _IsTipEnabled; } [MethodImpl( MethodImplOptions.NoInlining )] set { _IsTipEnabled = value; } }
 
-        public bool IsPercentage { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsPercentage = value; } }
+        public bool IsPercentage { get { return _IsPercentage; } [MethodImpl( MethodImplOptions.NoInlining )] set { _IsPercentage = value; } }
 
-        public double Option2 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option2 = value; } }
+        public double Option2 { get { return _Option2; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Option2 = value; } }
 
-        public double Option3 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option3 = value; } }
+        public double Option3 { get { return _Option3; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Option3 = value; } }
 
-        public double Option4 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Option4 = value; } }
+        public double Option4 { get { return _Option4; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Option4 = value; } }
 
-        public bool IsCustomTipEnabled { [MethodImpl( MethodImplOptions.NoInlining )] set { _IsCustomTipEnabled = value; } }
+        public bool IsCustomTipEnabled { get { return _IsCustomTipEnabled; } [MethodImpl( MethodImplOptions.NoInlining )] set { _IsCustomTipEnabled = value; } }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
         public GalnelorTipRecordData()
@@ -62,6 +62,21 @@ namespace BelviLix.Domain
                 { "option4", _Option4.ToString(System.Globalization.CultureInfo.InvariantCulture) },
                 { "is_custom_tip_enabled", _IsCustomTipEnabled.ToString().ToLowerInvariant() },
             };
+        }
+
+        public static GalnelorTipRecordData FromDto(BelviLix.Common.GalnelorTipRecordDataDto dataDto)
+        {
+            var data = new GalnelorTipRecordData();
+            if (dataDto != null)
+            {
+                data.IsTipEnabled = dataDto.Is_tip_enabled;
+                data.IsPercentage = dataDto.Is_percentage;
+                data.Option2 = dataDto.Option2;
+                data.Option3 = dataDto.Option3;
+                data.Option4 = dataDto.Option4;
+                data.IsCustomTipEnabled = dataDto.Is_custom_tip_enabled;
+            }
+            return data;
         }
     }
 }

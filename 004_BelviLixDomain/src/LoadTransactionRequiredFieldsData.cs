@@ -117,17 +117,17 @@ namespace BelviLix.Domain
         /// The flag properties from here on are write-only. Their values can be read back only
         /// inside this class, through the backing fields.
         /// </summary>
-        public bool Address { [MethodImpl( MethodImplOptions.NoInlining )] set { _Address = value; } }
+        public bool Address { get { return _Address; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Address = value; } }
 
-        public bool AvsStreet { [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsStreet = value; } }
+        public bool AvsStreet { get { return _AvsStreet; } [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsStreet = value; } }
 
-        public bool AvsZip { [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsZip = value; } }
+        public bool AvsZip { get { return _AvsZip; } [MethodImpl( MethodImplOptions.NoInlining )] set { _AvsZip = value; } }
 
-        public bool City { [MethodImpl( MethodImplOptions.NoInlining )] set { _City = value; } }
+        public bool City { get { return _City; } [MethodImpl( MethodImplOptions.NoInlining )] set { _City = value; } }
 
-        public bool Company { [MethodImpl( MethodImplOptions.NoInlining )] set { _Company = value; } }
+        public bool Company { get { return _Company; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Company = value; } }
 
-        public bool Country { [MethodImpl( MethodImplOptions.NoInlining )] set { _Country = value; } }
+        public bool Country { get { return _Country; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Country = value; } }
 
         /// <summary>
         /// One backing field for each of the nineteen generic custom fields, kept in the same order
@@ -172,25 +172,25 @@ namespace BelviLix.Domain
         [DebuggerBrowsable( DebuggerBrowsableState.Never )]
         private bool _Custom19;
 
-        public bool Custom1 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom1 = value; } }
-        public bool Custom2 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom2 = value; } }
-        public bool Custom3 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom3 = value; } }
-        public bool Custom4 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom4 = value; } }
-        public bool Custom5 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom5 = value; } }
-        public bool Custom6 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom6 = value; } }
-        public bool Custom7 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom7 = value; } }
-        public bool Custom8 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom8 = value; } }
-        public bool Custom9 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom9 = value; } }
-        public bool Custom10 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom10 = value; } }
-        public bool Custom11 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom11 = value; } }
-        public bool Custom12 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom12 = value; } }
-        public bool Custom13 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom13 = value; } }
-        public bool Custom14 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom14 = value; } }
-        public bool Custom15 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom15 = value; } }
-        public bool Custom16 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom16 = value; } }
-        public bool Custom17 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom17 = value; } }
-        public bool Custom18 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom18 = value; } }
-        public bool Custom19 { [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom19 = value; } }
+        public bool Custom1 { get { return _Custom1; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom1 = value; } }
+        public bool Custom2 { get { return _Custom2; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom2 = value; } }
+        public bool Custom3 { get { return _Custom3; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom3 = value; } }
+        public bool Custom4 { get { return _Custom4; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom4 = value; } }
+        public bool Custom5 { get { return _Custom5; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom5 = value; } }
+        public bool Custom6 { get { return _Custom6; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom6 = value; } }
+        public bool Custom7 { get { return _Custom7; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom7 = value; } }
+        public bool Custom8 { get { return _Custom8; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom8 = value; } }
+        public bool Custom9 { get { return _Custom9; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom9 = value; } }
+        public bool Custom10 { get { return _Custom10; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom10 = value; } }
+        public bool Custom11 { get { return _Custom11; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom11 = value; } }
+        public bool Custom12 { get { return _Custom12; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom12 = value; } }
+        public bool Custom13 { get { return _Custom13; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom13 = value; } }
+        public bool Custom14 { get { return _Custom14; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom14 = value; } }
+        public bool Custom15 { get { return _Custom15; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom15 = value; } }
+        public bool Custom16 { get { return _Custom16; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom16 = value; } }
+        public bool Custom17 { get { return _Custom17; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom17 = value; } }
+        public bool Custom18 { get { return _Custom18; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom18 = value; } }
+        public bool Custom19 { get { return _Custom19; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Custom19 = value; } }
 
         /// <summary>
         /// There are two separate CVV flags, one for all transactions and one for new transactions
@@ -201,9 +201,9 @@ namespace BelviLix.Domain
         [DebuggerBrowsable( DebuggerBrowsableState.Never )]
         private bool _CvvNewTransactionsOnlyRequired;
 
-        public bool CvvAllTransactionsRequired { [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvAllTransactionsRequired = value; } }
+        public bool CvvAllTransactionsRequired { get { return _CvvAllTransactionsRequired; } [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvAllTransactionsRequired = value; } }
 
-        public bool CvvNewTransactionsOnlyRequired { [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvNewTransactionsOnlyRequired = value; } }
+        public bool CvvNewTransactionsOnlyRequired { get { return _CvvNewTransactionsOnlyRequired; } [MethodImpl( MethodImplOptions.NoInlining )] set { _CvvNewTransactionsOnlyRequired = value; } }
 
         [DebuggerBrowsable( DebuggerBrowsableState.Never )]
         private bool _Description;
@@ -226,25 +226,25 @@ namespace BelviLix.Domain
         [DebuggerBrowsable( DebuggerBrowsableState.Never )]
         private bool _Zip;
 
-        public bool Description { [MethodImpl( MethodImplOptions.NoInlining )] set { _Description = value; } }
+        public bool Description { get { return _Description; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Description = value; } }
 
-        public bool Email { [MethodImpl( MethodImplOptions.NoInlining )] set { _Email = value; } }
+        public bool Email { get { return _Email; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Email = value; } }
 
-        public bool FirstName { [MethodImpl( MethodImplOptions.NoInlining )] set { _FirstName = value; } }
+        public bool FirstName { get { return _FirstName; } [MethodImpl( MethodImplOptions.NoInlining )] set { _FirstName = value; } }
 
-        public bool Invoice { [MethodImpl( MethodImplOptions.NoInlining )] set { _Invoice = value; } }
+        public bool Invoice { get { return _Invoice; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Invoice = value; } }
 
-        public bool LastName { [MethodImpl( MethodImplOptions.NoInlining )] set { _LastName = value; } }
+        public bool LastName { get { return _LastName; } [MethodImpl( MethodImplOptions.NoInlining )] set { _LastName = value; } }
 
-        public bool OrderId { [MethodImpl( MethodImplOptions.NoInlining )] set { _OrderId = value; } }
+        public bool OrderId { get { return _OrderId; } [MethodImpl( MethodImplOptions.NoInlining )] set { _OrderId = value; } }
 
-        public bool PhoneNumber { [MethodImpl( MethodImplOptions.NoInlining )] set { _PhoneNumber = value; } }
+        public bool PhoneNumber { get { return _PhoneNumber; } [MethodImpl( MethodImplOptions.NoInlining )] set { _PhoneNumber = value; } }
 
-        public bool PoNumber { [MethodImpl( MethodImplOptions.NoInlining )] set { _PoNumber = value; } }
+        public bool PoNumber { get { return _PoNumber; } [MethodImpl( MethodImplOptions.NoInlining )] set { _PoNumber = value; } }
 
-        public bool State { [MethodImpl( MethodImplOptions.NoInlining )] set { _State = value; } }
+        public bool State { get { return _State; } [MethodImpl( MethodImplOptions.NoInlining )] set { _State = value; } }
 
-        public bool Zip { [MethodImpl( MethodImplOptions.NoInlining )] set { _Zip = value; } }
+        public bool Zip { get { return _Zip; } [MethodImpl( MethodImplOptions.NoInlining )] set { _Zip = value; } }
     
         /// <summary>
         /// Every flag under its record key, as "true" or "false".
@@ -291,6 +291,16 @@ namespace BelviLix.Domain
                 { "state", _State.ToString().ToLowerInvariant() },
                 { "zip", _Zip.ToString().ToLowerInvariant() },
             };
+        }
+
+        /// <summary>
+        /// A missing record requires nothing.
+        /// </summary>
+        public static LoadTransactionRequiredFieldsData FromDto(BelviLix.Data.LoadTransactionRequiredFieldsDtoData dataDto)
+        {
+            if (dataDto == null)
+                return new LoadTransactionRequiredFieldsData(false);
+            return new LoadTransactionRequiredFieldsData(dataDto.address, dataDto.avs_street, dataDto.avs_zip, dataDto.city, dataDto.company, dataDto.country, dataDto.custom_1, dataDto.custom_2, dataDto.custom_3, dataDto.custom_4, dataDto.custom_5, dataDto.custom_6, dataDto.custom_7, dataDto.custom_8, dataDto.custom_9, dataDto.custom_10, dataDto.custom_11, dataDto.custom_12, dataDto.custom_13, dataDto.custom_14, dataDto.custom_15, dataDto.custom_16, dataDto.custom_17, dataDto.custom_18, dataDto.custom_19, dataDto.cvv_all_transactions_required, dataDto.cvv_new_transactions_only_required, dataDto.description, dataDto.email, dataDto.first_name, dataDto.invoice, dataDto.last_name, dataDto.order_id, dataDto.phone_number, dataDto.po_number, dataDto.state, dataDto.zip);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace BelviLix.Domain
     /// principal id, and per-user records (user, dashboard, notifications, MFA) by the persisted
     /// user email.
     /// </summary>
-    public class SettingService : ISettingService
+    public class SettingService : ISettingService, ISettingLoaderService
     {
         private readonly ITimezoneService timezoneService;
         private readonly IGalnelorService galnelorService;
@@ -420,6 +420,76 @@ namespace BelviLix.Domain
             var response = await this.galnelorService.UpdateSalesTax(options);
 
             return response;
+        }
+
+        public async Task<ServiceResult<GalnelorTipRecordData>> LoadTip()
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var result = await this.galnelorService.LoadTip(new GalnelorTipRecordOptions(merchantId.Value.ToString()));
+
+            if (result.IsSuccess)
+            {
+                return result.Data.Result == "S"
+                    ? ServiceResult<GalnelorTipRecordData>.Success(result.Data.Data)
+                    : ServiceResult<GalnelorTipRecordData>.Failure(null, result.Data.Error);
+            }
+            return ServiceResult<GalnelorTipRecordData>.Failure(result.ErrorMessage);
+        }
+
+        public async Task<ServiceResult<GalnelorDeviceConfigurationRecordData>> LoadDeviceConfiguration()
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var result = await this.galnelorService.LoadDeviceConfiguration(new GalnelorDeviceConfigurationRecordOptions(merchantId.Value.ToString()));
+
+            if (result.IsSuccess)
+            {
+                return result.Data.Result == "S"
+                    ? ServiceResult<GalnelorDeviceConfigurationRecordData>.Success(result.Data.Data)
+                    : ServiceResult<GalnelorDeviceConfigurationRecordData>.Failure(null, result.Data.Error);
+            }
+            return ServiceResult<GalnelorDeviceConfigurationRecordData>.Failure(result.ErrorMessage);
+        }
+
+        public async Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordData>> LoadRecurringReportDefaultValues()
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var result = await this.galnelorService.LoadRecurringReportDefaultValues(new GalnelorRecurringReportDefaultValuesRecordOptions(merchantId.Value.ToString()));
+
+            if (result.IsSuccess)
+            {
+                return result.Data.Result == "S"
+                    ? ServiceResult<GalnelorRecurringReportDefaultValuesRecordData>.Success(result.Data.Data)
+                    : ServiceResult<GalnelorRecurringReportDefaultValuesRecordData>.Failure(null, result.Data.Error);
+            }
+            return ServiceResult<GalnelorRecurringReportDefaultValuesRecordData>.Failure(result.ErrorMessage);
+        }
+
+        public async Task<ServiceResult<LoadTransactionRequiredFieldsData>> LoadTransactionRequiredFields()
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var result = await this.galnelorService.LoadTransactionRequiredFields(new GalnelorTransactionRequiredFieldsOptions(merchantId.Value.ToString()));
+
+            if (result.IsSuccess)
+            {
+                return result.Data.Result == "S"
+                    ? ServiceResult<LoadTransactionRequiredFieldsData>.Success(result.Data.Data)
+                    : ServiceResult<LoadTransactionRequiredFieldsData>.Failure(null, result.Data.Error);
+            }
+            return ServiceResult<LoadTransactionRequiredFieldsData>.Failure(result.ErrorMessage);
+        }
+
+        public async Task<ServiceResult<LoadTransactionCustomLabelsData>> LoadTransactionCustomLabels()
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var result = await this.galnelorService.LoadTransactionCustomLabels(new GalnelorTransactionCustomLabelsOptions(merchantId.Value.ToString()));
+
+            if (result.IsSuccess)
+            {
+                return result.Data.Result == "S"
+                    ? ServiceResult<LoadTransactionCustomLabelsData>.Success(result.Data.Data)
+                    : ServiceResult<LoadTransactionCustomLabelsData>.Failure(null, result.Data.Error);
+            }
+            return ServiceResult<LoadTransactionCustomLabelsData>.Failure(result.ErrorMessage);
         }
     }
 }

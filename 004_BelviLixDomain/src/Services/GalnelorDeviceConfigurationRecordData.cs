@@ -19,7 +19,7 @@ namespace BelviLix.Domain.Services
         /// Write-only: the list is stored by reference, so later changes the caller makes to it are
         /// seen here.
         /// </summary>
-        public List<PEDevice> Devices { [MethodImpl(MethodImplOptions.NoInlining)]set { devices = value; } }
+        public List<PEDevice> Devices { get { return devices; } [MethodImpl(MethodImplOptions.NoInlining)]set { devices = value; } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public GalnelorDeviceConfigurationRecordData() { }
@@ -33,6 +33,16 @@ namespace BelviLix.Domain.Services
             {
                 { "devices", JsonConvert.SerializeObject(devices ?? new List<PEDevice>()) },
             };
+        }
+
+        /// <summary>
+        /// The record keeps the devices as one JSON string.
+        /// </summary>
+        public static GalnelorDeviceConfigurationRecordData FromDto(BelviLix.Mobile.Data.Dto.HttpRequest.GalnelorDeviceConfigurationRecordDataDto dataDto)
+        {
+            var data = new GalnelorDeviceConfigurationRecordData();
+            data.Devices = string.IsNullOrWhiteSpace(dataDto?.Devices) ? new List<PEDevice>() : JsonConvert.DeserializeObject<List<PEDevice>>(dataDto.Devices);
+            return data;
         }
     }
 }

@@ -331,6 +331,91 @@ namespace BelviLix.Domain.Services
             }
         }
 
+        public async Task<ServiceResult<GalnelorTipRecordResponse>> LoadTip(GalnelorTipRecordOptions options)
+        {
+            try
+            {
+                var localRecord = GetSettingBySettingType<GalnelorTipRecordResponse>(options.SettingType);
+                if (localRecord != null)
+                {
+                    return ServiceResult<GalnelorTipRecordResponse>.Success(localRecord);
+                }
+                return await InternalLoadSettings<GalnelorTipRecordResponse, GalnelorTipRecordResponseDto>(options);
+            }
+            catch (Exception)
+            {
+                return ServiceResult<GalnelorTipRecordResponse>.Failure(null, "An error occurred. Please contact customer support");
+            }
+        }
+
+        public async Task<ServiceResult<GalnelorDeviceConfigurationRecordResponse>> LoadDeviceConfiguration(GalnelorDeviceConfigurationRecordOptions options)
+        {
+            try
+            {
+                var localRecord = GetSettingBySettingType<GalnelorDeviceConfigurationRecordResponse>(options.SettingType);
+                if (localRecord != null)
+                {
+                    return ServiceResult<GalnelorDeviceConfigurationRecordResponse>.Success(localRecord);
+                }
+                return await InternalLoadSettings<GalnelorDeviceConfigurationRecordResponse, GalnelorDeviceConfigurationRecordResponseDto>(options);
+            }
+            catch (Exception)
+            {
+                return ServiceResult<GalnelorDeviceConfigurationRecordResponse>.Failure(null, "An error occurred. Please contact customer support");
+            }
+        }
+
+        public async Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>> LoadRecurringReportDefaultValues(GalnelorRecurringReportDefaultValuesRecordOptions options)
+        {
+            try
+            {
+                var localRecord = GetSettingBySettingType<GalnelorRecurringReportDefaultValuesRecordResponse>(options.SettingType);
+                if (localRecord != null)
+                {
+                    return ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>.Success(localRecord);
+                }
+                return await InternalLoadSettings<GalnelorRecurringReportDefaultValuesRecordResponse, GalnelorRecurringReportDefaultValuesRecordResponseDto>(options);
+            }
+            catch (Exception)
+            {
+                return ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>.Failure(null, "An error occurred. Please contact customer support");
+            }
+        }
+
+        public async Task<ServiceResult<TransactionRequiredFieldsRecordResponse>> LoadTransactionRequiredFields(GalnelorTransactionRequiredFieldsOptions options)
+        {
+            try
+            {
+                var localRecord = GetSettingBySettingType<TransactionRequiredFieldsRecordResponse>(options.SettingType);
+                if (localRecord != null)
+                {
+                    return ServiceResult<TransactionRequiredFieldsRecordResponse>.Success(localRecord);
+                }
+                return await InternalLoadSettings<TransactionRequiredFieldsRecordResponse, LoadTransactionRequiredFieldsDto>(options);
+            }
+            catch (Exception)
+            {
+                return ServiceResult<TransactionRequiredFieldsRecordResponse>.Failure(null, "An error occurred. Please contact customer support");
+            }
+        }
+
+        public async Task<ServiceResult<TransactionCustomLabelsRecordResponse>> LoadTransactionCustomLabels(GalnelorTransactionCustomLabelsOptions options)
+        {
+            try
+            {
+                var localRecord = GetSettingBySettingType<TransactionCustomLabelsRecordResponse>(options.SettingType);
+                if (localRecord != null)
+                {
+                    return ServiceResult<TransactionCustomLabelsRecordResponse>.Success(localRecord);
+                }
+                return await InternalLoadSettings<TransactionCustomLabelsRecordResponse, LoadTransactionCustomLabelsDto>(options);
+            }
+            catch (Exception)
+            {
+                return ServiceResult<TransactionCustomLabelsRecordResponse>.Failure(null, "An error occurred. Please contact customer support");
+            }
+        }
+
         public async Task<ServiceResult<GalnelorSalesTaxRecordResponse>> UpdateSalesTax(GalnelorSalesTaxUpdateRecordOptions updateOptions)
         {
             return await UpdateSettings<GalnelorSalesTaxUpdateRecordOptions, GalnelorSalesTaxRecordResponse, GalnelorSalesTaxRecordResponseDto>(updateOptions);
@@ -416,6 +501,16 @@ namespace BelviLix.Domain.Services
                     return new GalnelorConvenienceFeesRecordResponse(dataDto);
                 case GalnelorSalesTaxRecordResponseDto dataDto:
                     return new GalnelorSalesTaxRecordResponse(dataDto);
+                case GalnelorTipRecordResponseDto dataDto:
+                    return new GalnelorTipRecordResponse(dataDto);
+                case GalnelorDeviceConfigurationRecordResponseDto dataDto:
+                    return new GalnelorDeviceConfigurationRecordResponse(dataDto);
+                case GalnelorRecurringReportDefaultValuesRecordResponseDto dataDto:
+                    return new GalnelorRecurringReportDefaultValuesRecordResponse(dataDto);
+                case LoadTransactionRequiredFieldsDto dataDto:
+                    return new TransactionRequiredFieldsRecordResponse(dataDto);
+                case LoadTransactionCustomLabelsDto dataDto:
+                    return new TransactionCustomLabelsRecordResponse(dataDto);
                 default:
                     var e = new InvalidOperationException("Forgot register record response in CreateRecordResponse");
                     logger.LogError(e);
@@ -487,6 +582,16 @@ namespace BelviLix.Domain.Services
                     return new GalnelorConvenienceFeesRecordResponse();
                 case GalnelorSalesTaxRecordResponseDto dataDto:
                     return new GalnelorSalesTaxRecordResponse();
+                case GalnelorTipRecordResponseDto dataDto:
+                    return new GalnelorTipRecordResponse();
+                case GalnelorDeviceConfigurationRecordResponseDto dataDto:
+                    return new GalnelorDeviceConfigurationRecordResponse();
+                case GalnelorRecurringReportDefaultValuesRecordResponseDto dataDto:
+                    return new GalnelorRecurringReportDefaultValuesRecordResponse();
+                case LoadTransactionRequiredFieldsDto dataDto:
+                    return new TransactionRequiredFieldsRecordResponse();
+                case LoadTransactionCustomLabelsDto dataDto:
+                    return new TransactionCustomLabelsRecordResponse();
                 default:
                     var e = new InvalidOperationException("Forgot register default response in GetDefaultSettings");
                     logger.LogError(e);

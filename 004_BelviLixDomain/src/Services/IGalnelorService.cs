@@ -64,5 +64,16 @@ namespace BelviLix.Domain.Services
         Task<ServiceResult<GalnelorSalesTaxRecordResponse>> LoadSalesTax(GalnelorSalesTaxRecordOptions options);
 
         Task<ServiceResult<GalnelorSalesTaxRecordResponse>> UpdateSalesTax(GalnelorSalesTaxUpdateRecordOptions updateOptions);
+
+        Task<ServiceResult<GalnelorTipRecordResponse>> LoadTip(GalnelorTipRecordOptions options);
+
+        Task<ServiceResult<GalnelorDeviceConfigurationRecordResponse>> LoadDeviceConfiguration(GalnelorDeviceConfigurationRecordOptions options);
+
+        Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>> LoadRecurringReportDefaultValues(GalnelorRecurringReportDefaultValuesRecordOptions options);
+
+        Task<ServiceResult<TransactionRequiredFieldsRecordResponse>> LoadTransactionRequiredFields(GalnelorTransactionRequiredFieldsOptions options);
+
+        Task<ServiceResult<TransactionCustomLabelsRecordResponse>> LoadTransactionCustomLabels(GalnelorTransactionCustomLabelsOptions options);
+
     }
 }
