@@ -20,7 +20,7 @@ namespace Xamarin.Essentials
 
         internal static Dictionary<string, string> Load()
         {
-            return File.Exists(FilePath)
+            return File.Exists(FilePath) && new FileInfo(FilePath).Length > 0
                 ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
                 : new Dictionary<string, string>();
         }

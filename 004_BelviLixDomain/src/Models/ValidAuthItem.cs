@@ -21,9 +21,7 @@ namespace BelviLix.Domain.Models
         private ValidationInfo _validationInfo;
         public ValidationInfo ValidationInfo
         {
-            // The getter always throws, so the validation info can be written but never read
-            // through this property.
-            get => throw new InvalidOperationException($"Reading from property {nameof(ValidationInfo)} is not supported in the SDK context.");
+            get => _validationInfo;
             private set => _validationInfo = value;
         }
 
