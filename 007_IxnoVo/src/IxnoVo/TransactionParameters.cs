@@ -200,5 +200,11 @@ namespace IxnoVo
         public string Custom19 { get; set; }
 
         public string Custom20 { get; set; }
+
+        public string UserDevice { get; set; }
+
+        public int CardReaderStatus { get; set; }
+
+        public bool HasPinBlock { get; set; }
     }
 }
