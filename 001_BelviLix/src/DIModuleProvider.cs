@@ -14,6 +14,7 @@ namespace BelviLix
         {
             new LoginModule(),
             new DashboardModule(),
+            new NewTransactionModule(),
             new TransactionHistoryModule(),
             new BatchModule(),
             new SettingsModule(),

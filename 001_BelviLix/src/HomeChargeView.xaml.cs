@@ -1,4 +1,4 @@
-using BelviLix.Modules.NewTransaction.Home;
+using BelviLix.Modules.Home;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

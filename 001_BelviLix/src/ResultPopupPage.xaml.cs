@@ -4,5 +4,9 @@ namespace BelviLix
 {
     public partial class ResultPopupPage : BindablePopupPage<ResultPopupViewModel>
     {
+        public ResultPopupPage(ResultPopupViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -3,7 +3,11 @@ using Xamarin.Forms;
 
 namespace BelviLix
 {
-    public partial class TransactionProcessedPopup
+    public partial class TransactionProcessedPopup : BindablePopupPage<TransactionProcessedViewModel>
     {
+        public TransactionProcessedPopup(TransactionProcessedViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
     }
 }

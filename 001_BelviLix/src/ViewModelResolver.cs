@@ -24,7 +24,7 @@ namespace BelviLix
         public ViewModelResolver()
         {
             // Only these types may open a scope through ResolveStartViewModel.
-            scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
+            scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(HomeViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
                 typeof(BatchListViewModel), typeof(SettingsViewModel) };
         }
 

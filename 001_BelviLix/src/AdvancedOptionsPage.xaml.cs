@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace BelviLix
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AdvancedOptionsPage : BindableNavigablePage<AdvancedOptionsViewModel>
+    {
+        public AdvancedOptionsPage(AdvancedOptionsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+    }
+}
