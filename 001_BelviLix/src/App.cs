@@ -115,9 +115,18 @@ namespace BelviLix
 
         public Task OnEnterBackground() => Task.CompletedTask;
 
+        /// <summary>
+        /// A deep link opens its transaction screen, or the deep-link error page when a required
+        /// parameter is missing.
+        /// </summary>
         public void OpenAppLinkRequestReceived(Uri uri)
         {
             logger.LogMessage("App link received: " + uri);
+            var parameters = DeepLinkHelper.ConvertArgsFromQuery(DeepLinkHelper.DecodeQueryParams(uri.Query));
+            var page = DeepLinkHelper.ValidateDeepLinkParameters(parameters, out string message)
+                ? DeepLinkHelper.ResolveDeepLinkScreen(parameters, pageResolver)
+                : DeepLinkHelper.ResolveDeepLinkErrorScreen(message, pageResolver);
+            UseRootScreen(page, false);
         }
     }
 }

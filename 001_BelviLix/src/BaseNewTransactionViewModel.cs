@@ -147,12 +147,24 @@ namespace BelviLix
         private bool settingsLoaded;
 
         /// <summary>
-        /// The user's setting to send the e-mail receipt by default.
+        /// The user's setting to send the e-mail receipt by default; checks (ACH) are offered to a
+        /// merchant that is not Canadian, and go through when the key has ACH enabled.
         /// </summary>
         private async void LoadSettings()
         {
             try
             {
+                var principal = await principalService.GetPrincipalAsync();
+                if (principal != null && !principal.IsCanadian())
+                {
+                    IsCheckEnabled = true;
+                    IsCheckApplied = principal.CurrentKey.ValidationInfo.ACHEnabled;
+                }
+                else
+                {
+                    IsCheckEnabled = false;
+                }
+
                 var response = await settingsService.LoadUserSettings();
                 if (response.IsSuccess && response.Data != null)
                     ShouldSendEmailReceipt = response.Data.SendReceiptByDefault;
@@ -276,9 +288,16 @@ namespace BelviLix
             set { if (SetProperty(ref _isCheck, value)) RaiseFormChanged(); }
         }
 
+        private bool _isCheckApplied = true;
+        public bool IsCheckApplied
+        {
+            get => _isCheckApplied;
+            set { if (SetProperty(ref _isCheckApplied, value)) RaiseFormChanged(); }
+        }
+
         public bool IsCheckEditable => true;
-        public bool IsCheckFormVisible => IsCheck && IsCheckEnabled;
-        public bool IsCheckNotAllowedFormVisible => IsCheck && !IsCheckEnabled;
+        public bool IsCheckFormVisible => IsCheck && IsCheckApplied;
+        public bool IsCheckNotAllowedFormVisible => IsCheck && !IsCheckApplied;
         public bool CardNumberEditable => true;
 
         private void RaiseFormChanged()
@@ -509,7 +528,7 @@ namespace BelviLix
 
         public async Task ProcessTransaction()
         {
-            if (!ProcessTransactionEnabled || !ValidateForm()) return;
+            if (!ProcessTransactionEnabled || (IsCheck && !IsCheckApplied) || !ValidateForm()) return;
 
             if (IsCheck)
             {

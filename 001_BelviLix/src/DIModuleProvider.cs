@@ -15,6 +15,7 @@ namespace BelviLix
             new LoginModule(),
             new DashboardModule(),
             new NewTransactionModule(),
+            new PaymentRequestModule(),
             new TransactionHistoryModule(),
             new BatchModule(),
             new SettingsModule(),

@@ -10,6 +10,6 @@ public class DeepLinkErrorModule : BaseModule
 
     protected override void Load(ContainerBuilder builder)
     {
-        
+        Register(builder.RegisterType<DeepLinkErrorViewModel>());
     }
 }

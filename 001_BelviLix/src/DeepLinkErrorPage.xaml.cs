@@ -5,7 +5,11 @@ namespace BelviLix
     /// <summary>
     /// Page shell bound to DeepLinkErrorViewModel.
     /// </summary>
-    public class DeepLinkErrorPage : BindableNavigablePage<DeepLinkErrorViewModel>
+    public partial class DeepLinkErrorPage : BindableNavigablePage<DeepLinkErrorViewModel>
     {
+        public DeepLinkErrorPage(DeepLinkErrorViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -30,6 +30,12 @@ namespace BelviLix
             Register(builder.RegisterType<CameraCardCaptureViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
             Register(builder.RegisterType<DBADropdownViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
 
+            Register(builder.RegisterType<DeepLinkNewTransactionViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+            Register(builder.RegisterType<DeepLinkTransactionProcessedViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+            Register(builder.RegisterType<DeepLinkChargeAmountViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+            Register(builder.RegisterType<DeepLinkSignatureViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+            Register(builder.RegisterType<DeepLinkAdvancedOptionsViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+
             builder.RegisterType<NewTransactionManager>().As<INewTransactionManager>().SingleInstance();
         }
     }

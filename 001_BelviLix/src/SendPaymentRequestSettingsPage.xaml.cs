@@ -15,6 +15,13 @@ namespace BelviLix
         /// </summary>
         View selectedTooltipFrame;
 
+        public SendPaymentRequestSettingsPage(SendPaymentRequestSettingsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
+        Thickness SafeAreaInsets => Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SafeAreaInsets(On<Xamarin.Forms.PlatformConfiguration.iOS>());
+
         protected override void OnAppearing()
         {
             base.OnAppearing();
@@ -69,7 +76,7 @@ namespace BelviLix
 
         public void SubjectTooltipClick(object sender, EventArgs e)
         {
-            followingTooltipFrame.Content = "Subject tooltip";
+            followingTooltipFrame.Content = new Label { Text = "Subject tooltip" };
             followingTooltipFrame.BackgroundColor = Color.FromHex("#33000000");
             followingTooltipFrame.Opacity = 1;
 
@@ -91,7 +98,7 @@ namespace BelviLix
 
         void HandleEnablePaymentRequestViaSMSTooltipTap(object sender, EventArgs e)
         {
-            followingTooltipFrame.Content = "Enable Payment Request via SMS";
+            followingTooltipFrame.Content = new Label { Text = "Enable Payment Request via SMS" };
             followingTooltipFrame.BackgroundColor = Color.FromHex("#33000000");
             followingTooltipFrame.Opacity = 1;
 

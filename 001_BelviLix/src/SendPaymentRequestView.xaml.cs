@@ -38,7 +38,7 @@ namespace BelviLix
             // This handler unhooks itself once the frame is hidden, so each show attaches it once
             // and hiding detaches it.
             SelectPaymentSiteTooltipMessageFrame.PropertyChanged += SelectPaymentSiteTooltipMessageFrame_PropertyChanged;
-            ViewModelPaymentRequest.Options.ShowSelectPaymentSiteTooltipMessage = true;
+            ViewModel.IsSelectPaymentSiteTooltipMessageVisible = true;
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace BelviLix
             PreviouslyGeneratedLinkTooltipMessageFrame.HeightRequest = showPreviouslyGeneratedLinkTooltip.Request.Height + 24;
             PreviouslyGeneratedLinkTooltipSpace.IsVisible = true;
             PreviouslyGeneratedLinkTooltipMessageFrame.PropertyChanged += PreviouslyGeneratedLinkTooltipMessageFrame_PropertyChanged;
-            ViewModelPaymentRequest.Options.ShowRepeatLastPaymentRequestTooltipMessage = true;
+            ViewModel.IsPreviouslyGeneratedLinkTooltipMessageVisible = true;
         }
 
         private void SelectPaymentSiteTooltipMessageFrame_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -64,7 +64,7 @@ namespace BelviLix
                 SelectPaymentSiteTooltipMessageFrame.PropertyChanged -= SelectPaymentSiteTooltipMessageFrame_PropertyChanged;
                 // The option is cleared only after the space is hidden and the handler removed, so
                 // the flag mirrors what is on screen.
-                ViewModelPaymentRequest.Options.ShowSelectPaymentSiteTooltipMessage = false;
+                ViewModel.IsSelectPaymentSiteTooltipMessageVisible = false;
             }
         }
 
@@ -74,7 +74,7 @@ namespace BelviLix
             {
                 PreviouslyGeneratedLinkTooltipSpace.IsVisible = false;
                 PreviouslyGeneratedLinkTooltipMessageFrame.PropertyChanged -= PreviouslyGeneratedLinkTooltipMessageFrame_PropertyChanged;
-                ViewModelPaymentRequest.Options.ShowRepeatLastPaymentRequestTooltipMessage = false;
+                ViewModel.IsPreviouslyGeneratedLinkTooltipMessageVisible = false;
             }
         }
 
