@@ -40,6 +40,32 @@ namespace BelviLix
             set { SetValue(MaxDateProperty, value); }
         }
 
+        /// <summary>
+        /// The date the picker opens on (the entered expiry, or the first allowed month).
+        /// </summary>
+        public static readonly BindableProperty PreselectDateProperty = BindableProperty.Create(propertyName: nameof(PreselectDate), returnType: typeof(DateTime), declaringType: typeof(CKExpDatePicker), defaultValue: new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1));
+
+        public DateTime PreselectDate
+        {
+            get { return (DateTime)GetValue(PreselectDateProperty); }
+            set { SetValue(PreselectDateProperty, value); }
+        }
+
+        /// <summary>
+        /// The platform picker reports each month/year the user turns to, and the date chosen.
+        /// </summary>
+        public CKExpDatePickerMonthYearChanged DateChanged { get; set; }
+
+        public event EventHandler<DateChangedEventArgs> DateSelected;
+
+        public void SelectDate(DateTime date)
+        {
+            var old = SelectedDate;
+            SelectedDate = date;
+            DateChanged?.Invoke(date.Month, date.Year);
+            DateSelected?.Invoke(this, new DateChangedEventArgs(old, date));
+        }
+
         public CKExpDatePicker()
         {
             Focused += Internal_HandleFocused;

@@ -8,9 +8,13 @@ namespace BelviLix
     /// placeholder shown in the empty field and an error line below. The entry itself is
     /// InputField; the styling properties are passed on to it.
     /// </summary>
-    public class CKFloatingEntry : ContentView
+    public class CKFloatingEntry : ContentView, IFocusableTarget
     {
         public CKEntry InputField { get; } = new CKEntry();
+
+        public void InvokeFocus() => InputField.Focus();
+
+        public event EventHandler<FocusEventArgs> OnFocus;
 
         private readonly Label placeholderLabel = new Label();
         private readonly Label errorLabel = new Label { IsVisible = false };
@@ -31,7 +35,7 @@ namespace BelviLix
                 Text = e.NewTextValue;
                 UpdatePlaceholders();
             };
-            InputField.Focused += (s, e) => UpdateFocusColor(true);
+            InputField.Focused += (s, e) => { UpdateFocusColor(true); OnFocus?.Invoke(this, e); };
             InputField.Unfocused += (s, e) => UpdateFocusColor(false);
             InputField.Completed += (s, e) => Next?.InputField.Focus();
             UpdatePlaceholders();

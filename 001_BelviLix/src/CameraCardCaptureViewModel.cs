@@ -41,10 +41,10 @@ namespace BelviLix
             try
             {
                 // The system prompt is shown only when the permission is not already granted.
-                var cameraStatus = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
+                var cameraStatus = await Plugin.Permissions.CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
                 if (cameraStatus != PermissionStatus.Granted)
                 {
-                    var results = await CrossPermissions.Current.RequestPermissionsAsync(Permission.Camera);
+                    var results = await Plugin.Permissions.CrossPermissions.Current.RequestPermissionsAsync(Permission.Camera);
                     // The result for the camera entry decides the outcome; any status other than
                     // Granted is treated as a refusal.
                     cameraStatus = results[Permission.Camera];
@@ -109,13 +109,12 @@ namespace BelviLix
 
             switch(error)
             {
-                case CardError.AutoDetectFailure:
+                case CardError.Unrecognized:
                     alertMessage = "Unrecognized credit card. Please try again.";
                     break;
-                case CardError.UnknownError:
-                // A permission failure reported by the scanner shows the same text as an unknown
-                // error.
-                case CardError.PermissionNotGranted:
+                case CardError.Unknown:
+                // An ambiguous read shows the same text as an unknown error.
+                case CardError.Ambiguous:
                     alertMessage = "Unknown error during card scanning. Please try again.";
                     break;
             }

@@ -287,7 +287,7 @@ namespace BelviLix
             {
                 //Default cases
 
-                return NewTransactionFormVisibilityType.CardNumberEntry;
+                return NewTransactionFormVisibilityType.ManualFormOnly;
             }
 
 
@@ -337,22 +337,22 @@ namespace BelviLix
             if (enableKeyedEntry && deviceInsertSwipeTap)
             {
                 //Enables both keyed entry and device reader buttons
-                return NewTransactionFormVisibilityType.CardNumberEntryAndDeviceReaderButton;
+                return NewTransactionFormVisibilityType.BothManualAndCardReader;
             }
             else if(!enableKeyedEntry && !deviceInsertSwipeTap)
             {
                 //Switches to card number entry. Device Swipe or Tap will be disabled.
-                return NewTransactionFormVisibilityType.CardNumberEntry;
+                return NewTransactionFormVisibilityType.ManualFormOnly;
             }
             else if(!enableKeyedEntry && deviceInsertSwipeTap)
             {
                 //Enables device reader button, disables keyed entry button
-                return NewTransactionFormVisibilityType.DeviceReaderButton;
+                return NewTransactionFormVisibilityType.CardReaderFormOnly;
             }
             else if(enableKeyedEntry && !deviceInsertSwipeTap)
             {
                 //enables keyed entry button and disables device reader button
-                return NewTransactionFormVisibilityType.CardNumberEntry;
+                return NewTransactionFormVisibilityType.ManualFormOnly;
             }
             else
             {

@@ -4,7 +4,6 @@ using BelviLix.Domain;
 using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using BelviLix.EMV.Devices.Common.Enums;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -216,7 +215,7 @@ namespace BelviLix
 						await StartCardNumberFlow<DeepLinkGiftBalanceTransaction, IDeepLinkCardNumberTransactionArgs>(
 							args,
 							a => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, CommandType.GiftBalanceInquire),
-							createdTransaction => { return (Amount)double.Parse(createdTransaction.Balance); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
 						break;
 					default:
 						// Any process type not listed stops the flow instead of running an unknown
@@ -266,7 +265,7 @@ namespace BelviLix
 							args,
 							msrArgs,
 							(a, b) => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, b, CommandType.GiftBalanceInquire),
-							createdTransaction => { return (Amount)double.Parse(createdTransaction.Balance); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
 						break;
 					default:
 						throw new ApplicationException($"Unrecognized transaction {Type}");
@@ -314,7 +313,7 @@ namespace BelviLix
 							args,
 							emvArgs,
 							(a, b) => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, b, CommandType.GiftBalanceInquire),
-							createdTransaction => { return (Amount)double.Parse(createdTransaction.Balance); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
 						break;
 					default:
 						throw new ApplicationException($"Unrecognized transaction {Type}");

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using BelviLix.Domain.Services;
-using BelviLix.Mobile.Domain.Models;
 using Xamarin.Forms;
 
 namespace BelviLix

@@ -23,6 +23,7 @@ namespace BelviLix
 				case SaleViewModel _vm: return new NewTransactionPage(_vm);
 				case SignatureViewModel _vm: return new SignaturePage(_vm);
 				case DeepLinkNewTransactionViewModel _vm: return new NewTransactionPage(_vm);
+				case CustomerAdvancedOptionViewModel _vm: return new AdvancedOptionsPage(_vm);
 				case AdvancedOptionsViewModel _vm: return new AdvancedOptionsPage(_vm);
 				case RegistrationViewModel _vm: return new RegisterPage(_vm);
 				case LoginViewModel _vm: return new LoginPage(_vm);
@@ -38,7 +39,6 @@ namespace BelviLix
 				case CustomerDetailsViewModel _vm: return new CustomerDetailsPage(_vm);
 				case CustomerNewTransactionViewModel _vm: return new CustomerNewTransactionPage(_vm);
 				case RecurringSchedulesViewModel _vm: return new RecurringSchedulesPage(_vm);
-				case CustomerAdvancedOptionViewModel _vm: return new AdvancedOptionsPage(_vm);
 				case RecurringScheduleFilterViewModel _vm: return new RecurringScheduleFilterPage(_vm);
 				case NewCustomerViewModel _vm: return new NewCustomerPage(_vm);
 				case DeepLinkErrorViewModel _vm: return new DeepLinkErrorPage(_vm);
@@ -51,6 +51,7 @@ namespace BelviLix
 				case SettingsViewModel _vm: return new SettingsPage(_vm);
 				case DisplaySettingsViewModel _vm: return new DisplaySettingsPage(_vm);
 				case TimezonePickerViewModel _vm: return new TimezonePickerPage(_vm);
+				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
@@ -58,7 +59,6 @@ namespace BelviLix
 				case CreateKeyViewModel _vm: return new CreateKeyPage(_vm);
 				case SuccessfulyCreateKeyViewModel _vm: return new SuccessfulyCreateKeyPopupPage(_vm);
 				case SendPaymentRequestSettingsViewModel _vm: return new SendPaymentRequestSettingsPage(_vm);
-				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case UsersViewModel _vm: return new UsersPage(_vm);
 				case UserFilterViewModel _vm: return new UserFilterPage(_vm);
 				case CreateUserViewModel _vm: return new CreateUserPage(_vm);

@@ -939,7 +939,7 @@ namespace BelviLix
                 InternalSavePaymentSiteSettings(CurrentLinkParameters, false);
 
                 Uri paymentLink = GetLaymentLink();
-                ResolveViewModel(out PaymentSiteEmailViewModel paymentSiteEmailViewModel, null, paymentLink.ToDIParameter());
+                ResolveViewModel(out PaymentSiteEmailViewModel paymentSiteEmailViewModel, null, new[] { paymentLink.ToDIParameter() });
                 Page page = PageResolver.Resolve(paymentSiteEmailViewModel);
                 await NavPage.PushProviderAsync(page);
             }

@@ -101,7 +101,7 @@ namespace BelviLix
                 // The template's [link] and [company] take the link and the merchant's name; a text
                 // without [link] gets the link at its end.
                 var content = (Content ?? string.Empty).Replace("[company]", company);
-                content = content.Contains("[link]") ? content.Replace("[link]", PaymentLink.AbsoluteUri) : content + Environment.NewLine + PaymentLink.AbsoluteUri;
+                content = content.Contains("[link]") ? content.Replace("[link]", PaymentLink.AbsoluteUri) : content + "\n" + PaymentLink.AbsoluteUri;
                 var subject = (Subject ?? string.Empty).Replace("[company]", company);
                 var options = new CustomSendPaymentRequestEmailOptions(
                     new CustomSendPaymentRequestEmailTemplateParams(content, subject, toEmails, fromEmails, company));

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using BelviLix.Mobile.Common.Models;
+using BelviLix.Common;
 using Xamarin.Forms;
 
 namespace BelviLix
