@@ -31,7 +31,7 @@ namespace BelviLix
             Value = value;
             // A checkbox with no starting value begins as false, so the toggle command has a bool
             // to flip.
-            if(currentValue == null && InputType == PaymentSiteInputType.CheckBox)
+            if(currentValue == null && InputType == PaymentSiteInputType.Checkbox)
             {
                 CurrentValue = false;
             }
@@ -291,11 +291,11 @@ namespace BelviLix
             {
                 switch (InputType)
                 {
-                    case PaymentSiteInputType.TextBox:
-                    case PaymentSiteInputType.TextBoxMultipleLine:
+                    case PaymentSiteInputType.Text:
+                    case PaymentSiteInputType.Hidden:
                         CurrentValue = value;
                         break;
-                    case PaymentSiteInputType.CheckBox:
+                    case PaymentSiteInputType.Checkbox:
                         // A checkbox takes only text that parses as a bool, for example "true" or
                         // "False".
                         if (bool.TryParse(value.ToString(), out bool state))
@@ -303,7 +303,7 @@ namespace BelviLix
                             CurrentValue = state;
                         }
                         break;
-                    case PaymentSiteInputType.DropDown:
+                    case PaymentSiteInputType.Dropdown:
 
                         // xCommand input is converted to a CommandType and only kept when one of
                         // the options holds that same command.

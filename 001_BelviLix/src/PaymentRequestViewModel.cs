@@ -675,7 +675,7 @@ namespace BelviLix
                         options.Add(new KeyValuePair<object, object>(Commands.CommandLocalization(commandType), commandType));
                     }
 
-                    section.SectLayout.Add(new BindableLayout("xCommand", "Transaction Type", false, PaymentSiteInputType.Datepicker, false, false, options));
+                    section.SectLayout.Add(new BindableLayout("xCommand", "Transaction Type", false, PaymentSiteInputType.Dropdown, false, false, options));
                 }
             }
             return section;
@@ -756,7 +756,7 @@ namespace BelviLix
                             {
                                 paymentLink += HttpUtility.UrlEncode(layout.FieldName) + "=" + HttpUtility.UrlEncode(Commands.ConvertFromTypeToString(commandType));
                             }
-                            else if (layout.InputType == PaymentSiteInputType.SimpleSwitcher && layout.CurrentValue is bool boolValue)
+                            else if (layout.InputType == PaymentSiteInputType.Checkbox && layout.CurrentValue is bool boolValue)
                             {
                                 // The switch holds the inverse of the lock flag, as
                                 // LoadPortalFlags stores !AllowAdjustAmount, so it is flipped back
