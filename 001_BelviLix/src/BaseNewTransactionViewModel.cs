@@ -521,7 +521,9 @@ namespace BelviLix
                 if (string.IsNullOrWhiteSpace(AccountNumber) || !AccountNumber.All(char.IsDigit)) { AccountNumberErrorText = NewTransaction_ValidationMessages.AccountNumber; valid = false; }
                 return valid;
             }
-            if (CardNumberVisible && !CreditCard.ValidateCardNumber(CardNumber ?? string.Empty)) { CardNumberError = NewTransaction_ValidationMessages.CardNumber; valid = false; }
+            // A gift card is no credit card: it needs a number, not a Luhn-valid one.
+            var cardNumberValid = FieldVisibility.IsGiftTransaction ? !string.IsNullOrWhiteSpace(CardNumber) : CreditCard.ValidateCardNumber(CardNumber ?? string.Empty);
+            if (CardNumberVisible && !cardNumberValid) { CardNumberError = NewTransaction_ValidationMessages.CardNumber; valid = false; }
             if (ExpDateVisible && (ExpirationDate == null || ExpirationDate.Value < ExpirationMinimumDate)) { ExpDateError = NewTransaction_ValidationMessages.ExpDate; valid = false; }
             return valid;
         }
