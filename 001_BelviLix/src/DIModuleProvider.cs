@@ -14,6 +14,8 @@ namespace BelviLix
         {
             new LoginModule(),
             new DashboardModule(),
+            new NewTransactionModule(),
+            new PaymentRequestModule(),
             new TransactionHistoryModule(),
             new BatchModule(),
             new SettingsModule(),

@@ -24,8 +24,8 @@ namespace BelviLix
         public ViewModelResolver()
         {
             // Only these types may open a scope through ResolveStartViewModel.
-            scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
-                typeof(BatchListViewModel), typeof(SettingsViewModel) };
+            scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(HomeViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
+                typeof(BatchListViewModel), typeof(SettingsViewModel), typeof(PaymentRequestViewModel), typeof(DeepLinkNewTransactionViewModel), typeof(DeepLinkErrorViewModel) };
         }
 
         private ILifetimeScope CurrentScope { get; set; }
