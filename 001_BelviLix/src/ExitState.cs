@@ -7,6 +7,6 @@ namespace BelviLix
     {
         private bool _refreshData;
 
-        public bool RefreshData { set => _refreshData = value; }
+        public bool RefreshData { get => _refreshData; set => _refreshData = value; }
     }
 }

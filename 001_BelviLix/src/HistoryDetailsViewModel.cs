@@ -627,6 +627,14 @@ namespace BelviLix
         }
 
 
+        /// <summary>
+        /// Back from refund, adjust or capture the transaction may have changed, so it loads again.
+        /// </summary>
+        public override void OnWillBecomeVisibleAfterPop(object data)
+        {
+            shouldLoadTransactionOnAppearing = true;
+        }
+
         public override void OnDisappearing()
         {
             base.OnDisappearing();

@@ -1,5 +1,4 @@
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Graphics;
+using Xamarin.Forms;
 
 namespace BelviLix;
 
@@ -11,12 +10,14 @@ public partial class PopupSuccessView : ContentView
         set => SetValue(MessageProperty, value);
     }
     public static readonly BindableProperty CloseCommandProperty = BindableProperty.Create(nameof(CloseCommand), typeof(Command), typeof(PopupSuccessView));
-    public Command CloseCommand { set => SetValue(CloseCommandProperty, value); }
+    public Command CloseCommand { get => (Command)GetValue(CloseCommandProperty); set => SetValue(CloseCommandProperty, value); }
 
     public PopupSuccessView()
     {
-        Loaded += (s, e) =>
+        // Xamarin.Forms has no Loaded event: the view animates in when it gets its parent.
+        PropertyChanged += (s, e) =>
         {
+            if (e.PropertyName != nameof(Parent) || Parent == null) return;
             Content.AnchorX = Content.AnchorY = 0.5;
             Content.Scale = 0;
             Content.FadeTo(1, 200);
