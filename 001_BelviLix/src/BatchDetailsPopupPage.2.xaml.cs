@@ -7,7 +7,7 @@ namespace BelviLix
     /// to its XAML file.
     /// </summary>
     [XamlFilePath("Modules/Batch/List/BatchDetailsPopupPage.xaml")]
-    public class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
+    public partial class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
     {
     }
 }

@@ -899,7 +899,7 @@ namespace BelviLix
                     null,
                     transactionHistoryFilter,
                     fields: TransactionHistoryOptionsRequestConstructor.TransactionFieldsCSV,
-                    numOfResults: 1000);
+                    maxRecords: 1000);
             });
 
 
@@ -927,7 +927,7 @@ namespace BelviLix
             HideOptionPopupDelegate?.Invoke();
             this.ResolveViewModel<BatchDetailsViewModel>(
                 out var vm,
-                factoryParameters: new Parameter[] { batch.ToDIParameter(), IsClosedBatches.ToDIParameter()});
+                null, batch.ToDIParameter(), IsClosedBatches.ToDIParameter());
             var p = PageResolver.Resolve(vm);
 
             await NavPage.PushProviderModalAsync(p);
@@ -1067,7 +1067,7 @@ namespace BelviLix
         {
             try
             {
-                this.ResolveViewModel<CloseCurrentBatchViewModel>(out var vm, factoryParameters: this.ToDIParameter());
+                this.ResolveViewModel<CloseCurrentBatchViewModel>(out var vm, null, this.ToDIParameter());
                 var p = PageResolver.Resolve(vm);
                 await NavPage.PushProviderAsync(p);
             }
