@@ -16,6 +16,8 @@ namespace BelviLix
             new DashboardModule(),
             new TransactionHistoryModule(),
             new BatchModule(),
+            new CustomersModule(),
+            new RecurringScheduleModule(),
             new SettingsModule(),
             new DeepLinkFastModule(),
             new DeepLinkErrorModule(),

@@ -4,5 +4,9 @@ namespace BelviLix
 {
     public partial class RecurringScheduleDeletePopup : BindablePopupPage<RecurringScheduleDeleteViewModel>
     {
+        public RecurringScheduleDeletePopup(RecurringScheduleDeleteViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -371,7 +371,7 @@ namespace BelviLix
 			{
 				this.ResolveViewModel(
 					out RecurringScheduleCustomerNewTransactionViewModel recurringScheduleNewTransactionViewModel,
-					parameters: customer.ToDIParameter()
+					null, customer.ToDIParameter()
 				);
 				var page = PageResolver.Resolve(recurringScheduleNewTransactionViewModel);
 				await NavPage.PushProviderAsync(page);
@@ -400,7 +400,7 @@ namespace BelviLix
 			{
 				this.ResolveViewModel(
 					out RecurringScheduleCustomerDetailsViewModel customerDetailsViewModel,
-					parameters: new[] { customer.ToDIParameter(), CustomerDetailsSections.RecurringSchedule.ToDIParameter(), schedule.ScheduleId.ToDIParameter() });
+					null, customer.ToDIParameter(), CustomerDetailsSections.RecurringSchedule.ToDIParameter(), schedule.ScheduleId.ToDIParameter());
 				var page = PageResolver.Resolve(customerDetailsViewModel);
 				await NavPage.PushProviderAsync(page);
 			}
@@ -415,7 +415,7 @@ namespace BelviLix
 			try
 			{
 				this.ResolveViewModel(out RecurringScheduleFilterViewModel vm,
-				 parameters: BubblesViewModel.ToDIParameter());
+				 null, BubblesViewModel.ToDIParameter());
 
 				return vm;
 			}
