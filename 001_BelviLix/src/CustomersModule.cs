@@ -17,7 +17,6 @@ namespace BelviLix
             Register(builder.RegisterType<CustomersViewModel>());
             Register(builder.RegisterType<CustomerFilterViewModel>());
             Register(builder.RegisterType<CustomerDetailsViewModel>());
-            Register(builder.RegisterType<NewCustomerViewModel>());
             Register(builder.RegisterType<CustomerNewTransactionViewModel>());
             Register(builder.RegisterType<CustomerAdvancedOptionViewModel>());
 

@@ -18,6 +18,7 @@ namespace BelviLix
             new BatchModule(),
             new CustomersModule(),
             new RecurringScheduleModule(),
+            new NewCustomerModule(),
             new SettingsModule(),
             new DeepLinkFastModule(),
             new DeepLinkErrorModule(),

@@ -1,15 +1,17 @@
-using BelviLix.Controls;
-using BelviLix.Helpers;
 using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static BelviLix.ViewState;
 
 namespace BelviLix
 {
 	public partial class NewCustomerPage : BindableNavigablePage<NewCustomerViewModel>
 	{
+		public NewCustomerPage(NewCustomerViewModel vm) : base(vm)
+		{
+			InitializeComponent();
+		}
+
 		private void ContentGrid_ChildAdded(object sender, ElementEventArgs e)
 		{
 		}
@@ -24,7 +26,7 @@ namespace BelviLix
 			catch (Exception e)
 			{
 				var error = $"Ocurrio un error al refrescar la configuracion, {e.Message}";
-				Logger.LogError(error, e);
+				Logger.LogError(e, error);
 			}
 		}
 

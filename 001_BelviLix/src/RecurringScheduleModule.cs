@@ -18,7 +18,6 @@ namespace BelviLix
             Register(builder.RegisterType<RecurringSchedulesViewModel>());
             Register(builder.RegisterType<RecurringScheduleFilterViewModel>());
             Register(builder.RegisterType<RecurringScheduleCustomerDetailsViewModel>());
-            Register(builder.RegisterType<NewReccuringScheduleViewModel>());
             Register(builder.RegisterType<RecurringScheduleCustomerNewTransactionViewModel>());
             Register(builder.RegisterType<RecurringScehduleCustomerAdvancedOptionsViewModel>());
 
