@@ -7,7 +7,7 @@ namespace BelviLix
         /// <summary>
         /// Popup bound to PreviewScheduleViewModel.
         /// </summary>
-        public PreviewSchedulePopup()
+        public PreviewSchedulePopup(PreviewScheduleViewModel vm) : base(vm)
         {
             InitializeComponent();
         }
