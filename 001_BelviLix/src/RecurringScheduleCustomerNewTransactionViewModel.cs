@@ -40,11 +40,10 @@ namespace BelviLix
 			// in the advanced options act on the same instances.
 			this.ResolveViewModel(
 				out RecurringScehduleCustomerAdvancedOptionsViewModel newTransactionAdvancedOptionViewModel,
-				parameters: new[] {
+				null,
 					billy.ToDIParameter(),
 					ship.ToDIParameter(),
 					custom.ToDIParameter()
-				}
 				);
 			this.CustomerAdvancedOptionViewModel = newTransactionAdvancedOptionViewModel;
 		}
