@@ -124,7 +124,7 @@ namespace BelviLix
             try
             {
                 IsLoading = true;
-                var options = new PaymentMethodOptions(Filter: new PaymentMethodFilter { CustomerId = Customer.CustomerId }, FilterKeyword: null, SortDirection: "Descending");
+                var options = new PaymentMethodOptions(new PaymentMethodFilter { CustomerId = Customer.CustomerId });
                 var result = await Task.Run(async () => await paymentMethodService.GetPaymentMethodsForCustomer(options));
                 if (result.IsSuccess)
                 {

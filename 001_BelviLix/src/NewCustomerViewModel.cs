@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using AutoMapper;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
@@ -24,7 +23,7 @@ namespace BelviLix
         IntervalType _intervalType = IntervalType.Month;
 
         public NewCustomerViewModel(IPrincipalService principalService, ICustomerService customerService, ITransactionService transactionService,
-            IPaymentMethodService paymentMethodService, IRecurringSheduleService recurringSheduleService, IMapper mapper, ISettingService settingService,
+            IPaymentMethodService paymentMethodService, IRecurringSheduleService recurringSheduleService, AutoMapper.IMapper mapper, ISettingService settingService,
             bool isRecurringSchedule = false)
         {
             this.customerService = customerService;

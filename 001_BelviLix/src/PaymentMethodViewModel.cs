@@ -67,7 +67,7 @@ namespace BelviLix
             {
                 IsLoading = true;
                 PaymentMethods.Clear();
-                var options = new PaymentMethodOptions(Filter: new PaymentMethodFilter { CustomerId = Customer.CustomerId }, FilterKeyword: null, SortDirection: "Descending");
+                var options = new PaymentMethodOptions(new PaymentMethodFilter { CustomerId = Customer.CustomerId });
                 var result = await Task.Run(async () => await paymentMethodService.GetPaymentMethodsForCustomer(options));
                 if (result.IsSuccess)
                 {
