@@ -6,7 +6,6 @@ using BelviLix.Domain.Services;
 namespace BelviLix
 {
     //Adjust Bindable Page
-    [XamlFilePath("Modules/TransactionHistory/Details/Adjust/AdjustPage.xaml")]
     public partial class AdjustPage : BindableNavigablePage<AdjustViewModel>
 	{
         /// <summary>

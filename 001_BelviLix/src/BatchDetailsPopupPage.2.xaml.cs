@@ -6,7 +6,6 @@ namespace BelviLix
     /// Logic comes entirely from the generic base with BatchDetailsViewModel; the attribute ties it
     /// to its XAML file.
     /// </summary>
-    [XamlFilePath("Modules/Batch/List/BatchDetailsPopupPage.xaml")]
     public partial class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
     {
     }

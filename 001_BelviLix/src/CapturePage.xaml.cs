@@ -7,7 +7,6 @@ using BelviLix.Domain.Services;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/TransactionHistory/Details/Capture/CapturePage.xaml")]
     public partial class CapturePage : BindableNavigablePage<CaptureViewModel>, IKeyboardHandler
     {
 

@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace BelviLix {
-    [XamlFilePath("Modules/Customers/Details/CustomerTransactionHistoryView.xaml")]
     public partial class CustomerTransactionHistoryView: BindableContentView<CustomerTransactionHistoryViewModel> {
         
         public CustomerTransactionHistoryView(CustomerTransactionHistoryViewModel vm): 

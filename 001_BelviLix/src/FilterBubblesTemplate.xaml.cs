@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/TransactionHistory/FilterBubblesTemplate.xaml")]
     public partial class FilterBubblesTemplate : DataTemplate
     {
         public FilterBubblesTemplate()

@@ -4,7 +4,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace BelviLix {
-    [XamlFilePath("Modules/Customers/Details/GeneralInformationPage.xaml")]
     public partial class GeneralInformationPage: BindableContentView<GeneralInformationViewModel>, IKeyboardHandler {
         
         public GeneralInformationPage(GeneralInformationViewModel vm): 

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/TransactionHistory/Details/Refund/RefundPage.xaml")]
     public partial class HistoryRefundPage : BindableNavigablePage<HistoryRefundViewModel>, IKeyboardHandler
     {
         public HistoryRefundPage(HistoryRefundViewModel vm) : base(vm)

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/TransactionHistory/Details/SendEmailPopup.xaml")]
     public partial class SendEmailPopup : BindablePopupPage<SendEmailViewModel>, IKeyboardHandler
     {
         public SendEmailPopup(SendEmailViewModel vm) : base(vm)

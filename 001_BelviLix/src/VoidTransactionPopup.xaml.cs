@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/TransactionHistory/Details/VoidTransactionPopup.xaml")]
     public partial class VoidTransactionPopup : BindablePopupPage<VoidPopupViewModel>
     {
         public VoidTransactionPopup(VoidPopupViewModel vm) : base(vm)
