@@ -166,7 +166,7 @@ namespace BelviLix
                 {
                     lastRequest = outcome.Data;
                     HasMore = outcome.Data.HasMore;
-                    Transactions.ReplaceWith(Map(outcome.Data.Items));
+                    Transactions.ReplaceWith(Map(outcome.Data.Items, HasMore));
                 }
                 else
                 {
@@ -197,6 +197,8 @@ namespace BelviLix
             try
             {
                 IsLoading = true;
+                foreach (var row in Transactions.Where(t => t.ViewType == BindableTransaction.ViewTypeValue.LoadMore).ToList())
+                    Transactions.Remove(row);
                 Transactions.Add(loadMoreItem);
                 var filter = BubblesViewModel.ProduceFilter();
                 var outcome = await Task.Run(async () =>
@@ -205,7 +207,7 @@ namespace BelviLix
                 {
                     // The next page ends at the oldest shown transaction, so that one comes again.
                     var shown = new HashSet<string>(Items.Select(t => t.ReferenceNumber));
-                    var mapped = Map(outcome.Data.Items).Where(t => !shown.Contains(t.ReferenceNumber));
+                    var mapped = Map(outcome.Data.Items, false).Where(t => !shown.Contains(t.ReferenceNumber));
                     lastRequest = outcome.Data;
                     foreach (var item in mapped)
                         Transactions.Insert(Transactions.Count - 1, item);
@@ -229,11 +231,14 @@ namespace BelviLix
             }
         }
 
-        List<BindableTransaction> Map(IEnumerable<TransactionHistory> items)
+        /// <summary>
+        /// Item rows, and a trailing "load more" row when more pages exist.
+        /// </summary>
+        List<BindableTransaction> Map(IEnumerable<TransactionHistory> items, bool withLoadMore)
         {
             var list = (items ?? Enumerable.Empty<TransactionHistory>())
                 .Select(e => BindableTransaction.AsItem(e, true, IsProcessingFeeAndNetSaleVisible)).ToList();
-            if (HasMore)
+            if (withLoadMore)
                 list.Add(BindableTransaction.AsLoadMore(LoadMoreTransactionHistory));
             return list;
         }
