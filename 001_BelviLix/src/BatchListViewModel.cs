@@ -12,7 +12,6 @@ using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Common;
 using BelviLix.Mobile.Data;
-using BelviLix.Mobile.Pages;
 
 using Xamarin.Forms;
 

@@ -1,10 +1,6 @@
 using BelviLix.Domain.Models;
-using BelviLix.Domain.Networking.UseCases;
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Domain;
-using BelviLix.Mobile.Domain.Interfaces;
 using Xamarin.Forms;
-using static BelviLix.Mobile.PagesList;
 
 namespace BelviLix
 {

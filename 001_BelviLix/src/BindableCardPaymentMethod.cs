@@ -2,14 +2,13 @@ using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Common.Constants;
 using BelviLix.Modules.Home;
-using BelviLix.Modules.Pages.NewTransaction;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using BelviLix.Domain.Models;
 
 namespace BelviLix
 {

@@ -3,16 +3,10 @@ using System.Linq;
 using BelviLix.Data;
 using BelviLix.Domain;
 using Xamarin.Forms;
+using BelviLix.Domain.Models;
 
 namespace BelviLix
 {
-    public delegate void RefreshDelegate<T>(T bindableItem);
-
-    public delegate void NewDelegate<T>(T domainItem);
-
-    public delegate void DeleteDelgate<T>(T domainItem);
-
-    public delegate void OpenDelegate<TDomain, TSection>(TDomain domainItem, TSection section);
 
     /// <summary>
     /// View model for one row of the customers list: either a real customer or the "load more"

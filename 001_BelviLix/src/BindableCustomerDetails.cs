@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
 using Xamarin.Forms;
+using BelviLix.Domain.Models;
 
 namespace BelviLix {
     /// <summary>

@@ -1,6 +1,4 @@
 using BelviLix.Domain;
-using BelviLix.Mobile.Domain;
-
 using Xamarin.Forms;
 
 namespace BelviLix

@@ -5,7 +5,6 @@ using BelviLix.Domain;
 using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using BelviLix.Mobile.Common.TaskHelpers;
 using BelviLix.Modules.Home;
 
 namespace BelviLix

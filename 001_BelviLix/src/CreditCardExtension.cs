@@ -24,7 +24,7 @@ namespace BelviLix
 		/// the index is -1, so the whole string is returned. Null or whitespace gives an empty
 		/// string.
 		/// </summary>
-		public static string GetLastDigitCardNumber(string maskedNumber)
+		public static string GetLastDigitCardNumber(this string maskedNumber)
 		{
 			if (!string.IsNullOrWhiteSpace(maskedNumber))
 			{

@@ -1,8 +1,5 @@
 using System;
 using Acr.UserDialogs;
-using BelviLix.Constants;
-using BelviLix.Pages;
-using BelviLix.Utility;
 using Xamarin.Forms;
 
 namespace BelviLix

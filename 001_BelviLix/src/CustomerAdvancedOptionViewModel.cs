@@ -1,7 +1,6 @@
 using System.ComponentModel.Design;
 using BelviLix.Domain;
 using Xamarin.Forms;
-using static BelviLix.KeyboardExtension;
 
 namespace BelviLix
 {

@@ -1,4 +1,3 @@
-using BelviLix.Mobile.Domain.Entity;
 
 namespace BelviLix
 {

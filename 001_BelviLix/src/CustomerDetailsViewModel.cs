@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using AutoMapper;
 using BelviLix.Domain.Models;
 using Autofac.Core;
-using static BelviLix.KeyboardExtension;
 using BelviLix.Data;
 
 namespace BelviLix
@@ -381,13 +380,13 @@ namespace BelviLix
 				else
 				{
 					LogError(outcome.ErrorMessage.Error);
-					await DisplayError(outcome.ErrorMessage.Error.Message);
+					await DisplayError(outcome.ErrorMessage.Error.Message, "Ok");
 				}
 			}
 			catch (Exception ex)
 			{
 				LogError(ex);
-				await DisplayError("Unable to get customer");
+				await DisplayError("Unable to get customer", "Ok");
 			}
 			finally
 			{

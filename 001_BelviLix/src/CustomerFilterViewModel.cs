@@ -243,7 +243,7 @@ namespace BelviLix
             Filters.RefreshItem(itemToRefresh);
         }
 
-        private async void OptionsClickDelegate(HistoryFilterType type, BindableFilter item)
+        private async void OptionsClickDelegate(HistoryFilterType type, BaseBindableFilter item)
         {
         }
 

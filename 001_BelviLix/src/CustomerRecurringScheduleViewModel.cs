@@ -1,5 +1,3 @@
-using BelviLix.Commands;
-using BelviLix.CustomerViewMode;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
@@ -166,7 +164,7 @@ namespace BelviLix {
 
                 // The service call runs on a worker thread so the UI thread stays free while the
                 // list loads.
-                var outcome = await Task.Run(async () => await recurringSheduleService.GetRecurringScheduleListAsync(new RecurringScheduleOptions(FilterKeyword: null, SortDirection: "Descending", Filter: filter)));
+                var outcome = await Task.Run(async () => await recurringSheduleService.GetRecurringScheduleListAsync(new RecurringScheduleOptions(sortOrder: "Descending", filters: filter)));
                 if (outcome.IsSuccess)
                 {
                     InitRecurringSchedules(outcome.Data.Schedules);
@@ -318,7 +316,7 @@ namespace BelviLix {
             {
                 var paymentMethodService = DIContainer.Instance.Resolve<IPaymentMethodService>();
                 var filter = new PaymentMethodFilter { CustomerId = customerId, PaymentMethodId = paymentMethodId };
-                var paymentMethodOption = new PaymentMethodOptions(Filter: filter, FilterKeyword: null, SortDirection: "Descending");
+                var paymentMethodOption = new PaymentMethodOptions(filter, sortOrder: "Descending");
                 var result = await Task.Run(async () =>
                 {
                     return await paymentMethodService.GetPaymentMethodsForCustomer(paymentMethodOption);

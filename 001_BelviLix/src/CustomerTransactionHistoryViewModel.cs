@@ -1,6 +1,5 @@
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using BelviLix.ViewModel;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel.Design;

@@ -1,3 +1,4 @@
+using System;
 using BelviLix.Domain.Models;
 
 namespace BelviLix;

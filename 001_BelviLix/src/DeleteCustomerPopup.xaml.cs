@@ -4,6 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Acr.UserDialogs;
 using BelviLix.Domain;
+using BelviLix.Domain.Models;
 
 namespace BelviLix
 {

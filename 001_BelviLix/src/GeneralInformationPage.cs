@@ -1,4 +1,3 @@
-using BelviLix.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;

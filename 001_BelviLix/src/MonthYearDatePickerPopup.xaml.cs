@@ -1,5 +1,3 @@
-using BelviLix.Controls.Compound;
-using BelviLix.Controls;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -14,7 +12,7 @@ namespace BelviLix
         public CKExpDatePickerMonthYearChanged DateChanged { get; set; }
         public Action<DatePickerFocusDirection> OnOk { get; set; }
 
-        public MonthYearDatePickerPopup(DateTime? minDate, DateTime preselectDate, CKExpDatePickerMonthYearChanged dateChanged, Action<DatePickerFocusDirection> onOk)
+        public MonthYearDatePickerPopup(DateTime? minDate, DateTime preselectDate, CKExpDatePickerMonthYearChanged dateChanged, Action<DatePickerFocusDirection> onOk = null)
         {
             InitializeComponent();
 

@@ -1,6 +1,7 @@
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
+using BelviLix.Domain.Models;
 
 namespace BelviLix
 {

@@ -4,9 +4,5 @@ namespace BelviLix
 {
     public partial class RecurringScheduleDeletePopup : BindablePopupPage<RecurringScheduleDeleteViewModel>
     {
-        public RecurringScheduleDeletePopup(RecurringScheduleDeleteViewModel vm) : base(vm)
-        {
-            InitializeComponent();
-        }
     }
 }

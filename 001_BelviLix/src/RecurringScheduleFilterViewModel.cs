@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using BelviLix.Data;
-using BelviLix.Data.Services;
-using BelviLix.Data.Utilities;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
-using BelviLix.Providers;
 using Xamarin.Forms;
 
 namespace BelviLix
@@ -97,7 +94,7 @@ namespace BelviLix
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private async void BackClick_Handler(object sender, EventArgs e)
-            => await NavPage.PopProviderAsync(data: new HistoryFiltersViewModel.PageExitState() { NumberOfAppliedFilters = BubblesViewModel?.Bubbles?.Count ?? 0, StateChanged = HasStateChanged() });
+            => await NavPage.PopProviderAsync(new HistoryFiltersViewModel.PageExitState() { NumberOfAppliedFilters = BubblesViewModel?.Bubbles?.Count ?? 0, StateChanged = HasStateChanged() });
             
         /// <summary>
         /// Called on every appearing, so returning from a popup resets the baseline that

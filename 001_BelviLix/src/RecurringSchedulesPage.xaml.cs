@@ -1,4 +1,3 @@
-using BelviLix.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

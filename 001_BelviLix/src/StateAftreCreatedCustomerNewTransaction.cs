@@ -10,6 +10,6 @@ namespace BelviLix
         /// <summary>
         /// The customer to reload; always set by the transaction result popup.
         /// </summary>
-        public Domain.Customer Customer { get; set; }
+        public Domain.Models.Customer Customer { get; set; }
     }
 }
