@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BatchListPage : BindableNavigablePage<BatchListViewModel>
     {
         #region Private Class Fields

@@ -1015,7 +1015,7 @@ namespace BelviLix
             HideOptionPopupDelegate?.Invoke();
             if (IsClosedBatches)
             {
-                var vm = new OptionsViewModel("Filter Date", false, DatePickerValues, useCloseButton: false, buttonTitle: "Apply")
+                var vm = new OptionsViewModel("Filter Date", false, DatePickerValues, false, "Apply")
                 {
                     OptionSelectedCommand = DateOptionSelectedCommand,
                     CloseOptionsCommand = CloseDatePicker

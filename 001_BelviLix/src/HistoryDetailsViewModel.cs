@@ -75,11 +75,11 @@ namespace BelviLix
             }
             if (history.TransactionType.HasValue)
             {
-                list.Add(new DynamicItem { Label = "Transaction type", Value = TransactionLocalizations.Localize(history.TransactionType.Value) });
+                list.Add(new DynamicItem { Label = "Transaction type", Value = TransactionHistoryLocalization.LocalizationTransactionType(history.TransactionType.Value) });
             }
             if (history.PaymentType.HasValue)
             {
-                list.Add(new DynamicItem { Label = "Payment type", Value = TransactionLocalizations.Localize(history.PaymentType.Value) });
+                list.Add(new DynamicItem { Label = "Payment type", Value = TransactionHistoryLocalization.LocalizationPaymentType(history.PaymentType.Value) });
             }
             // Net Sale and Processing Fee are shown only when the caller asked for them in Create,
             // whatever their values are.
@@ -605,7 +605,7 @@ namespace BelviLix
         /// Registers args based on the origin type employed - this registers concrete args implementations as 
         /// target types (interfaces)
         /// </summary>
-        private void OpenHomePage<T, V>(V args) where V : TransactionBaseArgs
+        private void OpenHomePage<T, V>(V args) where V : Common.TransactionBaseArgs
         {
             // The args are registered as the interface T in the home view model's scope, so
             // HomeViewModel receives them through injection.

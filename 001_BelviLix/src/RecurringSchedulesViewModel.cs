@@ -257,7 +257,7 @@ namespace BelviLix
 		{
 			SetNumOfFilters(value);
 			// Pushes the new filter count into the nav bar state.
-			NavPage.SetState(this, allowMultiplePops: true);
+			NavPage.SetState(this, true);
 		}
 		private void SetNumOfFilters(int value)
 		{
