@@ -6,8 +6,7 @@ namespace BelviLix
     /// Logic comes entirely from the generic base with BatchDetailsViewModel; the attribute ties it
     /// to its XAML file.
     /// </summary>
-    [XamlFilePath("Modules/Batch/List/BatchDetailsPopupPage.xaml")]
-    public class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
+    public partial class BatchDetailsPopupPage : BindablePopupPage<BatchDetailsViewModel>
     {
     }
 }

@@ -12,7 +12,6 @@ using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Common;
 using BelviLix.Mobile.Data;
-using BelviLix.Mobile.Pages;
 
 using Xamarin.Forms;
 
@@ -899,7 +898,7 @@ namespace BelviLix
                     null,
                     transactionHistoryFilter,
                     fields: TransactionHistoryOptionsRequestConstructor.TransactionFieldsCSV,
-                    numOfResults: 1000);
+                    maxRecords: 1000);
             });
 
 
@@ -927,7 +926,7 @@ namespace BelviLix
             HideOptionPopupDelegate?.Invoke();
             this.ResolveViewModel<BatchDetailsViewModel>(
                 out var vm,
-                factoryParameters: new Parameter[] { batch.ToDIParameter(), IsClosedBatches.ToDIParameter()});
+                null, batch.ToDIParameter(), IsClosedBatches.ToDIParameter());
             var p = PageResolver.Resolve(vm);
 
             await NavPage.PushProviderModalAsync(p);
@@ -1016,7 +1015,7 @@ namespace BelviLix
             HideOptionPopupDelegate?.Invoke();
             if (IsClosedBatches)
             {
-                var vm = new OptionsViewModel("Filter Date", false, DatePickerValues, useCloseButton: false, buttonTitle: "Apply")
+                var vm = new OptionsViewModel("Filter Date", false, DatePickerValues, false, "Apply")
                 {
                     OptionSelectedCommand = DateOptionSelectedCommand,
                     CloseOptionsCommand = CloseDatePicker
@@ -1067,7 +1066,7 @@ namespace BelviLix
         {
             try
             {
-                this.ResolveViewModel<CloseCurrentBatchViewModel>(out var vm, factoryParameters: this.ToDIParameter());
+                this.ResolveViewModel<CloseCurrentBatchViewModel>(out var vm, null, this.ToDIParameter());
                 var p = PageResolver.Resolve(vm);
                 await NavPage.PushProviderAsync(p);
             }

@@ -1,6 +1,7 @@
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
+using BelviLix.Domain.Models;
 
 namespace BelviLix
 {
@@ -40,11 +41,10 @@ namespace BelviLix
 			// in the advanced options act on the same instances.
 			this.ResolveViewModel(
 				out RecurringScehduleCustomerAdvancedOptionsViewModel newTransactionAdvancedOptionViewModel,
-				parameters: new[] {
+				null,
 					billy.ToDIParameter(),
 					ship.ToDIParameter(),
 					custom.ToDIParameter()
-				}
 				);
 			this.CustomerAdvancedOptionViewModel = newTransactionAdvancedOptionViewModel;
 		}
