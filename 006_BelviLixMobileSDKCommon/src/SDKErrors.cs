@@ -8,7 +8,7 @@ namespace BelviLix.Mobile.SDK.Common
 	/// <summary>
 	/// Turns an exception chain into one exception whose message is the chain written out as JSON.
 	/// </summary>
-	public static class SDKErrors
+	public static partial class SDKErrors
 	{
 		public static Exception GenerateSdkException(Exception ex)
 		{
@@ -16,7 +16,7 @@ namespace BelviLix.Mobile.SDK.Common
 			var exceptions = FlattenExceptions(ex);
 			var count = exceptions.Count();
 
-			ExceptionLog sdkEx = null;
+			BelviLix.Common.ExceptionLog sdkEx = null;
 
 			// The loop walks from the innermost exception outward, so each log wraps the log built
 			// before it. For A(B(C)) the result is A{Inner: B{Inner: C}}.
@@ -24,9 +24,9 @@ namespace BelviLix.Mobile.SDK.Common
 			{
 				var e = exceptions.ElementAt(i);
 				if (sdkEx == null)
-					sdkEx = new ExceptionLog { Message = e.Message, Trace = e.StackTrace };
+					sdkEx = new BelviLix.Common.ExceptionLog { Message = e.Message, Trace = e.StackTrace };
 				else
-					sdkEx = new ExceptionLog { Message = e.Message, Trace = e.StackTrace, InnerException = sdkEx };
+					sdkEx = new BelviLix.Common.ExceptionLog { Message = e.Message, Trace = e.StackTrace, InnerException = sdkEx };
 			}
 
 			// If the input was null, sdkEx stays null and this serializes to the JSON literal

@@ -3,7 +3,7 @@ namespace BelviLix.Mobile.SDK.Common
     using System;
     using BelviLix.Common;
     using Domain.Services;
-    using ExternalSDK;
+    using BelviLix.ExternalSDK;
     using Xamarin.Forms;
     using Domain.Args;
 

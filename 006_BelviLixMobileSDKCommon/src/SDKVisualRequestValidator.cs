@@ -26,14 +26,14 @@ namespace BelviLix.Mobile.SDK.Common
             {
                 // A card-reader-only form accepts any command, so the command check always passes
                 // here.
-                case NewTransactionFormVisibilityType.CardReaderOnly:
+                case NewTransactionFormVisibilityType.CardReaderFormOnly:
                     isFormVisibilityTypeValid = true;
 
                     isCardReaderCommand = true;
                     break;
 
-                case NewTransactionFormVisibilityType.CardReaderTab:
-                case NewTransactionFormVisibilityType.CompleteForm:
+                case NewTransactionFormVisibilityType.BothManualAndCardReader:
+                case NewTransactionFormVisibilityType.ManualFormOnly:
                     isFormVisibilityTypeValid = true;
 
                     // Tab and complete forms only pass when the command can be processed with a

@@ -13,8 +13,8 @@ namespace BelviLix.Mobile.iOS.SDK.ExternalSDK
             // wins as the default. The external callback and the shared configurator run after the
             // platform logger and keyboard settings, so they can override them.
             DIContainer.Initialize((builder) => {
-                // Resolving IEntryScreenUserSDKMock from the container means that type must be
-                // registered elsewhere, or resolving IEntryScreenUser will fail.
+                // IEntryScreenUser resolves to the SDK's mock, registered here as itself.
+                builder.RegisterType<IEntryScreenUserSDKMock>().AsSelf();
                 builder.Register<IEntryScreenUserSDKMock>((context) => context.Resolve<IEntryScreenUserSDKMock>()).As<IEntryScreenUser>();
                 builder.RegisterType<iOSSDKLogger>().As<BelviLix.Common.ILogger>().SingleInstance();
                 builder.RegisterType<PlatformKeyboardConfiguration>().As<IPlatformKeyboardConfiguration>().SingleInstance();

@@ -15,7 +15,7 @@ namespace IxnoVo
         internal const string KEY_EVENTARGS = "processOutOfScopeCardReaderCallbacks_Notification_Key";
 
         /// <summary>
-        /// The code must be one that FromCode recognises; the int values come from the Codes enum.
+        /// The code must be one that FromCode recognises; the int values come from BelvilixCardReaderCallbackType.
         /// </summary>
         internal static void RaiseCallback(int code)
         {

@@ -10,13 +10,13 @@ namespace IxnoVo
     /// </summary>
     class ProcessOutOfScopeHook : ISDKTransactionCallback, ISDKCardReaderCallback
     {
-        public void OnCardReaderConnected() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.ConnectedCardReader);
+        public void OnCardReaderConnected() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.Connected);
 
-        public void OnCardReaderConnecting() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.ConnectingToCardReader);
+        public void OnCardReaderConnecting() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.Connecting);
 
-        public void OnCardReaderConnectingTimeout() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.ConnectingToCardReaderTimeout);
+        public void OnCardReaderConnectingTimeout() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.ConnectingTimeout);
 
-        public void OnCardReaderDisconnected() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.DisconnectedCardReader);
+        public void OnCardReaderDisconnected() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.Disconnected);
 
         /// <summary>
         /// Maps each read error to its callback code and raises it.
@@ -27,17 +27,17 @@ namespace IxnoVo
 
             switch(_event)
             {
-                case ISDKCardReadError.BadCard:
-                    callbackCode = (int)BelvilixCardReaderCallback.Codes.BadCardErrorCardReader;
+                case ISDKCardReadError.CardReadTimeout:
+                    callbackCode = BelvilixCardReaderCallbackType.ErrorCardReadTimeout;
                     break;
-                case ISDKCardReadError.BadEmvData:
-                    callbackCode = (int)BelvilixCardReaderCallback.Codes.BadEMVDataErrorCardReader;
+                case ISDKCardReadError.EMVCardDeclined:
+                    callbackCode = BelvilixCardReaderCallbackType.ErrorEMVCardDeclined;
                     break;
-                case ISDKCardReadError.BadMagStripe:
-                    callbackCode = (int)BelvilixCardReaderCallback.Codes.BadMagStripeErrorCardReader;
+                case ISDKCardReadError.EMVGenericError:
+                    callbackCode = BelvilixCardReaderCallbackType.ErrorEMVGenericError;
                     break;
-                case ISDKCardReadError.CommunicationError:
-                    callbackCode = (int)BelvilixCardReaderCallback.Codes.CommunicationErrorCardReader;
+                case ISDKCardReadError.MSRGenericError:
+                    callbackCode = BelvilixCardReaderCallbackType.ErrorMSRGenericError;
                     break;
                 // Any other error value leaves callbackCode null, and the Value read below then
                 // throws InvalidOperationException.
@@ -48,9 +48,9 @@ namespace IxnoVo
             ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(callbackCode.Value);
         }
 
-        public void OnCardReaderTransactionCancelled() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.TransactionCancelledCardReader);
+        public void OnCardReaderTransactionCancelled() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.TransactionCancelled);
 
-        public void OnCardReaderTransactionStarted() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback((int)BelvilixCardReaderCallback.Codes.TransactionStartedCardReader);
+        public void OnCardReaderTransactionStarted() => ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(BelvilixCardReaderCallbackType.TransactionStarted);
 
         public void OnTransaction(ITransaction t)
         {

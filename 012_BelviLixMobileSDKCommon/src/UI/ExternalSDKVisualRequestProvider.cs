@@ -41,16 +41,16 @@ namespace BelviLix.Mobile.SDK.Common.UI.ExternalSDK
         {
             get
             {
-                // Both enabled gives DeviceOrTransaction; keyed entry alone gives Transaction;
-                // insert, swipe or tap alone gives Device.
+                // Both enabled gives BothManualAndCardReader; keyed entry alone gives ManualFormOnly;
+                // insert, swipe or tap alone gives CardReaderFormOnly.
                 if (_enableKeyedEntry && _enableDeviceInsertSwipeTap)
-                    return NewTransactionFormVisibilityType.DeviceOrTransaction;
+                    return NewTransactionFormVisibilityType.BothManualAndCardReader;
 
                 else if (_enableKeyedEntry)
-                    return NewTransactionFormVisibilityType.Transaction;
+                    return NewTransactionFormVisibilityType.ManualFormOnly;
                 
                 else if (_enableDeviceInsertSwipeTap)
-                    return NewTransactionFormVisibilityType.Device;
+                    return NewTransactionFormVisibilityType.CardReaderFormOnly;
 
                 else
                     return NewTransactionFormVisibilityType.None;

@@ -35,7 +35,7 @@ namespace BelviLix.Mobile.SDK.Common
         }
     }
 
-    public static class SDKErrors
+    public static partial class SDKErrors
     {
         /// <summary>
         /// Yields the exception and then each inner cause, outermost first; a null start yields
