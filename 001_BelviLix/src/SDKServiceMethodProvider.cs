@@ -17,11 +17,11 @@ namespace BelviLix
         {
             switch (command)
             {
-                case CommandType.CcSale:
+                case CommandType.CCSale:
                     return service.CreateSaleTransactionWithCardNumber;
-                case CommandType.CcRefund:
+                case CommandType.CCCredit:
                     return service.CreateCreditTransactionWithCardNumber;
-                case CommandType.CcAuthOnly:
+                case CommandType.CCAuthOnly:
                     return service.AuthOnlyTransactionWithCardNumber;
                 default:
                     // Null means the command has no card-number form, so callers must check before
@@ -34,7 +34,7 @@ namespace BelviLix
         {
             switch (command)
             {
-                case CommandType.CcAuthCapture:
+                case CommandType.CCCapture:
                     // Capture settles an earlier authorization, so it needs that transaction's
                     // reference number rather than a card.
                     return transactionService.CreateCaptureTransactionWithReferenceNumber;

@@ -62,7 +62,7 @@ namespace BelviLix.Mobile.SDK.Common
                                       Domain.SecureDataExtesnion.SecureDataJsonSerializerSettings));
 
                 //*** card number or reference number ?
-                var isCardNumber = commandType.IsCardNumberCommand();
+                var isCardNumber = CommandTypeValidator.IsCardNumberCommand(commandType);
                 // Card-number commands take precedence; a command that is neither kind throws and
                 // ends in the catch below, returning null.
                 if (isCardNumber == true)
@@ -76,7 +76,7 @@ namespace BelviLix.Mobile.SDK.Common
                     result = serviceMethodInstance
                         .Invoke(cardNumberArgs);
                 }
-                else if (commandType.IsReferenceNumberCommand() == true)
+                else if (CommandTypeValidator.IsReferenceNumberCommand(commandType) == true)
                 {
                     var referenceNumberArgs = args as IReferenceNumberTransactionArgs;
                     var serviceMethodInstance= SDKServiceMethodProvider

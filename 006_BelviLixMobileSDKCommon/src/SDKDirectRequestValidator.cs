@@ -23,7 +23,7 @@ namespace BelviLix.Mobile.SDK.Common
                 return false;
 
             bool isOkay = true;
-            if (request.IsReferenceNumberRequest() == true)
+            if (CommandTypeValidator.IsReferenceNumberCommand(request.xCommand) == true)
             {
                 // Each check uses &=, so every check runs and any single failure leaves the result
                 // false.
@@ -31,10 +31,10 @@ namespace BelviLix.Mobile.SDK.Common
                     DataPiece.ReferenceNumber,
                     request.transactionArgs.ReferenceNumber);
             }
-            else if (request.IsCardNumberRequest() == true)
+            else if (CommandTypeValidator.IsCardNumberCommand(request.xCommand) == true)
             {
                 isOkay &= SDKValidationHelper.Validate(
-                    DataPiece.CardNumber,
+                    DataPiece.Cardnumber,
                     request.transactionArgs.CardNumber);
 
                 isOkay &= SDKValidationHelper.Validate(
@@ -42,7 +42,7 @@ namespace BelviLix.Mobile.SDK.Common
                     request.transactionArgs.ExpirationDate);
 
                 isOkay &= SDKValidationHelper.Validate(
-                    DataPiece.ChargeAmount,
+                    DataPiece.Amount,
                     request.transactionArgs.ChargeAmount);
             }
             else
@@ -61,17 +61,17 @@ namespace BelviLix.Mobile.SDK.Common
         {
             if (request.transactionArgs != null)
             {
-                if (request.IsReferenceNumberRequest() == true)
+                if (CommandTypeValidator.IsReferenceNumberCommand(request.xCommand) == true)
                 {
                     SDKValidationHelper.SetValidationErrors(
                         DataPiece.ReferenceNumber,
                         request.transactionArgs?.ReferenceNumber,
                         ref errorBucket);
                 }
-                else if (request.IsCardNumberRequest() == true)
+                else if (CommandTypeValidator.IsCardNumberCommand(request.xCommand) == true)
                 {
                     SDKValidationHelper.SetValidationErrors(
-                        DataPiece.CardNumber,
+                        DataPiece.Cardnumber,
                         request.transactionArgs?.CardNumber,
                         ref errorBucket);
 
@@ -81,7 +81,7 @@ namespace BelviLix.Mobile.SDK.Common
                         ref errorBucket);
 
                     SDKValidationHelper.SetValidationErrors(
-                        DataPiece.ChargeAmount,
+                        DataPiece.Amount,
                         request.transactionArgs.ChargeAmount,
                         ref errorBucket);
                 }

@@ -18,7 +18,7 @@ namespace BelviLix.Mobile.SDK.Common
                     return
                         SDKValidationPredicates.xRefNum_InvalidString(value) == false &&
                         SDKValidationPredicates.xRefNUm_NotDoubleNumber(value) == false;
-                case BelviLix.Common.DataPiece.CardNumber:
+                case BelviLix.Common.DataPiece.Cardnumber:
                     return
                         SDKValidationPredicates.xCardNum_InvalidString(value) == false;
                 case BelviLix.Common.DataPiece.ExpirationDate:
@@ -37,7 +37,7 @@ namespace BelviLix.Mobile.SDK.Common
         {
             switch (piece)
             {
-                case BelviLix.Common.DataPiece.ChargeAmount:
+                case BelviLix.Common.DataPiece.Amount:
                     return
                         SDKValidationPredicates.xAmountPredicate_LessOrEqualZero(value) == false;
             }
@@ -73,7 +73,7 @@ namespace BelviLix.Mobile.SDK.Common
                     else if (SDKValidationPredicates.xRefNUm_NotDoubleNumber(value))
                         errorBucket.Add("Reference number provided value is not a parsable double number value");
                     break;
-                case BelviLix.Common.DataPiece.CardNumber:
+                case BelviLix.Common.DataPiece.Cardnumber:
                     if (SDKValidationPredicates.xCardNum_InvalidString(value))
                         errorBucket.Add("Card number value is null, empty or pure whitespace.");
                     break;
@@ -101,7 +101,7 @@ namespace BelviLix.Mobile.SDK.Common
         {
             switch (piece)
             {
-                case BelviLix.Common.DataPiece.ChargeAmount:
+                case BelviLix.Common.DataPiece.Amount:
                     if (SDKValidationPredicates.xAmountPredicate_LessOrEqualZero(value))
                         errorBucket.Add("Provided amount is negative or equal to zero");
                     break;

@@ -44,7 +44,7 @@ namespace BelviLix.Mobile.SDK.Common
                 Logger.LogMessage("Mapping client arguments");
                 ISDKTransactionArgs args = base.ProvideInitialValues(TransactionService);
                 // Guards the merged arguments before they reach the UI manager.
-                Data.Guard.ThrowIfNull<ArgumentException>(args, $"Internal error - passed in arguments are invalid. " +
+                BelviLix.Data.Guard.ThrowIfNull<ArgumentException>(args, $"Internal error - passed in arguments are invalid. " +
                                                              $"This is an error in SDK. (missing or incorrect validation, or " +
                                                              $"something else)");
 

@@ -64,7 +64,7 @@ namespace BelviLix.Mobile.SDK.Common
                 // pass the amount check.
                 if(CommandTypeValidator.IsAmountRequiredCommand(request.xCommand))
                 {
-                    isAmountValid = SDKValidationHelper.Validate(DataPiece.xAmount, request.transactionArgs.ChargeAmount);
+                    isAmountValid = SDKValidationHelper.Validate(DataPiece.Amount, request.transactionArgs.ChargeAmount);
                 }
                 else 
                 {
@@ -88,7 +88,7 @@ namespace BelviLix.Mobile.SDK.Common
             if (request.transactionArgs != null)
             {
                 if (!isAmountValid.Value)
-                    SDKValidationHelper.SetValidationErrors(DataPiece.xAmount, request.transactionArgs.ChargeAmount, ref errorBucket);
+                    SDKValidationHelper.SetValidationErrors(DataPiece.Amount, request.transactionArgs.ChargeAmount, ref errorBucket);
             }
         }
     }
