@@ -200,5 +200,14 @@ namespace IxnoVo
         public string Custom19 { get; set; }
 
         public string Custom20 { get; set; }
+
+        /// <summary>
+        /// The device name and the card reader's state that ISDKTransactionArgs carries; not exported.
+        /// </summary>
+        public string UserDevice { get; set; }
+
+        public int CardReaderStatus { get; set; }
+
+        public bool HasPinBlock { get; set; }
     }
 }
