@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using Autofac;
 using BelviLix.Common;
-using BelviLix.Core.Services;
 
 using Xamarin.Forms;
 using Xamarin.Essentials;

@@ -2,16 +2,11 @@ using System;
 
 using Autofac;
 using BelviLix.Common;
-using BelviLix.Core.Services;
 using BelviLix.Data;
 using BelviLix.Domain;
 using BelviLix.Domain.Args;
-using BelviLix.Domain.EventArguments;
 using BelviLix.Domain.Models;
-using BelviLix.ViewModels;
 
-using Plugin.Fingerprint;
-using Plugin.Fingerprint.Abstractions;
 using Xamarin.Forms;
 
 namespace BelviLix.ExternalSDK
@@ -66,16 +61,16 @@ namespace BelviLix.ExternalSDK
             {
                 case CommandType.CCSale:
                     return TransactionProcessType.Charge;
-                case CommandType.CCRefund:
+                case CommandType.CCCredit:
                     return TransactionProcessType.Credit;
                 case CommandType.CCAuthOnly:
                     return TransactionProcessType.AuthOnly;
-                case CommandType.CCCaptureAuth:
+                case CommandType.CCCapture:
                     return TransactionProcessType.Capture;
                 case CommandType.CCVoid:
                     return TransactionProcessType.Void;
-                // CCVoidRefund maps to Refund, while CCRefund maps to Credit.
-                case CommandType.CCVoidRefund:
+                // CCRefund (a refund of an earlier transaction) maps to Refund, while CCCredit maps to Credit.
+                case CommandType.CCRefund:
                     return TransactionProcessType.Refund;
                 case CommandType.CCSave:
                     return TransactionProcessType.Save;
@@ -87,9 +82,7 @@ namespace BelviLix.ExternalSDK
                     return TransactionProcessType.GiftIssue;
                 case CommandType.GiftBalance:
                     return TransactionProcessType.GiftBalance;
-                case CommandType.Unsupported:
-                case CommandType.CCCheckStatus:
-                case CommandType.CheckAccountVerification:
+                case CommandType.None:
                 case CommandType.CheckSale:
                 default:
                     {
