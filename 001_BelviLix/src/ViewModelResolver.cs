@@ -25,7 +25,8 @@ namespace BelviLix
         {
             // Only these types may open a scope through ResolveStartViewModel.
             scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(HomeViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
-                typeof(BatchListViewModel), typeof(SettingsViewModel), typeof(PaymentRequestViewModel), typeof(DeepLinkNewTransactionViewModel), typeof(DeepLinkErrorViewModel) };
+                typeof(BatchListViewModel), typeof(SettingsViewModel), typeof(PaymentRequestViewModel), typeof(DeepLinkNewTransactionViewModel), typeof(DeepLinkErrorViewModel),
+                typeof(CustomersViewModel), typeof(RecurringSchedulesViewModel) };
         }
 
         private ILifetimeScope CurrentScope { get; set; }
