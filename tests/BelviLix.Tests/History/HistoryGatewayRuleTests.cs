@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using AutoMapper;
 using BelviLix.Common;
+using BelviLix.Domain;
 using BelviLix.Domain.Args;
 using BelviLix.Domain.Factory;
 using BelviLix.Domain.Mappings;
@@ -21,9 +22,10 @@ namespace BelviLix.Tests.History
     /// against the server stand-in (seed key 1): a void and a refund are refused where the gateway
     /// refuses them, a partial refund shows in the details' extended data, history finds the sale.
     /// </summary>
+    [Collection(GatewayState.Name)]
     public class HistoryGatewayRuleTests
     {
-        private static TransactionService CreateService()
+        internal static TransactionService CreateService()
         {
             var server = ServerStandIn.Url;
             SDKConfiguration.Instance.SetPrincipal("seedkey_1");
@@ -34,7 +36,7 @@ namespace BelviLix.Tests.History
             return new TransactionService(storage, new PlainTextHttpService(), mapper, principals, timezones, new OptionsFactory(timezones), new AppLogger());
         }
 
-        private static Transaction Sale(TransactionService service, double amount, string name)
+        internal static Transaction Sale(TransactionService service, double amount, string name)
         {
             var result = service.CreateSaleTransactionWithCardNumber(new CardNumberTransactionArgs
             {
@@ -96,6 +98,51 @@ namespace BelviLix.Tests.History
             var item = Assert.Single(page.Data.Items);
             Assert.Equal(double.Parse(sale.ReferenceNumber), item.ReferenceNumber);
             Assert.Equal(3.21, item.Amount, 2);
+        }
+    }
+}
+
+namespace BelviLix.Tests.History
+{
+    /// <summary>
+    /// Tests that settle the seed key's batch, or void what they sold, run one after another.
+    /// </summary>
+    [CollectionDefinition(Name)]
+    public class GatewayState
+    {
+        public const string Name = "gateway state of seed key 1";
+    }
+
+    /// <summary>
+    /// The batch screens' gateway rules: closing the open batch settles it into the closed batches
+    /// with its card totals, the next sale opens a new batch, a search with no match is empty.
+    /// </summary>
+    [Collection(GatewayState.Name)]
+    public class BatchGatewayRuleTests
+    {
+        [Fact]
+        public async System.Threading.Tasks.Task SettledBatchIsListedClosedAndTheNextSaleOpensAnother()
+        {
+            var transactions = HistoryGatewayRuleTests.CreateService();
+            var storage = new StorageService();
+            var principals = new PrincipalService(storage, null);
+            var timezones = new TimezoneLocalizationService(new TimezoneService(storage, new LookupService(), principals));
+            var batches = new BatchService(new AppLogger(), new PlainTextHttpService(),
+                new MapperConfiguration(cfg => cfg.AddMaps(typeof(TransactionProfile), typeof(DtoProfile))).CreateMapper(),
+                storage, principals, new OptionsFactory(timezones));
+            var sale = HistoryGatewayRuleTests.Sale(transactions, 4.56, "Batch Rules");
+
+            var settle = await transactions.SettleTransaction();
+            var closed = await batches.GetBetches(new BatchFilter { BeginDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(1), Batch = sale.Batch });
+            var none = await batches.GetBetches(new BatchFilter { BeginDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(1), Batch = "999999" });
+            var next = HistoryGatewayRuleTests.Sale(transactions, 1.00, "Batch Rules");
+
+            Assert.True(settle.IsSuccess, settle.ErrorMessage?.Message);
+            var batch = Assert.Single(closed.Data.Batches);
+            Assert.Equal(sale.Batch, batch.BatchId);
+            Assert.True(batch.Visa.Sale.Amount >= 4.56);
+            Assert.Empty(none.Data.Batches);
+            Assert.NotEqual(sale.Batch, next.Batch);
         }
     }
 }
