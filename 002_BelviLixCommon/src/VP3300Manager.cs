@@ -68,6 +68,8 @@ namespace BelviLix.Common
                 Argument = arg;
                 Action = action;
             }
+
+            public Task<bool> Run() => Action(Argument);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,7 +231,7 @@ namespace BelviLix.Common
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void RequestPermissionHandler(object sender, OnRequestPermissionArg ar)
         {
-            OnRequestPermissions?.Invoke(ar.shouldShow);
+            OnRequestPermissions?.Invoke(ar.AllGranted);
         }
 
         // The following event is added intentionally, so that the client can be notified

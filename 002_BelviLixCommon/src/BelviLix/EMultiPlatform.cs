@@ -34,16 +34,19 @@ namespace BelviLix
 
         public string xMagstripeArgument
         {
+            get => magstripeArgument;
             set => magstripeArgument = value;
         }
 
         public bool ICCPresent
         {
+            get => iccPresent;
             set => iccPresent = value;
         }
 
         public Dictionary<string, string> AdditionalTags
         {
+            get => additionalTags;
             set => additionalTags = value;
         }
     }
@@ -68,51 +71,63 @@ namespace BelviLix
 
         public int ErrorCode
         {
+            get => errorCode;
             set => errorCode = value;
         }
 
         public string CardType
         {
+            get => cardType;
             set => cardType = value;
         }
 
         public int EncryptionMode
         {
+            get => encryptionMode;
             set => encryptionMode = value;
         }
 
         public string Result
         {
+            get => result;
             set => result = value;
         }
 
         public Dictionary<string, string> UnencryptedTags
         {
+            get => unencryptedTags;
             set => unencryptedTags = value;
         }
 
         public Dictionary<string, string> EncryptedTags
         {
+            get => encryptedTags;
             set => encryptedTags = value;
         }
 
         public Dictionary<string, string> MaskedTags
         {
+            get => maskedTags;
             set => maskedTags = value;
         }
 
         public bool HasAdvise
         {
+            get => hasAdvise;
             set => hasAdvise = value;
         }
 
         public bool HasReversal
         {
+            get => hasReversal;
             set => hasReversal = value;
         }
 
+        public bool IsICCPresent { get; set; }
+
         public CVMResult CVMResult
         {
+            get => cvmResult;
             set => cvmResult = value;
         }
     }
@@ -130,11 +145,13 @@ namespace BelviLix
 
         public bool Succeeded
         {
+            get => succeeded;
             set => succeeded = value;
         }
 
         public string ErrorMessage
         {
+            get => errorMessage;
             set => errorMessage = value;
         }
     }

@@ -1,0 +1,75 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace BelviLix.Common
+{
+    /// <summary>
+    /// The reader's own library as VP3300Manager drives it (on iOS the VP3300 SDK): connect,
+    /// start and cancel a transaction, and the callbacks the reader fires.
+    /// </summary>
+    public interface IVP3300BluetoothDirectService
+    {
+        event Action OnStartTransaction;
+        event Action OnStopTransaction;
+        event Action OnCardInserted;
+        event Action<StartTransactionErrorCode> OnStartTransactionError;
+        event Action<StopTransactionErrorCode> OnStopTransactionError;
+        event EmvCardReadHandler OnEmvCardRead;
+        event MsrCardReadHandler OnMsrCardRead;
+        event Action<CardReadingErrorCode> OnCardReadingError;
+        event Action OnBluetoothReady;
+        event Action<string> OnDeviceAttachDettach;
+        event Action<BluetoothDirectConnectionState> OnConnected;
+        event RequestPermissionHandler OnRequestPermissions;
+        event ErrorEventHandler OnError;
+        event Action<ConnectErrorCode> OnConnectError;
+
+        string CurrentBLEDevice { get; }
+        bool IsConnected { get; }
+        bool IsScanning { get; }
+        bool EnableLogging { set; }
+
+        Task<bool> ConnectWithName(string name);
+        Task<bool> iOS_ConnectWithUUID(Guid uuid);
+        Task Disconnect();
+        void StartTransaction(CommandType type, double amount, int timeout);
+        Task CancelTransaction();
+        Task RequestPermission();
+    }
+
+    /// <summary>
+    /// The Bluetooth scan for readers (AbstractCardReadingViewModel4): each reader found is
+    /// reported once through OnDevicesScanned until the scan stops or its token is cancelled.
+    /// </summary>
+    public interface IVP3300BluetoothScanner
+    {
+        event Action<IBluetoothScannedDevice> OnDevicesScanned;
+        void StartScanning(CancellationToken token);
+        void StopScanning();
+    }
+
+    public enum BluetoothDirectConnectionState { Connected, Disconnected }
+
+    public enum ConnectErrorCode { DeviceNotFound, Timeout, Other }
+
+    public enum StartTransactionErrorCode { NotConnected, Busy, Other }
+
+    public enum StopTransactionErrorCode { NotStarted, Other }
+
+    /// <summary>Reader events of CustomEventArgs (001's CustomEventType under 002's name).</summary>
+    public enum CardReaderEvents { CardInserted }
+
+    public enum CardReadingErrorCode { Retry, Timeout, MediaError, Other }
+
+    /// <summary>Optional settings an SDK host may give the VP3300 manager; null when none is given.</summary>
+    public interface IMaybeVP3300SDKLog { bool MaybeVP3300SDKLog { get; } }
+
+    public interface IMaybeVP3300SDKConnectTimeout { }
+
+    public interface IMaybeVP3300SDKStopTransactionOnDisconnect { bool StopTransactionOnDisconnect { get; } }
+
+    public interface IMaybeVP3300SDKStopTransactionOnEmvData { }
+
+    public interface IMaybeVP3300SDKStopTransactionOnMSRData { }
+}

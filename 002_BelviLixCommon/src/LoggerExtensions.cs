@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace BelviLix.Common
+{
+    /// <summary>
+    /// The shorter Log forms callers use: a message goes to LogMessage, an exception to LogError.
+    /// </summary>
+    public static class LoggerExtensions
+    {
+        public static void Log(this ILogger logger, string message, [CallerMemberName] string methodName = null,
+            [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
+        {
+            logger.LogMessage(message, methodName, lineNumber);
+        }
+
+        public static void Log(this ILogger logger, Exception ex, [CallerMemberName] string methodName = null,
+            [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
+        {
+            logger.LogError(ex, methodName, lineNumber);
+        }
+    }
+}
