@@ -14,8 +14,13 @@ namespace BelviLix
         {
             new LoginModule(),
             new DashboardModule(),
+            new NewTransactionModule(),
+            new PaymentRequestModule(),
             new TransactionHistoryModule(),
             new BatchModule(),
+            new CustomersModule(),
+            new RecurringScheduleModule(),
+            new NewCustomerModule(),
             new SettingsModule(),
             new DeepLinkFastModule(),
             new DeepLinkErrorModule(),
