@@ -143,11 +143,6 @@ namespace BelviLix
         BottomRight = 12
     }
 
-	public enum CustomEventType
-	{
-		CardInserted
-	}
-
 	public enum CustomerDetailsSections
 	{
 		GeneralInformation = 1,

@@ -57,9 +57,6 @@ namespace BelviLix.Common
 
     public enum StopTransactionErrorCode { NotStarted, Other }
 
-    /// <summary>Reader events of CustomEventArgs (001's CustomEventType under 002's name).</summary>
-    public enum CardReaderEvents { CardInserted }
-
     public enum CardReadingErrorCode { Retry, Timeout, MediaError, Other }
 
     /// <summary>Optional settings an SDK host may give the VP3300 manager; null when none is given.</summary>

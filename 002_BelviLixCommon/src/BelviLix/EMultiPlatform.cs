@@ -158,9 +158,9 @@ namespace BelviLix
 
     public class CustomEventArgs : System.EventArgs
     {
-        public CardReaderEvents Type { get; }
+        public CustomEventType Type { get; }
 
-        public CustomEventArgs(CardReaderEvents type) => this.Type = type;
+        public CustomEventArgs(CustomEventType type) => this.Type = type;
     }
 
     public class OnErrorArgsBase(string message)

@@ -20,7 +20,7 @@ using Xunit;
 namespace BelviLix.Tests.Devices
 {
     /// <summary>
-    /// The VP3300 reader through VP3300Manager over the reader stand-in (stubs/CardReader); the
+    /// The VP3300 reader through VP3300Manager over the reader stand-in (stubs/VP3300Reader); the
     /// card it reads is charged by TransactionService at the gateway of the server stand-in.
     /// </summary>
     public class CardReaderTests
