@@ -25,14 +25,14 @@ namespace BelviLix.Tests.Account
     {
         private const string Password = "Passw0rd!";
 
-        private static (AuthenticationService auth, UserService users) CreateService()
+        internal static (AuthenticationService auth, UserService users) CreateService()
         {
             var server = ServerStandIn.Url;
             var storage = new StorageService();
-            var principals = new PrincipalService(storage, null);
+            var galnelor = new GalnelorService(new HttpService(), new AppLogger());
+            var principals = new PrincipalService(storage, galnelor);
             var users = new UserService(storage);
             var timezones = new TimezoneService(storage, new LookupService(), principals);
-            var galnelor = new GalnelorService(new HttpService(), new AppLogger());
             var settings = new SettingService(users, galnelor, timezones, principals, null);
             var auth = new AuthenticationService(new PlainTextHttpService(), new HttpService(), principals, new AmazonCognitoTokenProvider(),
                 galnelor, timezones, null, settings, users, new AppLogger(), storage, new Online(), new BiometricService(storage));
