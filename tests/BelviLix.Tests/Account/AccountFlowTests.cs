@@ -100,6 +100,23 @@ namespace BelviLix.Tests.Account
             Assert.Equal(LoginResult.Success, auth.LoginAsync(email, "N3wPassw0rd!", false).Result.Result);
         }
 
+        [Fact]
+        public void SignedInUserSwitchesToItsOtherStoreKeyButNotToAnUnknownOne()
+        {
+            var (auth, users) = CreateService();
+            users.PersistUserEmail("merchant@belvilix.test").Wait();
+            Assert.Equal(LoginResult.Success, auth.LoginAsync("merchant@belvilix.test", Password, true).Result.Result);
+            var principals = new PrincipalService(new StorageService(), null);
+
+            Assert.Equal(ValidateKeyResultType.SuccessKeyValid, auth.TryValidateKey("seedkey_2").Result.Data);
+            Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
+
+            var unknown = auth.TryValidateKey("nokey_9").Result;
+            Assert.False(unknown.IsSuccess);
+            Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
+            auth.TryValidateKey("seedkey_1").Wait();
+        }
+
         private class Online : IInternetConnectivityService
         {
             public bool HasInternetConnection => true;
