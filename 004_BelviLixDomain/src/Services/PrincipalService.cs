@@ -11,8 +11,8 @@ using System.Threading.Tasks;
 namespace BelviLix.Domain.Services
 {
     /// <summary>
-    /// Stores the signed-in principal as JSON and selects its current key; the selected principal
-    /// for the SDK comes from configuration, not storage.
+    /// Stores the signed-in principal as JSON and selects its current key; without a signed-in
+    /// principal (the SDK) the selected principal comes from configuration.
     /// </summary>
     public class PrincipalService : IPrincipalService
     {
@@ -103,11 +103,15 @@ namespace BelviLix.Domain.Services
         }
 
         /// <summary>
-        /// Builds a placeholder item with empty fields and null validation info; only the key taken
-        /// from the SDK configuration is real.
+        /// The signed-in principal's current key; without one, a placeholder item with empty fields
+        /// and null validation info, whose only real part is the key from the SDK configuration.
         /// </summary>
         public async Task<PrincipalSimple> GetSelectedPrincipalAsync()
         {
+            // The app keeps the principal it signed in with; the SDK has only its configured key.
+            var signedIn = await GetPrincipalAsync();
+            if (signedIn?.CurrentKey != null)
+                return new PrincipalSimple(signedIn.CurrentKey, signedIn.MID, true);
             var xKey = SDKConfiguration.Instance.xKey;
             if (string.IsNullOrWhiteSpace(xKey)) throw new ArgumentException("Missing xKey value in the SDK configuration");
             var dummyValidAuthItem = new ValidAuthItem
@@ -128,7 +132,10 @@ namespace BelviLix.Domain.Services
 
         public async Task<IEnumerable<PrincipalSimple>> GetPrincipalsSimpleAsync()
         {
-            throw new NotSupportedException("Multiple accounts are not supported by the SDK");
+            var signedIn = await GetPrincipalAsync();
+            if (signedIn?.ValidKeys == null)
+                throw new NotSupportedException("Multiple accounts are not supported by the SDK");
+            return signedIn.ValidKeys.Select(key => new PrincipalSimple(key, signedIn.MID, key.Key == signedIn.CurrentKey.Key)).ToList();
         }
 
         /// <summary>

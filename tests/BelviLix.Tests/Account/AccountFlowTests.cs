@@ -110,6 +110,9 @@ namespace BelviLix.Tests.Account
 
             Assert.Equal(ValidateKeyResultType.SuccessKeyValid, auth.TryValidateKey("seedkey_2").Result.Data);
             Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
+            var stores = principals.GetPrincipalsSimpleAsync().Result.ToList();
+            Assert.Equal(new[] { "seedkey_1", "seedkey_2" }, stores.Select(p => p.Key).OrderBy(k => k));
+            Assert.Equal("seedkey_2", stores.Single(p => p.Selected).Key);
 
             var unknown = auth.TryValidateKey("nokey_9").Result;
             Assert.False(unknown.IsSuccess);
