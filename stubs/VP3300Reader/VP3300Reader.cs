@@ -13,23 +13,9 @@ using BelviLix.Common;
 
 namespace VP3300Reader
 {
-    public class NearbyReader : IBluetoothScannedDevice
-    {
-        public NearbyReader(string name, Guid identifier)
-        {
-            Name = name;
-            DisplayName = name;
-            Identifier = identifier.ToString();
-        }
-
-        public string DisplayName { get; set; }
-        public string Name { get; }
-        public string Identifier { get; }
-    }
-
     public class VP3300ReaderStandIn : IVP3300BluetoothDirectService, IVP3300BluetoothScanner
     {
-        private readonly List<NearbyReader> nearby = new List<NearbyReader>();
+        private readonly List<BluetoothScannedDevice> nearby = new List<BluetoothScannedDevice>();
         private Action waitingCard;
         private bool inTransaction;
 
@@ -55,9 +41,9 @@ namespace VP3300Reader
         public bool EnableLogging { set { } }
 
         /// <summary>Puts a powered reader within reach.</summary>
-        public NearbyReader Place(string name)
+        public BluetoothScannedDevice Place(string name)
         {
-            var reader = new NearbyReader(name, Guid.NewGuid());
+            var reader = new BluetoothScannedDevice(name, name, Guid.NewGuid().ToString());
             nearby.Add(reader);
             return reader;
         }
@@ -79,7 +65,7 @@ namespace VP3300Reader
 
         public Task<bool> iOS_ConnectWithUUID(Guid uuid) => Connect(nearby.FirstOrDefault(r => r.Identifier == uuid.ToString()));
 
-        private Task<bool> Connect(NearbyReader reader)
+        private Task<bool> Connect(BluetoothScannedDevice reader)
         {
             if (reader == null)
             {
