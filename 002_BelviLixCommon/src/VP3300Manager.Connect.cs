@@ -12,7 +12,8 @@ namespace BelviLix.Common
     {
         private bool subscribed;
 
-        private IMaybeVP3300SDKLog MaybeVP3300SDKLog { get; set; }
+        // Given by an SDK host that wants the reader library's own log; none does here.
+        private IMaybeVP3300SDKLog MaybeVP3300SDKLog { get; }
 
         public Task<bool> Connect(Guid uuid) => Connect(new ConnectRequest(uuid.ToString(), arg => CardReaderService.iOS_ConnectWithUUID(Guid.Parse(arg))));
 
