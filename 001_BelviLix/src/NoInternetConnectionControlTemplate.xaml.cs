@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlFilePath("Controls/NoInternetControl/NoInternetConnectionControlTemplate.xaml")]
     public partial class NoInternetConnectionControlTemplate : ControlTemplate
     {
         /// <summary>

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace BelviLix
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Controls/NoInternetControl/NoInternetConnectionView.xaml")]
     public partial class NoInternetConnectionView : BindableContentView<NoInternetConnectionViewModel>, IKeyboardHandler
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using BelviLix.Mobile.Data;
-using BelviLix.Mobile.Domain;
 
 namespace BelviLix
 {

@@ -76,12 +76,15 @@ namespace BelviLix
         public PlaceboButton()
         {
             InitializeComponent();
+            OnClickBegin = ClickBegin_Handler;
+            OnClickEnd = ClickEndedCanceled_Handler;
+            OnClickCanceled = ClickEndedCanceled_Handler;
 
             // The Android background is set here, while CachedBackgroundColor is never assigned in
             // this class, so the enabled state restores whatever value that property holds.
             if (Device.RuntimePlatform == Device.Android)
             {
-                BackgroundColor = Constants.LightGreen;
+                BackgroundColor = Color.LightGreen;
             }
 
             // The old command is unhooked on PropertyChanging and the new one hooked on
