@@ -1,7 +1,6 @@
 using System;
 using Acr.UserDialogs;
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Common.Resolvers;
 using Xamarin.Forms;
 
 namespace BelviLix
