@@ -26,14 +26,14 @@ namespace BelviLix.Mobile.SDK.Common
             {
                 // A card-reader-only form accepts any command, so the command check always passes
                 // here.
-                case NewTransactionFormVisibilityType.CardReaderOnly:
+                case NewTransactionFormVisibilityType.CardReaderFormOnly:
                     isFormVisibilityTypeValid = true;
 
                     isCardReaderCommand = true;
                     break;
 
-                case NewTransactionFormVisibilityType.CardReaderTab:
-                case NewTransactionFormVisibilityType.CompleteForm:
+                case NewTransactionFormVisibilityType.BothManualAndCardReader:
+                case NewTransactionFormVisibilityType.ManualFormOnly:
                     isFormVisibilityTypeValid = true;
 
                     // Tab and complete forms only pass when the command can be processed with a
@@ -64,7 +64,7 @@ namespace BelviLix.Mobile.SDK.Common
                 // pass the amount check.
                 if(CommandTypeValidator.IsAmountRequiredCommand(request.xCommand))
                 {
-                    isAmountValid = SDKValidationHelper.Validate(DataPiece.xAmount, request.transactionArgs.ChargeAmount);
+                    isAmountValid = SDKValidationHelper.Validate(DataPiece.Amount, request.transactionArgs.ChargeAmount);
                 }
                 else 
                 {
@@ -88,7 +88,7 @@ namespace BelviLix.Mobile.SDK.Common
             if (request.transactionArgs != null)
             {
                 if (!isAmountValid.Value)
-                    SDKValidationHelper.SetValidationErrors(DataPiece.xAmount, request.transactionArgs.ChargeAmount, ref errorBucket);
+                    SDKValidationHelper.SetValidationErrors(DataPiece.Amount, request.transactionArgs.ChargeAmount, ref errorBucket);
             }
         }
     }
