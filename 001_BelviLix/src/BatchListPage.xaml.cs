@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-  [XamlFilePath("Modules/Batch/List/BatchListPage.xaml")]
   [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class BatchListPage : BindableNavigablePage<BatchListViewModel>
   {

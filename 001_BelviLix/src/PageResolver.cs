@@ -40,11 +40,11 @@ namespace BelviLix
 				case CustomerNewTransactionViewModel _vm: return new CustomerNewTransactionPage(_vm);
 				case RecurringSchedulesViewModel _vm: return new RecurringSchedulesPage(_vm);
 				case RecurringScheduleFilterViewModel _vm: return new RecurringScheduleFilterPage(_vm);
+				case NewReccuringScheduleViewModel _vm: return new NewCustomerPage(_vm);
 				case NewCustomerViewModel _vm: return new NewCustomerPage(_vm);
 				case DeepLinkErrorViewModel _vm: return new DeepLinkErrorPage(_vm);
 				case BatchListViewModel _vm: return new BatchListPage(_vm);
 				case BatchDetailsViewModel _vm: return new BatchDetailsPopupPage(_vm);
-				case NewReccuringScheduleViewModel _vm: return new NewCustomerPage(_vm);
 				case CloseCurrentBatchViewModel _vm: return new CloseCurrentBatchPage(_vm);
 				case DashboardViewModel _vm: return new DashboardPage(_vm);
 				case PaymentRequestViewModel _vm: return new PaymentRequestPage(_vm);
