@@ -84,6 +84,21 @@ namespace BelviLix.Tests.History
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task ReceiptMailCarriesTheTransactionFigures()
+        {
+            var service = CreateService();
+            var sale = Sale(service, 8.76, "Receipt Mail");
+
+            var result = await service.SendReceipt("receipt@belvilix.test", double.Parse(sale.ReferenceNumber));
+
+            Assert.True(result.IsSuccess, result.ErrorMessage?.Message);
+            var sent = await new System.Net.Http.HttpClient().GetStringAsync(ServerStandIn.Url + "mail");
+            Assert.Contains("receipt@belvilix.test", sent);
+            Assert.Contains(sale.ReferenceNumber, sent);
+            Assert.Contains("8.76", sent);
+        }
+
+        [Fact]
         public async System.Threading.Tasks.Task HistoryOfTodayNarrowedByCardholderFindsTheSale()
         {
             var service = CreateService();
