@@ -285,22 +285,22 @@ namespace BelviLix
             {
                 case DashboardSectionType.GrossRevenue:
                     
-                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, prms: new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
+                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, parameters: new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
                     newPage = new DashboardGrossRevenueContentView(viewModelGR);
                     break;
                 case DashboardSectionType.TransactionActivity:
 
-                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, prms: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, parameters: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardTransactionActivityContentView(viewModelTA);
                     break;
                 case DashboardSectionType.SalesSummary:
 
-                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, prms: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, parameters: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardSalesSummaryContenView(viewModelSS);
                     break;
                 case DashboardSectionType.CreditSummary:
 
-                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, prms: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, parameters: new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardCreditSummaryContentView(viewModelCS);
                     break;
                 default:

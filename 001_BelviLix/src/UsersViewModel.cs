@@ -310,7 +310,7 @@ namespace BelviLix
             {
                 UserFilterViewModel vm;
                 ResolveViewModel(out vm,
-                        prms: new Parameter[] { BubblesViewModel.ToDIParameter() });
+                        parameters: new Parameter[] { BubblesViewModel.ToDIParameter() });
                 return vm;
             }
             catch (Exception)

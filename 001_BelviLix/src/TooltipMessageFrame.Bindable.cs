@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// The tooltip's bindable properties, for XAML bindings; each passes its value on to the plain
+    /// property of the same name.
+    /// </summary>
+    public partial class TooltipMessageFrame
+    {
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TooltipMessageFrame), null,
+            propertyChanged: (b, o, n) => ((TooltipMessageFrame)b).Text = (string)n);
+
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(TooltipMessageFrame), null,
+            propertyChanged: (b, o, n) => ((TooltipMessageFrame)b).Command = (Command)n);
+    }
+}
