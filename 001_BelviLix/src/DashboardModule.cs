@@ -15,6 +15,10 @@ namespace BelviLix
             base.Load(builder);
 
             Register<DashboardViewModel>(builder.RegisterType<DashboardViewModel>());
+            Register<DashboardGrossRevenueViewModel>(builder.RegisterType<DashboardGrossRevenueViewModel>());
+            Register<DashboardTransactionAcivityViewModel>(builder.RegisterType<DashboardTransactionAcivityViewModel>());
+            Register<DashboardSalesSummaryViewModel>(builder.RegisterType<DashboardSalesSummaryViewModel>());
+            Register<DashboardCreditSummaryViewModel>(builder.RegisterType<DashboardCreditSummaryViewModel>());
         }
     }
 }
