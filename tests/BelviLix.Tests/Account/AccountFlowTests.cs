@@ -20,7 +20,7 @@ namespace BelviLix.Tests.Account
     /// through AuthenticationService and the Cognito token provider, against the sign-in part of
     /// the server stand-in; codes are read back from the server's sent mail.
     /// </summary>
-    [Collection("seed key 1")]
+    [Collection(History.GatewayState.Name)]
     public class AccountFlowTests
     {
         private const string Password = "Passw0rd!";
@@ -107,17 +107,24 @@ namespace BelviLix.Tests.Account
             users.PersistUserEmail("merchant@belvilix.test").Wait();
             Assert.Equal(LoginResult.Success, auth.LoginAsync("merchant@belvilix.test", Password, true).Result.Result);
             var principals = new PrincipalService(new StorageService(), null);
+            try
+            {
 
-            Assert.Equal(ValidateKeyResultType.SuccessKeyValid, auth.TryValidateKey("seedkey_2").Result.Data);
-            Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
-            var stores = principals.GetPrincipalsSimpleAsync().Result.ToList();
-            Assert.Equal(new[] { "seedkey_1", "seedkey_2" }, stores.Select(p => p.Key).OrderBy(k => k));
-            Assert.Equal("seedkey_2", stores.Single(p => p.Selected).Key);
+                Assert.Equal(ValidateKeyResultType.SuccessKeyValid, auth.TryValidateKey("seedkey_2").Result.Data);
+                Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
+                var stores = principals.GetPrincipalsSimpleAsync().Result.ToList();
+                Assert.Equal(new[] { "seedkey_1", "seedkey_2" }, stores.Select(p => p.Key).OrderBy(k => k));
+                Assert.Equal("seedkey_2", stores.Single(p => p.Selected).Key);
 
-            var unknown = auth.TryValidateKey("nokey_9").Result;
-            Assert.False(unknown.IsSuccess);
-            Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
-            auth.TryValidateKey("seedkey_1").Wait();
+                var unknown = auth.TryValidateKey("nokey_9").Result;
+                Assert.False(unknown.IsSuccess);
+                Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
+            }
+            finally
+            {
+                // The tests that sell under the SDK's configured key find no signed-in principal.
+                principals.DeletePrincipalAsync().Wait();
+            }
         }
 
         private class Online : IInternetConnectivityService

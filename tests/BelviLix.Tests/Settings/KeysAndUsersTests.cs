@@ -14,7 +14,7 @@ namespace BelviLix.Tests.Settings
     /// The API keys and users settings' calls through KeySettingService against the key settings
     /// of the server stand-in, for the merchant of seed key 1.
     /// </summary>
-    [Collection("seed key 1")]
+    [Collection(History.GatewayState.Name)]
     public class KeysAndUsersTests
     {
         private static KeySettingService CreateService()

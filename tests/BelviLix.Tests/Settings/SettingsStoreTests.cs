@@ -15,7 +15,7 @@ namespace BelviLix.Tests.Settings
     /// settings store of the server stand-in (LoadRecord/UpdateRecord), read back as the next
     /// start reads them.
     /// </summary>
-    [Collection("seed key 1")]
+    [Collection(History.GatewayState.Name)]
     public class SettingsStoreTests
     {
         private static (SettingService settings, TimezoneService timezones, KeptFirstScreen firstScreen) CreateService()
@@ -65,14 +65,21 @@ namespace BelviLix.Tests.Settings
                 DaysBetweenRetries = 2,
                 AfterMaxRetriesAction = AfterMaxRetriesActionType.Disable
             };
-            Assert.True(settings.SaveRecurringSchedulesSettings(saved).Result.IsSuccess);
+            try
+            {
+                Assert.True(settings.SaveRecurringSchedulesSettings(saved).Result.IsSuccess);
 
-            var read = settings.LoadRecurringSchedulesSettings().Result;
-            Assert.True(read.IsSuccess, read.ErrorMessage?.Message);
-            Assert.True(read.Data.AllowInitialTransactionToDecline);
-            Assert.Equal(6, read.Data.FailedTransactionRetryTimes);
-            Assert.Equal(2, read.Data.DaysBetweenRetries);
-            Assert.Equal(AfterMaxRetriesActionType.Disable, read.Data.AfterMaxRetriesAction);
+                var read = settings.LoadRecurringSchedulesSettings().Result;
+                Assert.True(read.IsSuccess, read.ErrorMessage?.Message);
+                Assert.True(read.Data.AllowInitialTransactionToDecline);
+                Assert.Equal(6, read.Data.FailedTransactionRetryTimes);
+                Assert.Equal(2, read.Data.DaysBetweenRetries);
+                Assert.Equal(AfterMaxRetriesActionType.Disable, read.Data.AfterMaxRetriesAction);
+            }
+            finally
+            {
+                new PrincipalService(new StorageService(), null).DeletePrincipalAsync().Wait();
+            }
         }
 
         private class KeptFirstScreen : IFirstPageService
