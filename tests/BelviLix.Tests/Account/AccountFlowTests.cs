@@ -109,7 +109,6 @@ namespace BelviLix.Tests.Account
             var principals = new PrincipalService(new StorageService(), null);
             try
             {
-
                 Assert.Equal(ValidateKeyResultType.SuccessKeyValid, auth.TryValidateKey("seedkey_2").Result.Data);
                 Assert.Equal("seedkey_2", principals.GetPrincipalAsync().Result.CurrentKey.Key);
                 var stores = principals.GetPrincipalsSimpleAsync().Result.ToList();
