@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// The tint colour is only stored in a field; this class applies it nowhere.
     /// </summary>
-    public class CKImage : Image
+    public partial class CKImage : Image
     {
         private Color _tintColor;
 
