@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// The tint colour is only stored in a field; this class applies it nowhere.
     /// </summary>
-    public partial class CKImage : Image
+    public class CKImage : Image
     {
         private Color _tintColor;
 
