@@ -1,0 +1,17 @@
+// The iOS host's part, as the AppDelegate does it: the platform's Forms.Init (here the stand-in
+// in stubs/Platform), the application from BelvilixApplicationProvider.Create(), made the running
+// application. It prints the page the app shows: the log-in page, or the root screen when a
+// session is stored. Set BELVILIX_SERVER to the server stand-in first.
+using System;
+using BelviLix;
+using BelviLix.Mobile.iOS.SDK.Application;
+using Xamarin.Forms;
+
+Forms.Init();
+var app = BelvilixApplicationProvider.Create();
+Application.Current = app;
+
+var mainPage = app.MainPage;
+var navigationPage = (mainPage as CKMasterDetailsPage)?.Detail as NavigationPage ?? mainPage as NavigationPage;
+var shown = navigationPage?.CurrentPage ?? mainPage;
+Console.WriteLine($"{mainPage?.GetType().Name}: {shown?.GetType().Name}");

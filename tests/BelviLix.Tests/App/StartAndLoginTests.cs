@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using BelviLix.Mobile.iOS.SDK.Application;
+using BelviLix.Tests.Core;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BelviLix.Tests.App
+{
+    /// <summary>
+    /// The app as the iOS host starts it (BelvilixApplicationProvider.Create), against the server
+    /// stand-in, with a fresh secure storage (no stored session).
+    /// </summary>
+    [Collection("app")]
+    public class StartAndLoginTests
+    {
+        private static BelvilixApplication StartApp()
+        {
+            _ = ServerStandIn.Url;
+            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-app-test-" + Guid.NewGuid() + ".json");
+            var app = BelvilixApplicationProvider.Create();
+            Application.Current = app;
+            return app;
+        }
+
+        private static LoginViewModel ShownLogin(BelvilixApplication app)
+        {
+            var navigationPage = Assert.IsType<CKNavigationPage>(app.MainPage);
+            return Assert.IsType<LoginPage>(navigationPage.CurrentPage).ViewModel;
+        }
+
+        private static void Type(Command<TextChangedEventArgs> command, string text) => command.Execute(new TextChangedEventArgs(null, text));
+
+        private static async Task<bool> WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+                await Task.Delay(50);
+            return condition();
+        }
+
+        [Fact]
+        public async Task StartsOnTheLoginPageAndSignsInToTheDashboard()
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+
+            Type(login.EmailTextChangedCommand, "merchant@belvilix.test");
+            Type(login.PasswordTextChangedCommand, "Passw0rd!");
+            login.LoginCommand.Execute(null);
+
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var detail = Assert.IsType<CKNavigationPage>(((CKMasterDetailsPage)app.MainPage).Detail);
+            Assert.IsType<DashboardPage>(detail.CurrentPage);
+        }
+
+        [Fact]
+        public async Task StartsOnTheRootScreenWhenASessionIsStored()
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+            Type(login.EmailTextChangedCommand, "merchant@belvilix.test");
+            Type(login.PasswordTextChangedCommand, "Passw0rd!");
+            login.LoginCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+
+            // The host starts the app again over the same storage.
+            var restarted = BelvilixApplicationProvider.Create();
+            Assert.IsType<CKMasterDetailsPage>(restarted.MainPage);
+        }
+
+        [Fact]
+        public async Task AWrongPasswordIsRefusedWithTheServiceMessage()
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+            var dialogs = (UserDialogs)UserDialogs.Instance;
+            var shownBefore = dialogs.Shown.Count;
+
+            Type(login.EmailTextChangedCommand, "merchant@belvilix.test");
+            Type(login.PasswordTextChangedCommand, "wrong-password");
+            login.LoginCommand.Execute(null);
+
+            Assert.True(await WaitFor(() => dialogs.Shown.Count > shownBefore));
+            Assert.Equal("Incorrect credentials", dialogs.Shown[shownBefore]);
+            Assert.Same(login, ShownLogin(app));
+        }
+
+        [Fact]
+        public void AnEmptyFieldOrABadEmailKeepsSignInOff()
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+
+            Type(login.EmailTextChangedCommand, "merchant@belvilix.test");
+            Assert.False(login.LoginCommand.CanExecute(null));
+
+            Type(login.PasswordTextChangedCommand, "Passw0rd!");
+            Type(login.EmailTextChangedCommand, "merchant@");
+            Assert.False(login.LoginCommand.CanExecute(null));
+
+            login.LoginCommand.Execute(null);
+            Assert.Same(login, ShownLogin(app));
+        }
+    }
+}
