@@ -22,7 +22,6 @@ namespace BelviLix
             new RecurringScheduleModule(),
             new NewCustomerModule(),
             new SettingsModule(),
-            new DeepLinkFastModule(),
             new DeepLinkErrorModule(),
             new DeepLinkLogoModule(),
         };
