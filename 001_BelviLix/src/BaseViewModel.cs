@@ -364,9 +364,9 @@ namespace BelviLix
         /// </summary>
         public ViewModelResolver ViewModelResolver => _viewModelResolver ?? (_viewModelResolver = DIContainer.Instance.Resolve<ViewModelResolver>());
 
-        protected bool ResolveViewModel<T>(out T resolved, Action<Autofac.ContainerBuilder> customScopeRegistration = null, params Autofac.Core.Parameter[] parameters) where T : BaseViewModel
+        protected bool ResolveViewModel<T>(out T resolved, Action<Autofac.ContainerBuilder> customScopeRegistration = null, params Autofac.Core.Parameter[] prms) where T : BaseViewModel
         {
-            return ViewModelResolver.ResolveViewModel<T>(this, out resolved, customScopeRegistration, parameters);
+            return ViewModelResolver.ResolveViewModel<T>(this, out resolved, customScopeRegistration, prms);
         }
 
 

@@ -133,7 +133,7 @@ namespace BelviLix
                     App.UseRootScreen();
                     break;
                 case LoginResult.RequiresMFA:
-                    if (ResolveViewModel(out ConfirmCodeViewModel confirmCodeViewModel, parameters: new Autofac.Core.Parameter[] { new TypedParameter(typeof(Login), login) }))
+                    if (ResolveViewModel(out ConfirmCodeViewModel confirmCodeViewModel, prms: new Autofac.Core.Parameter[] { new TypedParameter(typeof(Login), login) }))
                         await NavPage.PushProviderModalAsync(PageResolver.Resolve(confirmCodeViewModel));
                     break;
                 default:
