@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AutoMapper;
+using BelviLix.Common;
+using BelviLix.Domain.Args;
+using BelviLix.Domain.Factory;
+using BelviLix.Domain.Mappings;
+using BelviLix.Domain.Models;
+using BelviLix.Domain.Services;
+using BelviLix.Mobile.Data.Http;
+using BelviLix.Mobile.Data.Mapping;
+using BelviLix.Mobile.Data.Storage;
+using BelviLix.Mobile.iOS.SDK.Application;
+using BelviLix.Tests.Core;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BelviLix.Tests.Screens
+{
+    /// <summary>
+    /// The account, dashboard, side menu and settings screens as the app shows them: started as
+    /// the iOS host starts it, signed in on the log-in page, then through the pages and view models
+    /// that PageResolver and the DI give, against the server stand-in.
+    /// </summary>
+    [Collection("app")]
+    public class AccountDashboardSettingsScreenTests
+    {
+        private static BelvilixApplication StartApp()
+        {
+            _ = ServerStandIn.Url;
+            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-screens-test-" + Guid.NewGuid() + ".json");
+            var app = BelvilixApplicationProvider.Create();
+            Application.Current = app;
+            return app;
+        }
+
+        private static void Type(Command<TextChangedEventArgs> command, string text) => command.Execute(new TextChangedEventArgs(null, text));
+
+        private static async Task<bool> WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+                await Task.Delay(50);
+            return condition();
+        }
+
+        private static LoginViewModel ShownLogin(Application app) => Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
+
+        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
+
+        private static Page TopModal(Application app) => app.MainPage.Navigation.ModalStack.LastOrDefault()
+            ?? (app.MainPage as CKMasterDetailsPage)?.Detail.Navigation.ModalStack.LastOrDefault()
+            ?? (app.MainPage as NavigationPage)?.CurrentPage.Navigation.ModalStack.LastOrDefault();
+
+        private static async Task<BelvilixApplication> SignIn(string email)
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+            Type(login.EmailTextChangedCommand, email);
+            Type(login.PasswordTextChangedCommand, "Passw0rd!");
+            login.LoginCommand.Execute(null);
+            return app;
+        }
+
+        [Fact]
+        public async Task MfaCodeAtLogInRefusesAWrongCodeThenOpensTheDashboard()
+        {
+            var app = await SignIn("mfa@belvilix.test");
+            Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
+            var confirm = ((ConfirmCodePage)TopModal(app)).ViewModel;
+
+            confirm.ConfirmationCode = "";
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.Equal("Please enter the code to verify", confirm.ConfirmCodeErrorMessage);
+
+            confirm.ConfirmationCode = "000000";
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => !confirm.Loading && confirm.IsConfirmCodeErrorMessageVisible));
+
+            confirm.ConfirmationCode = SentCode("mfa@belvilix.test");
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            Assert.IsType<DashboardPage>(Detail(app).CurrentPage);
+        }
+
+        [Fact]
+        public async Task DashboardShowsTheSalesOfItsRangeAndLogOutReturnsToLogIn()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
+            dashboard.OnAppearing();
+            Assert.True(await WaitFor(() => !dashboard.IsLoading));
+
+            Sell(7.77);
+            foreach (var range in new[] { HistoryDate.Yesterday, HistoryDate.Today })
+            {
+                dashboard.DateOptionSelectedCommand.Execute(new List<BindableOptionsViewItem> { dashboard.DatePickerValues.First(e => Equals(e.Value, range)) });
+                Assert.True(await WaitFor(() => !dashboard.IsLoading && dashboard.DateFilter == range));
+                Assert.Equal(range == HistoryDate.Today, dashboard.Transactions.Any(t => Math.Abs(t.Sale - 7.77) < 0.001));
+            }
+
+            var section = dashboard.CurrentSection;
+            dashboard.RightPageCommand.Execute(null);
+            Assert.NotEqual(section, dashboard.CurrentSection);
+
+            var menu = _SideMenuDIResolver.ResolveMainViewModel();
+            menu.LogoutCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage));
+        }
+
+        [Fact]
+        public async Task DisplaySettingsSavedOpenTheChosenScreenAtTheNextStart()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
+            var settings = Assert.IsType<SettingsPage>(Detail(app).CurrentPage).ViewModel;
+
+            settings.OpenDisplaySettingsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is DisplaySettingsPage));
+            var display = ((DisplaySettingsPage)Detail(app).CurrentPage).ViewModel;
+            display.OnAppearing();
+            Assert.True(await WaitFor(() => !display.Loading));
+            display.ChosenFirstScreen = FirstScreenType.Batches;
+            display.RecivedTimezone("America/Chicago");
+            display.SaveSettingsCommand.Execute(null);
+            Assert.True(await WaitFor(() => !display.Saving));
+
+            var restarted = BelvilixApplicationProvider.Create();
+            Assert.IsType<BatchListPage>(((CKNavigationPage)((CKMasterDetailsPage)restarted.MainPage).Detail).CurrentPage);
+        }
+
+        /// <summary>
+        /// A keyed sale on the signed-in merchant's key, as the new-transaction screen makes it.
+        /// </summary>
+        private static void Sell(double amount)
+        {
+            var storage = new StorageService();
+            var mapper = new MapperConfiguration(cfg => cfg.AddMaps(typeof(TransactionProfile), typeof(DtoProfile), typeof(CustomerProfile), typeof(PaymentMethodProfile))).CreateMapper();
+            var principals = new PrincipalService(storage, null);
+            var timezones = new TimezoneLocalizationService(new TimezoneService(storage, new LookupService(), principals));
+            var sale = new TransactionService(storage, new PlainTextHttpService(), mapper, principals, timezones, new OptionsFactory(timezones), new AppLogger())
+                .CreateSaleTransactionWithCardNumber(new CardNumberTransactionArgs { CardNumber = "4111 1111 1111 1111", ChargeAmount = amount, ExpirationDate = DateTime.Today.AddYears(2), Cvv = "123" });
+            Assert.True(sale.IsSuccess, sale.ErrorMessage?.Message);
+        }
+
+        private static string SentCode(string email)
+        {
+            using var client = new System.Net.Http.HttpClient();
+            var mail = System.Text.Json.Nodes.JsonNode.Parse(client.GetStringAsync(ServerStandIn.Url + "mail").Result).AsArray();
+            return mail.Last(m => (string)m["to"] == email)["code"].ToString();
+        }
+    }
+}
