@@ -134,6 +134,53 @@ namespace BelviLix.Tests.Screens
             Assert.IsType<BatchListPage>(((CKNavigationPage)((CKMasterDetailsPage)restarted.MainPage).Detail).CurrentPage);
         }
 
+        [Fact]
+        public async Task CreatedUserIsListedFilteredByEmailAndDeleted()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
+            ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenUsersSettingsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
+            var users = ((UsersPage)Detail(app).CurrentPage).ViewModel;
+            users.OnAppearing();
+            Assert.True(await WaitFor(() => !users.Loading));
+
+            users.OpenNewUserCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CreateUserPage));
+            var create = ((CreateUserPage)Detail(app).CurrentPage).ViewModel;
+            create.Emails = "not-an-email";
+            create.ViewOnlyRoleClickCommand.Execute(null);
+            create.SaveCommand.Execute(null);
+            Assert.Equal("not-an-email is not a valid email.", create.EmailsErrorText);
+
+            var email = $"user{Guid.NewGuid():N}@belvilix.test";
+            create.Emails = email;
+            create.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is CreatedUsersPopupPage));
+            var created = ((CreatedUsersPopupPage)TopModal(app)).ViewModel;
+            Assert.True(created.Users.Single().IsCreated);
+            created.ClosePopupCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
+            users.OnAppearing();
+            Assert.True(await WaitFor(() => !users.Loading && users.AllUsers.Any(u => u.Email == email)));
+
+            users.RightIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is UserFilterPage));
+            var filter = ((UserFilterPage)Detail(app).CurrentPage).ViewModel;
+            filter.Email = email;
+            filter.LeftTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
+            users.OnAppearing();
+            Assert.True(await WaitFor(() => !users.Loading && users.FilteredUsers.Count == 1));
+            Assert.Equal(email, users.FilteredUsers.Single().Email);
+
+            users.SetUserOptionsPopupOpenOnUsers(users.FilteredUsers.Single());
+            users.OpenDeleteUserConfirmPopupPageCommand.Execute(null);
+            users.DeleteUserCommand.Execute(null);
+            Assert.True(await WaitFor(() => !users.Deleting && !users.Loading && users.AllUsers.All(u => u.Email != email)));
+        }
+
         /// <summary>
         /// A keyed sale on the signed-in merchant's key, as the new-transaction screen makes it.
         /// </summary>
