@@ -181,6 +181,44 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !users.Deleting && !users.Loading && users.AllUsers.All(u => u.Email != email)));
         }
 
+        [Fact]
+        public async Task CreatedKeyIsListedAndDeletedAndABadAllowedIPKeepsSaveOff()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
+            ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenKeysSettingsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is KeysSettingsPage));
+            var keys = ((KeysSettingsPage)Detail(app).CurrentPage).ViewModel;
+            keys.OnAppearing();
+            Assert.True(await WaitFor(() => !keys.Loading));
+
+            keys.IsOptionsPopupOpen = true;
+            keys.OpenCreateKeyPageCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CreateKeyPage));
+            var create = ((CreateKeyPage)Detail(app).CurrentPage).ViewModel;
+            create.IPList = "300.1.2";
+            Assert.True(create.ShowInvalidIPsMessage);
+            Assert.False(create.SaveCommand.CanExecute(null));
+
+            var description = "Key " + Guid.NewGuid().ToString("N");
+            create.IPList = "10.0.0.1";
+            create.ChosenKeyDescriptionType = KeyDescriptionType.Other;
+            create.Description = description;
+            Assert.True(create.SaveCommand.CanExecute(null));
+            create.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is SuccessfulyCreateKeyPopupPage));
+            ((SuccessfulyCreateKeyPopupPage)TopModal(app)).ViewModel.ClosePopupCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is KeysSettingsPage));
+            keys.OnAppearing();
+            Assert.True(await WaitFor(() => !keys.Loading && keys.FilteredKeys.Any(k => k.Description == description)));
+
+            keys.SetKeyOptionsPopupOpenOnKeys(keys.FilteredKeys.Single(k => k.Description == description));
+            keys.OpenDeleteKeyWarningPopupCommand.Execute(null);
+            keys.DeleteKeyCommand.Execute(null);
+            Assert.True(await WaitFor(() => !keys.Deleting && !keys.Loading && keys.FilteredKeys.All(k => k.Description != description)));
+        }
+
         /// <summary>
         /// A keyed sale on the signed-in merchant's key, as the new-transaction screen makes it.
         /// </summary>
