@@ -7,7 +7,7 @@ namespace BelviLix
     /// A frame whose click lifecycle is driven through three handler slots set in the constructor;
     /// the properties are write-only and only store values in fields.
     /// </summary>
-    public class CKFrame : Frame
+    public partial class CKFrame : Frame
     {
         private bool _enablePlatformBackgroundDrawing;
         private Thickness _shadowOffset;
@@ -68,7 +68,7 @@ namespace BelviLix
         public Color BackgroundColorClick { set { _backgroundColorClick = value; } }
 
 
-        public Command Command { set { _command = value; } }
+        public Command Command { get => _command; set { _command = value; } }
         public CornerModeType CornerMode { set { _cornerMode = value; } }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace BelviLix
     {
         public bool BooleanTrigger
         {
+            get => (bool)GetValue(BooleanTriggerProperty);
             set { SwipeCheckbox.BooleanTrigger = value; }
         }
 
@@ -17,6 +18,7 @@ namespace BelviLix
         /// </summary>
         public string CheckboxMessage
         {
+            get => (string)GetValue(CheckboxMessageProperty);
             set { managerSelectExportConfirmationCheckbox.CheckboxMessage = value; }
         }
 
@@ -42,16 +44,19 @@ namespace BelviLix
 
         public Command ToggleCommand
         {
+            get => (Command)GetValue(ToggleCommandProperty);
             set { SwipeCheckbox.ToggleCommand = value; }
         }
 
         public Color TextColor
         {
+            get => (Color)GetValue(TextColorProperty);
             set { SwipeCheckbox.TextColor = value; }
         }
 
         public double FontSize
         {
+            get => (double)GetValue(FontSizeProperty);
             set { SwipeCheckbox.FontSize = value; }
         }
 
@@ -62,6 +67,7 @@ namespace BelviLix
 
         public float CheckboxCornerRadius
         {
+            get => (float)GetValue(CheckboxCornerRadiusProperty);
             set { SwipeCheckbox.CheckboxCornerRadius = value; }
         }
 

@@ -23,6 +23,7 @@ namespace BelviLix
 
         public string Text
         {
+            get => InnerLabel.Text;
             set => InnerLabel.Text = value;
         }
 
@@ -191,7 +192,7 @@ namespace BelviLix
         public Color BackgroundColorDisabled { set; get; } = Color.LightGray;
         public Color TextColorDisabled { set; get; } = Color.Gray;
 
-        public Color TextColor { set => InnerLabel.TextColor = value; }
+        public Color TextColor { get => InnerLabel.TextColor; set => InnerLabel.TextColor = value; }
 
         public Command Command
         {

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// The command as a bindable property, for XAML bindings; it passes the value on to Command.
+    /// </summary>
+    public partial class CKFrame
+    {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(CKFrame), null,
+            propertyChanged: (b, o, n) => ((CKFrame)b).Command = (Command)n);
+    }
+}
