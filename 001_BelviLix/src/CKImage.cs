@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// The tint colour is only stored in a field; this class applies it nowhere.
     /// </summary>
-    public class CKImage : Image
+    public partial class CKImage : Image
     {
         private Color _tintColor;
 
@@ -15,7 +15,7 @@ namespace BelviLix
         /// <value>
         /// The color of the tint.
         /// </value>
-        public Color TintColor { set { _tintColor = value; } }
+        public Color TintColor { get => _tintColor; set { _tintColor = value; } }
 
         public CKImage() : base()
         {
