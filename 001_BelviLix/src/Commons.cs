@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Microsoft.Maui.ApplicationModel;
-using Microsoft.Maui.Controls;
+using Xamarin.Essentials;
+using Xamarin.Forms;
 
 namespace BelviLix;
 
