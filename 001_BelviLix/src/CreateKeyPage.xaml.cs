@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 
-using BelviLix.Mobile.Common.Helpers;
 
 namespace BelviLix
 {

@@ -1,5 +1,4 @@
 using BelviLix.Common;
-using BelviLix.Localization;
 using System;
 using System.ComponentModel;
 using Xamarin.Forms;

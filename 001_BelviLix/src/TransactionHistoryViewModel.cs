@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using BelviLix.Domain;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using Xamarin.Forms;
