@@ -285,22 +285,22 @@ namespace BelviLix
             {
                 case DashboardSectionType.GrossRevenue:
                     
-                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, parameters: new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
+                    this.ResolveViewModel(out DashboardGrossRevenueViewModel viewModelGR, null, new[] { Transactions.ToList().ToDIParameter(), DateFilter.ToDIParameter() });
                     newPage = new DashboardGrossRevenueContentView(viewModelGR);
                     break;
                 case DashboardSectionType.TransactionActivity:
 
-                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardTransactionAcivityViewModel viewModelTA, null, new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardTransactionActivityContentView(viewModelTA);
                     break;
                 case DashboardSectionType.SalesSummary:
 
-                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardSalesSummaryViewModel viewModelSS, null, new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardSalesSummaryContenView(viewModelSS);
                     break;
                 case DashboardSectionType.CreditSummary:
 
-                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, parameters: new[] { Transactions.ToList().ToDIParameter() });
+                    this.ResolveViewModel(out DashboardCreditSummaryViewModel viewModelCS, null, new[] { Transactions.ToList().ToDIParameter() });
                     newPage = new DashboardCreditSummaryContentView(viewModelCS);
                     break;
                 default:

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace BelviLix.Mobile.Common.Helpers
+namespace BelviLix
 {
     public static class PageKeyboardExtensions
     {

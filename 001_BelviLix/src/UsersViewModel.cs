@@ -310,7 +310,7 @@ namespace BelviLix
             {
                 UserFilterViewModel vm;
                 ResolveViewModel(out vm,
-                        parameters: new Parameter[] { BubblesViewModel.ToDIParameter() });
+                        null, new Parameter[] { BubblesViewModel.ToDIParameter() });
                 return vm;
             }
             catch (Exception)
