@@ -15,13 +15,13 @@ namespace BelviLix
             switch (type)
             {
                 // Auth badge
-                case BadgeType.Auth:
+                case BadgeType.AuthOnly:
                     BadgeText = "AUTH ONLY";
                     BadgeColor = Colors.DefaultYellow;
                     break;
 
                 // Void Badge
-                case BadgeType.Void:
+                case BadgeType.Voided:
                     BadgeText = "VOIDED";
                     BadgeColor = Colors.DefaultRed;
                     break;
@@ -37,7 +37,7 @@ namespace BelviLix
                     BadgeColor = Colors.DefaultGreen;
                     break;
 
-                case BadgeType.PartialRefunded:
+                case BadgeType.PartiallyRefunded:
                     BadgeText = "PARTIALLY REFUNDED";
                     BadgeColor = Colors.DefaultYellow;
                     break;
@@ -59,8 +59,8 @@ namespace BelviLix
         internal static BindableBadge ForList(TransactionHistory domain)
         {
             if (domain == null) return null;
-            if (domain.IsVoid) return new BindableBadge(BadgeType.Void);
-            if (domain.IsAuthOnly) return new BindableBadge(BadgeType.Auth);
+            if (domain.IsVoid) return new BindableBadge(BadgeType.Voided);
+            if (domain.IsAuthOnly) return new BindableBadge(BadgeType.AuthOnly);
             return null;
         }
     }

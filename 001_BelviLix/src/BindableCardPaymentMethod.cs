@@ -107,7 +107,7 @@ namespace BelviLix
             if (IsNew)
             {
                 originPaymentMethod = new PaymentMethod();
-                originPaymentMethod.TokenType = TokenType.CreditCard;
+                originPaymentMethod.TokenType = TokenType.CC;
             }
 
             DatePickerChanged += DateChanged;
@@ -394,7 +394,7 @@ namespace BelviLix
                         Zip = !string.IsNullOrWhiteSpace(Postcode) ? Postcode.Trim() : null,
                     };
 
-                    paymentMethodForUpdate.TokenType = TokenType.CreditCard;
+                    paymentMethodForUpdate.TokenType = TokenType.CC;
                     var response = await Task.Run<BelviLix.Domain.ServiceResult<BelviLix.Domain.CreatePaymentMethodResponse>>((() => paymentMethodService.CreatePaymentMethod(
                         paymentMethodForUpdate, this.customer.CustomerId, SetAsDefault)));
 
@@ -476,7 +476,7 @@ namespace BelviLix
                 Address = paymentMethod.Street;
                 Postcode = paymentMethod.Zip;
 
-                if (paymentMethod.TokenType == TokenType.CreditCard)
+                if (paymentMethod.TokenType == TokenType.CC)
                 {
                     CardholderName = paymentMethod.Name;
                     MaskedCardNumber = paymentMethod.MaskedNumber.GetLastDigitCardNumber();

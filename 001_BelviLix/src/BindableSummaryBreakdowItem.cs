@@ -19,12 +19,12 @@ namespace BelviLix
 
         public static BindableSummaryBreakdowItem AsText(string text)
         {
-            return new BindableSummaryBreakdowItem(text, CardType.UNKNOWN, BindableSummaryBreakdowItemType.Text);
+            return new BindableSummaryBreakdowItem(text, CardType.Unknown, BindableSummaryBreakdowItemType.Text);
         }
 
         public static BindableSummaryBreakdowItem AsHeader(string text, bool isSeparatorVisible)
         {
-            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.UNKNOWN, BindableSummaryBreakdowItemType.Text);
+            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.Unknown, BindableSummaryBreakdowItemType.Text);
             // Colors.Gray1 and size 16 are passed explicitly because SetDesing skips default
             // colours and non-positive sizes.
             summaryItem.SetDesing(Fonts.SFProDisplayRegular, Colors.Gray1, 16);
@@ -34,7 +34,7 @@ namespace BelviLix
 
         public static BindableSummaryBreakdowItem AsFooter(string text)
         {
-            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.UNKNOWN, BindableSummaryBreakdowItemType.Text);
+            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.Unknown, BindableSummaryBreakdowItemType.Text);
             summaryItem.SetDesing(Fonts.SFProDisplaySemibold, Colors.Gray1, 14);
             summaryItem.IsSeparatorVisible = false;
             return summaryItem;
@@ -42,7 +42,7 @@ namespace BelviLix
 
         public static BindableSummaryBreakdowItem AsTotalFooter(string text)
         {
-            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.UNKNOWN, BindableSummaryBreakdowItemType.Text);
+            var summaryItem = new BindableSummaryBreakdowItem(text, CardType.Unknown, BindableSummaryBreakdowItemType.Text);
             summaryItem.SetDesing(Fonts.SFProDisplaySemibold, Colors.DefaultRed, 16);
             summaryItem.IsSeparatorVisible = false;
             return summaryItem;

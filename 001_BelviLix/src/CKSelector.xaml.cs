@@ -6,6 +6,21 @@ namespace BelviLix
 {
     public partial class CKSelector : CKFrame
     {
+        // The bindable forms of the setters below, for bindings and styles (Styles.SelectorWithoutUnderlineStyle).
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(CKSelector), propertyChanged: (b, o, n) => ((CKSelector)b).Text = (string)n);
+        public static readonly BindableProperty IconProperty = BindableProperty.Create(nameof(Icon), typeof(string), typeof(CKSelector), propertyChanged: (b, o, n) => ((CKSelector)b).Icon = (string)n);
+        public static readonly BindableProperty IconHeightProperty = BindableProperty.Create(nameof(IconHeight), typeof(double), typeof(CKSelector), -1.0, propertyChanged: (b, o, n) => ((CKSelector)b).IconHeight = (double)n);
+        public static readonly BindableProperty IconWidthProperty = BindableProperty.Create(nameof(IconWidth), typeof(double), typeof(CKSelector), -1.0, propertyChanged: (b, o, n) => ((CKSelector)b).IconWidth = (double)n);
+        public static readonly BindableProperty DrawUnderlineProperty = BindableProperty.Create(nameof(DrawUnderline), typeof(bool), typeof(CKSelector), false, propertyChanged: (b, o, n) => ((CKSelector)b).DrawUnderline = (bool)n);
+        public static readonly BindableProperty UnderlineSpacingProperty = BindableProperty.Create(nameof(UnderlineSpacing), typeof(double), typeof(CKSelector), 0.0, propertyChanged: (b, o, n) => ((CKSelector)b).UnderlineSpacing = (double)n);
+        public static readonly BindableProperty ClickCommandProperty = BindableProperty.Create(nameof(ClickCommand), typeof(Command), typeof(CKSelector), propertyChanged: (b, o, n) => ((CKSelector)b).ClickCommand = (Command)n);
+
+        bool _drawUnderline;
+        Color _underlineColor;
+        double _underlineSpacing;
+        Color _backgroundColorDisabled;
+        Color _cachedBackgroundColor;
+
         /// <summary>
         /// Markup must load before any setter, because they write to _txtText, _txtPlaceHolder and
         /// _imgIcon.
@@ -17,6 +32,7 @@ namespace BelviLix
 
         public string Text
         {
+            get => (string)GetValue(TextProperty);
             set
             {
                 // Null and empty text both hide the text and switch the underline off; any other
@@ -78,6 +94,7 @@ namespace BelviLix
         /// </value>
         public string Icon
         {
+            get => (string)GetValue(IconProperty);
             set { this._imgIcon.Source = value; }
         }
 
@@ -100,6 +117,7 @@ namespace BelviLix
         /// </value>
         public double IconHeight
         {
+            get => (double)GetValue(IconHeightProperty);
             set { this._imgIcon.HeightRequest = value; }
         }
 
@@ -111,6 +129,7 @@ namespace BelviLix
         /// </value>
         public double IconWidth
         {
+            get => (double)GetValue(IconWidthProperty);
             set { this._imgIcon.WidthRequest = value; }
         }
 
@@ -122,6 +141,7 @@ namespace BelviLix
         /// </value>
         public bool DrawUnderline
         {
+            get => (bool)GetValue(DrawUnderlineProperty);
             set { _drawUnderline = value; }
         }
 
@@ -144,6 +164,7 @@ namespace BelviLix
         /// </value>
         public double UnderlineSpacing
         {
+            get => (double)GetValue(UnderlineSpacingProperty);
             set { this._underlineSpacing = value; }
         }
 
@@ -156,6 +177,7 @@ namespace BelviLix
         /// </value>
         public Command ClickCommand
         {
+            get => (Command)GetValue(ClickCommandProperty);
             // Routed through the base Command, so clicks run it through CKFrame's click-end
             // handler.
             set { Command = value; }

@@ -8,8 +8,12 @@ namespace BelviLix
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TooltipMessageFrame : CKGrid
     {
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TooltipMessageFrame), propertyChanged: (b, o, n) => ((TooltipMessageFrame)b).Text = (string)n);
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(TooltipMessageFrame), propertyChanged: (b, o, n) => ((TooltipMessageFrame)b).Command = (Command)n);
+
         public string Text
         {
+            get => (string)GetValue(TextProperty);
             set
             {
                 tooltipLabel.Text = value;
@@ -18,6 +22,7 @@ namespace BelviLix
 
         public Command Command
         {
+            get => (Command)GetValue(CommandProperty);
             set
             {
                 closeFrameImage.Command = value;
