@@ -1,0 +1,197 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BelviLix.Domain.Services;
+using BelviLix.Mobile.iOS.SDK.Application;
+using BelviLix.Tests.Core;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BelviLix.Tests.NewTransaction
+{
+    /// <summary>
+    /// The new-transaction screens, the payment request and the deep link as the app shows them:
+    /// started as the iOS host starts it, signed in as the seed merchant, then through the pages
+    /// and view models that PageResolver and the DI give, against the server stand-in.
+    /// </summary>
+    [Collection("app")]
+    public class NewTransactionScreenTests
+    {
+        private static async Task<BelvilixApplication> SignIn()
+        {
+            _ = ServerStandIn.Url;
+            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-newtx-test-" + Guid.NewGuid() + ".json");
+            var app = BelvilixApplicationProvider.Create();
+            Application.Current = app;
+            var login = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
+            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
+            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
+            login.LoginCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            return app;
+        }
+
+        private static async Task<bool> WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+                await Task.Delay(50);
+            return condition();
+        }
+
+        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
+
+        private static Page TopModal(Application app) => Detail(app).Navigation.ModalStack.LastOrDefault();
+
+        /// <summary>
+        /// The red button's new transaction: the home screen with the amount, then the form.
+        /// </summary>
+        private static async Task<SaleViewModel> OpenForm(BelvilixApplication app, TransactionProcessType type, double amount)
+        {
+            var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+            resolver.ResetScope();
+            resolver.ResolveStartViewModel(out HomeViewModel home);
+            app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(home));
+            home.SelectedProcessType = type;
+            home.ChargeAmountModel.AmountNumeric = amount;
+            home.ContinueToTransactionFormCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
+            var sale = (SaleViewModel)((NewTransactionPage)Detail(app).CurrentPage).ViewModel;
+            sale.OnAppearing();
+            return sale;
+        }
+
+        private static void Card(SaleViewModel sale, string number)
+        {
+            sale.CardNumber = number;
+            sale.ExpirationDate = DateTime.Today.AddYears(2);
+            sale.CVV = "123";
+        }
+
+        private static async Task<TransactionProcessedViewModel> Processed(BelvilixApplication app, SaleViewModel sale)
+        {
+            sale.ProcessTransactionCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is TransactionProcessedPopup));
+            var processed = (TransactionProcessedViewModel)TopModal(app).BindingContext;
+            processed.CloseTransactionProcessedPopup.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) == null));
+            return processed;
+        }
+
+        [Fact]
+        public async Task TwoKeyedSalesShowTheirReferenceNumbersAndReachTheReport()
+        {
+            var app = await SignIn();
+            var refs = new System.Collections.Generic.List<string>();
+            foreach (var amount in new[] { 12.34, 56.78 })
+            {
+                var sale = await OpenForm(app, TransactionProcessType.Charge, amount);
+                Card(sale, "4111 1111 1111 1111");
+                var processed = await Processed(app, sale);
+                Assert.Equal($"${amount:0.00}", processed.AuthorizedAmount);
+                refs.Add(processed.ReferenceNumber);
+            }
+
+            Assert.NotEqual(refs[0], refs[1]);
+            var service = DIContainer.Instance.Resolve<ITransactionService>();
+            for (var i = 0; i < 2; i++)
+            {
+                var details = await service.GetTransactionDetails(double.Parse(refs[i]));
+                Assert.True(details.IsSuccess, details.ErrorMessage?.Message);
+                Assert.Equal(new[] { 12.34, 56.78 }[i], details.Data.Amount, 2);
+            }
+        }
+
+        [Fact]
+        public async Task AnEmptyAmountOrABadCardIsRefusedWithItsOwnMessage()
+        {
+            var app = await SignIn();
+            var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+            resolver.ResetScope();
+            resolver.ResolveStartViewModel(out HomeViewModel home);
+            Assert.False(home.ContinueToTransactionFormCommand.CanExecute(null));
+
+            var sale = await OpenForm(app, TransactionProcessType.Charge, 5);
+            Card(sale, "4111 1111 1111 1112");
+            sale.ProcessTransactionCommand.Execute(null);
+            Assert.Equal(NewTransaction_ValidationMessages.CardNumber, sale.CardNumberError);
+            Assert.Null(TopModal(app));
+        }
+
+        [Fact]
+        public async Task CheckSaleAndGiftIssueAndRedeemGoThroughAndAnOverdrawnGiftIsDeclined()
+        {
+            var app = await SignIn();
+            var check = await OpenForm(app, TransactionProcessType.Charge, 30);
+            Assert.True(await WaitFor(() => check.IsCheckEnabled && check.IsCheckApplied));
+            check.SelecetCheckCommand.Execute(null);
+            check.AccountName = "Casey Customer";
+            check.RoutingNumber = "021000021";
+            check.AccountNumber = "123456789";
+            Assert.False(string.IsNullOrEmpty((await Processed(app, check)).ReferenceNumber));
+
+            var gift = "6000" + DateTime.Now.Ticks.ToString().Substring(6, 12);
+            var issue = await OpenForm(app, TransactionProcessType.GiftIssue, 50);
+            issue.CardNumber = gift;
+            await Processed(app, issue);
+
+            var redeem = await OpenForm(app, TransactionProcessType.GiftRedeem, 20);
+            redeem.CardNumber = gift;
+            await Processed(app, redeem);
+
+            var overdrawn = await OpenForm(app, TransactionProcessType.GiftRedeem, 100);
+            overdrawn.CardNumber = gift;
+            overdrawn.ProcessTransactionCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is ResultPopupPage));
+            Assert.StartsWith("Declined", ((ResultPopupViewModel)TopModal(app).BindingContext).Message);
+        }
+
+        [Fact]
+        public async Task PaymentLinkIsCopiedAndEmailed()
+        {
+            var app = await SignIn();
+            var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+            resolver.ResetScope();
+            resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
+            app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(request));
+            request.OnAppearing();
+            Assert.True(await WaitFor(() => !request.IsLoading && request.Forms.Any()));
+
+            request.CopyPaymentLinkCommand.Execute(null);
+            Assert.True(await WaitFor(() => Clipboard.HasText && Clipboard.Text.StartsWith(request.FormURL)));
+
+            request.OpenEmailPageCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is PaymentSiteEmailPage));
+            var email = ((PaymentSiteEmailPage)Detail(app).CurrentPage).ViewModel;
+            await email.LoadTemplate();
+            email.ToEmails = "not-an-email";
+            await email.Send();
+            Assert.Equal(NewTransaction_ValidationMessages.Email, email.ToEmailsErrorText);
+
+            email.ToEmails = "payer@belvilix.test";
+            await email.Send();
+            using var client = new System.Net.Http.HttpClient();
+            var mail = System.Text.Json.Nodes.JsonNode.Parse(await client.GetStringAsync(ServerStandIn.Url + "mail")).AsArray();
+            Assert.Contains(mail, m => ((string)m["to"]).Contains("payer@belvilix.test") && ((string)m["body"]).Contains(email.PaymentLink.AbsoluteUri));
+        }
+
+        [Fact]
+        public async Task DeepLinkSaleReturnsToTheRedirectUrlAndAMissingParameterShowsTheErrorPage()
+        {
+            var app = await SignIn();
+            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xRedirectURL=https://caller.example/done"));
+            Assert.IsType<DeepLinkErrorPage>(Detail(app).CurrentPage);
+
+            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xAmount=9.99&xRedirectURL=https://caller.example/done"));
+            var sale = Assert.IsType<DeepLinkNewTransactionViewModel>(((NewTransactionPage)Detail(app).CurrentPage).ViewModel);
+            sale.CardNumber = "4111 1111 1111 1111";
+            sale.ExpirationDate = DateTime.Today.AddYears(2);
+            sale.ProcessTransactionCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is TransactionProcessedPopup));
+            var processed = (TransactionProcessedViewModel)TopModal(app).BindingContext;
+            processed.CloseTransactionProcessedPopup.Execute(null);
+            Assert.True(await WaitFor(() => Launcher.Opened.Any(u => u.StartsWith("https://caller.example/done") && u.Contains(processed.ReferenceNumber))));
+        }
+    }
+}
