@@ -156,7 +156,7 @@ namespace BelviLix.Tests.NewTransaction
             resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
             app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(request));
             request.OnAppearing();
-            Assert.True(await WaitFor(() => !request.IsLoading && request.Forms.Any()));
+            Assert.True(await WaitFor(() => !request.IsLoading && !string.IsNullOrEmpty(request.CurrentForms?.FormPath)));
 
             request.CopyPaymentLinkCommand.Execute(null);
             Assert.True(await WaitFor(() => Clipboard.HasText && Clipboard.Text.StartsWith(request.FormURL)));
