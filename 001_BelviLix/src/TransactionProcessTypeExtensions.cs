@@ -38,11 +38,11 @@ namespace BelviLix
                 return TransactionProcessType.Charge;
             case CommandType.Refund: 
                 return TransactionProcessType.Credit;
-            case CommandType.Authonly: 
+            case CommandType.AuthOnly: 
                 return TransactionProcessType.AuthOnly;
-            case CommandType.Gift_Redeem: 
+            case CommandType.GiftRedeem: 
                 return TransactionProcessType.GiftRedeem;
-            case CommandType.Gift_Issue: 
+            case CommandType.GiftIssue: 
                 return TransactionProcessType.GiftIssue;
             case CommandType.Capture:
                 return TransactionProcessType.Capture;
