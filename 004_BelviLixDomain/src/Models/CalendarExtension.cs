@@ -81,7 +81,7 @@ namespace BelviLix.Domain.Models
         /// <summary>
         /// Returns an empty string for any calendar other than Gregorian or Hebrew.
         /// </summary>
-        public static String DateToString(DateTime dateTime, String format, CalendarType calendarType)
+        public static String DateToString(this DateTime dateTime, String format, CalendarType calendarType)
         {
             if (calendarType == CalendarType.Gregorian)
             {
