@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Threading.Tasks;
-using BelviLix.Mobile.Controls.Forms;
 using Foundation;
 using UIKit;
 using Xamarin.Forms;

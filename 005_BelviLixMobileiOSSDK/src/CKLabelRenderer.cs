@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using BelviLix.Mobile.Controls.Forms;
 using CoreAnimation;
 using CoreGraphics;
 using Foundation;
