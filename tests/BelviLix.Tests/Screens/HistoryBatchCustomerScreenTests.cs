@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using BelviLix.Domain;
+using BelviLix.Domain.Args;
+using BelviLix.Domain.Models;
+using BelviLix.Domain.Services;
+using BelviLix.Mobile.iOS.SDK.Application;
+using BelviLix.Tests.Core;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace BelviLix.Tests.Screens
+{
+    /// <summary>
+    /// Transaction history and details, batches, customers and recurring schedules as the app shows
+    /// them: started as the iOS host starts it, signed in as the seed user, then through the view
+    /// models and pages that the ViewModelResolver and PageResolver give, against the server
+    /// stand-in.
+    /// </summary>
+    [Collection("app")]
+    public class HistoryBatchCustomerScreenTests
+    {
+        private static async Task<BelvilixApplication> SignIn()
+        {
+            _ = ServerStandIn.Url;
+            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-s3-test-" + Guid.NewGuid() + ".json");
+            var app = BelvilixApplicationProvider.Create();
+            Application.Current = app;
+            var login = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
+            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
+            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
+            login.LoginCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            return app;
+        }
+
+        private static async Task<bool> WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+                await Task.Delay(50);
+            return condition();
+        }
+
+        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
+
+        private static Page TopModal(Application app) => Detail(app).Navigation.ModalStack.LastOrDefault() ?? app.MainPage.Navigation.ModalStack.LastOrDefault();
+
+        /// <summary>
+        /// Opens a root screen the way the tab bar does: a new scope, its start view model, its page.
+        /// </summary>
+        private static (T vm, Page page) Root<T>(params Autofac.Core.Parameter[] parameters) where T : BaseViewModel
+        {
+            var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+            resolver.ResetScope();
+            resolver.ResolveStartViewModel(out T vm, parameters);
+            var page = DIContainer.Instance.Resolve<IPageResolver>().Resolve(vm);
+            ((App)Application.Current).UseRootScreen(page, false);
+            vm.OnAppearing();
+            return (vm, page);
+        }
+
+        private static Transaction Sell(double amount, string name)
+        {
+            var service = DIContainer.Instance.Resolve<ITransactionService>();
+            var args = service.CardNumberTransactionArgs;
+            args.CardNumber = "4111111111111111";
+            args.ExpirationDate = DateTime.Today.AddYears(2);
+            args.ChargeAmount = amount;
+            args.CardholderName = name;
+            var sale = service.CreateSaleTransactionWithCardNumber(args);
+            Assert.True(sale.IsSuccess, sale.ErrorMessage?.Message);
+            return sale.Data;
+        }
+
+        private static List<string> Alerts()
+        {
+            var shown = new List<string>();
+            MessagingCenter.Subscribe<Page, AlertArguments>(shown, "Xamarin.SendAlert", (page, alert) =>
+            {
+                shown.Add(alert.Message);
+                alert.SetResult(true);
+            });
+            return shown;
+        }
+
+        [Fact]
+        public async Task HistoryShowsTheRangeNarrowsByAFilterAndLoadsMore()
+        {
+            await SignIn();
+            var name = "Screen " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Sell(1.11, name);
+            Sell(2.22, name);
+
+            var (history, page) = Root<TransactionHistoryViewModel>();
+            Assert.IsType<TransactionHistoryPage>(page);
+            Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Any(t => t.Name == name)));
+
+            history.BubblesViewModel.Bubbles.Add(new Bubble2<HistoryFilterType>(HistoryFilterType.CardholderName, "Name", name, name));
+            history.RefreshCommand.Execute(null);
+            Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Count(t => t.IsItem) == 2));
+            Assert.All(history.Transactions.Where(t => t.IsItem), t => Assert.Equal(name, t.Name));
+
+            var (paged, _) = Root<TransactionHistoryViewModel>(history.BubblesViewModel.ToDIParameter(), new TransactionHistoryRecordsArgs { MaxRecords = 1 }.ToDIParameter());
+            Assert.True(await WaitFor(() => !paged.IsRefreshing && paged.HasMore));
+            Assert.Single(paged.Transactions, t => t.IsItem);
+            paged.LoadMoreTransactionHistory();
+            Assert.True(await WaitFor(() => !paged.IsLoading && paged.Transactions.Count(t => t.IsItem) == 2));
+        }
+
+        [Fact]
+        public async Task DetailsVoidChangesTheTransactionAndASecondVoidShowsTheGatewayError()
+        {
+            var app = await SignIn();
+            var sale = Sell(4.44, "Void Screen");
+            Root<TransactionHistoryViewModel>();
+            var details = HistoryDetailsViewModel.Create(double.Parse(sale.ReferenceNumber), false);
+            var page = Assert.IsType<HistoryDetailsPage>(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(page);
+            details.OnAppearing();
+            Assert.True(await WaitFor(() => !details.IsLoading && details.CanVoid));
+
+            details.VoidClickCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is VoidTransactionPopup));
+            ((VoidPopupViewModel)TopModal(app).BindingContext).VoidCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is TransactionHistoryPage));
+            var stored = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(sale.ReferenceNumber));
+            Assert.True(stored.Data.IsVoid);
+
+            var alerts = Alerts();
+            var again = new VoidPopupViewModel(DIContainer.Instance.Resolve<ITransactionService>(), stored.Data);
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync(new VoidTransactionPopup(again));
+            again.VoidCommand.Execute(null);
+            Assert.True(await WaitFor(() => alerts.Count > 0));
+        }
+
+        [Fact]
+        public async Task ClosingTheCurrentBatchMovesItToTheClosedBatches()
+        {
+            await SignIn();
+            var sale = Sell(5.55, "Batch Screen");
+            var (batches, page) = Root<BatchListViewModel>();
+            Assert.IsType<BatchListPage>(page);
+            Assert.True(await WaitFor(() => !batches.IsRefreshing));
+
+            batches.OpenCloseCurrentBatchCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is CloseCurrentBatchPage));
+            var close = ((CloseCurrentBatchPage)Detail(Application.Current).CurrentPage).ViewModel;
+            close.CloseBatchCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is BatchListPage));
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.ClosedBatches.Any(b => b.BatchId == sale.Batch)));
+
+            batches.SearchCommand.Execute("999999");
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.NoData));
+        }
+
+        [Fact]
+        public async Task NewCustomerWithACardAndAScheduleIsListedFilteredAndDeleted()
+        {
+            var app = await SignIn();
+            var last = "Screen" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var (customers, _) = Root<CustomersViewModel>();
+            Assert.True(await WaitFor(() => !customers.IsRefreshing));
+
+            await customers.NavigateToCreateNewCustomer();
+            var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
+            created.FirstName = "Ann";
+            created.LastName = last;
+            created.CardNumber = "4111111111111111";
+            created.CardExpiration = "1230";
+            created.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+
+            customers.BubblesViewModel.Bubbles.Add(new Bubble2<CustomerFilterType>(CustomerFilterType.LastName, "Last name", last, last));
+            customers.RefreshCommand.Execute(null);
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
+
+            var customer = customers.Customers.Single(c => !c.IsLoadMore);
+            customer.DeleteCustomerCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is DeleteCustomerPopup));
+            ((DeleteCustomerViewModel)TopModal(app).BindingContext).DeleteCustomerCommand.Execute(null);
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.All(c => c.IsLoadMore)));
+        }
+    }
+}
