@@ -1,4 +1,3 @@
-using BelviLix.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using BelviLix.Common;
