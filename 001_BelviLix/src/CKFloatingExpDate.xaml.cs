@@ -10,7 +10,7 @@ namespace BelviLix
         public event EventHandler<FocusEventArgs> OnFocus;
         public event EventHandler<FocusEventArgs> OnUnfocus;
 
-        public string ErrorText { set => errorLabel.Text = value; }
+        public string ErrorText { get => errorLabel.Text; set => errorLabel.Text = value; }
         public string Placeholder { set => placeholderLabel.Text = value; }
         public bool IsRequired { set => requiredMarker.IsVisible = value; }
         public Style InputElementStyle { set => value.ApplyToAll(datePicker, placeholderLabel); }

@@ -1,4 +1,3 @@
-using BelviLix.Resx;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
