@@ -447,8 +447,10 @@ public static class Gateway
 		var track = Regex.Match(data, @"%?B(\d{12,19})\^[^^]*\^(\d{2})(\d{2})");
 		if (!track.Success) track = Regex.Match(data, @";?(\d{12,19})[=D](\d{2})(\d{2})");
 		if (track.Success) return (track.Groups[1].Value, track.Groups[3].Value + track.Groups[2].Value);
-		var pan = Regex.Match(data, @"5A0[6-A]([0-9A-F]{12,20})");
+		var pan = Regex.Match(data, @"5A(0[6-9A])");
 		var exp = Regex.Match(data, @"5F2403(\d{2})(\d{2})\d{2}");
-		return pan.Success && exp.Success ? (pan.Groups[1].Value.TrimEnd('F'), exp.Groups[2].Value + exp.Groups[1].Value) : (null, null);
+		var length = pan.Success ? Convert.ToInt32(pan.Groups[1].Value, 16) * 2 : 0;
+		return pan.Success && exp.Success && data.Length >= pan.Index + 4 + length
+			? (data.Substring(pan.Index + 4, length).TrimEnd('F'), exp.Groups[2].Value + exp.Groups[1].Value) : (null, null);
 	}
 }
