@@ -77,7 +77,7 @@ namespace BelviLix
             shouldLoadUserSettings = true;
             IsClosedBatches = true;
             ClosedBachesDateRange = BatchesDateRangeType.LastMonth;
-            OpenBatchesDateRange = BatchesDateRangeType.CurrentMonth;
+            OpenBatchesDateRange = BatchesDateRangeType.ThisMonth;
             shouldLoadDataOnAppearing = true;
             IsOptionsPopupOpen = false;
 
@@ -355,9 +355,9 @@ namespace BelviLix
                     {
                         { BatchesDateRangeType.Today, BatchesDateRangeType.Today.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.Yesterday, BatchesDateRangeType.Yesterday.BatchDateRangeLocalization()},
-                        { BatchesDateRangeType.CurrentWeek, BatchesDateRangeType.CurrentWeek.BatchDateRangeLocalization()},
-                        { BatchesDateRangeType.LastWeek, BatchesDateRangeType.LastWeek.BatchDateRangeLocalization()},
-                        { BatchesDateRangeType.CurrentMonth, BatchesDateRangeType.CurrentMonth.BatchDateRangeLocalization()},
+                        { BatchesDateRangeType.Last7Days, BatchesDateRangeType.Last7Days.BatchDateRangeLocalization()},
+                        { BatchesDateRangeType.Last60Days, BatchesDateRangeType.Last60Days.BatchDateRangeLocalization()},
+                        { BatchesDateRangeType.ThisMonth, BatchesDateRangeType.ThisMonth.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.LastMonth, BatchesDateRangeType.LastMonth.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.Last30Days, BatchesDateRangeType.Last30Days.BatchDateRangeLocalization()},
                     };

@@ -10,7 +10,7 @@ namespace BelviLix.Domain.Models
     {
         public const string DateFomat = "MM/dd/yyyy";
 
-        public static string BatchDateRangeLocalization(BatchesDateRangeType type)
+        public static string BatchDateRangeLocalization(this BatchesDateRangeType type)
         {
             switch (type)
             {
@@ -54,7 +54,7 @@ namespace BelviLix.Domain.Models
         /// of its day. Returns false with both outputs null if anything throws, for example an
         /// unsupported range passed to ToDaysInPast.
         /// </summary>
-        public static bool ConvertDateTypeToDatesRange(BatchesDateRangeType daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate)
+        public static bool ConvertDateTypeToDatesRange(this BatchesDateRangeType daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate)
         {
             try
             {
@@ -128,7 +128,7 @@ namespace BelviLix.Domain.Models
         /// Builds open batches from card transactions. Closed batch ids, empty ids and "0" are
         /// skipped, so each remaining batch id gives one open batch with card-brand breakdowns.
         /// </summary>
-        public static async Task<IEnumerable<Batch>> CalculateBatchesFromTransaction(IEnumerable<TransactionHistory> transactions ,IEnumerable<Batch> closedBatches)
+        public static async Task<IEnumerable<Batch>> CalculateBatchesFromTransaction(this IEnumerable<TransactionHistory> transactions ,IEnumerable<Batch> closedBatches)
         {
             var batchIds = closedBatches.Select(e => e.BatchId).ToList();
             // PaymentType 0 is the only payment type kept. Grouping by Batch gives one group per
@@ -306,7 +306,7 @@ namespace BelviLix.Domain.Models
         /// Field-by-field sum of the given batches. Null gives an empty Batch. Only the four named
         /// brands are summed per brand, but their totals already include the other-card bucket.
         /// </summary>
-        public static Batch CalculateTotalBatch(List<Batch> batches)
+        public static Batch CalculateTotalBatch(this List<Batch> batches)
         {
             var retObject = new Batch();
             if(batches != null)
