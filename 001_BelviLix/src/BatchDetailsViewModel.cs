@@ -74,7 +74,7 @@ namespace BelviLix
             // Parameters are passed in this order: filter bubbles, date range, record arguments.
             this.ViewModelResolver.ResolveStartViewModel(out TransactionHistoryViewModel transactionHistoryViewModel
                                                          , selectedFilterDetailValue.ToDIParameter()
-                                                         , ((object)HistoryDate.All).ToDIParameter()
+                                                         , ((object)HistoryDate.Last90Days).ToDIParameter()
                                                          , transactionHistoryRecordsArgs.ToDIParameter());
 
             var transactionHistoryViewPage = this.PageResolver.Resolve(transactionHistoryViewModel);

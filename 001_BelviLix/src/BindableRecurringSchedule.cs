@@ -104,11 +104,11 @@ namespace BelviLix
             {
                 switch (Status)
                 {
-                    case ScheduleLastTransactionStatusType.Success:
+                    case ScheduleLastTransactionStatusType.Approved:
                         return Colors.GreenDark;
-                    case ScheduleLastTransactionStatusType.Failed:
+                    case ScheduleLastTransactionStatusType.Error:
                         return Colors.DefaultRed;
-                    case ScheduleLastTransactionStatusType.Processing:
+                    case ScheduleLastTransactionStatusType.Declined:
                         return Colors.DarkYellow;
                     default:
                         // None and any other status give a transparent badge.
@@ -123,11 +123,11 @@ namespace BelviLix
             {
                 switch (Status)
                 {
-                    case ScheduleLastTransactionStatusType.Success:
+                    case ScheduleLastTransactionStatusType.Approved:
                         return Colors.GreenLight;
-                    case ScheduleLastTransactionStatusType.Failed:
+                    case ScheduleLastTransactionStatusType.Error:
                         return Colors.DefaultRedAlpha005;
-                    case ScheduleLastTransactionStatusType.Processing:
+                    case ScheduleLastTransactionStatusType.Declined:
                         return Colors.LightYellow;
                     default:
                         return Color.Transparent;

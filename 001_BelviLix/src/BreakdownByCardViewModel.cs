@@ -198,7 +198,7 @@ namespace BelviLix
                 var mcCardsBatches = this.OriginBatches.Select(e => e.MC);
                 if (mcCardsBatches != null && mcCardsBatches.Any(e => e.GetTotal().Count > 0))
                 {
-                    CardsType.Add(BindableSummaryBreakdowItem.AsCard(CardType.MC, false));
+                    CardsType.Add(BindableSummaryBreakdowItem.AsCard(CardType.Mastercard, false));
 
                     var sale = new AmountCount();
                     sale.Amount = mcCardsBatches.Sum(e => e.Sale.Amount);

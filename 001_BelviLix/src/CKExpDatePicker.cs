@@ -56,6 +56,11 @@ namespace BelviLix
         /// </summary>
         public CKExpDatePickerMonthYearChanged DateChanged { get; set; }
 
+        /// <summary>
+        /// The platform picker's Done; the popup that hosts the picker closes on it.
+        /// </summary>
+        public Action<bool> OnOk { get; set; }
+
         public event EventHandler<DateChangedEventArgs> DateSelected;
 
         public void SelectDate(DateTime date)

@@ -25,7 +25,7 @@ namespace BelviLix
                         return ImageSource.FromFile("cc_jcb.png");
                     case CardType.Visa:
                         return ImageSource.FromFile("cc_visa.png");
-                    case CardType.MC:
+                    case CardType.Mastercard:
                         return ImageSource.FromFile("cc_mastercard.png");
                     case CardType.Discover:
                         return ImageSource.FromFile("cc_discover.png");

@@ -347,7 +347,7 @@ namespace BelviLix {
 
             if (this.customerDefaultPaymentMethod != null)
             {
-                if(this.customerDefaultPaymentMethod.TokenType == TokenType.Card)
+                if(this.customerDefaultPaymentMethod.TokenType == TokenType.CC)
                 {
                     // A card with no expiry falls through to the support alert below.
                     if(!string.IsNullOrEmpty(this.customerDefaultPaymentMethod.Exp))

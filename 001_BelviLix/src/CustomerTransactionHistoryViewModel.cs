@@ -93,7 +93,7 @@ namespace BelviLix {
             var customerId = customerDetailsViewModel.Customer.CustomerId;
             var bubble = new Bubble2<HistoryFilterType>(HistoryFilterType.Custom01, "Custom01", customerId, customerId);
             filterViewModel.Bubbles.Add(bubble);
-            ResolveViewModel(out vm, null, filterViewModel.ToDIParameter(), HistoryDate.AllTransactions.ToDIParameter());
+            ResolveViewModel(out vm, null, filterViewModel.ToDIParameter(), HistoryDate.Last90Days.ToDIParameter());
             var page = PageResolver.Resolve(vm);
             App.UseRootScreen(page, false);
         }

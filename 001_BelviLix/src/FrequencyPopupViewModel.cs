@@ -57,12 +57,12 @@ namespace BelviLix
         {
             InvariantTypes = new ObservableCollectionFast<IntervalTypeItem>();
 
-            // Null comes first so index 0 shows as the empty picker value " ".
-            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Null));
-            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Days));
-            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Weeks));
-            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Months));
-            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Years));
+            // None comes first so index 0 shows as the empty picker value " ".
+            InvariantTypes.Add(new IntervalTypeItem(IntervalType.None));
+            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Day));
+            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Week));
+            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Month));
+            InvariantTypes.Add(new IntervalTypeItem(IntervalType.Year));
         }
 
         private void InitInvariantCounts()
@@ -120,7 +120,7 @@ namespace BelviLix
                 // count set, the button is always enabled.
                 if (string.IsNullOrWhiteSpace(SelectedInvariantCount))
                 {
-                    return SelectedInvariantType?.InvariantType != IntervalType.Null;
+                    return SelectedInvariantType?.InvariantType != IntervalType.None;
                 }
 
                 return true;

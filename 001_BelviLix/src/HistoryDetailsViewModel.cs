@@ -921,21 +921,21 @@ namespace BelviLix
 
             if (domainModel.IsVoid)
             {
-                InternalBadgeType = BadgeType.Void;
+                InternalBadgeType = BadgeType.Voided;
                 return;
             }
 
             if (domainModel.IsRefund)
             {
-                InternalBadgeType = BadgeType.Refunded;
+                InternalBadgeType = BadgeType.Refund;
                 return;
             }
         }
         /// <summary>
         /// Runs only when no constructor badge is set. A refund counts as partial only when some
         /// amount is still refundable and some amount was already refunded. For example,
-        /// CanRefundAmount 5 with PreviouslyRefunded 10 gives PartialRefunded, and CanRefundAmount
-        /// 0 gives FullRefunded. An auth-only transaction with no refund is shown as FullyCaptured.
+        /// CanRefundAmount 5 with PreviouslyRefunded 10 gives PartiallyRefunded, and CanRefundAmount
+        /// 0 gives Refunded. An auth-only transaction with no refund is shown as AuthOnly.
         /// </summary>
         private void HandleBadgeExternals(TransactionHistory domain, TransactionExtended extendedMetadata)
         {
@@ -946,16 +946,16 @@ namespace BelviLix
             {
                 if (extendedMetadata.CanRefundAmount > 0.00 && extendedMetadata.PreviouslyRefundedAmount > 0)
                 {
-                    InternalBadgeType = BadgeType.PartialRefunded;
+                    InternalBadgeType = BadgeType.PartiallyRefunded;
                 }
                 else
                 {
-                    InternalBadgeType = BadgeType.FullRefunded;
+                    InternalBadgeType = BadgeType.Refunded;
                 }
             }
             else if (domain.IsAuthOnly)
             {
-                InternalBadgeType = BadgeType.FullyCaptured;
+                InternalBadgeType = BadgeType.AuthOnly;
             }
         }
 

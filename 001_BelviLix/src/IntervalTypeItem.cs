@@ -18,15 +18,15 @@ namespace BelviLix
         {
             switch (InvariantType)
             {
-                case IntervalType.Null:
+                case IntervalType.None:
                     return " ";
-                case IntervalType.Days:
+                case IntervalType.Day:
                     return "Days";
-                case IntervalType.Weeks:
+                case IntervalType.Week:
                     return "Weeks";
-                case IntervalType.Months:
+                case IntervalType.Month:
                     return "Months";
-                case IntervalType.Years:
+                case IntervalType.Year:
                     return "Years";
                 default:
                     return string.Empty;

@@ -21,7 +21,7 @@ namespace BelviLix
             DateChanged = dateChanged;
             OnOk = onOk;
 
-            this.datePicker.MinDate = MinDate;
+            this.datePicker.MinDate = MinDate ?? this.datePicker.MinDate;
             this.datePicker.PreselectDate = PreselectDate;
             // Done is routed through ClosePopupOnDone, so OnOk runs before the popup is popped.
             this.datePicker.OnOk = this.ClosePopupOnDone;

@@ -285,7 +285,7 @@ namespace BelviLix
                             string result = "Every ";
                             result += frequency.InvariantCount == null ? "" : frequency.InvariantCount.Value.ToString();
                             result += " ";
-                            if (frequency.InvarinatType != IntervalType.Invalid)
+                            if (frequency.InvarinatType != IntervalType.None)
                             {
                                 result += frequency.InvarinatType;
                                 if (frequency.InvariantCount != null && frequency.InvariantCount > 1)

@@ -87,7 +87,7 @@ namespace BelviLix
                             {
                                 // An Invalid type sends null, and a missing count leaves
                                 // IntervalCount unchanged.
-                                recurringScheduleServiceFilter.Value.IntervalType = f.InvarinatType == IntervalType.Invalid ? null : f.InvarinatType.ToString();
+                                recurringScheduleServiceFilter.Value.IntervalType = f.InvarinatType == IntervalType.None ? null : f.InvarinatType.ToString();
                                 if (f.InvariantCount != null)
                                 {
                                     recurringScheduleServiceFilter.Value.IntervalCount = f.InvariantCount.Value;
