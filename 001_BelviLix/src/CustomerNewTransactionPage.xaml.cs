@@ -1,6 +1,8 @@
 using BelviLix.Common;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace BelviLix
@@ -8,6 +10,46 @@ namespace BelviLix
     public partial class CustomerNewTransactionPage : BindableNavigablePage<CustomerNewTransactionViewModel>
     {
         FocusableTargetTypeForCustomerTransaction? currentlyFocused;
+        List<FocusQueueItemForCustomerTransaction> focusQueue;
+
+        public CustomerNewTransactionPage(CustomerNewTransactionViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+            SetSalesTaxAmountAsKeyboardInput();
+            SetChargeAmountAsKeyboardInput();
+            ConstructorQueueInit();
+        }
+
+        IEnumerable<CustomerTransactionEntry> AllControlsUnderScrollView => new[] { salesTaxAmountInput, purchaseOrderNumberInput, emailInput };
+
+        CustomerTransactionEntry GetFocusableControlForFocusableTargetType(FocusableTargetTypeForCustomerTransaction type)
+            => AllControlsUnderScrollView.First(e => e.FocusableTarget == type);
+
+        /// <summary>
+        /// Sales tax, purchase order and email, in that order; the first and the last field are
+        /// their own previous and next. Focusing a field makes it current and sets Previous/Next.
+        /// </summary>
+        void InitializeFocusQueue()
+        {
+            var order = new[] { FocusableTargetTypeForCustomerTransaction.SalesTaxAmountEntry, FocusableTargetTypeForCustomerTransaction.PurchaseOrderNumberEntry, FocusableTargetTypeForCustomerTransaction.EmailEntry };
+            focusQueue = order.Select((t, i) => new FocusQueueItemForCustomerTransaction(order[Math.Max(i - 1, 0)], t, order[Math.Min(i + 1, order.Length - 1)])).ToList();
+            foreach (var control in AllControlsUnderScrollView)
+            {
+                control.Focused += (s, e) =>
+                {
+                    var item = focusQueue.First(q => q.Current == control.FocusableTarget);
+                    CurrentlyFocused = item.Current;
+                    Previous.IsEnabled = item.Previous != item.Current;
+                    Next.IsEnabled = item.Next != item.Current;
+                };
+            }
+        }
+
+        void AdjustScrollDetailsForKeyBoardSelectedView()
+        {
+            if (currentlyFocused != null)
+                this.scrollView.AdjustScrollDetailsForSelectedEntryUsingAbsoluteValue(GetFocusableControlForFocusableTargetType(currentlyFocused.Value));
+        }
 
         void SetSalesTaxAmountAsKeyboardInput()
         {
@@ -93,8 +135,8 @@ namespace BelviLix
             // A tooltip is shown only for the max sales tax info key. Any other key does nothing.
             switch (ViewModel.SalesTaxAmount.InfoMessageKey)
             {
-                case nameof(AppResources.MaxSaleTaxAmountTooltipMessage):
-                    ShowTooltipMessageFrame(MaxSalesTaxAmountFrame, AppResources.MaxSaleTaxAmountTooltipMessage);
+                case nameof(Strings.TooltipMessage_MaxSalesTaxAmount):
+                    ShowTooltipMessageFrame(MaxSalesTaxAmountFrame, Strings.TooltipMessage_MaxSalesTaxAmount);
                     break;
 
                 default:

@@ -36,6 +36,8 @@ namespace BelviLix
         string _receiptEmailAddress;
         bool _isProcessing;
         bool _isLoading;
+        bool _isSalesTaxAmountRequired;
+        bool _isChargeAmountForVirtualTerminalRequired;
 
         public CustomerNewTransactionViewModel(IPaymentMethodService paymentMethodService, ITransactionService transactionService, IPrincipalService principalService,
             IUserService userService, ISettingService settingService, Customer customer, ISDKTransactionCallback callback = null)
@@ -67,6 +69,12 @@ namespace BelviLix
         public bool ShouldSendEmailReceipt { get => _shouldSendEmailReceipt; set => SetProperty(ref _shouldSendEmailReceipt, value); }
 
         public string ReceiptEmailAddress { get => _receiptEmailAddress; set => SetProperty(ref _receiptEmailAddress, value); }
+
+        public ChargeAmountViewModel SalesTaxAmount { get; } = new ChargeAmountViewModel { InfoMessageKey = nameof(Strings.TooltipMessage_MaxSalesTaxAmount) };
+
+        public bool IsSalesTaxAmountRequired { get => _isSalesTaxAmountRequired; set => SetProperty(ref _isSalesTaxAmountRequired, value); }
+
+        public bool IsChargeAmountForVirtualTerminalRequired { get => _isChargeAmountForVirtualTerminalRequired; set => SetProperty(ref _isChargeAmountForVirtualTerminalRequired, value); }
 
         public bool IsLoading { get => _isLoading; set => SetProperty(ref _isLoading, value); }
 
