@@ -51,6 +51,14 @@ namespace BelviLix
             set { SetValue(PreselectDateProperty, value); }
         }
 
+        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(CKExpDatePicker), Color.Default);
+
+        public Color TextColor
+        {
+            get { return (Color)GetValue(TextColorProperty); }
+            set { SetValue(TextColorProperty, value); }
+        }
+
         /// <summary>
         /// The platform picker reports each month/year the user turns to, and the date chosen.
         /// </summary>

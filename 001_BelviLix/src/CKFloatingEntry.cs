@@ -12,6 +12,8 @@ namespace BelviLix
     {
         public CKEntry InputField { get; } = new CKEntry();
 
+        public IList<Behavior> EntryBehaviors => InputField.Behaviors;
+
         public void InvokeFocus() => InputField.Focus();
 
         public event EventHandler<FocusEventArgs> OnFocus;

@@ -10,15 +10,15 @@ namespace BelviLix
     /// </summary>
     public class CKGregorianAndHebrewDatePicker : View
     {
-        private CalendarType _calendarType;
-        private DateTime _minDate;
-        private DateTime _selectedDate;
+        public static readonly BindableProperty CalendarTypeProperty = BindableProperty.Create(nameof(CalendarType), typeof(CalendarType), typeof(CKGregorianAndHebrewDatePicker));
+        public static readonly BindableProperty MinDateProperty = BindableProperty.Create(nameof(MinDate), typeof(DateTime), typeof(CKGregorianAndHebrewDatePicker), DateTime.MinValue);
+        public static readonly BindableProperty SelectedDateProperty = BindableProperty.Create(nameof(SelectedDate), typeof(DateTime), typeof(CKGregorianAndHebrewDatePicker), DateTime.Today, BindingMode.TwoWay);
 
         /// <summary>
         /// Values are only stored; MinDate is not checked against SelectedDate here.
         /// </summary>
-        public CalendarType CalendarType { set { _calendarType = value; } }
-        public DateTime MinDate { set { _minDate = value; } }
-        public DateTime SelectedDate { set { _selectedDate = value; } }
+        public CalendarType CalendarType { get => (CalendarType)GetValue(CalendarTypeProperty); set => SetValue(CalendarTypeProperty, value); }
+        public DateTime MinDate { get => (DateTime)GetValue(MinDateProperty); set => SetValue(MinDateProperty, value); }
+        public DateTime SelectedDate { get => (DateTime)GetValue(SelectedDateProperty); set => SetValue(SelectedDateProperty, value); }
     }
 }

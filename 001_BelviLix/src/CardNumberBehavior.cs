@@ -9,7 +9,9 @@ namespace BelviLix
     /// </summary>
     public class CardNumberBehavior : Behavior<CKEntry>
     {
-        public bool IsEnabled { get; set; }
+        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(CardNumberBehavior), false);
+
+        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
 
         protected override void OnAttachedTo(CKEntry bindable)
         {

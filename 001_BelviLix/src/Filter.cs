@@ -33,6 +33,9 @@ namespace BelviLix
 
         //☼ Teams
         RoleTypes,
+
+        //☼ Free text
+        Text,
     }
 
     /// <summary>

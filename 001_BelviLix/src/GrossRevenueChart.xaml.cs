@@ -12,8 +12,12 @@ namespace BelviLix
         /// Write-only; a null value becomes an empty list, so all three containers are cleared
         /// instead of throwing.
         /// </summary>
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(GrossRevenueChartItem), typeof(GrossRevenueChart),
+            propertyChanged: (bindable, oldValue, newValue) => ((GrossRevenueChart)bindable).ItemsSource = (GrossRevenueChartItem)newValue);
+
         public GrossRevenueChartItem ItemsSource
         {
+            get => (GrossRevenueChartItem)GetValue(ItemsSourceProperty);
             set
             {
                 var collection = value.ToListOrEmptyList().ToObservable();

@@ -17,6 +17,7 @@ namespace BelviLix.Domain.Models
         Last7Days,
         Last30Days,
         Last60Days,
-        Last90Days
+        Last90Days,
+        LastHour
     }
 }

@@ -8,6 +8,8 @@ namespace BelviLix.Domain.Models
         None,
         Approved,
         Declined,
-        Error
+        Error,
+        InProcess,
+        Held
     }
 }

@@ -306,6 +306,12 @@ namespace BelviLix.Domain.Services
 			{
 				DateTime beginDate;
 				DateTime endDate = DateTime.Now;
+				if (daysInPast == HistoryDate.LastHour)
+				{
+					outBeginDate = endDate.AddHours(-1);
+					outEndDate = endDate;
+					return true;
+				}
 				if (daysInPast == HistoryDate.ThisMonth)
 				{
 					beginDate = new DateTime(endDate.Year, endDate.Month, 1);
