@@ -39,7 +39,9 @@ namespace BelviLix
         {
             try
             {
-                return Task.Run(() => AuthenticationService.IsTokensValid()).Result;
+                // Resolved here: the app is built inside a container resolve, which another thread must not wait on.
+                var authenticationService = AuthenticationService;
+                return Task.Run(() => authenticationService.IsTokensValid()).Result;
             }
             catch (Exception ex)
             {

@@ -70,7 +70,7 @@ namespace BelviLix.Tests.Screens
         {
             var app = await SignIn("mfa@belvilix.test");
             Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
-            var confirm = ((ConfirmCodePage)TopModal(app)).ViewModel;
+            var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
 
             confirm.ConfirmationCode = "";
             confirm.ConfirmCodeCommand.Execute(null);
@@ -158,7 +158,7 @@ namespace BelviLix.Tests.Screens
             create.Emails = email;
             create.SaveCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is CreatedUsersPopupPage));
-            var created = ((CreatedUsersPopupPage)TopModal(app)).ViewModel;
+            var created = (CreatedUsersViewModel)TopModal(app).BindingContext;
             Assert.True(created.Users.Single().IsCreated);
             created.ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
@@ -208,7 +208,7 @@ namespace BelviLix.Tests.Screens
             Assert.True(create.SaveCommand.CanExecute(null));
             create.SaveCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is SuccessfulyCreateKeyPopupPage));
-            ((SuccessfulyCreateKeyPopupPage)TopModal(app)).ViewModel.ClosePopupCommand.Execute(null);
+            ((SuccessfulyCreateKeyViewModel)TopModal(app).BindingContext).ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is KeysSettingsPage));
             keys.OnAppearing();
             Assert.True(await WaitFor(() => !keys.Loading && keys.FilteredKeys.Any(k => k.Description == description)));

@@ -59,7 +59,7 @@ namespace BelviLix.Tests.Screens
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out T vm, parameters);
             var page = DIContainer.Instance.Resolve<IPageResolver>().Resolve(vm);
-            ((App)Application.Current).UseRootScreen(page, false);
+            ((global::BelviLix.App)Application.Current).UseRootScreen(page, false);
             vm.OnAppearing();
             return (vm, page);
         }
