@@ -44,6 +44,9 @@ namespace BelviLix.Mobile.iOS.SDK.ExternalSDK
                Forms.Init();
             }
 
+            // ApplicationSettings reads the SDK's version from the device-info provider in DependencyService.
+            DependencyService.Register<IDeviceInfoProvider, iOSAppDeviceInforProvider>();
+
             // The three factories run inside the registration callback, so each is invoked once
             // when the container is built, not when Init is called.
             DIContainerConfigurator.InitializeDependencyInjectionContainer(builder => {
