@@ -5,7 +5,7 @@ namespace BelviLix
 {
     /// <summary>
     /// A frame whose click lifecycle is driven through three handler slots set in the constructor;
-    /// the properties are write-only and only store values in fields.
+    /// the properties only store values in fields, which the iOS renderer reads.
     /// </summary>
     public partial class CKFrame : Frame
     {
@@ -36,7 +36,7 @@ namespace BelviLix
         /// <value>
         /// The shadow offset.
         /// </value>
-        public Thickness ShadowOffset { set { _shadowOffset = value; } }
+        public Thickness ShadowOffset { get => _shadowOffset; set { _shadowOffset = value; } }
 
         /// <summary>
         /// Gets or sets the shadow opacity.
@@ -44,7 +44,7 @@ namespace BelviLix
         /// <value>
         /// The shadow opacity.
         /// </value>
-        public float ShadowOpacity { set { _shadowOpacity = value; } }
+        public float ShadowOpacity { get => _shadowOpacity; set { _shadowOpacity = value; } }
 
         /// <summary>
         /// Gets or sets the color of the shadow.
@@ -52,7 +52,7 @@ namespace BelviLix
         /// <value>
         /// The color of the shadow.
         /// </value>
-        public Color ShadowColor { set { _shadowColor = value; } }
+        public Color ShadowColor { get => _shadowColor; set { _shadowColor = value; } }
 
         /// <summary>
         /// Gets or sets the shadow radius.
@@ -60,7 +60,7 @@ namespace BelviLix
         /// <value>
         /// The shadow radius.
         /// </value>
-        public float ShadowRadius { set { _shadowRadius = value; } }
+        public float ShadowRadius { get => _shadowRadius; set { _shadowRadius = value; } }
 
         /// <summary>
         /// Sets the background color shown while clicked.
@@ -69,27 +69,33 @@ namespace BelviLix
 
 
         public Command Command { get => _command; set { _command = value; } }
-        public CornerModeType CornerMode { set { _cornerMode = value; } }
+        public CornerModeType CornerMode { get => _cornerMode; set { _cornerMode = value; } }
 
         /// <summary>
         /// Occurs when [click].
         /// </summary>
-        public EventHandler OnClickBegin { set { _onClickBegin = value; } }
+        public EventHandler OnClickBegin { get => _onClickBegin; set { _onClickBegin = value; } }
 
         /// <summary>
         /// Occurs when [click].
         /// </summary>
-        public EventHandler OnClickEnd { set { _onClickEnd = value; } }
+        public EventHandler OnClickEnd { get => _onClickEnd; set { _onClickEnd = value; } }
 
         /// <summary>
         /// Occurs when [click].
         /// </summary>
-        public EventHandler OnClickCanceled { set { _onClickCanceled = value; } }
+        public EventHandler OnClickCanceled { get => _onClickCanceled; set { _onClickCanceled = value; } }
 
         /// <summary>
         /// Control isClicked
         /// </summary>
         public bool IsClicked { set { _isClicked = value; } }
+
+        /// <summary>
+        /// The platform rounds only the CornerMode corners when platform background drawing is enabled.
+        /// </summary>
+        public bool CanDrawCorners() => _enablePlatformBackgroundDrawing;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="CKFrame"/> class.
         /// </summary>

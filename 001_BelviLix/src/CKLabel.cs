@@ -3,8 +3,8 @@ using Xamarin.Forms;
 namespace BelviLix
 {
     /// <summary>
-    /// Stores the text inset and underline settings in write-only fields; nothing in this class
-    /// draws the underline or uses the inset.
+    /// Stores the text inset and underline settings in fields; nothing in this class draws the
+    /// underline or uses the inset (the iOS renderer does).
     /// </summary>
     public class CKLabel : Label
     {
@@ -24,7 +24,7 @@ namespace BelviLix
         /// <value>
         /// The right padding of text.
         /// </value>
-        public double TextRightInset { set { _textRightInset = value; } }
+        public double TextRightInset { get => _textRightInset; set { _textRightInset = value; } }
 
         /// <summary>
         /// Gets or sets the width of the underline.
@@ -32,7 +32,7 @@ namespace BelviLix
         /// <value>
         /// The width of the underline.
         /// </value>
-        public double UnderlineWidth { set { _underlineWidth = value; } }
+        public double UnderlineWidth { get => _underlineWidth; set { _underlineWidth = value; } }
 
         /// <summary>
         /// Gets or sets a value indicating whether [draw underline].
@@ -40,7 +40,7 @@ namespace BelviLix
         /// <value>
         ///   <c>true</c> if [draw underline]; otherwise, <c>false</c>.
         /// </value>
-        public bool DrawUnderline { set { _drawUnderline = value; } }
+        public bool DrawUnderline { get => _drawUnderline; set { _drawUnderline = value; } }
 
         /// <summary>
         /// Gets or sets the color of the underline.
@@ -48,7 +48,7 @@ namespace BelviLix
         /// <value>
         /// The color of the underline.
         /// </value>
-        public Color UnderlineColor { set { _underlineColor = value; } }
+        public Color UnderlineColor { get => _underlineColor; set { _underlineColor = value; } }
 
         /// <summary>
         /// Gets or sets the underline spacing.
@@ -56,7 +56,7 @@ namespace BelviLix
         /// <value>
         /// The underline spacing.
         /// </value>
-        public double UnderlineSpacing { set { _underlineSpacing = value; } }
+        public double UnderlineSpacing { get => _underlineSpacing; set { _underlineSpacing = value; } }
 
         public CKLabel() : base()
         {

@@ -148,6 +148,7 @@ namespace BelviLix
         public Color NavigationBarSeparatorColor { get; private set; }
 
         public string NavBrandIcon {
+            get => BrandIconFileName;
             set => Device.BeginInvokeOnMainThread(() => BrandIconFileName = value);
         }
 

@@ -93,7 +93,26 @@ namespace BelviLix
         /// Not a bit combination; 99 sets bits 1, 2 and 32 (LeftImage, LeftText and
         /// RightImageLeftText), so test for it by equality and not with HasFlag.
         /// </summary>
-        Clear = 99
+        Clear = 99,
+
+        /// <summary>
+        /// The names the iOS navigation renderer switches on, for the same styles.
+        /// </summary>
+        None_ClearNavBar = Clear,
+        LeftImageLeftText = LeftImage_LeftText,
+        LeftImageLeftText_RightText = LeftImage_LeftText_RightText,
+        LeftImageLeftText_RightImage = LeftImage_LeftText_RightImage,
+        LeftImage_RightImageRightText = LeftImage_RightImage_RightText,
+        RightImageRightText = RightImage_RightText,
+        RightImage_RightIconLeftText = RightImage_WithLeftText,
+        RightImage_RightImage2 = RightImage_RightImage_2,
+        LeftImageLeftText_LeftText = LeftImage_LeftText_RightImageWithLeftText,
+        LeftText_LeftText = LeftText_RightImageWithLeftText,
+        LeftImage_RightImageRightImage2 = LeftImage_RightImage_RightImage_2,
+        LeftImageLeftText_RightImageRightText = LeftImage_LeftText_RightImage_RightText,
+        LeftImageLeftText_RightImageRightImage2 = LeftImage_LeftText_RightImage_RightImage2,
+        LeftImageLeftText_RightImageRightImageRightImage3 = LeftImage_LeftText_RightImage_RightImage2_RightImage3,
+        RightImage_RightImage2_RightImage3 = RightImage_RightImage_2_RightImage3
     }
 
 
@@ -140,7 +159,14 @@ namespace BelviLix
         TopRightBottomRight = 9,
         BottomLeft = 10,
         BottomLeftBottomRight = 11,
-        BottomRight = 12
+        BottomRight = 12,
+        /// <summary>
+        /// The names the iOS frame renderer switches on, for the same corners.
+        /// </summary>
+        Top = TopLeftTopRight,
+        Left = TopLeftBottomLeft,
+        Right = TopRightBottomRight,
+        Bottom = BottomLeftBottomRight
     }
 
 	public enum CustomerDetailsSections

@@ -12,6 +12,7 @@ namespace BelviLix
         int BrandIconWidth { get; }
         int BrandIconHeight { get; }
         EventHandler BrandIconClick { get; }
+        string BrandIconFileName { get; }
 
         string LeftIcon { get; }
         Color LeftIconColor { get; }
