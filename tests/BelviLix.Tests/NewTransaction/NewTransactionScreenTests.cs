@@ -148,6 +148,59 @@ namespace BelviLix.Tests.NewTransaction
         }
 
         [Fact]
+        public async Task AnAuthOnlyFromTheFormIsCapturedFromItsDetails()
+        {
+            var app = await SignIn();
+            var auth = await OpenForm(app, TransactionProcessType.AuthOnly, 25);
+            Card(auth, "4111 1111 1111 1111");
+            var processed = await Processed(app, auth);
+            Assert.Equal("Authorization Processed", processed.ProcessResultMessage);
+
+            var details = HistoryDetailsViewModel.Create(double.Parse(processed.ReferenceNumber), false);
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
+            details.OnAppearing();
+            Assert.True(await WaitFor(() => !details.IsLoading && details.CanCapture));
+            details.CaptureCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CapturePage));
+            ((CaptureViewModel)Detail(app).CurrentPage.BindingContext).CaptureCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is ResultPopupPage));
+            var result = (ResultPopupViewModel)TopModal(app).BindingContext;
+            Assert.Equal("Transaction Captured", result.Message);
+            var captured = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(result.ReferenceNumber));
+            Assert.Equal(25, captured.Data.Amount, 2);
+        }
+
+        [Fact]
+        public async Task ASaleWithADescriptionIsSignedAndBothReachTheGateway()
+        {
+            var app = await SignIn();
+            var sale = await OpenForm(app, TransactionProcessType.Charge, 7.5);
+            Card(sale, "4111 1111 1111 1111");
+            sale.OpenAdvancedOptionsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is AdvancedOptionsPage));
+            sale.AdvancedOptionsViewModel.TransactionDetails.Description = "Table 4";
+            sale.AdvancedOptionsViewModel.DoneCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
+
+            sale.ProcessTransactionCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is TransactionProcessedPopup));
+            var processed = (TransactionProcessedViewModel)TopModal(app).BindingContext;
+            Assert.True(processed.IsSignatureVisible);
+            processed.OpenSignaturePageCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is SignaturePage));
+            var signature = (SignatureViewModel)TopModal(app).BindingContext;
+            Assert.False(signature.SaveSignatureCommand.CanExecute(null));
+            TopModal(app).FindByName<CKSignaturePad>("signaturePad").RendererHook(new byte[] { 1, 2, 3 });
+            signature.SaveSignatureCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) == null && Detail(app).CurrentPage is HomePage));
+
+            using var client = new System.Net.Http.HttpClient();
+            var report = await client.GetStringAsync(ServerStandIn.Url + "x1.payments.example/gateway?xCommand=report:transaction&xKey=seedkey_1&xRefNum=" + processed.ReferenceNumber);
+            Assert.Contains("AQID", report);
+            Assert.Contains("Table", report);
+        }
+
+        [Fact]
         public async Task PaymentLinkIsCopiedAndEmailed()
         {
             var app = await SignIn();
