@@ -28,15 +28,15 @@ namespace BelviLix
         /// <param name="cmnd">Cmnd.</param>
         public static TransactionProcessType ConvertToTransactionProcessType(this CommandType cmnd)
         {
-            // Refund maps to Credit, not to TransactionProcessType.Refund, which is kept for
-            // reference-number operations.
+            // The keyed refund (cc:credit) maps to Credit, not to TransactionProcessType.Refund,
+            // which is kept for reference-number operations.
             switch (cmnd)
             {
             case CommandType.None:
                 return TransactionProcessType.None;
             case CommandType.Sale: 
                 return TransactionProcessType.Charge;
-            case CommandType.Refund: 
+            case CommandType.Credit: 
                 return TransactionProcessType.Credit;
             case CommandType.AuthOnly: 
                 return TransactionProcessType.AuthOnly;
