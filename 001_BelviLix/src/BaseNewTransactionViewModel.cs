@@ -797,8 +797,8 @@ namespace BelviLix
         {
             ChargeAmountModel.CleanForm();
             AdvancedOptionsViewModel?.CleanForm();
-            CardNumber = CVV = CardHolderName = Address = ZipCode = ReferenceNumber = ReceiptEmailAddress = null;
-            AccountName = RoutingNumber = AccountNumber = null;
+            CardNumber = CVV = CardHolderName = Address = ZipCode = ReferenceNumber = ReceiptEmailAddress = "";
+            AccountName = RoutingNumber = AccountNumber = "";
             ExpirationDate = null;
             ShouldSendEmailReceipt = ShouldAllowDuplicate = false;
             CardNumberError = ExpDateError = null;
