@@ -51,12 +51,13 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// Drops the current view model scope and shows the log-in screen in a navigation page of
-        /// its own, so the account screens can be pushed over it.
+        /// Drops the current view model scope and the card reader's connection, and shows the log-in
+        /// screen in a navigation page of its own, so the account screens can be pushed over it.
         /// </summary>
         public void UseLoginScreen()
         {
             DIContainer.Instance.Resolve<ViewModelResolver>().ResetScope();
+            cardReaderManager.TearDown();
             MainPage = CKNavigationPage.Create(entryScreenResolver.Value.ResolveLoginScreen());
         }
 

@@ -2,8 +2,9 @@
 // ICardReaderService). It holds one reader by name: a search finds and connects it when it is
 // "switched on"; a started transaction waits for the card data a test hands in (Swipe or Insert)
 // and answers through the same callbacks the platform service fires.
+extern alias core;
 using System;
-using BelviLix;
+using core::BelviLix;
 
 namespace BelviLix.CardReaderStandIn
 {
