@@ -355,8 +355,8 @@ namespace BelviLix
                     {
                         { BatchesDateRangeType.Today, BatchesDateRangeType.Today.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.Yesterday, BatchesDateRangeType.Yesterday.BatchDateRangeLocalization()},
-                        { BatchesDateRangeType.Last7Days, BatchesDateRangeType.Last7Days.BatchDateRangeLocalization()},
-                        { BatchesDateRangeType.Last60Days, BatchesDateRangeType.Last60Days.BatchDateRangeLocalization()},
+                        { BatchesDateRangeType.CurrentWeek, BatchesDateRangeType.CurrentWeek.BatchDateRangeLocalization()},
+                        { BatchesDateRangeType.LastWeek, BatchesDateRangeType.LastWeek.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.ThisMonth, BatchesDateRangeType.ThisMonth.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.LastMonth, BatchesDateRangeType.LastMonth.BatchDateRangeLocalization()},
                         { BatchesDateRangeType.Last30Days, BatchesDateRangeType.Last30Days.BatchDateRangeLocalization()},

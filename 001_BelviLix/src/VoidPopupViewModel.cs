@@ -55,7 +55,7 @@ namespace BelviLix
                 if (result.IsSuccess)
                     await NavPage.PopProviderAsync(new ExitState { RefreshData = true });
                 else
-                    await DisplayAlert("Void transaction", result.ErrorMessage.Message, "Ok");
+                    await DisplayError(result.ErrorMessage.Message, "Ok");
             }
             catch (Exception e)
             {

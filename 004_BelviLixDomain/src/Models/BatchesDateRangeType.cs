@@ -11,6 +11,8 @@ namespace BelviLix.Domain.Models
         LastMonth,
         Last7Days,
         Last30Days,
-        Last60Days
+        Last60Days,
+        CurrentWeek,
+        LastWeek
     }
 }

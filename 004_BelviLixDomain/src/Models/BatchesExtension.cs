@@ -42,6 +42,14 @@ namespace BelviLix.Domain.Models
                     {
                         return "Last 60 Days";
                     }
+                case BatchesDateRangeType.CurrentWeek:
+                    {
+                        return "This Week";
+                    }
+                case BatchesDateRangeType.LastWeek:
+                    {
+                        return "Last Week";
+                    }
                 default:
                     {
                         return "Unknown";
@@ -74,6 +82,16 @@ namespace BelviLix.Domain.Models
                     // The day before the first of this month is the last day of last month,
                     // whatever its length (28 to 31 days).
                     endDate = today.AddDays(-1); //05/31/2019 00:00:00
+                }
+                else if (daysInPast.Equals(BatchesDateRangeType.CurrentWeek))
+                {
+                    // The week starts on Sunday.
+                    beginDate = endDate.AddDays(-(int)endDate.DayOfWeek);
+                }
+                else if (daysInPast.Equals(BatchesDateRangeType.LastWeek))
+                {
+                    beginDate = endDate.AddDays(-(int)endDate.DayOfWeek - 7);
+                    endDate = beginDate.AddDays(6);
                 }
                 else
                 {

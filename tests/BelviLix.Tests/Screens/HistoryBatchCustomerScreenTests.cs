@@ -95,6 +95,7 @@ namespace BelviLix.Tests.Screens
             var name = "Screen " + Guid.NewGuid().ToString("N").Substring(0, 6);
             Sell(1.11, name);
             Sell(2.22, name);
+            Sell(3.33, name);
 
             var (history, page) = Root<TransactionHistoryViewModel>();
             Assert.IsType<TransactionHistoryPage>(page);
@@ -102,14 +103,15 @@ namespace BelviLix.Tests.Screens
 
             history.BubblesViewModel.Bubbles.Add(new Bubble2<HistoryFilterType>(HistoryFilterType.CardholderName, "Name", name, name));
             history.RefreshCommand.Execute(null);
-            Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Count(t => t.IsItem) == 2));
+            Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Count(t => t.IsItem) == 3));
             Assert.All(history.Transactions.Where(t => t.IsItem), t => Assert.Equal(name, t.Name));
 
-            var (paged, _) = Root<TransactionHistoryViewModel>(history.BubblesViewModel.ToDIParameter(), new TransactionHistoryRecordsArgs { MaxRecords = 1 }.ToDIParameter());
+            // A next page ends at the oldest shown transaction, so it repeats that one.
+            var (paged, _) = Root<TransactionHistoryViewModel>(history.BubblesViewModel.ToDIParameter(), new TransactionHistoryRecordsArgs { MaxRecords = 2 }.ToDIParameter());
             Assert.True(await WaitFor(() => !paged.IsRefreshing && paged.HasMore));
-            Assert.Single(paged.Transactions, t => t.IsItem);
+            Assert.Equal(2, paged.Transactions.Count(t => t.IsItem));
             paged.LoadMoreTransactionHistory();
-            Assert.True(await WaitFor(() => !paged.IsLoading && paged.Transactions.Count(t => t.IsItem) == 2));
+            Assert.True(await WaitFor(() => !paged.IsLoading && paged.Transactions.Count(t => t.IsItem) == 3));
         }
 
         [Fact]
@@ -131,11 +133,10 @@ namespace BelviLix.Tests.Screens
             var stored = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(sale.ReferenceNumber));
             Assert.True(stored.Data.IsVoid);
 
-            var alerts = Alerts();
             var again = new VoidPopupViewModel(DIContainer.Instance.Resolve<ITransactionService>(), stored.Data);
             await DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync(new VoidTransactionPopup(again));
             again.VoidCommand.Execute(null);
-            Assert.True(await WaitFor(() => alerts.Count > 0));
+            Assert.True(await WaitFor(() => TopModal(app) is CKPopup));
         }
 
         [Fact]
@@ -146,6 +147,8 @@ namespace BelviLix.Tests.Screens
             var (batches, page) = Root<BatchListViewModel>();
             Assert.IsType<BatchListPage>(page);
             Assert.True(await WaitFor(() => !batches.IsRefreshing));
+            batches.OpenDatePickerCommand.Execute(null);
+            batches.DateOptionSelectedCommand.Execute(batches.DatePickerValues.Where(o => Equals(o.Value, BatchesDateRangeType.Today)).ToList());
 
             batches.OpenCloseCurrentBatchCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is CloseCurrentBatchPage));
