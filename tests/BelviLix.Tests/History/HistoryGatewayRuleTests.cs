@@ -159,5 +159,14 @@ namespace BelviLix.Tests.History
             Assert.Empty(none.Data.Batches);
             Assert.NotEqual(sale.Batch, next.Batch);
         }
+
+        [Fact]
+        public void WeekRangesRunFromSundayToSaturday()
+        {
+            Assert.True(BatchesDateRangeType.CurrentWeek.ConvertDateTypeToDatesRange(out var begin, out var end));
+            Assert.True(BatchesDateRangeType.LastWeek.ConvertDateTypeToDatesRange(out var lastBegin, out var lastEnd));
+            Assert.Equal((DayOfWeek.Sunday, DateTime.Today.AddDays(1).AddSeconds(-1)), (begin.Value.DayOfWeek, end.Value));
+            Assert.Equal((begin.Value.AddDays(-7), begin.Value.AddSeconds(-1)), (lastBegin.Value, lastEnd.Value));
+        }
     }
 }

@@ -77,17 +77,6 @@ namespace BelviLix.Tests.Screens
             return sale.Data;
         }
 
-        private static List<string> Alerts()
-        {
-            var shown = new List<string>();
-            MessagingCenter.Subscribe<Page, AlertArguments>(shown, "Xamarin.SendAlert", (page, alert) =>
-            {
-                shown.Add(alert.Message);
-                alert.SetResult(true);
-            });
-            return shown;
-        }
-
         [Fact]
         public async Task HistoryShowsTheRangeNarrowsByAFilterAndLoadsMore()
         {
@@ -162,7 +151,7 @@ namespace BelviLix.Tests.Screens
         }
 
         [Fact]
-        public async Task NewCustomerWithACardAndAScheduleIsListedFilteredAndDeleted()
+        public async Task NewCustomerWithACardIsListedFilteredChargedWithTheStoredCardAndDeleted()
         {
             var app = await SignIn();
             var last = "Screen" + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -183,10 +172,59 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
 
             var customer = customers.Customers.Single(c => !c.IsLoadMore);
+            customer.NewTransactionCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerNewTransactionPage));
+            var charge = Assert.IsType<CustomerNewTransactionPage>(Detail(app).CurrentPage).ViewModel;
+            charge.OnAppearing();
+            Assert.True(await WaitFor(() => !charge.IsLoading && charge.SelectedPaymentMethod != null));
+            charge.Amount = "7.77";
+            charge.ProcessCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app)?.BindingContext is ResultPopupViewModel result && result.HasReferenceNumber));
+            var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(((ResultPopupViewModel)TopModal(app).BindingContext).ReferenceNumber));
+            Assert.Equal((7.77, "1111"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4)));
+
             customer.DeleteCustomerCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is DeleteCustomerPopup));
             ((DeleteCustomerViewModel)TopModal(app).BindingContext).DeleteCustomerCommand.Execute(null);
             Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.All(c => c.IsLoadMore)));
+        }
+
+        [Fact]
+        public async Task NewScheduleIsListedPreviewedAndDeleted()
+        {
+            var app = await SignIn();
+            var name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var (schedules, _) = Root<RecurringSchedulesViewModel>();
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing));
+
+            await schedules.NavigateToCreateNewRecurring();
+            var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
+            created.FirstName = "Rae";
+            created.LastName = name;
+            created.CardNumber = "4111111111111111";
+            created.CardExpiration = "1230";
+            created.ScheduleName = name;
+            created.ScheduleAmount = "9.99";
+            created.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is RecurringSchedulesPage));
+            schedules.RefreshCommand.Execute(null);
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Any(s => s.ScheduleName == name)));
+
+            var listed = schedules.Schedules.First(s => s.ScheduleName == name);
+            listed.OpenScheduleDetails.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage.BindingContext is RecurringScheduleCustomerDetailsViewModel));
+            var tab = ((CustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext).CustomerRecurringScheduleViewModel;
+            tab.OnAppearing();
+            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules?.Any() == true));
+            tab.Schedules.First().EllipsesIconCommand.Execute(null);
+            tab.PreviewScheduleCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is PreviewSchedulePopup));
+            Assert.NotEmpty(((PreviewScheduleViewModel)TopModal(app).BindingContext).UpcomingPaymentDates);
+
+            listed.DeleteScheduleCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is RecurringScheduleDeletePopup));
+            ((RecurringScheduleDeleteViewModel)TopModal(app).BindingContext).DeleteRecurringScheduleCommand.Execute(null);
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && !schedules.Schedules.Any(s => s.ScheduleName == name)));
         }
     }
 }
