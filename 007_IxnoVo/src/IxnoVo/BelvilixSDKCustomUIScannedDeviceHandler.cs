@@ -13,14 +13,12 @@ namespace IxnoVo
         /// <summary>
         /// Observers must listen for this exact name.
         /// </summary>
-        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScannedDeviceHandler_Payload";
+        const string NSNotificationPayloadTag = "customUI_scannedDevice_Subscription_NSNotificationCenterName";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SendNotification(BelvilixSDKCustomUIScannedDevice response)
         {
-            var eventArgs = new NotificationEventArgs();
-            eventArgs.UserInfo = new ProcessedNotificationEventArgs(response);
-            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), eventArgs);
+            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), response);
             NSNotificationCenter.DefaultCenter.PostNotification(notif);
         }
     }

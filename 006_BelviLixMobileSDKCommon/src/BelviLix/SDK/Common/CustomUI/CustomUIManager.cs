@@ -1,6 +1,8 @@
 using BelviLix.Common;
-using BelviLix.Common.CustomUI;
 using BelviLix.Domain;
+using BelviLix.Domain.Args;
+using BelviLix.Domain.Models;
+using BelviLix.Mobile.SDK.Common;
 using BelviLix.Domain.Services;
 using System;
 using System.Collections.Generic;
@@ -8,9 +10,6 @@ using System.Runtime.CompilerServices;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using BelviLix.Common.Platform;
-using BelviLix.Common.CommandGenerator;
-using BelviLix.Common.ResponseParser;
 
 namespace BelviLix.SDK.Common.CustomUI
 {
@@ -28,7 +27,6 @@ namespace BelviLix.SDK.Common.CustomUI
         readonly ISDKBluetoothScanCallback callback;
         readonly ISDKTransactionCallback sdkTransactionCallback;
         readonly ITransactionService transactionService;
-        readonly IVP3300LibTypeProvider vp3300LibTypeProvider;
         readonly ISDKCardReaderCallback sdkCardReaderCallback;
         #endregion
 
@@ -105,12 +103,6 @@ namespace BelviLix.SDK.Common.CustomUI
             get => transactionService; // DON'T COMBINE THIS WITH THE LAMBDAS BELOW. STOP TRYING!!
         }
 
-        private IVP3300LibTypeProvider VP3300LibTypeProvider
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get => vp3300LibTypeProvider; // DON'T COMBINE THIS WITH THE LAMBDAS BELOW. STOP TRYING!!
-        }
-
         private ISDKCardReaderCallback SdkCardReaderCallback
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,12 +118,12 @@ namespace BelviLix.SDK.Common.CustomUI
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // Two devices count as the same reader when their Address or their UUID matches.
+                // Two devices count as the same reader when their name or their identifier matches.
                 return new HashSet<IBluetoothScannedDevice>(new LambdaEqualityComparer<IBluetoothScannedDevice>((d1, d2) =>
                 {
-                    return d1.Address == d2.Address || d1.UUID == d2.UUID;
+                    return d1.Name == d2.Name || d1.Identifier == d2.Identifier;
                 },
-                d => d.Address.GetHashCode() ^ d.UUID.GetHashCode()));
+                d => d.Name.GetHashCode() ^ d.Identifier.GetHashCode()));
             }
         }
         #endregion
@@ -148,7 +140,6 @@ namespace BelviLix.SDK.Common.CustomUI
             ITransactionService transactionService,
             ISDKTransactionCallback sdkTransactionCallback,
             ISDKBluetoothScanCallback callback,
-            IVP3300LibTypeProvider vp3300LibTypeProvider,
             ISDKCardReaderCallback sdkCardReaderCallback
             )
         {
@@ -159,7 +150,6 @@ namespace BelviLix.SDK.Common.CustomUI
             this.transactionService = transactionService;
             this.sdkTransactionCallback = sdkTransactionCallback;
             this.callback = callback;            
-            this.vp3300LibTypeProvider = vp3300LibTypeProvider;
             this.sdkCardReaderCallback = sdkCardReaderCallback;
             // Must run before SubscribeVP3300Manager, because OnScannedDevice uses the set as soon
             // as the handlers are attached.
@@ -184,21 +174,15 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SubscribeVP3300Manager()
         {
-            CardReaderManager.OnMessage += CardReaderManager_OnMessage;
-            CardReaderManager.BluetoothScanner().OnBluetoothDisabled += OnBluetoothDisabled;
-            CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted += BluetoothScanner_OnBluetoothPermissionsNotGranted;
-            CardReaderManager.BluetoothScanner().OnDevice += OnScannedDevice;
-            CardReaderManager.BluetoothScanner().OnScanStarted += OnBluetoothScanStarted;
+            bluetoothScanner.OnDevicesScanned += OnScannedDevice;
             CardReaderManager.OnConnected += CardReaderManager_OnConnected;
             CardReaderManager.OnConnecting += CardReaderManager_OnConnecting;
             CardReaderManager.OnDisconnected += CardReaderManager_OnDisconnected;
             CardReaderManager.OnTransactionCancelled += CardReaderManager_OnTransactionCancelled;
             CardReaderManager.OnTransactionStart += CardReaderManager_OnTransactionStart;
-            CardReaderManager.OnTransactionStarting += CardReaderManager_OnTransactionStarting;
-            CardReaderManager.OnBluetoothOnAndReady += CardReaderManager_OnBluetoothOnAndReady;
 
-            CardReaderManager.CardReaderService().OnEmvData += OnEmvData;
-            CardReaderManager.CardReaderService().OnMsrData += OnMsrData;
+            CardReaderManager.OnEmvData += OnEmvData;
+            CardReaderManager.OnMsrData += OnMsrData;
 
             // Lets StartScanning skip its own subscription while these handlers are already
             // attached.
@@ -209,20 +193,14 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnsubscribeVP3300Manager()
         {
-            CardReaderManager.OnMessage -= CardReaderManager_OnMessage;
-            CardReaderManager.BluetoothScanner().OnBluetoothDisabled -= OnBluetoothDisabled;
-            CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted -= BluetoothScanner_OnBluetoothPermissionsNotGranted;
-            CardReaderManager.BluetoothScanner().OnDevice -= OnScannedDevice;
-            CardReaderManager.BluetoothScanner().OnScanStarted -= OnBluetoothScanStarted;
+            bluetoothScanner.OnDevicesScanned -= OnScannedDevice;
             CardReaderManager.OnConnected -= CardReaderManager_OnConnected;
             CardReaderManager.OnConnecting -= CardReaderManager_OnConnecting;
             CardReaderManager.OnDisconnected -= CardReaderManager_OnDisconnected;
             CardReaderManager.OnTransactionCancelled -= CardReaderManager_OnTransactionCancelled;
             CardReaderManager.OnTransactionStart -= CardReaderManager_OnTransactionStart;
-            CardReaderManager.OnTransactionStarting -= CardReaderManager_OnTransactionStarting;
-            CardReaderManager.OnBluetoothOnAndReady -= CardReaderManager_OnBluetoothOnAndReady;
-            CardReaderManager.CardReaderService().OnEmvData -= OnEmvData;
-            CardReaderManager.CardReaderService().OnMsrData -= OnMsrData;
+            CardReaderManager.OnEmvData -= OnEmvData;
+            CardReaderManager.OnMsrData -= OnMsrData;
             // Clearing the flag lets a later StartScanning attach the scan handlers again.
             this.scanSubscribed = false;
             this.startTransactionSubscribed = false;
@@ -231,55 +209,37 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnDisconnected()
         {
-            SdkCardReaderCallback.OnDisconnected();
+            SdkCardReaderCallback.OnCardReaderDisconnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnected()
         {
-            SdkCardReaderCallback.OnConnected();
+            SdkCardReaderCallback.OnCardReaderConnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnecting()
         {
-            SdkCardReaderCallback.OnConnecting();
+            SdkCardReaderCallback.OnCardReaderConnecting();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionCancelled()
         {
-            this.SdkTransactionCallback.OnTransactionCancelled();
+            this.SdkCardReaderCallback.OnCardReaderTransactionCancelled();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionStart()
         {
-            this.SdkTransactionCallback.OnTransactionStarted();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CardReaderManager_OnTransactionStarting()
-        {
-            this.SdkTransactionCallback.OnTransactionStarting();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CardReaderManager_OnBluetoothOnAndReady()
-        {
-            this.SdkCardReaderCallback.OnBluetoothOnAndReady();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CardReaderManager_OnMessage(VP3300ManagerMessage msg)
-        {
-            SdkCardReaderCallback.OnMessage(msg);
+            this.SdkCardReaderCallback.OnCardReaderTransactionStarted();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopScanning()
         {
-            this.bluetoothScanner.Stop();
+            this.bluetoothScanner.StopScanning();
 
             // Only a timed scan creates the token source, so it is null when no timed scan has
             // run.
@@ -291,23 +251,13 @@ namespace BelviLix.SDK.Common.CustomUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnBluetoothScanStarted()
-        {
-            this.BluetoothScanCallback.OnScanStarted();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public async void StartScanning(int timeout)
         {
             // Attaches only the scan handlers again after an unsubscribe. Connection and
             // transaction handlers stay detached until SubscribeVP3300Manager runs.
             if (this.scanSubscribed == false)
             {
-                CardReaderManager.OnMessage += CardReaderManager_OnMessage;
-                CardReaderManager.BluetoothScanner().OnBluetoothDisabled += OnBluetoothDisabled;
-                CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted += BluetoothScanner_OnBluetoothPermissionsNotGranted;
-                CardReaderManager.BluetoothScanner().OnDevice += OnScannedDevice;
-                CardReaderManager.BluetoothScanner().OnScanStarted += OnBluetoothScanStarted;
+                bluetoothScanner.OnDevicesScanned += OnScannedDevice;
                 this.scanSubscribed = true;
             }
 
@@ -332,7 +282,7 @@ namespace BelviLix.SDK.Common.CustomUI
                             throw new Exception(errorFoundEarlyOut);
                         }
 
-                        CardReaderManager.BluetoothScanner().Start();
+                        bluetoothScanner.StartScanning(startScanTCS.Token);
 
                         // The scanner keeps running while this loop spins. The loop ends only when
                         // the timeout expires or StopScanning cancels the token.
@@ -348,14 +298,14 @@ namespace BelviLix.SDK.Common.CustomUI
                         }
 
                         // Stops the scanner that was started above once the wait ends.
-                        CardReaderManager.BluetoothScanner().Stop();
+                        bluetoothScanner.StopScanning();
 
                     }, startScanTCS.Token);
                 }
                 catch (OperationCanceledException exception)
                 {
                     // stop detecting
-                    BluetoothScanCallback.OnTimeout();
+                    BluetoothScanCallback.OnScanCompleted(scannedDevices);
                     // Reached only when the await throws OperationCanceledException. A normal end
                     // of the timed scan leaves the loop without reaching this.
                     Logger.LogError(exception);
@@ -365,6 +315,8 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     //dispose
                     startScanTCS?.Dispose();
+                    // A later StopScanning must not cancel the disposed source.
+                    startScanTCS = null;
                 }
             }
             else
@@ -377,21 +329,9 @@ namespace BelviLix.SDK.Common.CustomUI
                     throw new Exception(errorFoundEarlyOut);
                 }
 
-                CardReaderManager.BluetoothScanner().Start();
+                bluetoothScanner.StartScanning(CancellationToken.None);
             }
 
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnBluetoothDisabled()
-        {
-            this.BluetoothScanCallback.OnBluetoothDisabled();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void BluetoothScanner_OnBluetoothPermissionsNotGranted()
-        {
-            this.BluetoothScanCallback.OnBluetoothPermissionsNotGranted();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -402,7 +342,7 @@ namespace BelviLix.SDK.Common.CustomUI
             if (isDuplicated == false)
             {
                 this.scannedDevices.Add(incomingDevice);
-                this.BluetoothScanCallback.OnScannedDevice(incomingDevice.Name, incomingDevice.Address, incomingDevice.UUID);
+                this.BluetoothScanCallback.OnNewDevice(incomingDevice);
             }
         }
 
@@ -432,10 +372,10 @@ namespace BelviLix.SDK.Common.CustomUI
         {
             foreach (var scannedDevice in scannedDevices)
             {
-                if (string.Equals(scannedDevice.Address, address, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(scannedDevice.Name, address, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Connects by the stored UUID, so that UUID must be a parseable GUID.
-                    this.CardReaderManager.Connect(Guid.Parse(scannedDevice.UUID));
+                    // Connects by the stored identifier, so that identifier must be a parseable GUID.
+                    this.CardReaderManager.Connect(Guid.Parse(scannedDevice.Identifier));
                     break;
                 }
             }
@@ -446,7 +386,7 @@ namespace BelviLix.SDK.Common.CustomUI
         {
             this.currentConnectToDeviceName = name;
             StopScanning();
-            OnBluetoothScanStarted();
+            this.CardReaderManager.Connect(name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -458,7 +398,8 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     if (CardReaderService != null)
                     {
-                        CardReaderService.DisconnectFromDevice();
+                        // The manager's own disconnect, so it does not connect the reader again.
+                        CardReaderManager.DisconnectNow().Wait();
                     }
                     else
                     {
@@ -479,7 +420,8 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartTransaction(ISDKTransactionArgs args)
         {
-            this.currentTransactionArgs = args;
+            // The vendor's arguments copied onto the service's own, as an SDK request does.
+            this.currentTransactionArgs = new SDKBaseRequest("cc:sale", args).ProvideInitialValues(this.TransactionService);
 
             // auto-scan won't try to connect to device until the user clicks start transaction!
             if (CardReaderManager.IsConnected == false)
@@ -488,55 +430,19 @@ namespace BelviLix.SDK.Common.CustomUI
             }
             else
             {
-                // Scanning is stopped before a command is sent to the connected reader.
-                CardReaderManager.BluetoothScanner().Stop();
+                // Scanning is stopped before the connected reader starts reading.
+                this.bluetoothScanner.StopScanning();
 
-                // Card-number transactions are sent as a direct request whatever the device type.
-                var cardNumberArgs = args as ICardNumberTransactionArgs;
-
-                if (cardNumberArgs != null)
-                {
-                    SDKDirectRequest sdkDirectRequest = new SDKDirectRequest(this.TransactionService, cardNumberArgs);
-                    var directHandler = sdkDirectRequest.DirectRequestHandler;
-
-                    this.CardReaderManager.SendCommand(directHandler.PayloadAction);
-
-                    return;
-                }
-                else
-                {
-                    // Device types not listed here send nothing. For KDynamo, the args must
-                    // implement ITokenTransactionArgs, or the cast throws InvalidCastException.
-                    switch (CardReaderManager.DeviceType)
-                    {
-                        case DomainEnums.DeviceType.VP3300:
-                            this.CardReaderManager.SendCommand(this.VP3300LibTypeProvider.CreateCommandGenerator(args).GenerateVP3300Payload());
-                            break;
-                        case DomainEnums.DeviceType.VP3350:
-                            this.CardReaderManager.SendCommand(this.VP3300LibTypeProvider.CreateCommandGenerator(args).GenerateVP3350Payload());
-                            break;
-                        case DomainEnums.DeviceType.KDynamo:
-                            SDKDirectRequest sdkDirectRequest = new SDKDirectRequest(this.TransactionService, (ITokenTransactionArgs)args);
-                            var directHandler = sdkDirectRequest.DirectRequestHandler;
-                            this.CardReaderManager.SendCommand(directHandler.PayloadAction);
-                            break;
-                    }
-                }
+                // The reader reads the card for a sale of the charge amount; the card data comes
+                // back through OnMsrData or OnEmvData (30: the reader's wait for a card, seconds).
+                this.CardReaderManager.StartTransaction(CommandType.Sale, args.ChargeAmount, 30);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelTransaction()
         {
-            IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
-
-            if(provider == null)
-            {
-                this.LogMissingLibProvider();
-                return;
-            }
-
-            this.CardReaderManager.SendCommand(provider.CreateCommandGenerator().GenerateCancelPayload());
+            this.CardReaderManager.StopTransaction();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -545,11 +451,6 @@ namespace BelviLix.SDK.Common.CustomUI
             const string msrDataDiscard = "Received MSR data while data set...";
             try
             {
-                // re-init vars
-                IMsrResponseParser msrResponseParser = null;
-                IMsrWithPinResponseParser msrPinResponseParser = null;
-                string log = null;
-
                 // A null currentTransactionArgs, meaning no StartTransaction yet, throws here and
                 // is logged by the catch below.
                 DomainEnums.SDKCardReaderStatus cardReaderStatus = (DomainEnums.SDKCardReaderStatus)currentTransactionArgs.CardReaderStatus;
@@ -563,34 +464,12 @@ namespace BelviLix.SDK.Common.CustomUI
 
                 // Marks the data as taken before any await, so data arriving later is discarded by
                 // the check above.
-                CardReaderManager.CardReaderService().SetStatus(DomainEnums.SDKCardReaderStatus.DataSet);
+                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.DataSet;
 
-                IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
-
-                if (provider == null)
-                {
-                    LogMissingLibProvider();
-                    return;
-                }
-
-                // The PIN flag decides which parser is created. Here each parser is used only for
-                // its log text.
-                if (currentTransactionArgs.HasPinBlock)
-                {
-                    msrPinResponseParser = provider.CreateMsrWithPinResponseParser();
-                    log = msrPinResponseParser.ToString();
-                }
-                else
-                {
-                    msrResponseParser = provider.CreateMsrResponseParser();
-                    log = msrResponseParser.ToString();
-                }
-
-                Logger.LogMessage(log);
                 await Task.Delay(500);
-                var serviceResult = await transactionService.ProcessInScopeTransactionAsync(msrArgs.Payload, currentTransactionArgs);
-                
-                this.SdkTransactionCallback.OnMsrResult(sdkArgs: new SdkMsrArgs(msrArgs.Payload), serviceResult);
+                var serviceResult = transactionService.CreateSaleTransaction(currentTransactionArgs, msrArgs);
+
+                this.OnResult(serviceResult);
             }
             catch (Exception exception)
             {
@@ -614,15 +493,8 @@ namespace BelviLix.SDK.Common.CustomUI
             const string emvDataDiscard = "Received EMV data while data set...";
             const string validateEmvData = "Unable to validate emv data as it is null...";
 
-            // prep incase of failure.
-            string emvError = null;
-            string emvpayload = null;
-            CommandType reportType = default;
-
             try
             {
-                IEmvResponseParser emvResponseParser = null;
-
                 // validate state
                 DomainEnums.SDKCardReaderStatus cardReaderStatus = (DomainEnums.SDKCardReaderStatus)currentTransactionArgs.CardReaderStatus;
                 // The status is checked before emvArgs is checked for null.
@@ -633,7 +505,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 }
 
                 // set state
-                CardReaderManager.CardReaderService().SetStatus(DomainEnums.SDKCardReaderStatus.DataSet);
+                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.DataSet;
 
                 // init
                 if (emvArgs == null)
@@ -642,94 +514,24 @@ namespace BelviLix.SDK.Common.CustomUI
                     return;
                 }
 
-                // pre-parse to local vars
-                emvError = emvArgs.Error;
-                emvpayload = emvArgs.Payload;
-
-                // fail on error
-                if (string.IsNullOrWhiteSpace(emvError) == false)
-                {
-                    emvpayload = null;
-                    reportType = default;
-                }
-
-                // extract report type
-                reportType = EmvResponseParser.GetCommandType(emvpayload);
-
-                // success report type means we hit emv.
-                if (reportType == CommandType.SUCCESS_REPORT || reportType == CommandType.TRANS_FAILURE)
-                {
-                    IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
-
-                    if (provider == null)
-                    {
-                        LogMissingLibProvider();
-                        return;
-                    }
-
-                    emvResponseParser = provider.CreateEmvResponseParser();
-
-                    this.Log(emvResponseParser.ToString());
-                }
-
                 // 500ms delay.
                 await Task.Delay(500);
 
-                // special handling:
-                if (reportType == CommandType.SET_PAYMENT_METHOD)
-                {
-                    if (CardReaderManager.DeviceType == DomainEnums.DeviceType.VP3350)
-                    {
-                        IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
-
-                        if(provider == null)
-                        {
-                            LogMissingLibProvider();
-                            return;
-                        }
-
-                        emvpayload = provider.CreateNFCCommandGenerator().GetLCDandSetConfigurationPayload();
-                    }
-
-                    // send the payload
-                    CardReaderManager.SendCommandBlindly(emvpayload);
-                    return;
-                }
-
                 // handle all other instances
-                var serviceResult = await transactionService.ProcessInScopeTransactionAsync(
-                    emvArgs.Payload,
-                    currentTransactionArgs);
+                var serviceResult = transactionService.CreateSaleTransaction(currentTransactionArgs, emvArgs);
 
                 // result handling
-                this.SdkTransactionCallback.OnEmvResult(sdkArgs: new SdkEmvArgs(emvArgs.Payload), serviceResult);
+                this.OnResult(serviceResult);
             }
             catch (Exception exception)
             {
-                emvError = exception.Message;
-
                 Logger.LogError(exception);
                 Logger.LogMessage("EMV Data Handled encountered an exception, please review output above.");
             }
             finally
             {
-                // if we may get something we want to abort gracefully from.
-                if (reportType == CommandType.EXTERNAL_REQUEST || reportType == CommandType.TRANS_FAILURE)
-                {
-                    ISDKTransactionCallback transactionCallback = this.SdkTransactionCallback;
-
-                    transactionCallback.FailSafeAbort(
-                        "EMV Data fault, aborting gracefully, please see console output for more details.",
-                        "Please retry transation and open an issue if this continues to happen.");
-                }
-                else
-                {
-                    // send the response
-                    this.CardReaderManager.SendResponse(emvError);
-
-                    // cleanup
-                    this.SetCardReaderStatus(emvDataDiscard);
-                }
+                // cleanup
+                this.SetCardReaderStatus(emvDataDiscard);
             }
         }
 
@@ -742,14 +544,19 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetCardReaderStatus(string message)
         {
-            CardReaderManager.CardReaderService().SetStatus(message);
+            // The transaction's card data is taken: the reader is idle until the next transaction.
+            this.Log(message);
+            if (currentTransactionArgs != null)
+                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.Idle;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void LogMissingLibProvider()
+        private void OnResult(ServiceResult<Transaction> serviceResult)
         {
-            string platformIssueNoLib = "VP3300 library cached in CardReaderManager is null, possible platform-specific initialization issue...";
-            this.Log(platformIssueNoLib);
+            if (serviceResult.IsSuccess)
+                SdkTransactionCallback.OnTransaction(serviceResult.Data);
+            else
+                SdkTransactionCallback.OnTransactionError(serviceResult.ErrorMessage?.Message, null);
         }
         #endregion
     }
