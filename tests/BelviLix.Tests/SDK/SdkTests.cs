@@ -232,5 +232,24 @@ namespace BelviLix.Tests.SDK
             Assert.Equal(new[] { "connecting" }, CardReader.Heard);
             Assert.False(reader.IsConnected);
         }
+
+        [Fact]
+        public async Task CustomUI_ConnectedByName_ACancelledTransactionChargesNoCard()
+        {
+            var reader = PlaceReader("VP3300 BT-0102");
+            var customUI = BelvilixSDKCustomUI.Create();
+
+            customUI.ConnectWithName("VP3300 BT-0102");
+            await Until(() => CardReader.Heard.Contains("connected"));
+            customUI.StartTransaction(new TransactionParameters { ChargeAmount = 2 });
+            await Until(() => CardReader.Heard.Contains("started"));
+            customUI.CancelTransaction();
+            reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
+            await Task.Delay(1500);
+
+            Assert.Equal(new[] { "connecting", "connected", "started" }, CardReader.Heard);
+            Assert.Null(Callback.Transaction);
+            Assert.Null(Callback.Error);
+        }
     }
 }
