@@ -28,7 +28,12 @@ namespace BelviLix
             DependencyService.Register<INavigationService, NavigationService>();
 
             if (HasValidSession())
+            {
+                // The root screen's view model may reach the navigation page while it is built, as it
+                // finds the log-in page's after a log-in.
+                MainPage = CKNavigationPage.Create(new TransparentPage());
                 UseRootScreen();
+            }
             else
                 UseLoginScreen();
         }

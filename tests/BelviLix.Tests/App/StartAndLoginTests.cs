@@ -11,6 +11,13 @@ using Xunit;
 namespace BelviLix.Tests.App
 {
     /// <summary>
+    /// The app's tests share the process's secure storage file, DI container and app with each
+    /// other and with the service tests that sign in, so they run alone.
+    /// </summary>
+    [CollectionDefinition("app", DisableParallelization = true)]
+    public class AppCollection { }
+
+    /// <summary>
     /// The app as the iOS host starts it (BelvilixApplicationProvider.Create), against the server
     /// stand-in, with a fresh secure storage (no stored session).
     /// </summary>

@@ -33,6 +33,10 @@ namespace BelviLix.Tests.Screens
         {
             _ = ServerStandIn.Url;
             SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-screens-test-" + Guid.NewGuid() + ".json");
+            // A host start is a new process: the side menu an earlier start kept (statics, over that
+            // start's container and its open scope) goes with it.
+            foreach (var field in typeof(_SideMenuDIResolver).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+                field.SetValue(null, null);
             var app = BelvilixApplicationProvider.Create();
             Application.Current = app;
             return app;
@@ -132,6 +136,11 @@ namespace BelviLix.Tests.Screens
 
             var restarted = BelvilixApplicationProvider.Create();
             Assert.IsType<BatchListPage>(((CKNavigationPage)((CKMasterDetailsPage)restarted.MainPage).Detail).CurrentPage);
+
+            // The merchant's other tests start on the dashboard.
+            display.ChosenFirstScreen = FirstScreenType.Dashboard;
+            display.SaveSettingsCommand.Execute(null);
+            Assert.True(await WaitFor(() => !display.Saving));
         }
 
         [Fact]

@@ -48,6 +48,10 @@ namespace BelviLix.Tests.Settings
             Assert.Equal(FirstScreenType.Batches, firstScreen.Kept);
             Assert.Equal("America/Chicago", timezones.GetPersistedUserTimezone().Result);
             Assert.Equal(HistoryDate.Last7Days, settings.LoadDashboardSettings().Result.Data.Date);
+
+            // The merchant's app tests start on the dashboard.
+            user.InitialPage = FirstScreenType.Dashboard;
+            Assert.True(settings.SaveUserSettings(user).Result.IsSuccess);
         }
 
         [Fact]
