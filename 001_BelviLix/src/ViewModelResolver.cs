@@ -26,7 +26,7 @@ namespace BelviLix
             // Only these types may open a scope through ResolveStartViewModel.
             scopeStarts = new List<Type> { typeof(SaleViewModel), typeof(HomeViewModel), typeof(LoginViewModel), typeof(DashboardViewModel), typeof(TransactionHistoryViewModel),
                 typeof(BatchListViewModel), typeof(SettingsViewModel), typeof(PaymentRequestViewModel), typeof(DeepLinkNewTransactionViewModel), typeof(DeepLinkErrorViewModel),
-                typeof(CustomersViewModel), typeof(RecurringSchedulesViewModel) };
+                typeof(CustomersViewModel), typeof(RecurringSchedulesViewModel), typeof(NewCustomerViewModel), typeof(NewReccuringScheduleViewModel) };
         }
 
         private ILifetimeScope CurrentScope { get; set; }

@@ -36,8 +36,8 @@ namespace BelviLix.Domain.Services
             return await storageService.DeleteAsync(KeyNotifications);
         }
         /// <summary>
-        /// Blocks on storage synchronously; returns null when nothing is stored or the stored JSON
-        /// cannot be parsed.
+        /// Blocks on storage synchronously; gives the default notices (each shown, none opened)
+        /// when nothing is stored or the stored JSON cannot be parsed.
         /// </summary>
         public InternalNotifications GetInternalNotifications()
         {
@@ -53,7 +53,7 @@ namespace BelviLix.Domain.Services
                 {
                 }
             }
-            return result;
+            return result ?? InternalNotifications.CreateDefaultNotification();
         }
 
         public async Task<bool> PersistShowedDecliendTransaction(bool showedDeclinedTransaction)

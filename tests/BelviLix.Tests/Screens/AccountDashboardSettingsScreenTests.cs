@@ -228,6 +228,226 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !keys.Deleting && !keys.Loading && keys.FilteredKeys.All(k => k.Description != description)));
         }
 
+        private static async Task<(BelvilixApplication, SettingsViewModel)> SignInToSettings()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
+            return (app, ((SettingsPage)Detail(app).CurrentPage).ViewModel);
+        }
+
+        /// <summary>
+        /// Runs the command that pushes a screen and gives the new screen's view model, appeared.
+        /// </summary>
+        private static async Task<T> Opened<T>(Application app, Command open) where T : BaseViewModel
+        {
+            var before = Detail(app).CurrentPage;
+            open.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage != before && Detail(app).CurrentPage.BindingContext is T));
+            var viewModel = (T)Detail(app).CurrentPage.BindingContext;
+            viewModel.OnAppearing();
+            return viewModel;
+        }
+
+        private static async Task<bool> SavedWithSuccess(Application app) =>
+            await WaitFor(() => (TopModal(app)?.BindingContext as ResultPopupViewModel)?.IsSuccessfull == true);
+
+        [Fact]
+        public async Task RegisteredAccountIsConfirmedOnlyWithTheMailedCode()
+        {
+            var app = StartApp();
+            var login = ShownLogin(app);
+            login.GoToRegisterCommand.Execute(null);
+            Assert.True(await WaitFor(() => ((CKNavigationPage)app.MainPage).CurrentPage is RegisterPage));
+            var page = (RegisterPage)((CKNavigationPage)app.MainPage).CurrentPage;
+            page.SendAppearing();
+            var register = page.ViewModel;
+            var email = $"user{Guid.NewGuid():N}@belvilix.test";
+            Type(register.EmailTextChangedCommand, email);
+            Type(register.PasswordTextChangedCommand, "Passw0rd!");
+            Type(register.ConfirmPasswordTextChangedCommand, "Passw0rd?");
+            Assert.False(register.RegisterCommand.CanExecute(null));
+            Type(register.ConfirmPasswordTextChangedCommand, "Passw0rd!");
+            register.RegisterCommand.Execute(null);
+            Assert.True(await WaitFor(() => page.Content is ConfirmRegistrationView));
+
+            var confirm = register.ConfirmRegistrationViewModel;
+            var auth = DIContainer.Instance.Resolve<IAuthenticationService>();
+            Type(confirm.ConfirmationCodeTextChangeCommand, "000000");
+            confirm.ConfirmRegistrationCommand.Execute(null);
+            Assert.True(await WaitFor(() => !confirm.Busy));
+            Assert.Equal(LoginResult.Failed, (await auth.LoginAsync(email, "Passw0rd!", false)).Result);
+            Type(confirm.ConfirmationCodeTextChangeCommand, SentCode(email));
+            confirm.ConfirmRegistrationCommand.Execute(null);
+            Assert.True(await WaitFor(() => !confirm.Busy));
+            Assert.Equal(LoginResult.Success, (await auth.LoginAsync(email, "Passw0rd!", false)).Result);
+        }
+
+        [Fact]
+        public async Task ForgottenPasswordIsReplacedWithTheMailedCodeAndTheLogInPageComesBack()
+        {
+            var app = StartApp();
+            var auth = DIContainer.Instance.Resolve<IAuthenticationService>();
+            var email = $"user{Guid.NewGuid():N}@belvilix.test";
+            await auth.RegisterAsync(email, "Passw0rd!");
+            await auth.ConfirmRegistrationAsync(email, SentCode(email));
+            var login = ShownLogin(app);
+            login.OpenForgotPasswordCommand.Execute(null);
+            Assert.True(await WaitFor(() => ((CKNavigationPage)app.MainPage).CurrentPage is ForgotPasswordPage));
+            var forgot = ((ForgotPasswordPage)((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
+            forgot.OnAppearing();
+
+            Type(forgot.InputViewModel.EmailTextChangedCommand, "merchant@");
+            Assert.False(forgot.InputViewModel.ResetPasswordCommand.CanExecute(null));
+            Type(forgot.InputViewModel.EmailTextChangedCommand, email);
+            forgot.InputViewModel.ResetPasswordCommand.Execute(null);
+            Assert.True(await WaitFor(() => forgot.ConfirmVisible));
+
+            var confirm = forgot.ConfirmViewModel;
+            Type(confirm.PasswordTextChangedCommand, "N3wPassw0rd!");
+            Type(confirm.ConfirmPasswordTextChangedCommand, "N3wPassw0rd!");
+            Type(confirm.CodeTextChangedCommand, SentCode(email));
+            confirm.SaveNewPasswordCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage shown && shown.ViewModel != login));
+            Assert.Equal(LoginResult.Success, (await auth.LoginAsync(email, "N3wPassw0rd!", false)).Result);
+        }
+
+        [Fact]
+        public async Task SideMenuSwitchesTheStoreAndContactUsOpensTheFormForIt()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var menu = _SideMenuDIResolver.ResolveMainViewModel();
+            menu.DBADropdownClickCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is DBADropdownPopupPage));
+            var stores = menu.SideMenuDropdownViewModel.DropdownViewModel;
+            stores.OnAppearing();
+            Assert.True(await WaitFor(() => stores.Companies.Count == 2));
+
+            stores.SelectCompanyItem(stores.Companies.Single(c => c.CompanyName == "Second Store"));
+            Assert.True(await WaitFor(() => menu.CurrentCompanyName.StartsWith("Second Store") && !stores.ValidatingKey));
+            menu.ContactUsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Launcher.Opened.LastOrDefault()?.Contains("Field118=Second+Store") == true));
+        }
+
+        [Fact]
+        public async Task TabBarOpensCustomersAndTheRedButtonThereANewCustomer()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var tabBar = DIContainer.Instance.Resolve<TabBarViewModel>();
+            tabBar.RightSideItems.Single(i => i.Type == TabBarType.Customers).OnClickCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+
+            tabBar.BigRedButtonCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is RedButtonPopupView));
+            tabBar.RightButtonCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewCustomerPage));
+        }
+
+        [Fact]
+        public async Task ADismissedNotificationLeavesTheListAndTheMenuCount()
+        {
+            var app = await SignIn("merchant@belvilix.test");
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var menu = _SideMenuDIResolver.ResolveMainViewModel();
+            menu.OnAppearing();
+            Assert.True(await WaitFor(() => menu.NumberOfNotification > 0));
+            var count = menu.NumberOfNotification;
+
+            var notifications = await Opened<NotificationsViewModel>(app, menu.NotificationClickCommand);
+            Assert.True(await WaitFor(() => !notifications.Loading && notifications.IsCovidVisible));
+            notifications.ToggleCovidCheckCommand.Execute(null);
+            notifications.RightIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => !notifications.Loading && !notifications.IsCovidVisible));
+            menu.RefreshNumOfNewNotification();
+            Assert.True(await WaitFor(() => menu.NumberOfNotification == count - 1));
+        }
+
+        [Fact]
+        public async Task TransactionSettingsSavedAreShownWhenOpenedAgain()
+        {
+            var (app, settings) = await SignInToSettings();
+            var transactions = await Opened<TransactionSettingsViewModel>(app, settings.OpenTransactionsSettingsCommand);
+            Assert.True(await WaitFor(() => !transactions.Loading));
+            var split = !transactions.DisplaySplitPayColumns;
+            transactions.DisplaySplitPayColumnsToggleCommad.Execute(null);
+            transactions.SaveSettingsCommand.Execute(null);
+            Assert.True(await SavedWithSuccess(app));
+
+            var again = await Opened<TransactionSettingsViewModel>(app, settings.OpenTransactionsSettingsCommand);
+            Assert.True(await WaitFor(() => !again.Loading));
+            Assert.Equal(split, again.DisplaySplitPayColumns);
+        }
+
+        [Fact]
+        public async Task RecurringSettingsWarnOfChangedRetriesAndAreShownWhenOpenedAgain()
+        {
+            var (app, settings) = await SignInToSettings();
+            var recurring = await Opened<RecurringSettingsViewModel>(app, settings.OpenRecurringSettingsCommand);
+            Assert.True(await WaitFor(() => !recurring.Loading));
+            Assert.False(recurring.IsProccessingFieldsChangedWarningVisible);
+            var retries = recurring.FailedTransactionRetryTimes == "3" ? "4" : "3";
+            recurring.FailedTransactionRetryTimes = retries;
+            Assert.True(recurring.IsProccessingFieldsChangedWarningVisible);
+            recurring.SaveSettingsCommand.Execute(null);
+            Assert.True(await SavedWithSuccess(app));
+            Assert.False(recurring.IsProccessingFieldsChangedWarningVisible);
+
+            var again = await Opened<RecurringSettingsViewModel>(app, settings.OpenRecurringSettingsCommand);
+            Assert.True(await WaitFor(() => !again.Loading));
+            Assert.Equal(retries, again.FailedTransactionRetryTimes);
+        }
+
+        [Fact]
+        public async Task SoftwareMfaIsSetUpWithTheAuthenticatorsCodeNotAWrongOne()
+        {
+            var (app, settings) = await SignInToSettings();
+            var mfa = await Opened<SetupMFAViewModel>(app, settings.OpenSetupMFACommand);
+            Assert.True(await WaitFor(() => !mfa.Loading));
+            mfa.EnableSoftwareMFAToggleCommand.Execute(null);
+            Assert.True(await WaitFor(() => !mfa.Loading && mfa.IsSoftwareMFAFieldsVisible && !string.IsNullOrEmpty(mfa.CodeToSetUp)));
+
+            mfa.ConfirmationCode = "000000";
+            mfa.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => mfa.ConfirmCodeErrorMessage == "Code mismatch"));
+            mfa.ConfirmationCode = Totp(mfa.CodeToSetUp);
+            mfa.ConfirmCodeCommand.Execute(null);
+            Assert.True(await SavedWithSuccess(app));
+            Assert.True(await WaitFor(() => mfa.IsSoftwareMFASetted));
+        }
+
+        [Fact]
+        public async Task PaymentRequestSubjectSavedIsTheTestEmailsSubject()
+        {
+            var (app, settings) = await SignInToSettings();
+            var request = await Opened<SendPaymentRequestSettingsViewModel>(app, settings.OpenSendPaymentRequestSettingsCommand);
+            Assert.True(await WaitFor(() => request.Subject != null));
+            var subject = "Invoice " + Guid.NewGuid().ToString("N");
+            request.Subject = subject;
+            request.SaveCommand.Execute(null);
+            Assert.True(await SavedWithSuccess(app));
+
+            var email = await Opened<SendPaymentRequestTestEmailViewModel>(app, request.SendTestEmailCommand);
+            await email.LoadTemplate();
+            Assert.Equal(subject, email.Subject);
+        }
+
+        /// <summary>
+        /// The six-digit code an authenticator app shows for the secret (RFC 6238, 30-second step).
+        /// </summary>
+        private static string Totp(string secret)
+        {
+            const string base32 = "ABCDEFGHIJKLMNOPQRSTUVWXYZ234567";
+            var bits = string.Concat(secret.ToUpperInvariant().Where(base32.Contains).Select(c => Convert.ToString(base32.IndexOf(c), 2).PadLeft(5, '0')));
+            var key = Enumerable.Range(0, bits.Length / 8).Select(i => Convert.ToByte(bits.Substring(i * 8, 8), 2)).ToArray();
+            var counter = BitConverter.GetBytes(DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 30);
+            if (BitConverter.IsLittleEndian) Array.Reverse(counter);
+            var hash = System.Security.Cryptography.HMACSHA1.HashData(key, counter);
+            var at = hash[^1] & 0x0F;
+            return (((hash[at] & 0x7F) << 24 | hash[at + 1] << 16 | hash[at + 2] << 8 | hash[at + 3]) % 1000000).ToString("D6");
+        }
+
         /// <summary>
         /// A keyed sale on the signed-in merchant's key, as the new-transaction screen makes it.
         /// </summary>
