@@ -90,6 +90,32 @@ namespace BelviLix.Tests.Screens
             Assert.IsType<DashboardPage>(Detail(app).CurrentPage);
         }
 
+        /// <summary>
+        /// The popup that a screen opens when the session has expired (as SetupMFAViewModel opens
+        /// it), for a user with SMS MFA: a wrong password is refused, then the code finishes.
+        /// </summary>
+        [Fact]
+        public async Task ExpiredSessionIsConfirmedAgainWithThePasswordThenTheMfaCode()
+        {
+            var app = StartApp();
+            await DIContainer.Instance.Resolve<BelviLix.Domain.IUserService>().PersistUserEmail("mfa@belvilix.test");
+            var continued = false;
+            var popup = new MFALoginConfirmationViewModel(DIContainer.Instance.Resolve<IAuthenticationService>(), DIContainer.Instance.Resolve<BelviLix.Domain.IUserService>(),
+                "To continue setting up MFA, please enter your password.", () => { continued = true; return Task.CompletedTask; });
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync(new MFALoginConfirmationPopupPage(popup));
+
+            popup.Password = "wrong-password";
+            popup.ConfirmPasswordCommand.Execute(null);
+            Assert.True(await WaitFor(() => !popup.Loading && popup.IsPasswordErrorVisible));
+            popup.Password = "Passw0rd!";
+            popup.ConfirmPasswordCommand.Execute(null);
+            Assert.True(await WaitFor(() => popup.IsMFAConfirmationCodeContentVisible));
+            popup.ConfirmCode = SentCode("mfa@belvilix.test");
+            popup.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => continued));
+            Assert.Null(TopModal(app));
+        }
+
         [Fact]
         public async Task DashboardShowsTheSalesOfItsRangeAndLogOutReturnsToLogIn()
         {
