@@ -59,10 +59,12 @@ namespace BelviLix.Tests.Screens
             ?? (app.MainPage as CKMasterDetailsPage)?.Detail.Navigation.ModalStack.LastOrDefault()
             ?? (app.MainPage as NavigationPage)?.CurrentPage.Navigation.ModalStack.LastOrDefault();
 
-        private static async Task<BelvilixApplication> SignIn(string email)
+        private static async Task<BelvilixApplication> SignIn(string email, bool rememberMe = false)
         {
             var app = StartApp();
             var login = ShownLogin(app);
+            if (rememberMe)
+                login.ToggleRememberMeCommand.Execute(null);
             Type(login.EmailTextChangedCommand, email);
             Type(login.PasswordTextChangedCommand, "Passw0rd!");
             login.LoginCommand.Execute(null);
@@ -119,7 +121,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DashboardShowsTheSalesOfItsRangeAndLogOutReturnsToLogIn()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = await SignIn("merchant@belvilix.test", rememberMe: true);
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
             dashboard.OnAppearing();
@@ -140,6 +142,7 @@ namespace BelviLix.Tests.Screens
             var menu = _SideMenuDIResolver.ResolveMainViewModel();
             menu.LogoutCommand.Execute(null);
             Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage));
+            Assert.Equal("merchant@belvilix.test", ShownLogin(app).Email);
         }
 
         [Fact]
