@@ -189,11 +189,18 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.All(c => c.IsLoadMore)));
         }
 
+        /// <summary>
+        /// A monthly schedule made on the new recurring schedule screen and a weekly one added on the
+        /// customer's schedules tab; their previews list the dates the server counts from start and
+        /// interval (13, as the service asks); an amount of 0 blocks the tab's save of every row; the
+        /// weekly one deactivated, found by the filter page; the edited monthly one deleted.
+        /// </summary>
         [Fact]
-        public async Task NewScheduleIsListedPreviewedAndDeleted()
+        public async Task MonthlyAndWeeklySchedulesAreListedPreviewedEditedDeactivatedFilteredAndDeleted()
         {
             var app = await SignIn();
             var name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var (monthlyStart, weeklyStart, weekly) = (DateTime.Today.AddDays(3), DateTime.Today.AddDays(2), name + " weekly");
             var (schedules, _) = Root<RecurringSchedulesViewModel>();
             Assert.True(await WaitFor(() => !schedules.IsRefreshing));
 
@@ -205,22 +212,71 @@ namespace BelviLix.Tests.Screens
             created.CardExpiration = "1230";
             created.ScheduleName = name;
             created.ScheduleAmount = "9.99";
+            created.StartDate = monthlyStart;
             created.SaveCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is RecurringSchedulesPage));
             schedules.RefreshCommand.Execute(null);
             Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Any(s => s.ScheduleName == name)));
 
-            var listed = schedules.Schedules.First(s => s.ScheduleName == name);
-            listed.OpenScheduleDetails.Execute(null);
+            schedules.Schedules.First(s => s.ScheduleName == name).OpenScheduleDetails.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage.BindingContext is RecurringScheduleCustomerDetailsViewModel));
-            var tab = ((CustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext).CustomerRecurringScheduleViewModel;
+            var details = (RecurringScheduleCustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext;
+            var tab = details.CustomerRecurringScheduleViewModel;
             tab.OnAppearing();
-            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules?.Any() == true));
-            tab.Schedules.First().EllipsesIconCommand.Execute(null);
-            tab.PreviewScheduleCommand.Execute(null);
-            Assert.True(await WaitFor(() => TopModal(app) is PreviewSchedulePopup));
-            Assert.NotEmpty(((PreviewScheduleViewModel)TopModal(app).BindingContext).UpcomingPaymentDates);
+            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules.Count == 1));
+            tab.AddNewScheduleCommand.Execute(null);
+            Assert.True(await WaitFor(() => tab.Schedules.Count == 2));
+            var (added, monthly) = (tab.Schedules[0], tab.Schedules[1]);
+            (added.ScheduleName, added.Amount, added.IntervalType, added.IntervalCount, added.StartDate) = (weekly, "5.00", IntervalType.Week, "2", weeklyStart);
+            monthly.Amount = "0";
+            tab.SaveSchedulesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !tab.Saving));
+            Assert.Equal("Amount must be greater than 0", monthly.AmountError);
+            var stored = await DIContainer.Instance.Resolve<IRecurringSheduleService>().GetRecurringScheduleListAsync(new RecurringScheduleOptions(filters: new RecurringScheduleFilter { CustomerId = details.Customer.CustomerId }));
+            Assert.Single(stored.Data.Schedules);
+            monthly.Amount = "12.50";
+            tab.SaveSchedulesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !tab.Saving && !tab.IsLoading && tab.Schedules.Count == 2 && tab.Schedules.All(s => !s.IsNew)));
+            Assert.Equal("12.50", tab.Schedules.Single(s => s.ScheduleName == name).Amount);
 
+            async Task<IList<string>> Preview(string scheduleName)
+            {
+                tab.Schedules.Single(s => s.ScheduleName == scheduleName).EllipsesIconCommand.Execute(null);
+                tab.PreviewScheduleCommand.Execute(null);
+                Assert.True(await WaitFor(() => TopModal(app)?.BindingContext is PreviewScheduleViewModel p && p.Title == scheduleName));
+                return ((PreviewScheduleViewModel)TopModal(app).BindingContext).UpcomingPaymentDates;
+            }
+            IEnumerable<string> Dates(Func<int, DateTime> nth) => Enumerable.Range(0, 13).Select(n => nth(n).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(Dates(n => monthlyStart.AddMonths(n)), await Preview(name));
+            Assert.Equal(Dates(n => weeklyStart.AddDays(14 * n)), await Preview(weekly));
+
+            tab.Schedules.Single(s => s.ScheduleName == weekly).EllipsesIconCommand.Execute(null);
+            tab.DeactivateScheduleCommand.Execute(null);
+            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules.Any(s => s.ScheduleName == weekly && s.StatusText == "Inactive")));
+            details.LeftTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is RecurringSchedulesPage));
+
+            schedules.RightIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is RecurringScheduleFilterPage));
+            var filter = (RecurringScheduleFilterViewModel)Detail(app).CurrentPage.BindingContext;
+            var byName = filter.Filters.First(f => f.FilterType == RecurringScheduleFilterType.ScheduleName);
+            byName.TemporaryValue = name;
+            byName.ApplyCommand.Execute(null);
+            filter.Filters.First(f => f.FilterType == RecurringScheduleFilterType.Frequency).ShowHideCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is FrequencyPopup));
+            var frequency = (FrequencyPopupViewModel)TopModal(app).BindingContext;
+            (frequency.SelectedInvariantType, frequency.SelectedInvariantCount) = (frequency.InvariantTypes.First(t => t.InvariantType == IntervalType.Week), "2");
+            frequency.ButtonClickCommand.Execute(null);
+            filter.LeftIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is RecurringSchedulesPage));
+            schedules.RefreshCommand.Execute(null);
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Count == 1));
+            Assert.Equal((weekly, false, "Every 2 Weeks"), (schedules.Schedules[0].ScheduleName, schedules.Schedules[0].IsScheduleActive, schedules.Schedules[0].Frequency));
+
+            schedules.ClearFiltersCommand.Execute(null);
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Any(s => s.ScheduleName == name)));
+            var listed = schedules.Schedules.First(s => s.ScheduleName == name);
+            Assert.Equal(12.5, listed.TotalAmount);
             listed.DeleteScheduleCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is RecurringScheduleDeletePopup));
             ((RecurringScheduleDeleteViewModel)TopModal(app).BindingContext).DeleteRecurringScheduleCommand.Execute(null);
