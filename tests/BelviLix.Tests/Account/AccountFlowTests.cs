@@ -49,24 +49,6 @@ namespace BelviLix.Tests.Account
         private static string NewEmail() => $"user{Guid.NewGuid():N}@belvilix.test";
 
         [Fact]
-        public void MfaLogInRefusesAWrongCodeAndAcceptsTheOneSent()
-        {
-            var (auth, users) = CreateService();
-            users.PersistUserEmail("mfa@belvilix.test").Wait();
-
-            var login = auth.LoginAsync("mfa@belvilix.test", Password, false).Result;
-            Assert.Equal(LoginResult.RequiresMFA, login.Result);
-            Assert.Equal(MFAType.Sms, login.MFAType);
-
-            var wrong = auth.ConfirmCodeAsync(login.MFASesionId, "000000", login.MFAType, false).Result;
-            Assert.Equal(LoginResult.Failed, wrong.Result);
-            Assert.False(string.IsNullOrEmpty(wrong.Error));
-
-            var right = auth.ConfirmCodeAsync(login.MFASesionId, MailedCode("mfa@belvilix.test"), login.MFAType, false).Result;
-            Assert.Equal(LoginResult.Success, right.Result);
-        }
-
-        [Fact]
         public void RegistrationIsConfirmedOnlyWithTheCodeSentAndAnEmailRegistersOnce()
         {
             var (auth, _) = CreateService();

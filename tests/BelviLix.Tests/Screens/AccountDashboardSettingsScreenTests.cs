@@ -118,28 +118,52 @@ namespace BelviLix.Tests.Screens
             Assert.Null(TopModal(app));
         }
 
+        /// <summary>
+        /// The dashboard's gross revenue for two ranges, from the sales this test makes; the store
+        /// (key) chosen in the side menu's DBA dropdown decides whose sales are shown. No other
+        /// test sells on the second store's key.
+        /// </summary>
         [Fact]
-        public async Task DashboardShowsTheSalesOfItsRangeAndLogOutReturnsToLogIn()
+        public async Task DashboardShowsTheChosenStoresSalesOfItsRangeAndLogOutReturnsToLogIn()
         {
             var app = await SignIn("merchant@belvilix.test", rememberMe: true);
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            Sell(7.77);
             var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
             dashboard.OnAppearing();
             Assert.True(await WaitFor(() => !dashboard.IsLoading));
-
-            Sell(7.77);
-            foreach (var range in new[] { HistoryDate.Yesterday, HistoryDate.Today })
+            string SaleTotal() => ((DashboardGrossRevenueViewModel)dashboard.CurrentPage.BindingContext).SaleTotal;
+            async Task Show(HistoryDate range)
             {
                 dashboard.DateOptionSelectedCommand.Execute(new List<BindableOptionsViewItem> { dashboard.DatePickerValues.First(e => Equals(e.Value, range)) });
                 Assert.True(await WaitFor(() => !dashboard.IsLoading && dashboard.DateFilter == range));
-                Assert.Equal(range == HistoryDate.Today, dashboard.Transactions.Any(t => Math.Abs(t.Sale - 7.77) < 0.001));
             }
+
+            await Show(HistoryDate.Today);
+            Assert.Contains(dashboard.Transactions, t => Math.Abs(t.Sale - 7.77) < 0.001);
+
+            var menu = _SideMenuDIResolver.ResolveMainViewModel();
+            menu.DBADropdownClickCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is DBADropdownPopupPage));
+            var stores = menu.SideMenuDropdownViewModel.DropdownViewModel;
+            stores.OnAppearing();
+            Assert.True(await WaitFor(() => stores.Companies.Count == 2));
+            stores.SelectCompanyItem(stores.Companies.Single(c => c.CompanyName == "Second Store"));
+            Assert.True(await WaitFor(() => menu.CurrentCompanyName.StartsWith("Second Store") && !stores.ValidatingKey && !dashboard.IsLoading));
+            Assert.Equal(0.0.ToString("C"), SaleTotal());
+            menu.ContactUsCommand.Execute(null);
+            Assert.True(await WaitFor(() => Launcher.Opened.LastOrDefault()?.Contains("Field118=Second+Store") == true));
+
+            Sell(2.5);
+            await Show(HistoryDate.Yesterday);
+            Assert.Equal(0.0.ToString("C"), SaleTotal());
+            await Show(HistoryDate.Today);
+            Assert.Equal(2.5.ToString("C"), SaleTotal());
 
             var section = dashboard.CurrentSection;
             dashboard.RightPageCommand.Execute(null);
             Assert.NotEqual(section, dashboard.CurrentSection);
 
-            var menu = _SideMenuDIResolver.ResolveMainViewModel();
             menu.LogoutCommand.Execute(null);
             Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage));
             Assert.Equal("merchant@belvilix.test", ShownLogin(app).Email);
@@ -158,16 +182,24 @@ namespace BelviLix.Tests.Screens
             var display = ((DisplaySettingsPage)Detail(app).CurrentPage).ViewModel;
             display.OnAppearing();
             Assert.True(await WaitFor(() => !display.Loading));
+            var zone = display.ChosenTimezone;
             display.ChosenFirstScreen = FirstScreenType.Batches;
-            display.RecivedTimezone("America/Chicago");
+            display.OpenTimezonePickerCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is TimezonePickerPage));
+            var picker = ((TimezonePickerPage)Detail(app).CurrentPage).ViewModel;
+            picker.SearchTerm = "Chicago";
+            picker.Filtered.Single(t => t.Name == "America/Chicago").ItemClickedCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is DisplaySettingsPage));
             display.SaveSettingsCommand.Execute(null);
             Assert.True(await WaitFor(() => !display.Saving));
 
             var restarted = BelvilixApplicationProvider.Create();
             Assert.IsType<BatchListPage>(((CKNavigationPage)((CKMasterDetailsPage)restarted.MainPage).Detail).CurrentPage);
+            Assert.Equal("America/Chicago", (await DIContainer.Instance.Resolve<BelviLix.Domain.ISettingService>().LoadUserSettings()).Data.Timezone);
 
-            // The merchant's other tests start on the dashboard.
+            // The merchant's other tests start on the dashboard, in the time zone they had.
             display.ChosenFirstScreen = FirstScreenType.Dashboard;
+            display.RecivedTimezone(zone);
             display.SaveSettingsCommand.Execute(null);
             Assert.True(await WaitFor(() => !display.Saving));
         }
@@ -201,7 +233,7 @@ namespace BelviLix.Tests.Screens
             created.ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
             users.OnAppearing();
-            Assert.True(await WaitFor(() => !users.Loading && users.AllUsers.Any(u => u.Email == email)));
+            Assert.True(await WaitFor(() => !users.Loading && users.AllUsers.Any(u => u.Email == email && u.Role == RoleType.ViewOnly)));
 
             users.RightIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UserFilterPage));
@@ -242,6 +274,8 @@ namespace BelviLix.Tests.Screens
             var description = "Key " + Guid.NewGuid().ToString("N");
             create.IPList = "10.0.0.1";
             create.ChosenKeyDescriptionType = KeyDescriptionType.Other;
+            Assert.Equal("Custom Description is required.", create.DescriptionErrorText);
+            Assert.False(create.SaveCommand.CanExecute(null));
             create.Description = description;
             Assert.True(create.SaveCommand.CanExecute(null));
             create.SaveCommand.Execute(null);
@@ -339,24 +373,6 @@ namespace BelviLix.Tests.Screens
             confirm.SaveNewPasswordCommand.Execute(null);
             Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage shown && shown.ViewModel != login));
             Assert.Equal(LoginResult.Success, (await auth.LoginAsync(email, "N3wPassw0rd!", false)).Result);
-        }
-
-        [Fact]
-        public async Task SideMenuSwitchesTheStoreAndContactUsOpensTheFormForIt()
-        {
-            var app = await SignIn("merchant@belvilix.test");
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-            var menu = _SideMenuDIResolver.ResolveMainViewModel();
-            menu.DBADropdownClickCommand.Execute(null);
-            Assert.True(await WaitFor(() => TopModal(app) is DBADropdownPopupPage));
-            var stores = menu.SideMenuDropdownViewModel.DropdownViewModel;
-            stores.OnAppearing();
-            Assert.True(await WaitFor(() => stores.Companies.Count == 2));
-
-            stores.SelectCompanyItem(stores.Companies.Single(c => c.CompanyName == "Second Store"));
-            Assert.True(await WaitFor(() => menu.CurrentCompanyName.StartsWith("Second Store") && !stores.ValidatingKey));
-            menu.ContactUsCommand.Execute(null);
-            Assert.True(await WaitFor(() => Launcher.Opened.LastOrDefault()?.Contains("Field118=Second+Store") == true));
         }
 
         [Fact]
