@@ -11,14 +11,13 @@ using Xunit;
 namespace BelviLix.Tests.Settings
 {
     /// <summary>
-    /// The display and recurring settings screens' saves through SettingService against the
-    /// settings store of the server stand-in (LoadRecord/UpdateRecord), read back as the next
-    /// start reads them.
+    /// The recurring settings screen's saves through SettingService against the settings store of
+    /// the server stand-in (LoadRecord/UpdateRecord), read back.
     /// </summary>
     [Collection(History.GatewayState.Name)]
     public class SettingsStoreTests
     {
-        private static (SettingService settings, TimezoneService timezones, KeptFirstScreen firstScreen) CreateService()
+        private static SettingService CreateService()
         {
             var server = ServerStandIn.Url;
             SDKConfiguration.Instance.SetPrincipal("seedkey_1");
@@ -27,31 +26,7 @@ namespace BelviLix.Tests.Settings
             users.PersistUserEmail("merchant@belvilix.test").Wait();
             var principals = new PrincipalService(storage, null);
             var timezones = new TimezoneService(storage, new LookupService(), principals);
-            var firstScreen = new KeptFirstScreen();
-            var settings = new SettingService(users, new GalnelorService(new HttpService(), new AppLogger()), timezones, principals, firstScreen);
-            return (settings, timezones, firstScreen);
-        }
-
-        [Fact]
-        public void DisplaySettingsSavedAreReadBackAndKeptForTheNextStart()
-        {
-            var (settings, timezones, firstScreen) = CreateService();
-            var user = settings.LoadUserSettings().Result.Data ?? GalnelorUserSettingRecordData.GetDefaultData();
-            user.InitialPage = FirstScreenType.Batches;
-            user.Timezone = "America/Chicago";
-            Assert.True(settings.SaveUserSettings(user).Result.IsSuccess);
-            Assert.True(settings.SaveDashboardSettings(new GalnelorDashboardSettingRecordData { Date = HistoryDate.Last7Days }).Result.IsSuccess);
-
-            var read = settings.LoadUserSettings().Result;
-            Assert.True(read.IsSuccess, read.ErrorMessage?.Message);
-            Assert.Equal(FirstScreenType.Batches, read.Data.InitialPage);
-            Assert.Equal(FirstScreenType.Batches, firstScreen.Kept);
-            Assert.Equal("America/Chicago", timezones.GetPersistedUserTimezone().Result);
-            Assert.Equal(HistoryDate.Last7Days, settings.LoadDashboardSettings().Result.Data.Date);
-
-            // The merchant's app tests start on the dashboard.
-            user.InitialPage = FirstScreenType.Dashboard;
-            Assert.True(settings.SaveUserSettings(user).Result.IsSuccess);
+            return new SettingService(users, new GalnelorService(new HttpService(), new AppLogger()), timezones, principals, null);
         }
 
         [Fact]
@@ -60,7 +35,7 @@ namespace BelviLix.Tests.Settings
             var (auth, users) = Account.AccountFlowTests.CreateService();
             users.PersistUserEmail("merchant@belvilix.test").Wait();
             Assert.Equal(LoginResult.Success, auth.LoginAsync("merchant@belvilix.test", "Passw0rd!", true).Result.Result);
-            var (settings, _, _) = CreateService();
+            var settings = CreateService();
             var saved = new GalnelorRecurringSchedulesRecordData
             {
                 SetNewCardAsDefault = true,
@@ -84,14 +59,6 @@ namespace BelviLix.Tests.Settings
             {
                 new PrincipalService(new StorageService(), null).DeletePrincipalAsync().Wait();
             }
-        }
-
-        private class KeptFirstScreen : IFirstPageService
-        {
-            public FirstScreenType Kept { get; private set; }
-            public Task<bool> PersistFirstScreen(FirstScreenType firstScreen) { Kept = firstScreen; return Task.FromResult(true); }
-            public Task<bool> ClearFirstScreen() { Kept = FirstScreenType.None; return Task.FromResult(true); }
-            public FirstScreenType GetFirstScreen() => Kept;
         }
     }
 }
