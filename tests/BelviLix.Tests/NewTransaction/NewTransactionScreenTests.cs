@@ -166,8 +166,10 @@ namespace BelviLix.Tests.NewTransaction
             Assert.True(await WaitFor(() => TopModal(app) is ResultPopupPage));
             var result = (ResultPopupViewModel)TopModal(app).BindingContext;
             Assert.Equal("Transaction Captured", result.Message);
-            var captured = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(result.ReferenceNumber));
-            Assert.Equal(25, captured.Data.Amount, 2);
+            var captured = HistoryDetailsViewModel.Create(double.Parse(result.ReferenceNumber), false);
+            captured.OnAppearing();
+            Assert.True(await WaitFor(() => !captured.IsLoading));
+            Assert.Equal(("$25.00", true), (captured.Amount, captured.CanRefund));
         }
 
         [Fact]

@@ -94,6 +94,11 @@ namespace BelviLix.Tests.Screens
             history.RefreshCommand.Execute(null);
             Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Count(t => t.IsItem) == 3));
             Assert.All(history.Transactions.Where(t => t.IsItem), t => Assert.Equal(name, t.Name));
+            history.OpenDatePickerCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(Application.Current) is OptionsView));
+            var dates = (OptionsViewModel)TopModal(Application.Current).BindingContext;
+            dates.OptionSelectedCommand.Execute(dates.Items.Where(o => Equals(o.Value, HistoryDate.Yesterday)).ToList());
+            Assert.True(await WaitFor(() => !history.IsRefreshing && !history.Transactions.Any(t => t.IsItem)));
 
             // A next page ends at the oldest shown transaction, so it repeats that one.
             var (paged, _) = Root<TransactionHistoryViewModel>(history.BubblesViewModel.ToDIParameter(), new TransactionHistoryRecordsArgs { MaxRecords = 2 }.ToDIParameter());
@@ -126,6 +131,83 @@ namespace BelviLix.Tests.Screens
             await DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync(new VoidTransactionPopup(again));
             again.VoidCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is CKPopup));
+            Assert.StartsWith("Transaction Previously Voided", TopModal(app).FindByName<Label>("MessageLbl").Text);
+        }
+
+        private static async Task<HistoryDetailsViewModel> OpenDetails(Transaction sale)
+        {
+            Root<TransactionHistoryViewModel>();
+            var details = HistoryDetailsViewModel.Create(double.Parse(sale.ReferenceNumber), false);
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
+            details.OnAppearing();
+            Assert.True(await WaitFor(() => !details.IsLoading && details.CanRefund));
+            return details;
+        }
+
+        [Fact]
+        public async Task DetailsPartialRefundShowsWhatIsLeftAndARefundAboveItShowsTheGatewayError()
+        {
+            var app = await SignIn();
+            var sale = Sell(12.34, "Refund Screen");
+            var details = await OpenDetails(sale);
+
+            details.RefundCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryRefundPage));
+            var refund = (HistoryRefundViewModel)Detail(app).CurrentPage.BindingContext;
+            refund.SelectPartialRefundCommand.Execute(null);
+            refund.ChargeAmountModel.AmountNumeric = 5;
+            refund.RefundCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryDetailsPage));
+            details.OnAppearing();
+            Assert.True(await WaitFor(() => !details.IsLoading && details.BadgeText == "PARTIALLY REFUNDED"));
+
+            details.RefundCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryRefundPage));
+            refund = (HistoryRefundViewModel)Detail(app).CurrentPage.BindingContext;
+            Assert.Equal(7.34, refund.AmountLimit, 2);
+            refund.SelectPartialRefundCommand.Execute(null);
+            refund.ChargeAmountModel.AmountNumeric = 8;
+            Assert.False(refund.RefundCommand.CanExecute(null));
+
+            // Another device refunds first, so the full refund the screen still offers is above what is left.
+            Assert.True((await DIContainer.Instance.Resolve<ITransactionService>().RefundTransaction(double.Parse(sale.ReferenceNumber), 5, null, null)).IsSuccess);
+            string alert = null;
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (_, a) => { alert = a.Message; a.SetResult(true); });
+            Detail(app).CurrentPage.IsPlatformEnabled = true; // as the platform marks a page it shows; then the page shows its alerts
+            refund.SelectFullRefundCommand.Execute(null);
+            refund.RefundCommand.Execute(null);
+            Assert.True(await WaitFor(() => alert != null));
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            Assert.StartsWith("Refund amount exceeds sale amount", alert);
+        }
+
+        [Fact]
+        public async Task DetailsAdjustShowsTheNewDescriptionAndTheReceiptMailCarriesTheFigures()
+        {
+            var app = await SignIn();
+            var sale = Sell(6.66, "Adjust Screen");
+            var details = await OpenDetails(sale);
+
+            details.AdjustCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is AdjustPage));
+            var adjust = (AdjustViewModel)Detail(app).CurrentPage.BindingContext;
+            adjust.Description = "Table 9";
+            adjust.RightTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => !adjust.Saving));
+            adjust.LeftIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryDetailsPage));
+            details.OnAppearing();
+            Assert.True(await WaitFor(() => !details.IsLoading && details.AdditionalInformationItems?.Any(i => i.Value == "Table 9") == true));
+
+            details.RightIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => TopModal(app) is SendEmailPopup));
+            var email = (SendEmailViewModel)TopModal(app).BindingContext;
+            email.Email = "adjusted@belvilix.test";
+            email.SendCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) == null));
+            using var client = new System.Net.Http.HttpClient();
+            var mail = System.Text.Json.Nodes.JsonNode.Parse(await client.GetStringAsync(ServerStandIn.Url + "mail")).AsArray();
+            Assert.Contains(mail, m => (string)m["to"] == "adjusted@belvilix.test" && ((string)m["body"]).Contains(sale.ReferenceNumber) && ((string)m["body"]).Contains("6.66"));
         }
 
         [Fact]
