@@ -18,9 +18,9 @@ using Xunit;
 namespace BelviLix.Tests.History
 {
     /// <summary>
-    /// The gateway rules the history, details and batch screens rest on, through TransactionService
-    /// against the server stand-in (seed key 1): a void and a refund are refused where the gateway
-    /// refuses them, a partial refund shows in the details' extended data, history finds the sale.
+    /// The gateway rules the history and batch screens rest on, through TransactionService against
+    /// the server stand-in (seed key 1): history finds the sale. (Void, refund and the receipt
+    /// e-mail are proved through the details screens in HistoryBatchCustomerScreenTests.)
     /// </summary>
     [Collection(GatewayState.Name)]
     public class HistoryGatewayRuleTests
@@ -48,54 +48,6 @@ namespace BelviLix.Tests.History
             });
             Assert.True(result.IsSuccess, result.ErrorMessage?.Message);
             return result.Data;
-        }
-
-        [Fact]
-        public async System.Threading.Tasks.Task SecondVoidIsRefusedWithTheGatewayMessage()
-        {
-            var service = CreateService();
-            var sale = Sale(service, 10, "Void Twice");
-
-            var first = await service.VoidTransaction(sale.ReferenceNumber);
-            var second = await service.VoidTransaction(sale.ReferenceNumber);
-
-            Assert.True(first.IsSuccess, first.ErrorMessage?.Message);
-            Assert.False(second.IsSuccess);
-            Assert.False(string.IsNullOrWhiteSpace(second.ErrorMessage?.Message));
-        }
-
-        [Fact]
-        public async System.Threading.Tasks.Task RefundAboveTheAmountIsRefusedAndAPartialOneCounts()
-        {
-            var service = CreateService();
-            var sale = Sale(service, 12.34, "Refund Rules");
-            var refNum = double.Parse(sale.ReferenceNumber);
-
-            var tooMuch = await service.RefundTransaction(refNum, 20, "too much", null);
-            var partial = await service.RefundTransaction(refNum, 5, "partial", null);
-            var details = await service.GetTransactionDetails(refNum);
-            var extended = service.GetTransactionExtended(details.Data);
-
-            Assert.False(tooMuch.IsSuccess);
-            Assert.False(string.IsNullOrWhiteSpace(tooMuch.ErrorMessage?.Message));
-            Assert.True(partial.IsSuccess, partial.ErrorMessage?.Message);
-            Assert.Equal(7.34, extended.CanRefundAmount, 2);
-            Assert.True(extended.IsRefunded);
-        }
-
-        [Fact]
-        public async System.Threading.Tasks.Task ReceiptMailCarriesTheTransactionFigures()
-        {
-            var service = CreateService();
-            var sale = Sale(service, 8.76, "Receipt Mail");
-
-            var result = await service.SendReceipt("receipt@belvilix.test", double.Parse(sale.ReferenceNumber));
-
-            Assert.True(result.IsSuccess, result.ErrorMessage?.Message);
-            var sent = await new System.Net.Http.HttpClient().GetStringAsync(ServerStandIn.Url + "mail");
-            Assert.Contains("receipt@belvilix.test", sent);
-            Assert.Contains(sale.ReferenceNumber, sent);
-            Assert.Contains("8.76", sent);
         }
 
         [Fact]
