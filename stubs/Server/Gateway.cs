@@ -152,7 +152,7 @@ public static class Gateway
 		{
 			RefNum = s.NextRef(), KeyId = key.Id, Command = command, Name = name, Exp = exp, EntryMethod = entry,
 			Masked = Mask(number),
-			CardType = check || gift ? "" : CardType(number), Entered = s.NextEntered(),
+			CardType = check || gift ? "" : CardType(number), Entered = s.NextEntered(key),
 			Amount = command is "cc:credit" or "check:credit" ? -amount : amount, Requested = amount,
 			Avs = Get(f, "xZip") != "" || Get(f, "xStreet") != "" ? "YYY" : "XXU"
 		};
@@ -213,7 +213,7 @@ public static class Gateway
 			RefNum = s.NextRef(), KeyId = key.Id, Command = command, Result = "A", Name = original.Name, Masked = original.Masked,
 			CardType = original.CardType, Token = original.Token, Exp = original.Exp, Avs = original.Avs, Parent = original.RefNum,
 			EntryMethod = original.EntryMethod, AuthCode = original.AuthCode, Amount = amount, Requested = Math.Abs(amount),
-			Entered = s.NextEntered(), Batch = s.OpenBatch(key).Id
+			Entered = s.NextEntered(key), Batch = s.OpenBatch(key).Id
 		};
 		foreach (var field in original.Fields)
 			tx.Fields[field.Key] = field.Value;
@@ -281,7 +281,7 @@ public static class Gateway
 	{
 		var batch = s.Batches.FirstOrDefault(b => b.KeyId == key.Id && b.Closed == null);
 		if (batch == null) return Error(s, "01270");
-		batch.Closed = s.NextEntered();
+		batch.Closed = s.NextEntered(key);
 		return Line(("xResult", "A"), ("xStatus", "Approved"), ("xError", ""), ("xErrorCode", "00000"), ("xRefNum", s.NextRef()),
 			("xBatch", batch.Id), ("xBatchAmount", Money(s.Txs.Where(t => t.Batch == batch.Id && t.Result == "A" && !t.Void && Settled.Contains(t.Command)).Sum(t => t.Amount))));
 	}

@@ -71,19 +71,20 @@ public class State
 	public readonly Dictionary<string, (User User, string Challenge, string Code)> Sessions = new Dictionary<string, (User, string, string)>();
 	static readonly TimeZoneInfo ApiZone = FindZone("America/New_York");
 	long nextRef = 1000000000, nextId = 1000;
-	DateTime lastEntered;
+	readonly Dictionary<string, DateTime> lastEntered = new Dictionary<string, DateTime>();
 
 	public string NextRef() => (++nextRef).ToString(CultureInfo.InvariantCulture);
 	public string NextId(string prefix) => prefix + (++nextId).ToString(CultureInfo.InvariantCulture);
 	public static string Random(int bytes) => Convert.ToHexString(RandomNumberGenerator.GetBytes(bytes)).ToLowerInvariant();
 
-	/// <summary>Entry times rise by at least a second, so "newest first" is a strict order.</summary>
-	public DateTime NextEntered()
+	/// <summary>A key's entry times rise by at least a second, so its "newest first" is a strict order; other keys'
+	/// entries don't push them ahead of the clock.</summary>
+	public DateTime NextEntered(Key key)
 	{
 		var now = DateTime.UtcNow;
 		now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
-		lastEntered = now > lastEntered ? now : lastEntered.AddSeconds(1);
-		return lastEntered;
+		lastEntered.TryGetValue(key.Id, out var last);
+		return lastEntered[key.Id] = now > last ? now : last.AddSeconds(1);
 	}
 
 	/// <summary>The gateway reports and takes times in the API time zone (America/New_York).</summary>

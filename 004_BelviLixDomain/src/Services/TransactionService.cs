@@ -308,6 +308,8 @@ namespace BelviLix.Domain.Services
 				DateTime endDate = DateTime.Now;
 				if (daysInPast == HistoryDate.LastHour)
 				{
+					// Now in the user's time zone, the zone the report options convert from.
+					endDate = timezoneLocalizationService.ConvertApiDatetimeToUserTimezone(TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, ApplicationSettings.ApiTimezone));
 					outBeginDate = endDate.AddHours(-1);
 					outEndDate = endDate;
 					return true;

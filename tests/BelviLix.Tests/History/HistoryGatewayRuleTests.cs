@@ -129,37 +129,12 @@ namespace BelviLix.Tests.History
     }
 
     /// <summary>
-    /// The batch screens' gateway rules: closing the open batch settles it into the closed batches
-    /// with its card totals, the next sale opens a new batch, a search with no match is empty.
+    /// The batch screens' date rules (closing, card totals and search go through the batch screen's
+    /// test).
     /// </summary>
     [Collection(GatewayState.Name)]
     public class BatchGatewayRuleTests
     {
-        [Fact]
-        public async System.Threading.Tasks.Task SettledBatchIsListedClosedAndTheNextSaleOpensAnother()
-        {
-            var transactions = HistoryGatewayRuleTests.CreateService();
-            var storage = new StorageService();
-            var principals = new PrincipalService(storage, null);
-            var timezones = new TimezoneLocalizationService(new TimezoneService(storage, new LookupService(), principals));
-            var batches = new BatchService(new AppLogger(), new PlainTextHttpService(),
-                new MapperConfiguration(cfg => cfg.AddMaps(typeof(TransactionProfile), typeof(DtoProfile))).CreateMapper(),
-                storage, principals, new OptionsFactory(timezones));
-            var sale = HistoryGatewayRuleTests.Sale(transactions, 4.56, "Batch Rules");
-
-            var settle = await transactions.SettleTransaction();
-            var closed = await batches.GetBetches(new BatchFilter { BeginDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(1), Batch = sale.Batch });
-            var none = await batches.GetBetches(new BatchFilter { BeginDate = DateTime.Today.AddDays(-1), EndDate = DateTime.Today.AddDays(1), Batch = "999999" });
-            var next = HistoryGatewayRuleTests.Sale(transactions, 1.00, "Batch Rules");
-
-            Assert.True(settle.IsSuccess, settle.ErrorMessage?.Message);
-            var batch = Assert.Single(closed.Data.Batches);
-            Assert.Equal(sale.Batch, batch.BatchId);
-            Assert.True(batch.Visa.Sale.Amount >= 4.56);
-            Assert.Empty(none.Data.Batches);
-            Assert.NotEqual(sale.Batch, next.Batch);
-        }
-
         [Fact]
         public void WeekRangesRunFromSundayToSaturday()
         {

@@ -64,11 +64,11 @@ namespace BelviLix.Tests.Screens
             return (vm, page);
         }
 
-        private static Transaction Sell(double amount, string name)
+        private static Transaction Sell(double amount, string name, string card = "4111111111111111")
         {
             var service = DIContainer.Instance.Resolve<ITransactionService>();
             var args = service.CardNumberTransactionArgs;
-            args.CardNumber = "4111111111111111";
+            args.CardNumber = card;
             args.ExpirationDate = DateTime.Today.AddYears(2);
             args.ChargeAmount = amount;
             args.CardholderName = name;
@@ -128,24 +128,55 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => TopModal(app) is CKPopup));
         }
 
+        /// <summary>
+        /// The sale column of the Amex and Discover rows (tests of other collections that sell read the
+        /// signed-in key too, with Visa).
+        /// </summary>
+        private static string AmexAndDiscoverSales(BreakdownByCardViewModel byCard) => string.Join(" ", byCard.CardsType.Zip(byCard.SaleData)
+            .Where(r => r.First.ItemType == BindableSummaryBreakdowItemType.CardType && r.First.CardType is CardType.Amex or CardType.Discover).Select(r => r.Second.Text));
+
         [Fact]
         public async Task ClosingTheCurrentBatchMovesItToTheClosedBatches()
         {
-            await SignIn();
-            var sale = Sell(5.55, "Batch Screen");
+            var app = await SignIn();
+            // The second store: no test of this collection sells there.
+            await DIContainer.Instance.Resolve<IAuthenticationService>().TryValidateKey("seedkey_2");
+            var amex = Sell(5.55, "Batch Screen", "378282246310005");
+            Sell(2.25, "Batch Screen", "6011111111111117");
+            await Task.Delay(1500); // the stand-in stamps a key's entries a second apart: the last hour up to now must reach the second
             var (batches, page) = Root<BatchListViewModel>();
             Assert.IsType<BatchListPage>(page);
-            Assert.True(await WaitFor(() => !batches.IsRefreshing));
-            batches.OpenDatePickerCommand.Execute(null);
-            batches.DateOptionSelectedCommand.Execute(batches.DatePickerValues.Where(o => Equals(o.Value, BatchesDateRangeType.Today)).ToList());
+            // The first load shows the tab the user's settings choose.
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && !string.IsNullOrEmpty(batches.ClosedBatchRefNum + batches.OpenBatchRefNum)));
+
+            batches.SelectOpenBatchesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.OpenBatches.Any()));
+            var open = Assert.Single(batches.OpenBatches).originBatch;
+            Assert.Equal($"{amex.Batch} {5.55:C}(1) {2.25:C}(1)", $"{open.BatchId} {open.Amex.Sale} {open.Discover.Sale}");
+            batches.OpenSummaryBreakdownByCardCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is SummayrBreakdownByCardPopupPage));
+            var byCard = ((SummaryBreakdownByCardViewModel)TopModal(app).BindingContext).BreakdownByCardViewModel;
+            Assert.Equal($"{5.55:C}(1) {2.25:C}(1)", AmexAndDiscoverSales(byCard));
+            await DIContainer.Instance.Resolve<INavigationPage>().PopProviderModalAsync();
 
             batches.OpenCloseCurrentBatchCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is CloseCurrentBatchPage));
-            var close = ((CloseCurrentBatchPage)Detail(Application.Current).CurrentPage).ViewModel;
-            close.CloseBatchCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is BatchListPage));
-            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.ClosedBatches.Any(b => b.BatchId == sale.Batch)));
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CloseCurrentBatchPage));
+            ((CloseCurrentBatchPage)Detail(app).CurrentPage).ViewModel.CloseBatchCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is BatchListPage));
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && !batches.OpenBatches.Any() && batches.NoData));
+            batches.SelectClosedBatchesCommand.Execute(null);
+            batches.OpenDatePickerCommand.Execute(null);
+            batches.DateOptionSelectedCommand.Execute(batches.DatePickerValues.Where(o => Equals(o.Value, BatchesDateRangeType.Today)).ToList());
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.ClosedBatches.Any(b => b.BatchId == amex.Batch)));
 
+            batches.ClosedBatches.Single(b => b.BatchId == amex.Batch).OpenBatchDetails.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is BatchDetailsPopupPage));
+            var details = (BatchDetailsViewModel)TopModal(app).BindingContext;
+            Assert.Equal("ID# " + amex.Batch, details.BatchId);
+            Assert.Equal($"{5.55:C}(1) {2.25:C}(1)", AmexAndDiscoverSales(details.BreakdownByCardViewModel));
+            details.ClosePopupCommand.Execute(null);
+
+            Assert.NotEqual(amex.Batch, Sell(3.00, "Batch Screen").Batch);
             batches.SearchCommand.Execute("999999");
             Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.NoData));
         }

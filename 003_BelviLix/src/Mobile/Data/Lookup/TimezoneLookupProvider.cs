@@ -5,13 +5,13 @@ using System.Linq;
 namespace BelviLix.Mobile.Data.Lookup
 {
     /// <summary>
-    /// Time zone ids of this machine; the local one by default.
+    /// Time zone ids of this machine; the API's (ApplicationSettings.ApiTimezone) by default.
     /// </summary>
     public class TimezoneLookupProvider : ILookupProvider
     {
         public string ProvideDefaultLookupValue()
         {
-            return TimeZoneInfo.Local.Id;
+            return BelviLix.Data.ApplicationSettings.ApiTimezone;
         }
 
         public IEnumerable<string> ProvideLookup()
