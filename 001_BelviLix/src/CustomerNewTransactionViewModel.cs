@@ -167,6 +167,8 @@ namespace BelviLix
             args.PostalCode = SelectedPaymentMethod.Zip;
             args.ChargeAmount = amount;
             args.CustomerId = Customer.CustomerId;
+            // The customer's transactions are found by their id in custom field 01.
+            args.Custom01 = Customer.CustomerId;
             args.UserName = userService.GetPersistedUserEmail();
             args.SendEmailReceipt = ShouldSendEmailReceipt;
             args.EmailReceiptAddress = ShouldSendEmailReceipt ? ReceiptEmailAddress : null;

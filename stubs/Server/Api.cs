@@ -87,6 +87,9 @@ public static class Api
 				item.Data["Revision"] = Int(item.Data["Revision"]) + 1;
 				if (action == "UpdateSchedule")
 					item.Data["NextScheduledRunTime"] = NextRun(item.Data);
+				// The method is the stored card: its new expiry is the one the next charge with its token uses.
+				if (action == "UpdatePaymentMethod" && Str(body, "Exp") is string exp && s.Tokens.TryGetValue(Str(item.Data, "Token") ?? "", out var held))
+					s.Tokens[Str(item.Data, "Token")] = (held.Number, exp, held.Name);
 				customer = action == "UpdatePaymentMethod" && Bool(body["SetAsDefault"]) == true ? Find(s.Customers, m, "CustomerId", item.Data) : null;
 				if (customer != null)
 					customer.Data["DefaultPaymentMethodId"] = (string)item.Data["PaymentMethodId"];

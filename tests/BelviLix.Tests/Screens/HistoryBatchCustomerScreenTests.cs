@@ -188,36 +188,84 @@ namespace BelviLix.Tests.Screens
             var last = "Screen" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var (customers, _) = Root<CustomersViewModel>();
             Assert.True(await WaitFor(() => !customers.IsRefreshing));
-
-            await customers.NavigateToCreateNewCustomer();
-            var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
-            created.FirstName = "Ann";
-            created.LastName = last;
-            created.CardNumber = "4111111111111111";
-            created.CardExpiration = "1230";
-            created.SaveCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+            foreach (var (first, card) in new[] { ("Ann", "4111111111111111"), ("Bob", null) })
+            {
+                await customers.NavigateToCreateNewCustomer();
+                var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
+                (created.FirstName, created.LastName, created.CardNumber, created.CardExpiration) = (first, last, card, card == null ? null : "1230");
+                created.SaveCommand.Execute(null);
+                Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+            }
 
             customers.BubblesViewModel.Bubbles.Add(new Bubble2<CustomerFilterType>(CustomerFilterType.LastName, "Last name", last, last));
             customers.RefreshCommand.Execute(null);
-            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 2));
 
-            var customer = customers.Customers.Single(c => !c.IsLoadMore);
-            customer.NewTransactionCommand.Execute(null);
+            // Bob: general information edited, a card added, its expiry changed, a charge with it in his history.
+            customers.Customers.Single(c => c.FullName == "Bob " + last).OpenCustomerGeneralInformationCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            var details = ((CustomerDetailsPage)Detail(app).CurrentPage).ViewModel;
+            details.GeneralInformationViewModel.Customer.BillCompany = "Bob Co";
+            details.GeneralInformationViewModel.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !details.Loading && details.Customer.BillCompany == "Bob Co"));
+
+            details.RightPageCommand.Execute(null);
+            var methods = details.PaymentMethodViewModel;
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.PaymentMethod && !methods.IsLoading));
+            methods.AddCardCommand.Execute(null);
+            ((BindableCardPaymentMethod)methods.PaymentMethods[0]).CardNumber = "5555555555554444";
+            methods.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !methods.IsLoading && methods.PaymentMethods.Count == 1 && !methods.PaymentMethods[0].IsNew));
+            var stored = (BindableCardPaymentMethod)methods.PaymentMethods[0];
+            stored.OpenDatePickerCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is MonthYearDatePickerPopup));
+            var picker = TopModal(app).FindByName<CKExpDatePicker>("datePicker");
+            picker.SelectDate(new DateTime(2031, 6, 1));
+            picker.OnOk(true);
+            methods.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !methods.IsLoading && methods.PaymentMethods.Count == 1 && methods.PaymentMethods[0] != stored));
+            Assert.Equal(("06/31", "4444"), (((BindableCardPaymentMethod)methods.PaymentMethods[0]).FormattedExpirationDate, ((BindableCardPaymentMethod)methods.PaymentMethods[0]).MaskedCardNumber));
+
+            details.RightIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerNewTransactionPage));
-            var charge = Assert.IsType<CustomerNewTransactionPage>(Detail(app).CurrentPage).ViewModel;
+            var charge = ((CustomerNewTransactionPage)Detail(app).CurrentPage).ViewModel;
             charge.OnAppearing();
             Assert.True(await WaitFor(() => !charge.IsLoading && charge.SelectedPaymentMethod != null));
             charge.Amount = "7.77";
             charge.ProcessCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app)?.BindingContext is ResultPopupViewModel result && result.HasReferenceNumber));
-            var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(((ResultPopupViewModel)TopModal(app).BindingContext).ReferenceNumber));
-            Assert.Equal((7.77, "1111"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4)));
+            var refNum = ((ResultPopupViewModel)TopModal(app).BindingContext).ReferenceNumber;
+            var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(refNum));
+            Assert.Equal((7.77, "4444", "0631"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4), sale.Data.ExpirationDate.Value));
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            details.OnAppearing();
+            var history = details.CustomerTransactionHistoryViewModel;
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.TransactionHistory && !history.LoadingTransaction && history.Transactions.Any(t => t.IsItem)));
+            Assert.EndsWith(refNum, history.Transactions.Single(t => t.IsItem).ReferenceNumber);
 
-            customer.DeleteCustomerCommand.Execute(null);
+            // The only card: removing it warns first.
+            // Back two tabs; the arrows ignore taps for 300 ms after a shift.
+            for (var i = 0; i < 50 && details.CurrentSection != CustomerDetailsSections.PaymentMethod; i++)
+            {
+                details.LeftPageCommand.Execute(null);
+                await Task.Delay(100);
+            }
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.PaymentMethod && !methods.IsLoading && methods.PaymentMethods.Count == 1));
+            ((BindableCardPaymentMethod)methods.PaymentMethods[0]).EllipsesIconCommand.Execute(null);
+            methods.DeleteCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is RemoveOnlyPaymentMethodPopup));
+            var warning = (RemoveOnlyPaymentMethodViewModel)TopModal(app).BindingContext;
+            warning.DeleteMethodCommand.Execute(null);
+            Assert.True(await WaitFor(() => warning.ResultMessage == "Payment method is successfully deleted"));
+            warning.ClosePopupCommand.Execute(null);
+            Assert.True(await WaitFor(() => !details.Loading && !methods.IsLoading && methods.PaymentMethods.Count == 0));
+            details.LeftTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+
+            customers.Customers.Single(c => c.FullName == "Ann " + last).DeleteCustomerCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is DeleteCustomerPopup));
             ((DeleteCustomerViewModel)TopModal(app).BindingContext).DeleteCustomerCommand.Execute(null);
-            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.All(c => c.IsLoadMore)));
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
         }
 
         [Fact]
