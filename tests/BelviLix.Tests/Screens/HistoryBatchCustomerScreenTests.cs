@@ -177,8 +177,12 @@ namespace BelviLix.Tests.Screens
             details.ClosePopupCommand.Execute(null);
 
             Assert.NotEqual(amex.Batch, Sell(3.00, "Batch Screen").Batch);
-            batches.SearchCommand.Execute("999999");
-            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.NoData));
+            batches.RightIconClick_3(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => TopModal(app) is BatchSearchPage));
+            var search = (BatchSearchViewModel)TopModal(app).BindingContext;
+            search.CurrentSearch = "999999";
+            search.Searches.Single(e => e.Text == "999999").SelectCommand.Execute(null);
+            Assert.True(await WaitFor(() => !(TopModal(app) is BatchSearchPage) && !batches.IsRefreshing && batches.NoData));
         }
 
         [Fact]
