@@ -64,11 +64,11 @@ namespace BelviLix.Tests.Screens
             return (vm, page);
         }
 
-        private static Transaction Sell(double amount, string name)
+        private static Transaction Sell(double amount, string name, string card = "4111111111111111")
         {
             var service = DIContainer.Instance.Resolve<ITransactionService>();
             var args = service.CardNumberTransactionArgs;
-            args.CardNumber = "4111111111111111";
+            args.CardNumber = card;
             args.ExpirationDate = DateTime.Today.AddYears(2);
             args.ChargeAmount = amount;
             args.CardholderName = name;
@@ -210,26 +210,61 @@ namespace BelviLix.Tests.Screens
             Assert.Contains(mail, m => (string)m["to"] == "adjusted@belvilix.test" && ((string)m["body"]).Contains(sale.ReferenceNumber) && ((string)m["body"]).Contains("6.66"));
         }
 
+        /// <summary>
+        /// The sale column of the Amex and Discover rows (tests of other collections that sell read the
+        /// signed-in key too, with Visa).
+        /// </summary>
+        private static string AmexAndDiscoverSales(BreakdownByCardViewModel byCard) => string.Join(" ", byCard.CardsType.Zip(byCard.SaleData)
+            .Where(r => r.First.ItemType == BindableSummaryBreakdowItemType.CardType && r.First.CardType is CardType.Amex or CardType.Discover).Select(r => r.Second.Text));
+
         [Fact]
         public async Task ClosingTheCurrentBatchMovesItToTheClosedBatches()
         {
-            await SignIn();
-            var sale = Sell(5.55, "Batch Screen");
+            var app = await SignIn();
+            // The second store: no test of this collection sells there.
+            await DIContainer.Instance.Resolve<IAuthenticationService>().TryValidateKey("seedkey_2");
+            var amex = Sell(5.55, "Batch Screen", "378282246310005");
+            Sell(2.25, "Batch Screen", "6011111111111117");
+            await Task.Delay(1500); // the stand-in stamps a key's entries a second apart: the last hour up to now must reach the second
             var (batches, page) = Root<BatchListViewModel>();
             Assert.IsType<BatchListPage>(page);
-            Assert.True(await WaitFor(() => !batches.IsRefreshing));
-            batches.OpenDatePickerCommand.Execute(null);
-            batches.DateOptionSelectedCommand.Execute(batches.DatePickerValues.Where(o => Equals(o.Value, BatchesDateRangeType.Today)).ToList());
+            // The first load shows the tab the user's settings choose.
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && !string.IsNullOrEmpty(batches.ClosedBatchRefNum + batches.OpenBatchRefNum)));
+
+            batches.SelectOpenBatchesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.OpenBatches.Any()));
+            var open = Assert.Single(batches.OpenBatches).originBatch;
+            Assert.Equal($"{amex.Batch} {5.55:C}(1) {2.25:C}(1)", $"{open.BatchId} {open.Amex.Sale} {open.Discover.Sale}");
+            batches.OpenSummaryBreakdownByCardCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is SummayrBreakdownByCardPopupPage));
+            var byCard = ((SummaryBreakdownByCardViewModel)TopModal(app).BindingContext).BreakdownByCardViewModel;
+            Assert.Equal($"{5.55:C}(1) {2.25:C}(1)", AmexAndDiscoverSales(byCard));
+            await DIContainer.Instance.Resolve<INavigationPage>().PopProviderModalAsync();
 
             batches.OpenCloseCurrentBatchCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is CloseCurrentBatchPage));
-            var close = ((CloseCurrentBatchPage)Detail(Application.Current).CurrentPage).ViewModel;
-            close.CloseBatchCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(Application.Current).CurrentPage is BatchListPage));
-            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.ClosedBatches.Any(b => b.BatchId == sale.Batch)));
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CloseCurrentBatchPage));
+            ((CloseCurrentBatchPage)Detail(app).CurrentPage).ViewModel.CloseBatchCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is BatchListPage));
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && !batches.OpenBatches.Any() && batches.NoData));
+            batches.SelectClosedBatchesCommand.Execute(null);
+            batches.OpenDatePickerCommand.Execute(null);
+            batches.DateOptionSelectedCommand.Execute(batches.DatePickerValues.Where(o => Equals(o.Value, BatchesDateRangeType.Today)).ToList());
+            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.ClosedBatches.Any(b => b.BatchId == amex.Batch)));
 
-            batches.SearchCommand.Execute("999999");
-            Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.NoData));
+            batches.ClosedBatches.Single(b => b.BatchId == amex.Batch).OpenBatchDetails.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is BatchDetailsPopupPage));
+            var details = (BatchDetailsViewModel)TopModal(app).BindingContext;
+            Assert.Equal("ID# " + amex.Batch, details.BatchId);
+            Assert.Equal($"{5.55:C}(1) {2.25:C}(1)", AmexAndDiscoverSales(details.BreakdownByCardViewModel));
+            details.ClosePopupCommand.Execute(null);
+
+            Assert.NotEqual(amex.Batch, Sell(3.00, "Batch Screen").Batch);
+            batches.RightIconClick_3(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => TopModal(app) is BatchSearchPage));
+            var search = (BatchSearchViewModel)TopModal(app).BindingContext;
+            search.CurrentSearch = "999999";
+            search.Searches.Single(e => e.Text == "999999").SelectCommand.Execute(null);
+            Assert.True(await WaitFor(() => !(TopModal(app) is BatchSearchPage) && !batches.IsRefreshing && batches.NoData));
         }
 
         [Fact]
@@ -239,36 +274,84 @@ namespace BelviLix.Tests.Screens
             var last = "Screen" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var (customers, _) = Root<CustomersViewModel>();
             Assert.True(await WaitFor(() => !customers.IsRefreshing));
-
-            await customers.NavigateToCreateNewCustomer();
-            var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
-            created.FirstName = "Ann";
-            created.LastName = last;
-            created.CardNumber = "4111111111111111";
-            created.CardExpiration = "1230";
-            created.SaveCommand.Execute(null);
-            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+            foreach (var (first, card) in new[] { ("Ann", "4111111111111111"), ("Bob", null) })
+            {
+                await customers.NavigateToCreateNewCustomer();
+                var created = Assert.IsType<NewCustomerPage>(Detail(app).CurrentPage).ViewModel;
+                (created.FirstName, created.LastName, created.CardNumber, created.CardExpiration) = (first, last, card, card == null ? null : "1230");
+                created.SaveCommand.Execute(null);
+                Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+            }
 
             customers.BubblesViewModel.Bubbles.Add(new Bubble2<CustomerFilterType>(CustomerFilterType.LastName, "Last name", last, last));
             customers.RefreshCommand.Execute(null);
-            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 2));
 
-            var customer = customers.Customers.Single(c => !c.IsLoadMore);
-            customer.NewTransactionCommand.Execute(null);
+            // Bob: general information edited, a card added, its expiry changed, a charge with it in his history.
+            customers.Customers.Single(c => c.FullName == "Bob " + last).OpenCustomerGeneralInformationCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            var details = ((CustomerDetailsPage)Detail(app).CurrentPage).ViewModel;
+            details.GeneralInformationViewModel.Customer.BillCompany = "Bob Co";
+            details.GeneralInformationViewModel.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !details.Loading && details.Customer.BillCompany == "Bob Co"));
+
+            details.RightPageCommand.Execute(null);
+            var methods = details.PaymentMethodViewModel;
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.PaymentMethod && !methods.IsLoading));
+            methods.AddCardCommand.Execute(null);
+            ((BindableCardPaymentMethod)methods.PaymentMethods[0]).CardNumber = "5555555555554444";
+            methods.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !methods.IsLoading && methods.PaymentMethods.Count == 1 && !methods.PaymentMethods[0].IsNew));
+            var stored = (BindableCardPaymentMethod)methods.PaymentMethods[0];
+            stored.OpenDatePickerCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is MonthYearDatePickerPopup));
+            var picker = TopModal(app).FindByName<CKExpDatePicker>("datePicker");
+            picker.SelectDate(new DateTime(2031, 6, 1));
+            picker.OnOk(true);
+            methods.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => !methods.IsLoading && methods.PaymentMethods.Count == 1 && methods.PaymentMethods[0] != stored));
+            Assert.Equal(("06/31", "4444"), (((BindableCardPaymentMethod)methods.PaymentMethods[0]).FormattedExpirationDate, ((BindableCardPaymentMethod)methods.PaymentMethods[0]).MaskedCardNumber));
+
+            details.RightIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerNewTransactionPage));
-            var charge = Assert.IsType<CustomerNewTransactionPage>(Detail(app).CurrentPage).ViewModel;
+            var charge = ((CustomerNewTransactionPage)Detail(app).CurrentPage).ViewModel;
             charge.OnAppearing();
             Assert.True(await WaitFor(() => !charge.IsLoading && charge.SelectedPaymentMethod != null));
             charge.Amount = "7.77";
             charge.ProcessCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app)?.BindingContext is ResultPopupViewModel result && result.HasReferenceNumber));
-            var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(((ResultPopupViewModel)TopModal(app).BindingContext).ReferenceNumber));
-            Assert.Equal((7.77, "1111"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4)));
+            var refNum = ((ResultPopupViewModel)TopModal(app).BindingContext).ReferenceNumber;
+            var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(refNum));
+            Assert.Equal((7.77, "4444", "0631"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4), sale.Data.ExpirationDate.Value));
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            details.OnAppearing();
+            var history = details.CustomerTransactionHistoryViewModel;
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.TransactionHistory && !history.LoadingTransaction && history.Transactions.Any(t => t.IsItem)));
+            Assert.EndsWith(refNum, history.Transactions.Single(t => t.IsItem).ReferenceNumber);
 
-            customer.DeleteCustomerCommand.Execute(null);
+            // The only card: removing it warns first.
+            // Back two tabs; the arrows ignore taps for 300 ms after a shift.
+            for (var i = 0; i < 50 && details.CurrentSection != CustomerDetailsSections.PaymentMethod; i++)
+            {
+                details.LeftPageCommand.Execute(null);
+                await Task.Delay(100);
+            }
+            Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.PaymentMethod && !methods.IsLoading && methods.PaymentMethods.Count == 1));
+            ((BindableCardPaymentMethod)methods.PaymentMethods[0]).EllipsesIconCommand.Execute(null);
+            methods.DeleteCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is RemoveOnlyPaymentMethodPopup));
+            var warning = (RemoveOnlyPaymentMethodViewModel)TopModal(app).BindingContext;
+            warning.DeleteMethodCommand.Execute(null);
+            Assert.True(await WaitFor(() => warning.ResultMessage == "Payment method is successfully deleted"));
+            warning.ClosePopupCommand.Execute(null);
+            Assert.True(await WaitFor(() => !details.Loading && !methods.IsLoading && methods.PaymentMethods.Count == 0));
+            details.LeftTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+
+            customers.Customers.Single(c => c.FullName == "Ann " + last).DeleteCustomerCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is DeleteCustomerPopup));
             ((DeleteCustomerViewModel)TopModal(app).BindingContext).DeleteCustomerCommand.Execute(null);
-            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.All(c => c.IsLoadMore)));
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Count(c => !c.IsLoadMore) == 1));
         }
 
         /// <summary>
