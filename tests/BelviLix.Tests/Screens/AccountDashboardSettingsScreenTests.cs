@@ -150,7 +150,9 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => stores.Companies.Count == 2));
             stores.SelectCompanyItem(stores.Companies.Single(c => c.CompanyName == "Second Store"));
             Assert.True(await WaitFor(() => menu.CurrentCompanyName.StartsWith("Second Store") && !stores.ValidatingKey && !dashboard.IsLoading));
-            Assert.Equal(0.0.ToString("C"), SaleTotal());
+            // Other tests sell on the second store too: its figures are the first store's no more, and grow by what is sold here.
+            Assert.DoesNotContain(dashboard.Transactions, t => Math.Abs(t.Sale - 7.77) < 0.001);
+            var secondStoreToday = dashboard.Transactions.Sum(t => t.Sale);
             menu.ContactUsCommand.Execute(null);
             Assert.True(await WaitFor(() => Launcher.Opened.LastOrDefault()?.Contains("Field118=Second+Store") == true));
 
@@ -158,7 +160,7 @@ namespace BelviLix.Tests.Screens
             await Show(HistoryDate.Yesterday);
             Assert.Equal(0.0.ToString("C"), SaleTotal());
             await Show(HistoryDate.Today);
-            Assert.Equal(2.5.ToString("C"), SaleTotal());
+            Assert.Equal(secondStoreToday + 2.5, dashboard.Transactions.Sum(t => t.Sale), 3);
 
             var section = dashboard.CurrentSection;
             dashboard.RightPageCommand.Execute(null);
