@@ -4,6 +4,9 @@ using System.Threading;
 using BelviLix.Common;
 using Xamarin.Forms;
 
+// The tests share one server stand-in, one secure storage file and the app's static state: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BelviLix.Tests.Core
 {
     /// <summary>
