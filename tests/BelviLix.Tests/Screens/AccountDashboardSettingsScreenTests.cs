@@ -93,19 +93,27 @@ namespace BelviLix.Tests.Screens
         }
 
         /// <summary>
-        /// The popup that a screen opens when the session has expired (as SetupMFAViewModel opens
-        /// it), for a user with SMS MFA: a wrong password is refused, then the code finishes.
+        /// A session the server has ended (AdminUserGlobalSignOut), for a user with SMS MFA: the MFA
+        /// setup screen's secret code is refused and so is the token refresh, so SetupMFAViewModel
+        /// asks for the password again; a wrong one is refused, then the password and the code sign
+        /// in again and the secret code is fetched.
         /// </summary>
         [Fact]
         public async Task ExpiredSessionIsConfirmedAgainWithThePasswordThenTheMfaCode()
         {
-            var app = StartApp();
-            await DIContainer.Instance.Resolve<BelviLix.Domain.IUserService>().PersistUserEmail("mfa@belvilix.test");
-            var continued = false;
-            var popup = new MFALoginConfirmationViewModel(DIContainer.Instance.Resolve<IAuthenticationService>(), DIContainer.Instance.Resolve<BelviLix.Domain.IUserService>(),
-                "To continue setting up MFA, please enter your password.", () => { continued = true; return Task.CompletedTask; });
-            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync(new MFALoginConfirmationPopupPage(popup));
+            var app = await SignIn("mfa@belvilix.test");
+            Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
+            var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
+            confirm.ConfirmationCode = SentCode("mfa@belvilix.test");
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
+            using (var client = new System.Net.Http.HttpClient())
+                (await client.PostAsync(ServerStandIn.Url + "cognito/AdminUserGlobalSignOut", new System.Net.Http.StringContent("{\"Username\":\"mfa@belvilix.test\"}"))).EnsureSuccessStatusCode();
 
+            var mfa = await Opened<SetupMFAViewModel>(app, ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenSetupMFACommand);
+            Assert.True(await WaitFor(() => TopModal(app) is MFALoginConfirmationPopupPage));
+            var popup = (MFALoginConfirmationViewModel)TopModal(app).BindingContext;
             popup.Password = "wrong-password";
             popup.ConfirmPasswordCommand.Execute(null);
             Assert.True(await WaitFor(() => !popup.Loading && popup.IsPasswordErrorVisible));
@@ -114,7 +122,7 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => popup.IsMFAConfirmationCodeContentVisible));
             popup.ConfirmCode = SentCode("mfa@belvilix.test");
             popup.ConfirmCodeCommand.Execute(null);
-            Assert.True(await WaitFor(() => continued));
+            Assert.True(await WaitFor(() => !string.IsNullOrEmpty(mfa.CodeToSetUp)));
             Assert.Null(TopModal(app));
         }
 
