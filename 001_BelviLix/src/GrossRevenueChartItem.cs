@@ -92,10 +92,10 @@ namespace BelviLix
             where TView : Xamarin.Forms.View, new()
         {
             layout.Children.Clear();
-            return items.Subscribe(new ActionObserver<TItem>(item => layout.Children.Add(new TView
+            return items.Subscribe(item => layout.Children.Add(new TView
             {
                 BindingContext = Activator.CreateInstance(typeof(TViewModel), item)
-            })));
+            }));
         }
 
         /// <summary>
@@ -104,21 +104,12 @@ namespace BelviLix
         public static IDisposable SubscribeChildrenAsItems<TItem>(this Xamarin.Forms.Layout<Xamarin.Forms.View> layout, IObservable<TItem> items)
         {
             var index = 0;
-            return items.Subscribe(new ActionObserver<TItem>(item =>
+            return items.Subscribe(item =>
             {
                 if (index < layout.Children.Count)
                     (layout.Children[index].BindingContext as GrossRevenueChartItemViewModel)?.Update(item);
                 index++;
-            }));
-        }
-
-        private class ActionObserver<T> : IObserver<T>
-        {
-            private readonly Action<T> onNext;
-            public ActionObserver(Action<T> onNext) => this.onNext = onNext;
-            public void OnNext(T value) => onNext(value);
-            public void OnError(Exception error) { }
-            public void OnCompleted() { }
+            });
         }
     }
 }

@@ -161,15 +161,11 @@ namespace Xamarin.Essentials
     {
         public static string Text { get; private set; }
 
-        public static bool HasText => !string.IsNullOrEmpty(Text);
-
         public static Task SetTextAsync(string text)
         {
             Text = text;
             return Task.CompletedTask;
         }
-
-        public static Task<string> GetTextAsync() => Task.FromResult(Text);
     }
 
     public enum PermissionStatus

@@ -84,14 +84,6 @@ namespace VP3300Reader
             return Task.CompletedTask;
         }
 
-        /// <summary>The reader goes out of reach or is switched off.</summary>
-        public void PowerOff(string name)
-        {
-            nearby.RemoveAll(r => r.Name == name);
-            if (CurrentBLEDevice == name)
-                _ = Disconnect();
-        }
-
         public void StartTransaction(CommandType type, double amount, int timeout)
         {
             if (!IsConnected)

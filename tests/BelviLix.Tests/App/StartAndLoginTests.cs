@@ -7,6 +7,7 @@ using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.App
 {
@@ -24,30 +25,6 @@ namespace BelviLix.Tests.App
     [Collection("app")]
     public class StartAndLoginTests
     {
-        private static BelvilixApplication StartApp()
-        {
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-app-test-" + Guid.NewGuid() + ".json");
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            return app;
-        }
-
-        private static LoginViewModel ShownLogin(BelvilixApplication app)
-        {
-            var navigationPage = Assert.IsType<CKNavigationPage>(app.MainPage);
-            return Assert.IsType<LoginPage>(navigationPage.CurrentPage).ViewModel;
-        }
-
-        private static void Type(Command<TextChangedEventArgs> command, string text) => command.Execute(new TextChangedEventArgs(null, text));
-
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
         [Fact]
         public async Task StartsOnTheLoginPageAndSignsInToTheDashboard()
         {

@@ -7,6 +7,7 @@ using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.Devices
 {
@@ -18,27 +19,12 @@ namespace BelviLix.Tests.Devices
     [Collection("app")]
     public class AppCardReaderTests
     {
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
         [Fact]
         public async Task ReaderIsFoundFromTheHomeScreenReadsASwipedSaleAndIsDroppedAtLogOut()
         {
             var reader = new CardReaderStandIn.CardReaderStandIn { DeviceOn = false };
             DependencyService.RegisterSingleton<ICardReaderService>(reader);
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-reader-test-" + Guid.NewGuid() + ".json");
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            var login = ((LoginPage)((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
-            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
-            login.LoginCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var app = await SignedIn();
 
             DIContainer.Instance.Resolve<ViewModelResolver>().ResolveStartViewModel(out HomeViewModel home);
             app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(home));

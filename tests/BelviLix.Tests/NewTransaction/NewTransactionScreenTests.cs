@@ -8,6 +8,7 @@ using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.NewTransaction
 {
@@ -19,31 +20,6 @@ namespace BelviLix.Tests.NewTransaction
     [Collection("app")]
     public class NewTransactionScreenTests
     {
-        private static async Task<BelvilixApplication> SignIn()
-        {
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-newtx-test-" + Guid.NewGuid() + ".json");
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            var login = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
-            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
-            login.LoginCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-            return app;
-        }
-
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
-        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
-
-        private static Page TopModal(Application app) => Detail(app).Navigation.ModalStack.LastOrDefault();
-
         /// <summary>
         /// The red button's new transaction: the home screen with the amount, then the form.
         /// </summary>
@@ -82,7 +58,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task TwoKeyedSalesShowTheirReferenceNumbersAndReachTheReport()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var refs = new System.Collections.Generic.List<string>();
             foreach (var amount in new[] { 12.34, 56.78 })
             {
@@ -106,7 +82,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task AnEmptyAmountOrABadCardIsRefusedWithItsOwnMessage()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out HomeViewModel home);
@@ -122,7 +98,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task CheckSaleAndGiftIssueAndRedeemGoThroughAndAnOverdrawnGiftIsDeclined()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var check = await OpenForm(app, TransactionProcessType.Charge, 30);
             Assert.True(await WaitFor(() => check.IsCheckEnabled && check.IsCheckApplied));
             check.SelecetCheckCommand.Execute(null);
@@ -150,7 +126,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task AnAuthOnlyFromTheFormIsCapturedFromItsDetails()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var auth = await OpenForm(app, TransactionProcessType.AuthOnly, 25);
             Card(auth, "4111 1111 1111 1111");
             var processed = await Processed(app, auth);
@@ -175,7 +151,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task ASaleWithADescriptionIsSignedAndBothReachTheGateway()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var sale = await OpenForm(app, TransactionProcessType.Charge, 7.5);
             Card(sale, "4111 1111 1111 1111");
             sale.OpenAdvancedOptionsCommand.Execute(null);
@@ -205,7 +181,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task PaymentLinkIsCopiedAndEmailed()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
@@ -214,7 +190,7 @@ namespace BelviLix.Tests.NewTransaction
             Assert.True(await WaitFor(() => !request.IsLoading && !string.IsNullOrEmpty(request.CurrentForms?.FormPath)));
 
             request.CopyPaymentLinkCommand.Execute(null);
-            Assert.True(await WaitFor(() => Clipboard.HasText && Clipboard.Text.StartsWith(request.FormURL)));
+            Assert.True(await WaitFor(() => Clipboard.Text?.StartsWith(request.FormURL) == true));
 
             request.OpenEmailPageCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is PaymentSiteEmailPage));
@@ -234,7 +210,7 @@ namespace BelviLix.Tests.NewTransaction
         [Fact]
         public async Task DeepLinkSaleReturnsToTheRedirectUrlAndAMissingParameterShowsTheErrorPage()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xRedirectURL=https://caller.example/done"));
             Assert.IsType<DeepLinkErrorPage>(Detail(app).CurrentPage);
 

@@ -7,6 +7,7 @@ using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.NewTransaction
 {
@@ -17,25 +18,10 @@ namespace BelviLix.Tests.NewTransaction
     [Collection("app")]
     public class PaymentRequestTests
     {
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
         [Fact]
         public async Task EnrollRequestIsMailedFromTheSignUpPopup()
         {
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-payreq-test-" + Guid.NewGuid() + ".json");
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            var login = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
-            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
-            login.LoginCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            var app = await SignedIn();
 
             var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
             resolver.ResetScope();

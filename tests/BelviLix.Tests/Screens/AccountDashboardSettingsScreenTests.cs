@@ -18,6 +18,7 @@ using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.Screens
 {
@@ -29,52 +30,10 @@ namespace BelviLix.Tests.Screens
     [Collection("app")]
     public class AccountDashboardSettingsScreenTests
     {
-        private static BelvilixApplication StartApp()
-        {
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-screens-test-" + Guid.NewGuid() + ".json");
-            // A host start is a new process: the side menu an earlier start kept (statics, over that
-            // start's container and its open scope) goes with it.
-            foreach (var field in typeof(_SideMenuDIResolver).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
-                field.SetValue(null, null);
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            return app;
-        }
-
-        private static void Type(Command<TextChangedEventArgs> command, string text) => command.Execute(new TextChangedEventArgs(null, text));
-
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
-        private static LoginViewModel ShownLogin(Application app) => Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-
-        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
-
-        private static Page TopModal(Application app) => app.MainPage.Navigation.ModalStack.LastOrDefault()
-            ?? (app.MainPage as CKMasterDetailsPage)?.Detail.Navigation.ModalStack.LastOrDefault()
-            ?? (app.MainPage as NavigationPage)?.CurrentPage.Navigation.ModalStack.LastOrDefault();
-
-        private static async Task<BelvilixApplication> SignIn(string email, bool rememberMe = false)
-        {
-            var app = StartApp();
-            var login = ShownLogin(app);
-            if (rememberMe)
-                login.ToggleRememberMeCommand.Execute(null);
-            Type(login.EmailTextChangedCommand, email);
-            Type(login.PasswordTextChangedCommand, "Passw0rd!");
-            login.LoginCommand.Execute(null);
-            return app;
-        }
-
         [Fact]
         public async Task MfaCodeAtLogInRefusesAWrongCodeThenOpensTheDashboard()
         {
-            var app = await SignIn("mfa@belvilix.test");
+            var app = SignIn("mfa@belvilix.test");
             Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
             var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
 
@@ -101,7 +60,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task ExpiredSessionIsConfirmedAgainWithThePasswordThenTheMfaCode()
         {
-            var app = await SignIn("mfa@belvilix.test");
+            var app = SignIn("mfa@belvilix.test");
             Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
             var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
             confirm.ConfirmationCode = SentCode("mfa@belvilix.test");
@@ -134,7 +93,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DashboardShowsTheChosenStoresSalesOfItsRangeAndLogOutReturnsToLogIn()
         {
-            var app = await SignIn("merchant@belvilix.test", rememberMe: true);
+            var app = SignIn("merchant@belvilix.test", rememberMe: true);
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             Sell(7.77);
             var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
@@ -182,7 +141,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DisplaySettingsSavedOpenTheChosenScreenAtTheNextStart()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
             var settings = Assert.IsType<SettingsPage>(Detail(app).CurrentPage).ViewModel;
@@ -220,7 +179,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task CreatedUserIsListedFilteredByEmailAndDeleted()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
             ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenUsersSettingsCommand.Execute(null);
@@ -267,7 +226,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task CreatedKeyIsListedAndDeletedAndABadAllowedIPKeepsSaveOff()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
             ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenKeysSettingsCommand.Execute(null);
@@ -306,7 +265,7 @@ namespace BelviLix.Tests.Screens
 
         private static async Task<(BelvilixApplication, SettingsViewModel)> SignInToSettings()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
             return (app, ((SettingsPage)Detail(app).CurrentPage).ViewModel);
@@ -391,7 +350,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task TabBarOpensCustomersAndTheRedButtonThereANewCustomer()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             var tabBar = DIContainer.Instance.Resolve<TabBarViewModel>();
             tabBar.RightSideItems.Single(i => i.Type == TabBarType.Customers).OnClickCommand.Execute(null);
@@ -406,7 +365,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task ADismissedNotificationLeavesTheListAndTheMenuCount()
         {
-            var app = await SignIn("merchant@belvilix.test");
+            var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             var menu = _SideMenuDIResolver.ResolveMainViewModel();
             menu.OnAppearing();

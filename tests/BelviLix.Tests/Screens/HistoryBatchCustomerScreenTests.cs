@@ -13,6 +13,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
+using static BelviLix.Tests.App.AppSteps;
 
 namespace BelviLix.Tests.Screens
 {
@@ -25,31 +26,6 @@ namespace BelviLix.Tests.Screens
     [Collection("app")]
     public class HistoryBatchCustomerScreenTests
     {
-        private static async Task<BelvilixApplication> SignIn()
-        {
-            _ = ServerStandIn.Url;
-            SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-s3-test-" + Guid.NewGuid() + ".json");
-            var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
-            var login = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-            login.EmailTextChangedCommand.Execute(new TextChangedEventArgs(null, "merchant@belvilix.test"));
-            login.PasswordTextChangedCommand.Execute(new TextChangedEventArgs(null, "Passw0rd!"));
-            login.LoginCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-            return app;
-        }
-
-        private static async Task<bool> WaitFor(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-                await Task.Delay(50);
-            return condition();
-        }
-
-        private static CKNavigationPage Detail(Application app) => (CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail;
-
-        private static Page TopModal(Application app) => Detail(app).Navigation.ModalStack.LastOrDefault() ?? app.MainPage.Navigation.ModalStack.LastOrDefault();
-
         /// <summary>
         /// Opens a root screen the way the tab bar does: a new scope, its start view model, its page.
         /// </summary>
@@ -80,7 +56,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task HistoryShowsTheRangeNarrowsByAFilterAndLoadsMore()
         {
-            await SignIn();
+            await SignedIn();
             var name = "Screen " + Guid.NewGuid().ToString("N").Substring(0, 6);
             Sell(1.11, name);
             Sell(2.22, name);
@@ -111,7 +87,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DetailsVoidChangesTheTransactionAndASecondVoidShowsTheGatewayError()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var sale = Sell(4.44, "Void Screen");
             Root<TransactionHistoryViewModel>();
             var details = HistoryDetailsViewModel.Create(double.Parse(sale.ReferenceNumber), false);
@@ -147,7 +123,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DetailsPartialRefundShowsWhatIsLeftAndARefundAboveItShowsTheGatewayError()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var sale = Sell(12.34, "Refund Screen");
             var details = await OpenDetails(sale);
 
@@ -184,7 +160,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task DetailsAdjustShowsTheNewDescriptionAndTheReceiptMailCarriesTheFigures()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var sale = Sell(6.66, "Adjust Screen");
             var details = await OpenDetails(sale);
 
@@ -220,7 +196,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task ClosingTheCurrentBatchMovesItToTheClosedBatches()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             // The second store: no test of this collection sells there.
             await DIContainer.Instance.Resolve<IAuthenticationService>().TryValidateKey("seedkey_2");
             var amex = Sell(5.55, "Batch Screen", "378282246310005");
@@ -270,7 +246,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task NewCustomerWithACardIsListedFilteredChargedWithTheStoredCardAndDeleted()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var last = "Screen" + Guid.NewGuid().ToString("N").Substring(0, 6);
             var (customers, _) = Root<CustomersViewModel>();
             Assert.True(await WaitFor(() => !customers.IsRefreshing));
@@ -363,7 +339,7 @@ namespace BelviLix.Tests.Screens
         [Fact]
         public async Task MonthlyAndWeeklySchedulesAreListedPreviewedEditedDeactivatedFilteredAndDeleted()
         {
-            var app = await SignIn();
+            var app = await SignedIn();
             var name = "Plan " + Guid.NewGuid().ToString("N").Substring(0, 6);
             var (monthlyStart, weeklyStart, weekly) = (DateTime.Today.AddDays(3), DateTime.Today.AddDays(2), name + " weekly");
             var (schedules, _) = Root<RecurringSchedulesViewModel>();
