@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using BelviLix;
 using BelviLix.Common;
 using IxnoVo;
 using Foundation;
@@ -22,15 +21,6 @@ public class BelvilixSDKCustomUI : NSObject
     }
 
     /// <summary>
-    /// The custom UI over the card-reader manager that the SDK's start (Configurator.Init) registered.
-    /// </summary>
-    [Export("create")]
-    public static BelvilixSDKCustomUI Create()
-    {
-        return new BelvilixSDKCustomUI(DIContainer.Instance.Resolve<ICustomUIManageriOS>());
-    }
-
-    /// <summary>
     /// Exported so native apps can read the notification name to observe; the property value must
     /// stay equal to the export selector.
     /// </summary>
@@ -45,7 +35,7 @@ public class BelvilixSDKCustomUI : NSObject
     [Export("destroy")]
     public void Destroy()
     {
-        CustomUIManager.Dispose();
+        CustomUIManager.Destroy();
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using Autofac;
 using BelviLix.Common;
 using BelviLix.Mobile.Common;
-using BelviLix.SDK.Common.CustomUI;
 
 namespace BelviLix.Mobile.SDK.Common.ExternalSDK
 {
@@ -15,9 +14,6 @@ namespace BelviLix.Mobile.SDK.Common.ExternalSDK
         {
             // SingleInstance means a single shared object for the container's lifetime.
             builder.RegisterType<SDKLifecycle>().As<ISDKLifecycle>().SingleInstance();
-            // The custom UI (007 BelvilixSDKCustomUI) over the VP3300 reader.
-            builder.RegisterType<VP3300Manager>().As<IVP3300Manager>().SingleInstance();
-            builder.RegisterType<CustomUIManager>().As<ICustomUIManageriOS>().SingleInstance();
         }
     }
 }

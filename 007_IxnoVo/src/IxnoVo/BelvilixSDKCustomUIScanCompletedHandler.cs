@@ -13,12 +13,14 @@ namespace IxnoVo
         /// <summary>
         /// Observers must listen for this exact name.
         /// </summary>
-        const string NSNotificationPayloadTag = "customUI_scanCompleted_Subscription_NSNotificationCenterName";
+        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScanCompletedHandler_Payload";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SendNotification(BelvilixSDKCustomUIScanCompleted response)
         {
-            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), response);
+            var eventArgs = new NotificationEventArgs();
+            eventArgs.UserInfo = new ProcessedNotificationEventArgs(response);
+            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), eventArgs);
             NSNotificationCenter.DefaultCenter.PostNotification(notif);
         }
     }

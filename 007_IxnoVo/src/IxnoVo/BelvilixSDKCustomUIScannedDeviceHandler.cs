@@ -13,12 +13,14 @@ namespace IxnoVo
         /// <summary>
         /// Observers must listen for this exact name.
         /// </summary>
-        const string NSNotificationPayloadTag = "customUI_scannedDevice_Subscription_NSNotificationCenterName";
+        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScannedDeviceHandler_Payload";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SendNotification(BelvilixSDKCustomUIScannedDevice response)
         {
-            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), response);
+            var eventArgs = new NotificationEventArgs();
+            eventArgs.UserInfo = new ProcessedNotificationEventArgs(response);
+            var notif = new NSNotification(new NSString(NSNotificationPayloadTag), eventArgs);
             NSNotificationCenter.DefaultCenter.PostNotification(notif);
         }
     }

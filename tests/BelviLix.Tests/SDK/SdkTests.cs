@@ -1,15 +1,11 @@
 using System;
-using System.Collections.Concurrent;
 using System.Linq;
-using System.Threading.Tasks;
 using BelviLix.Common;
 using BelviLix.Mobile.iOS.SDK;
 using BelviLix.Mobile.iOS.SDK.ExternalSDK;
 using BelviLix.Mobile.SDK.Common;
-using Foundation;
 using IxnoVo;
 using UIKit;
-using VP3300Reader;
 using Xunit;
 
 namespace BelviLix.Tests.SDK
@@ -32,13 +28,12 @@ namespace BelviLix.Tests.SDK
             public void OnTransactionError(string message, Exception ex) => Error = message;
         }
 
-        internal class VendorCardReaderCallback : ISDKCardReaderCallback
+        class VendorCardReaderCallback : ISDKCardReaderCallback
         {
-            public readonly ConcurrentQueue<string> Heard = new ConcurrentQueue<string>();
-            public void OnCardReaderConnected() => Heard.Enqueue("connected");
-            public void OnCardReaderConnecting() => Heard.Enqueue("connecting");
-            public void OnCardReaderDisconnected() => Heard.Enqueue("disconnected");
-            public void OnCardReaderTransactionStarted() => Heard.Enqueue("started");
+            public void OnCardReaderConnected() { }
+            public void OnCardReaderConnecting() { }
+            public void OnCardReaderDisconnected() { }
+            public void OnCardReaderTransactionStarted() { }
             public void OnCardReaderTransactionCancelled() { }
             public void OnCardReaderConnectingTimeout() { }
             public void OnCardReadError(ISDKCardReadError _event) { }
@@ -50,29 +45,16 @@ namespace BelviLix.Tests.SDK
         }
 
         internal readonly VendorCallback Callback = new VendorCallback();
-        internal readonly VendorCardReaderCallback CardReader = new VendorCardReaderCallback();
 
         public SdkTests()
         {
             _ = BelviLix.Tests.Core.ServerStandIn.Url;
-            Configurator.Init("SdkTests", "1.0.0", "5.0.0", () => new VendorImageProvider(), () => Callback, () => CardReader);
+            Configurator.Init("SdkTests", "1.0.0", "5.0.0", () => new VendorImageProvider(), () => Callback, () => new VendorCardReaderCallback());
             SDKConfiguration.Instance.SetPrincipal("seedkey_1");
         }
 
         static TransactionParameters Card(double amount, string number = "4111111111111111", string exp = "1230") =>
             new TransactionParameters { CardNumber = number, ExpDate = exp, ChargeAmount = amount };
-
-        [Fact]
-        public void FacadeInit_StoresTheVendorsIdentity_AndWithTheKeySetARequestIsApproved()
-        {
-            BelvilixSDK.Init("FacadeVendor", "2.0.0", "5.0.0");
-            BelvilixSDK.SetPrincipalKey("seedkey_1");
-
-            var response = PaymentTransactionRequest.CreateInScopeRequest("cc:sale", Card(3.1)).ProcessInScope();
-
-            Assert.Equal(("FacadeVendor", "2.0.0", "5.0.0"), (SDKConfiguration.Instance.xSoftwareName, SDKConfiguration.Instance.xSoftwareVersion, SDKConfiguration.Instance.xVersion));
-            Assert.True(response.IsSuccess, response.ErrorMessage);
-        }
 
         [Fact]
         public void DirectSaleAndRefund_AreApprovedByTheGateway()
@@ -167,89 +149,6 @@ namespace BelviLix.Tests.SDK
             Assert.Null(Callback.Error);
             Assert.Equal("A", Callback.Transaction.Result);
             Assert.False(string.IsNullOrEmpty(Callback.Transaction.ReferenceNumber));
-        }
-    
-        /// <summary>The reader the platform's DependencyService hands the SDK, with one reader within reach.</summary>
-        static VP3300ReaderStandIn PlaceReader(string name)
-        {
-            var reader = new VP3300ReaderStandIn();
-            Xamarin.Forms.DependencyService.RegisterSingleton<IVP3300BluetoothDirectService>(reader);
-            Xamarin.Forms.DependencyService.RegisterSingleton<IVP3300BluetoothScanner>(reader);
-            reader.Place(name);
-            return reader;
-        }
-
-        static async Task Until(Func<bool> done)
-        {
-            for (var i = 0; i < 200 && !done(); i++)
-                await Task.Delay(50);
-        }
-
-        static NSObject ObserveScan(Action<BelvilixSDKCustomUIScannedDevice> found) =>
-            NSNotificationCenter.DefaultCenter.AddObserver(new NSString(BelvilixSDKCustomUI.ScannedDeviceCallbackTag), n => found((BelvilixSDKCustomUIScannedDevice)n.Object));
-
-        [Fact]
-        public async Task CustomUI_ScansConnects_ChargesASwipedCard_AndDisconnects()
-        {
-            var reader = PlaceReader("VP3300 BT-0100");
-            BelvilixSDKCustomUIScannedDevice found = null;
-            using var observer = ObserveScan(d => found = d);
-            var customUI = BelvilixSDKCustomUI.Create();
-
-            customUI.StartScanning(100);
-            await Until(() => found != null);
-            customUI.ConnectWithUUID(found.Identifier);
-            await Until(() => CardReader.Heard.Contains("connected"));
-            customUI.StartTransaction(new TransactionParameters { ChargeAmount = 4.25 });
-            reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
-            await Until(() => Callback.Transaction != null || Callback.Error != null);
-            customUI.DisconnectFromCurrentDevice();
-            await Until(() => CardReader.Heard.Contains("disconnected"));
-            customUI.Destroy();
-
-            Assert.Equal("VP3300 BT-0100", found.Name);
-            Assert.Null(Callback.Error);
-            Assert.Equal("A", Callback.Transaction.Result);
-            Assert.EndsWith("1111", Callback.Transaction.MaskedCardNumber);
-            Assert.Equal(new[] { "connecting", "connected", "started", "disconnected" }, CardReader.Heard);
-            Assert.False(reader.IsConnected);
-        }
-
-        [Fact]
-        public async Task CustomUI_ReaderThatIsNotThere_IsNotConnected_AndAStartedTransactionScansInstead()
-        {
-            var reader = PlaceReader("VP3300 BT-0101");
-            BelvilixSDKCustomUIScannedDevice found = null;
-            using var observer = ObserveScan(d => found = d);
-            var customUI = BelvilixSDKCustomUI.Create();
-
-            customUI.ConnectWithUUID(Guid.NewGuid().ToString());
-            await Until(() => CardReader.Heard.Contains("connecting"));
-            customUI.StartTransaction(new TransactionParameters { ChargeAmount = 1 });
-            await Until(() => found != null);
-
-            Assert.Equal("VP3300 BT-0101", found?.Name);
-            Assert.Equal(new[] { "connecting" }, CardReader.Heard);
-            Assert.False(reader.IsConnected);
-        }
-
-        [Fact]
-        public async Task CustomUI_ConnectedByName_ACancelledTransactionChargesNoCard()
-        {
-            var reader = PlaceReader("VP3300 BT-0102");
-            var customUI = BelvilixSDKCustomUI.Create();
-
-            customUI.ConnectWithName("VP3300 BT-0102");
-            await Until(() => CardReader.Heard.Contains("connected"));
-            customUI.StartTransaction(new TransactionParameters { ChargeAmount = 2 });
-            await Until(() => CardReader.Heard.Contains("started"));
-            customUI.CancelTransaction();
-            reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
-            await Task.Delay(1500);
-
-            Assert.Equal(new[] { "connecting", "connected", "started" }, CardReader.Heard);
-            Assert.Null(Callback.Transaction);
-            Assert.Null(Callback.Error);
         }
     }
 }

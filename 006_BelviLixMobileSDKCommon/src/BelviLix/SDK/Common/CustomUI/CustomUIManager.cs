@@ -1,8 +1,6 @@
 using BelviLix.Common;
+using BelviLix.Common.CustomUI;
 using BelviLix.Domain;
-using BelviLix.Domain.Args;
-using BelviLix.Domain.Models;
-using BelviLix.Mobile.SDK.Common;
 using BelviLix.Domain.Services;
 using System;
 using System.Collections.Generic;
@@ -10,6 +8,9 @@ using System.Runtime.CompilerServices;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using BelviLix.Common.Platform;
+using BelviLix.Common.CommandGenerator;
+using BelviLix.Common.ResponseParser;
 
 namespace BelviLix.SDK.Common.CustomUI
 {
@@ -27,6 +28,7 @@ namespace BelviLix.SDK.Common.CustomUI
         readonly ISDKBluetoothScanCallback callback;
         readonly ISDKTransactionCallback sdkTransactionCallback;
         readonly ITransactionService transactionService;
+        readonly IVP3300LibTypeProvider vp3300LibTypeProvider;
         readonly ISDKCardReaderCallback sdkCardReaderCallback;
         #endregion
 
@@ -103,6 +105,12 @@ namespace BelviLix.SDK.Common.CustomUI
             get => transactionService; // DON'T COMBINE THIS WITH THE LAMBDAS BELOW. STOP TRYING!!
         }
 
+        private IVP3300LibTypeProvider VP3300LibTypeProvider
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get => vp3300LibTypeProvider; // DON'T COMBINE THIS WITH THE LAMBDAS BELOW. STOP TRYING!!
+        }
+
         private ISDKCardReaderCallback SdkCardReaderCallback
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -118,12 +126,12 @@ namespace BelviLix.SDK.Common.CustomUI
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // Two devices count as the same reader when their name or their identifier matches.
+                // Two devices count as the same reader when their Address or their UUID matches.
                 return new HashSet<IBluetoothScannedDevice>(new LambdaEqualityComparer<IBluetoothScannedDevice>((d1, d2) =>
                 {
-                    return d1.Name == d2.Name || d1.Identifier == d2.Identifier;
+                    return d1.Address == d2.Address || d1.UUID == d2.UUID;
                 },
-                d => d.Name.GetHashCode() ^ d.Identifier.GetHashCode()));
+                d => d.Address.GetHashCode() ^ d.UUID.GetHashCode()));
             }
         }
         #endregion
@@ -140,6 +148,7 @@ namespace BelviLix.SDK.Common.CustomUI
             ITransactionService transactionService,
             ISDKTransactionCallback sdkTransactionCallback,
             ISDKBluetoothScanCallback callback,
+            IVP3300LibTypeProvider vp3300LibTypeProvider,
             ISDKCardReaderCallback sdkCardReaderCallback
             )
         {
@@ -150,6 +159,7 @@ namespace BelviLix.SDK.Common.CustomUI
             this.transactionService = transactionService;
             this.sdkTransactionCallback = sdkTransactionCallback;
             this.callback = callback;            
+            this.vp3300LibTypeProvider = vp3300LibTypeProvider;
             this.sdkCardReaderCallback = sdkCardReaderCallback;
             // Must run before SubscribeVP3300Manager, because OnScannedDevice uses the set as soon
             // as the handlers are attached.
@@ -174,15 +184,21 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SubscribeVP3300Manager()
         {
-            bluetoothScanner.OnDevicesScanned += OnScannedDevice;
+            CardReaderManager.OnMessage += CardReaderManager_OnMessage;
+            CardReaderManager.BluetoothScanner().OnBluetoothDisabled += OnBluetoothDisabled;
+            CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted += BluetoothScanner_OnBluetoothPermissionsNotGranted;
+            CardReaderManager.BluetoothScanner().OnDevice += OnScannedDevice;
+            CardReaderManager.BluetoothScanner().OnScanStarted += OnBluetoothScanStarted;
             CardReaderManager.OnConnected += CardReaderManager_OnConnected;
             CardReaderManager.OnConnecting += CardReaderManager_OnConnecting;
             CardReaderManager.OnDisconnected += CardReaderManager_OnDisconnected;
             CardReaderManager.OnTransactionCancelled += CardReaderManager_OnTransactionCancelled;
             CardReaderManager.OnTransactionStart += CardReaderManager_OnTransactionStart;
+            CardReaderManager.OnTransactionStarting += CardReaderManager_OnTransactionStarting;
+            CardReaderManager.OnBluetoothOnAndReady += CardReaderManager_OnBluetoothOnAndReady;
 
-            CardReaderManager.OnEmvData += OnEmvData;
-            CardReaderManager.OnMsrData += OnMsrData;
+            CardReaderManager.CardReaderService().OnEmvData += OnEmvData;
+            CardReaderManager.CardReaderService().OnMsrData += OnMsrData;
 
             // Lets StartScanning skip its own subscription while these handlers are already
             // attached.
@@ -193,14 +209,20 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnsubscribeVP3300Manager()
         {
-            bluetoothScanner.OnDevicesScanned -= OnScannedDevice;
+            CardReaderManager.OnMessage -= CardReaderManager_OnMessage;
+            CardReaderManager.BluetoothScanner().OnBluetoothDisabled -= OnBluetoothDisabled;
+            CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted -= BluetoothScanner_OnBluetoothPermissionsNotGranted;
+            CardReaderManager.BluetoothScanner().OnDevice -= OnScannedDevice;
+            CardReaderManager.BluetoothScanner().OnScanStarted -= OnBluetoothScanStarted;
             CardReaderManager.OnConnected -= CardReaderManager_OnConnected;
             CardReaderManager.OnConnecting -= CardReaderManager_OnConnecting;
             CardReaderManager.OnDisconnected -= CardReaderManager_OnDisconnected;
             CardReaderManager.OnTransactionCancelled -= CardReaderManager_OnTransactionCancelled;
             CardReaderManager.OnTransactionStart -= CardReaderManager_OnTransactionStart;
-            CardReaderManager.OnEmvData -= OnEmvData;
-            CardReaderManager.OnMsrData -= OnMsrData;
+            CardReaderManager.OnTransactionStarting -= CardReaderManager_OnTransactionStarting;
+            CardReaderManager.OnBluetoothOnAndReady -= CardReaderManager_OnBluetoothOnAndReady;
+            CardReaderManager.CardReaderService().OnEmvData -= OnEmvData;
+            CardReaderManager.CardReaderService().OnMsrData -= OnMsrData;
             // Clearing the flag lets a later StartScanning attach the scan handlers again.
             this.scanSubscribed = false;
             this.startTransactionSubscribed = false;
@@ -209,37 +231,55 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnDisconnected()
         {
-            SdkCardReaderCallback.OnCardReaderDisconnected();
+            SdkCardReaderCallback.OnDisconnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnected()
         {
-            SdkCardReaderCallback.OnCardReaderConnected();
+            SdkCardReaderCallback.OnConnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnecting()
         {
-            SdkCardReaderCallback.OnCardReaderConnecting();
+            SdkCardReaderCallback.OnConnecting();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionCancelled()
         {
-            this.SdkCardReaderCallback.OnCardReaderTransactionCancelled();
+            this.SdkTransactionCallback.OnTransactionCancelled();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionStart()
         {
-            this.SdkCardReaderCallback.OnCardReaderTransactionStarted();
+            this.SdkTransactionCallback.OnTransactionStarted();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CardReaderManager_OnTransactionStarting()
+        {
+            this.SdkTransactionCallback.OnTransactionStarting();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CardReaderManager_OnBluetoothOnAndReady()
+        {
+            this.SdkCardReaderCallback.OnBluetoothOnAndReady();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void CardReaderManager_OnMessage(VP3300ManagerMessage msg)
+        {
+            SdkCardReaderCallback.OnMessage(msg);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StopScanning()
         {
-            this.bluetoothScanner.StopScanning();
+            this.bluetoothScanner.Stop();
 
             // Only a timed scan creates the token source, so it is null when no timed scan has
             // run.
@@ -251,13 +291,23 @@ namespace BelviLix.SDK.Common.CustomUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnBluetoothScanStarted()
+        {
+            this.BluetoothScanCallback.OnScanStarted();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public async void StartScanning(int timeout)
         {
             // Attaches only the scan handlers again after an unsubscribe. Connection and
             // transaction handlers stay detached until SubscribeVP3300Manager runs.
             if (this.scanSubscribed == false)
             {
-                bluetoothScanner.OnDevicesScanned += OnScannedDevice;
+                CardReaderManager.OnMessage += CardReaderManager_OnMessage;
+                CardReaderManager.BluetoothScanner().OnBluetoothDisabled += OnBluetoothDisabled;
+                CardReaderManager.BluetoothScanner().OnBluetoothPermissionsNotGranted += BluetoothScanner_OnBluetoothPermissionsNotGranted;
+                CardReaderManager.BluetoothScanner().OnDevice += OnScannedDevice;
+                CardReaderManager.BluetoothScanner().OnScanStarted += OnBluetoothScanStarted;
                 this.scanSubscribed = true;
             }
 
@@ -282,7 +332,7 @@ namespace BelviLix.SDK.Common.CustomUI
                             throw new Exception(errorFoundEarlyOut);
                         }
 
-                        bluetoothScanner.StartScanning(startScanTCS.Token);
+                        CardReaderManager.BluetoothScanner().Start();
 
                         // The scanner keeps running while this loop spins. The loop ends only when
                         // the timeout expires or StopScanning cancels the token.
@@ -298,14 +348,14 @@ namespace BelviLix.SDK.Common.CustomUI
                         }
 
                         // Stops the scanner that was started above once the wait ends.
-                        bluetoothScanner.StopScanning();
+                        CardReaderManager.BluetoothScanner().Stop();
 
                     }, startScanTCS.Token);
                 }
                 catch (OperationCanceledException exception)
                 {
                     // stop detecting
-                    BluetoothScanCallback.OnScanCompleted(scannedDevices);
+                    BluetoothScanCallback.OnTimeout();
                     // Reached only when the await throws OperationCanceledException. A normal end
                     // of the timed scan leaves the loop without reaching this.
                     Logger.LogError(exception);
@@ -315,8 +365,6 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     //dispose
                     startScanTCS?.Dispose();
-                    // A later StopScanning must not cancel the disposed source.
-                    startScanTCS = null;
                 }
             }
             else
@@ -329,9 +377,21 @@ namespace BelviLix.SDK.Common.CustomUI
                     throw new Exception(errorFoundEarlyOut);
                 }
 
-                bluetoothScanner.StartScanning(CancellationToken.None);
+                CardReaderManager.BluetoothScanner().Start();
             }
 
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnBluetoothDisabled()
+        {
+            this.BluetoothScanCallback.OnBluetoothDisabled();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void BluetoothScanner_OnBluetoothPermissionsNotGranted()
+        {
+            this.BluetoothScanCallback.OnBluetoothPermissionsNotGranted();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -342,7 +402,7 @@ namespace BelviLix.SDK.Common.CustomUI
             if (isDuplicated == false)
             {
                 this.scannedDevices.Add(incomingDevice);
-                this.BluetoothScanCallback.OnNewDevice(incomingDevice);
+                this.BluetoothScanCallback.OnScannedDevice(incomingDevice.Name, incomingDevice.Address, incomingDevice.UUID);
             }
         }
 
@@ -372,10 +432,10 @@ namespace BelviLix.SDK.Common.CustomUI
         {
             foreach (var scannedDevice in scannedDevices)
             {
-                if (string.Equals(scannedDevice.Name, address, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(scannedDevice.Address, address, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Connects by the stored identifier, so that identifier must be a parseable GUID.
-                    this.CardReaderManager.Connect(Guid.Parse(scannedDevice.Identifier));
+                    // Connects by the stored UUID, so that UUID must be a parseable GUID.
+                    this.CardReaderManager.Connect(Guid.Parse(scannedDevice.UUID));
                     break;
                 }
             }
@@ -386,7 +446,7 @@ namespace BelviLix.SDK.Common.CustomUI
         {
             this.currentConnectToDeviceName = name;
             StopScanning();
-            this.CardReaderManager.Connect(name);
+            OnBluetoothScanStarted();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -398,8 +458,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     if (CardReaderService != null)
                     {
-                        // The manager's own disconnect, so it does not connect the reader again.
-                        CardReaderManager.DisconnectNow().Wait();
+                        CardReaderService.DisconnectFromDevice();
                     }
                     else
                     {
@@ -420,8 +479,7 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartTransaction(ISDKTransactionArgs args)
         {
-            // The vendor's arguments copied onto the service's own, as an SDK request does.
-            this.currentTransactionArgs = new SDKBaseRequest("cc:sale", args).ProvideInitialValues(this.TransactionService);
+            this.currentTransactionArgs = args;
 
             // auto-scan won't try to connect to device until the user clicks start transaction!
             if (CardReaderManager.IsConnected == false)
@@ -430,19 +488,55 @@ namespace BelviLix.SDK.Common.CustomUI
             }
             else
             {
-                // Scanning is stopped before the connected reader starts reading.
-                this.bluetoothScanner.StopScanning();
+                // Scanning is stopped before a command is sent to the connected reader.
+                CardReaderManager.BluetoothScanner().Stop();
 
-                // The reader reads the card for a sale of the charge amount; the card data comes
-                // back through OnMsrData or OnEmvData (30: the reader's wait for a card, seconds).
-                this.CardReaderManager.StartTransaction(CommandType.Sale, args.ChargeAmount, 30);
+                // Card-number transactions are sent as a direct request whatever the device type.
+                var cardNumberArgs = args as ICardNumberTransactionArgs;
+
+                if (cardNumberArgs != null)
+                {
+                    SDKDirectRequest sdkDirectRequest = new SDKDirectRequest(this.TransactionService, cardNumberArgs);
+                    var directHandler = sdkDirectRequest.DirectRequestHandler;
+
+                    this.CardReaderManager.SendCommand(directHandler.PayloadAction);
+
+                    return;
+                }
+                else
+                {
+                    // Device types not listed here send nothing. For KDynamo, the args must
+                    // implement ITokenTransactionArgs, or the cast throws InvalidCastException.
+                    switch (CardReaderManager.DeviceType)
+                    {
+                        case DomainEnums.DeviceType.VP3300:
+                            this.CardReaderManager.SendCommand(this.VP3300LibTypeProvider.CreateCommandGenerator(args).GenerateVP3300Payload());
+                            break;
+                        case DomainEnums.DeviceType.VP3350:
+                            this.CardReaderManager.SendCommand(this.VP3300LibTypeProvider.CreateCommandGenerator(args).GenerateVP3350Payload());
+                            break;
+                        case DomainEnums.DeviceType.KDynamo:
+                            SDKDirectRequest sdkDirectRequest = new SDKDirectRequest(this.TransactionService, (ITokenTransactionArgs)args);
+                            var directHandler = sdkDirectRequest.DirectRequestHandler;
+                            this.CardReaderManager.SendCommand(directHandler.PayloadAction);
+                            break;
+                    }
+                }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelTransaction()
         {
-            this.CardReaderManager.StopTransaction();
+            IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
+
+            if(provider == null)
+            {
+                this.LogMissingLibProvider();
+                return;
+            }
+
+            this.CardReaderManager.SendCommand(provider.CreateCommandGenerator().GenerateCancelPayload());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -451,6 +545,11 @@ namespace BelviLix.SDK.Common.CustomUI
             const string msrDataDiscard = "Received MSR data while data set...";
             try
             {
+                // re-init vars
+                IMsrResponseParser msrResponseParser = null;
+                IMsrWithPinResponseParser msrPinResponseParser = null;
+                string log = null;
+
                 // A null currentTransactionArgs, meaning no StartTransaction yet, throws here and
                 // is logged by the catch below.
                 DomainEnums.SDKCardReaderStatus cardReaderStatus = (DomainEnums.SDKCardReaderStatus)currentTransactionArgs.CardReaderStatus;
@@ -464,12 +563,34 @@ namespace BelviLix.SDK.Common.CustomUI
 
                 // Marks the data as taken before any await, so data arriving later is discarded by
                 // the check above.
-                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.DataSet;
+                CardReaderManager.CardReaderService().SetStatus(DomainEnums.SDKCardReaderStatus.DataSet);
 
+                IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
+
+                if (provider == null)
+                {
+                    LogMissingLibProvider();
+                    return;
+                }
+
+                // The PIN flag decides which parser is created. Here each parser is used only for
+                // its log text.
+                if (currentTransactionArgs.HasPinBlock)
+                {
+                    msrPinResponseParser = provider.CreateMsrWithPinResponseParser();
+                    log = msrPinResponseParser.ToString();
+                }
+                else
+                {
+                    msrResponseParser = provider.CreateMsrResponseParser();
+                    log = msrResponseParser.ToString();
+                }
+
+                Logger.LogMessage(log);
                 await Task.Delay(500);
-                var serviceResult = transactionService.CreateSaleTransaction(currentTransactionArgs, msrArgs);
-
-                this.OnResult(serviceResult);
+                var serviceResult = await transactionService.ProcessInScopeTransactionAsync(msrArgs.Payload, currentTransactionArgs);
+                
+                this.SdkTransactionCallback.OnMsrResult(sdkArgs: new SdkMsrArgs(msrArgs.Payload), serviceResult);
             }
             catch (Exception exception)
             {
@@ -493,8 +614,15 @@ namespace BelviLix.SDK.Common.CustomUI
             const string emvDataDiscard = "Received EMV data while data set...";
             const string validateEmvData = "Unable to validate emv data as it is null...";
 
+            // prep incase of failure.
+            string emvError = null;
+            string emvpayload = null;
+            CommandType reportType = default;
+
             try
             {
+                IEmvResponseParser emvResponseParser = null;
+
                 // validate state
                 DomainEnums.SDKCardReaderStatus cardReaderStatus = (DomainEnums.SDKCardReaderStatus)currentTransactionArgs.CardReaderStatus;
                 // The status is checked before emvArgs is checked for null.
@@ -505,7 +633,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 }
 
                 // set state
-                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.DataSet;
+                CardReaderManager.CardReaderService().SetStatus(DomainEnums.SDKCardReaderStatus.DataSet);
 
                 // init
                 if (emvArgs == null)
@@ -514,24 +642,94 @@ namespace BelviLix.SDK.Common.CustomUI
                     return;
                 }
 
+                // pre-parse to local vars
+                emvError = emvArgs.Error;
+                emvpayload = emvArgs.Payload;
+
+                // fail on error
+                if (string.IsNullOrWhiteSpace(emvError) == false)
+                {
+                    emvpayload = null;
+                    reportType = default;
+                }
+
+                // extract report type
+                reportType = EmvResponseParser.GetCommandType(emvpayload);
+
+                // success report type means we hit emv.
+                if (reportType == CommandType.SUCCESS_REPORT || reportType == CommandType.TRANS_FAILURE)
+                {
+                    IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
+
+                    if (provider == null)
+                    {
+                        LogMissingLibProvider();
+                        return;
+                    }
+
+                    emvResponseParser = provider.CreateEmvResponseParser();
+
+                    this.Log(emvResponseParser.ToString());
+                }
+
                 // 500ms delay.
                 await Task.Delay(500);
 
+                // special handling:
+                if (reportType == CommandType.SET_PAYMENT_METHOD)
+                {
+                    if (CardReaderManager.DeviceType == DomainEnums.DeviceType.VP3350)
+                    {
+                        IVP3300LibTypeProvider provider = CardReaderManager.VP3300LibProvider;
+
+                        if(provider == null)
+                        {
+                            LogMissingLibProvider();
+                            return;
+                        }
+
+                        emvpayload = provider.CreateNFCCommandGenerator().GetLCDandSetConfigurationPayload();
+                    }
+
+                    // send the payload
+                    CardReaderManager.SendCommandBlindly(emvpayload);
+                    return;
+                }
+
                 // handle all other instances
-                var serviceResult = transactionService.CreateSaleTransaction(currentTransactionArgs, emvArgs);
+                var serviceResult = await transactionService.ProcessInScopeTransactionAsync(
+                    emvArgs.Payload,
+                    currentTransactionArgs);
 
                 // result handling
-                this.OnResult(serviceResult);
+                this.SdkTransactionCallback.OnEmvResult(sdkArgs: new SdkEmvArgs(emvArgs.Payload), serviceResult);
             }
             catch (Exception exception)
             {
+                emvError = exception.Message;
+
                 Logger.LogError(exception);
                 Logger.LogMessage("EMV Data Handled encountered an exception, please review output above.");
             }
             finally
             {
-                // cleanup
-                this.SetCardReaderStatus(emvDataDiscard);
+                // if we may get something we want to abort gracefully from.
+                if (reportType == CommandType.EXTERNAL_REQUEST || reportType == CommandType.TRANS_FAILURE)
+                {
+                    ISDKTransactionCallback transactionCallback = this.SdkTransactionCallback;
+
+                    transactionCallback.FailSafeAbort(
+                        "EMV Data fault, aborting gracefully, please see console output for more details.",
+                        "Please retry transation and open an issue if this continues to happen.");
+                }
+                else
+                {
+                    // send the response
+                    this.CardReaderManager.SendResponse(emvError);
+
+                    // cleanup
+                    this.SetCardReaderStatus(emvDataDiscard);
+                }
             }
         }
 
@@ -544,19 +742,14 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetCardReaderStatus(string message)
         {
-            // The transaction's card data is taken: the reader is idle until the next transaction.
-            this.Log(message);
-            if (currentTransactionArgs != null)
-                currentTransactionArgs.CardReaderStatus = (int)DomainEnums.SDKCardReaderStatus.Idle;
+            CardReaderManager.CardReaderService().SetStatus(message);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnResult(ServiceResult<Transaction> serviceResult)
+        private void LogMissingLibProvider()
         {
-            if (serviceResult.IsSuccess)
-                SdkTransactionCallback.OnTransaction(serviceResult.Data);
-            else
-                SdkTransactionCallback.OnTransactionError(serviceResult.ErrorMessage?.Message, null);
+            string platformIssueNoLib = "VP3300 library cached in CardReaderManager is null, possible platform-specific initialization issue...";
+            this.Log(platformIssueNoLib);
         }
         #endregion
     }
