@@ -21,6 +21,8 @@ namespace BelviLix.Tests.Core
             // What the iOS host does before the program runs: the platform, and the device info
             // that the gateway options read (ApplicationSettings.SdkVersion).
             Forms.Init();
+            // The tests' sessions stay out of the secure storage a host run uses.
+            Xamarin.Essentials.SecureStorage.FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "belvilix-tests-" + Guid.NewGuid() + ".json");
             DependencyService.Register<IDeviceInfoProvider, TestDeviceInfo>();
             var app = BelviLix.Server.Program.Start("http://127.0.0.1:0");
             var bound = app.Urls.First().TrimEnd('/') + "/";
