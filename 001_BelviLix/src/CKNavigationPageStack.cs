@@ -125,8 +125,9 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// The view model of the page shown after the pop gets the payload; leaving a scope on the
-        /// way back is reported to the view model resolver first.
+        /// The view model of the page shown after the pop gets the payload before that page
+        /// appears again; leaving a scope on the way back is reported to the view model resolver
+        /// first.
         /// </summary>
         public async Task PopProviderAsync(object payloadForPreviousPage = null, Action afterPopAction = null)
         {
@@ -142,8 +143,8 @@ namespace BelviLix
             if (source != null && target != null)
                 DIContainer.Instance.Resolve<ViewModelResolver>().OnBeforePop(source.GetType(), target.GetType());
 
-            await PopAsync();
             target?.OnWillBecomeVisibleAfterPop(payloadForPreviousPage);
+            await PopAsync();
             SetupNavigation(previous, true);
             afterPopAction?.Invoke();
         }

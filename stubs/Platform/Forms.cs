@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.iOS's Forms.Init: puts a platform-services stand-in into
-// Device.PlatformServices (main-thread work runs inline) and a system resources provider into
-// DependencyService, so Xamarin.Forms pages load, bind and navigate off the device.
+// Device.PlatformServices (main-thread work runs inline), the phone idiom, and a system resources
+// provider into DependencyService, so Xamarin.Forms pages load, bind and navigate off the device.
 using System;
 using System.IO;
 using System.Reflection;
@@ -12,7 +12,7 @@ using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms
 {
-    public static class Forms
+    public static partial class Forms
     {
         public static bool IsInitialized { get; private set; }
 
@@ -21,7 +21,9 @@ namespace Xamarin.Forms
             if (IsInitialized)
                 return;
             Device.PlatformServices = new PlatformServices();
+            Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
+            SubscribeToAlertsAndActionSheets();
             IsInitialized = true;
         }
 

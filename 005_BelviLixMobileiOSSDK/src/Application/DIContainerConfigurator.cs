@@ -41,6 +41,9 @@ namespace BelviLix.Mobile.iOS.SDK.Application
                 
                 builder.Register<BelvilixApplication>((context) => context.Resolve<BelvilixApplication>()).As<IEntryScreenUser>();
 
+                // Back and Cancel on the app's screens and each page's disappearance reach it.
+                builder.RegisterType<iOSAppLifecycle>().As<ISDKLifecycle>().SingleInstance();
+
                 builder.RegisterType<PlatformKeyboardConfiguration>().As<IPlatformKeyboardConfiguration>().SingleInstance();
                 
                 builder.RegisterInstance(new iOSAppImageProvider()).As<IOSSDKImageProvider>().SingleInstance();

@@ -29,7 +29,7 @@ namespace BelviLix.Tests.App
             foreach (var field in typeof(_SideMenuDIResolver).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
                 field.SetValue(null, null);
             var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
+            Forms.LoadApplication(app);
             return app;
         }
 

@@ -34,7 +34,6 @@ namespace BelviLix.Tests.NewTransaction
             home.ContinueToTransactionFormCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
             var sale = (SaleViewModel)((NewTransactionPage)Detail(app).CurrentPage).ViewModel;
-            sale.OnAppearing();
             return sale;
         }
 
@@ -134,7 +133,6 @@ namespace BelviLix.Tests.NewTransaction
 
             var details = HistoryDetailsViewModel.Create(double.Parse(processed.ReferenceNumber), false);
             await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
-            details.OnAppearing();
             Assert.True(await WaitFor(() => !details.IsLoading && details.CanCapture));
             details.CaptureCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CapturePage));
@@ -143,7 +141,7 @@ namespace BelviLix.Tests.NewTransaction
             var result = (ResultPopupViewModel)TopModal(app).BindingContext;
             Assert.Equal("Transaction Captured", result.Message);
             var captured = HistoryDetailsViewModel.Create(double.Parse(result.ReferenceNumber), false);
-            captured.OnAppearing();
+            await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve(captured));
             Assert.True(await WaitFor(() => !captured.IsLoading));
             Assert.Equal(("$25.00", true), (captured.Amount, captured.CanRefund));
         }
@@ -186,7 +184,6 @@ namespace BelviLix.Tests.NewTransaction
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
             app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(request));
-            request.OnAppearing();
             Assert.True(await WaitFor(() => !request.IsLoading && !string.IsNullOrEmpty(request.CurrentForms?.FormPath)));
 
             request.CopyPaymentLinkCommand.Execute(null);

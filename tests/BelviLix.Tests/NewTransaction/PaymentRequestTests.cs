@@ -27,7 +27,6 @@ namespace BelviLix.Tests.NewTransaction
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
             app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(request));
-            request.OnAppearing();
             Assert.True(await WaitFor(() => !request.IsLoading));
             var modals = ((CKNavigationPage)((CKMasterDetailsPage)app.MainPage).Detail).Navigation.ModalStack;
 

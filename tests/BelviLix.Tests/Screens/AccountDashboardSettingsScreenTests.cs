@@ -97,7 +97,6 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             Sell(7.77);
             var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
-            dashboard.OnAppearing();
             Assert.True(await WaitFor(() => !dashboard.IsLoading));
             string SaleTotal() => ((DashboardGrossRevenueViewModel)dashboard.CurrentPage.BindingContext).SaleTotal;
             async Task Show(HistoryDate range)
@@ -113,7 +112,6 @@ namespace BelviLix.Tests.Screens
             menu.DBADropdownClickCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is DBADropdownPopupPage));
             var stores = menu.SideMenuDropdownViewModel.DropdownViewModel;
-            stores.OnAppearing();
             Assert.True(await WaitFor(() => stores.Companies.Count == 2));
             stores.SelectCompanyItem(stores.Companies.Single(c => c.CompanyName == "Second Store"));
             Assert.True(await WaitFor(() => menu.CurrentCompanyName.StartsWith("Second Store") && !stores.ValidatingKey && !dashboard.IsLoading));
@@ -149,7 +147,6 @@ namespace BelviLix.Tests.Screens
             settings.OpenDisplaySettingsCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is DisplaySettingsPage));
             var display = ((DisplaySettingsPage)Detail(app).CurrentPage).ViewModel;
-            display.OnAppearing();
             Assert.True(await WaitFor(() => !display.Loading));
             var zone = display.ChosenTimezone;
             display.ChosenFirstScreen = FirstScreenType.Batches;
@@ -185,7 +182,6 @@ namespace BelviLix.Tests.Screens
             ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenUsersSettingsCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
             var users = ((UsersPage)Detail(app).CurrentPage).ViewModel;
-            users.OnAppearing();
             Assert.True(await WaitFor(() => !users.Loading));
 
             users.OpenNewUserCommand.Execute(null);
@@ -204,7 +200,6 @@ namespace BelviLix.Tests.Screens
             Assert.True(created.Users.Single().IsCreated);
             created.ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
-            users.OnAppearing();
             Assert.True(await WaitFor(() => !users.Loading && users.AllUsers.Any(u => u.Email == email && u.Role == RoleType.ViewOnly)));
 
             users.RightIconClick(null, EventArgs.Empty);
@@ -213,7 +208,6 @@ namespace BelviLix.Tests.Screens
             filter.Email = email;
             filter.LeftTextClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is UsersPage));
-            users.OnAppearing();
             Assert.True(await WaitFor(() => !users.Loading && users.FilteredUsers.Count == 1));
             Assert.Equal(email, users.FilteredUsers.Single().Email);
 
@@ -232,7 +226,6 @@ namespace BelviLix.Tests.Screens
             ((SettingsPage)Detail(app).CurrentPage).ViewModel.OpenKeysSettingsCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is KeysSettingsPage));
             var keys = ((KeysSettingsPage)Detail(app).CurrentPage).ViewModel;
-            keys.OnAppearing();
             Assert.True(await WaitFor(() => !keys.Loading));
 
             keys.IsOptionsPopupOpen = true;
@@ -254,13 +247,29 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => TopModal(app) is SuccessfulyCreateKeyPopupPage));
             ((SuccessfulyCreateKeyViewModel)TopModal(app).BindingContext).ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is KeysSettingsPage));
-            keys.OnAppearing();
             Assert.True(await WaitFor(() => !keys.Loading && keys.FilteredKeys.Any(k => k.Description == description)));
 
             keys.SetKeyOptionsPopupOpenOnKeys(keys.FilteredKeys.Single(k => k.Description == description));
             keys.OpenDeleteKeyWarningPopupCommand.Execute(null);
             keys.DeleteKeyCommand.Execute(null);
             Assert.True(await WaitFor(() => !keys.Deleting && !keys.Loading && keys.FilteredKeys.All(k => k.Description != description)));
+        }
+
+        /// <summary>
+        /// Back on a settings screen leaves it for the settings list without ending the app, and
+        /// the page's disappearance keeps the scope the next screen is resolved from.
+        /// </summary>
+        [Fact]
+        public async Task BackOnDisplaySettingsShowsTheSettingsAndTheNextScreenOpensAndLoads()
+        {
+            var (app, settings) = await SignInToSettings();
+            var display = await Opened<DisplaySettingsViewModel>(app, settings.OpenDisplaySettingsCommand);
+            Assert.True(await WaitFor(() => !display.Loading));
+            display.LeftIconClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is SettingsPage));
+
+            var users = await Opened<UsersViewModel>(app, settings.OpenUsersSettingsCommand);
+            Assert.True(await WaitFor(() => !users.Loading && users.AllUsers.Any(u => u.Email == "merchant@belvilix.test")));
         }
 
         private static async Task<(BelvilixApplication, SettingsViewModel)> SignInToSettings()
@@ -272,7 +281,7 @@ namespace BelviLix.Tests.Screens
         }
 
         /// <summary>
-        /// Runs the command that pushes a screen and gives the new screen's view model, appeared.
+        /// Runs the command that pushes a screen and gives the new screen's view model.
         /// </summary>
         private static async Task<T> Opened<T>(Application app, Command open) where T : BaseViewModel
         {
@@ -280,7 +289,6 @@ namespace BelviLix.Tests.Screens
             open.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage != before && Detail(app).CurrentPage.BindingContext is T));
             var viewModel = (T)Detail(app).CurrentPage.BindingContext;
-            viewModel.OnAppearing();
             return viewModel;
         }
 
@@ -295,7 +303,6 @@ namespace BelviLix.Tests.Screens
             login.GoToRegisterCommand.Execute(null);
             Assert.True(await WaitFor(() => ((CKNavigationPage)app.MainPage).CurrentPage is RegisterPage));
             var page = (RegisterPage)((CKNavigationPage)app.MainPage).CurrentPage;
-            page.SendAppearing();
             var register = page.ViewModel;
             var email = $"user{Guid.NewGuid():N}@belvilix.test";
             Type(register.EmailTextChangedCommand, email);
@@ -330,7 +337,6 @@ namespace BelviLix.Tests.Screens
             login.OpenForgotPasswordCommand.Execute(null);
             Assert.True(await WaitFor(() => ((CKNavigationPage)app.MainPage).CurrentPage is ForgotPasswordPage));
             var forgot = ((ForgotPasswordPage)((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;
-            forgot.OnAppearing();
 
             Type(forgot.InputViewModel.EmailTextChangedCommand, "merchant@");
             Assert.False(forgot.InputViewModel.ResetPasswordCommand.CanExecute(null));
@@ -368,7 +374,6 @@ namespace BelviLix.Tests.Screens
             var app = SignIn("merchant@belvilix.test");
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
             var menu = _SideMenuDIResolver.ResolveMainViewModel();
-            menu.OnAppearing();
             Assert.True(await WaitFor(() => menu.NumberOfNotification > 0));
             var count = menu.NumberOfNotification;
 

@@ -11,7 +11,6 @@ using BelviLix.Mobile.iOS.SDK.Application;
 using BelviLix.Tests.Core;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xunit;
 using static BelviLix.Tests.App.AppSteps;
 
@@ -36,7 +35,6 @@ namespace BelviLix.Tests.Screens
             resolver.ResolveStartViewModel(out T vm, parameters);
             var page = DIContainer.Instance.Resolve<IPageResolver>().Resolve(vm);
             ((global::BelviLix.App)Application.Current).UseRootScreen(page, false);
-            vm.OnAppearing();
             return (vm, page);
         }
 
@@ -93,7 +91,6 @@ namespace BelviLix.Tests.Screens
             var details = HistoryDetailsViewModel.Create(double.Parse(sale.ReferenceNumber), false);
             var page = Assert.IsType<HistoryDetailsPage>(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
             await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(page);
-            details.OnAppearing();
             Assert.True(await WaitFor(() => !details.IsLoading && details.CanVoid));
 
             details.VoidClickCommand.Execute(null);
@@ -115,7 +112,6 @@ namespace BelviLix.Tests.Screens
             Root<TransactionHistoryViewModel>();
             var details = HistoryDetailsViewModel.Create(double.Parse(sale.ReferenceNumber), false);
             await DIContainer.Instance.Resolve<INavigationPage>().PushProviderAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve(details));
-            details.OnAppearing();
             Assert.True(await WaitFor(() => !details.IsLoading && details.CanRefund));
             return details;
         }
@@ -134,7 +130,6 @@ namespace BelviLix.Tests.Screens
             refund.ChargeAmountModel.AmountNumeric = 5;
             refund.RefundCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryDetailsPage));
-            details.OnAppearing();
             Assert.True(await WaitFor(() => !details.IsLoading && details.BadgeText == "PARTIALLY REFUNDED"));
 
             details.RefundCommand.Execute(null);
@@ -147,14 +142,12 @@ namespace BelviLix.Tests.Screens
 
             // Another device refunds first, so the full refund the screen still offers is above what is left.
             Assert.True((await DIContainer.Instance.Resolve<ITransactionService>().RefundTransaction(double.Parse(sale.ReferenceNumber), 5, null, null)).IsSuccess);
-            string alert = null;
-            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (_, a) => { alert = a.Message; a.SetResult(true); });
-            Detail(app).CurrentPage.IsPlatformEnabled = true; // as the platform marks a page it shows; then the page shows its alerts
+            var alerts = Forms.Alerts.Count;
             refund.SelectFullRefundCommand.Execute(null);
             refund.RefundCommand.Execute(null);
-            Assert.True(await WaitFor(() => alert != null));
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            Assert.StartsWith("Refund amount exceeds sale amount", alert);
+            Assert.True(await WaitFor(() => Forms.Alerts.Count > alerts));
+            Assert.StartsWith("Refund amount exceeds sale amount", Forms.Alerts.Last().Message);
+            Forms.Alerts.Last().SetResult(true);
         }
 
         [Fact]
@@ -172,7 +165,6 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !adjust.Saving));
             adjust.LeftIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryDetailsPage));
-            details.OnAppearing();
             Assert.True(await WaitFor(() => !details.IsLoading && details.AdditionalInformationItems?.Any(i => i.Value == "Table 9") == true));
 
             details.RightIconClick(null, EventArgs.Empty);
@@ -291,7 +283,6 @@ namespace BelviLix.Tests.Screens
             details.RightIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerNewTransactionPage));
             var charge = ((CustomerNewTransactionPage)Detail(app).CurrentPage).ViewModel;
-            charge.OnAppearing();
             Assert.True(await WaitFor(() => !charge.IsLoading && charge.SelectedPaymentMethod != null));
             charge.Amount = "7.77";
             charge.ProcessCommand.Execute(null);
@@ -300,7 +291,6 @@ namespace BelviLix.Tests.Screens
             var sale = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(refNum));
             Assert.Equal((7.77, "4444", "0631"), (sale.Data.Amount, sale.Data.MaskedCardNumber.Substring(sale.Data.MaskedCardNumber.Length - 4), sale.Data.ExpirationDate.Value));
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
-            details.OnAppearing();
             var history = details.CustomerTransactionHistoryViewModel;
             Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.TransactionHistory && !history.LoadingTransaction && history.Transactions.Any(t => t.IsItem)));
             Assert.EndsWith(refNum, history.Transactions.Single(t => t.IsItem).ReferenceNumber);
@@ -322,7 +312,7 @@ namespace BelviLix.Tests.Screens
             warning.ClosePopupCommand.Execute(null);
             Assert.True(await WaitFor(() => !details.Loading && !methods.IsLoading && methods.PaymentMethods.Count == 0));
             details.LeftTextClick(null, EventArgs.Empty);
-            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage));
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomersPage && !customers.IsRefreshing && customers.Customers.Any(c => c.FullName == "Ann " + last)));
 
             customers.Customers.Single(c => c.FullName == "Ann " + last).DeleteCustomerCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is DeleteCustomerPopup));
@@ -363,7 +353,6 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => Detail(app).CurrentPage.BindingContext is RecurringScheduleCustomerDetailsViewModel));
             var details = (RecurringScheduleCustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext;
             var tab = details.CustomerRecurringScheduleViewModel;
-            tab.OnAppearing();
             Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules.Count == 1));
             tab.AddNewScheduleCommand.Execute(null);
             Assert.True(await WaitFor(() => tab.Schedules.Count == 2));
