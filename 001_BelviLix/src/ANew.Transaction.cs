@@ -173,7 +173,7 @@ namespace BelviLix
             }
             catch (Exception error)
             {
-                DependencyInjector.Resolve<ITransactionService>().TrackTransactionError(error);
+                DIContainer.Instance.Resolve<ITransactionService>().TrackTransactionError(error);
             }
 
             // This sits outside the try so the busy flag is cleared even after an error.
@@ -189,7 +189,7 @@ namespace BelviLix
         {
             // Use the returned transaction, or else the one attached to the thrown error, so that
             // later checks can still inspect a transaction from a failed call.
-            var tr = serviceResult.Value ?? serviceResult.BasicExceptionThrown?.Cause_ServiceTransaction as U;
+            var tr = serviceResult.Data ?? serviceResult.BasicExceptionThrown?.Cause_ServiceTransaction as U;
 
             // POS transactions must belong to the connected merchant. Any other transaction needs
             // a valid operations token. Either failure sets BasicExceptionThrown before Ok is read
@@ -218,7 +218,7 @@ namespace BelviLix
                     // it is shown and saved.
                     tr = serviceMethodResultCustomLogic == null ? tr : serviceMethodResultCustomLogic(tr);
 
-                    serviceResult.Value = tr as U;
+                    serviceResult.Data = tr as U;
 
                     await ProcessedViewModel.IsPOST_Async(tr);
                     await TransactionProcessedPopup.Setup(commandType, _processedViewModel);
@@ -229,7 +229,7 @@ namespace BelviLix
                     // Void results show the popup but are not saved locally.
                     if (commandType != CommandType.Void)
                     {
-                        await DependencyInjector.Resolve<ITransactionService>().SaveTransactionAsync(tr, amountProducer(tr));
+                        await DIContainer.Instance.Resolve<ITransactionService>().SaveTransactionAsync(tr, amountProducer(tr));
                     }
                 }
             }

@@ -298,14 +298,14 @@ namespace BelviLix
                 if (IsCheckSelected)
                 {
                     SelectedUserCommand = "Credit";
-                    SelectedCommand = Command.CheckToCard;
+                    SelectedCommand = ManualCommand.CheckToCard;
                     IsCheckSelected = false;
                 }
                 else
                 {
                     SelectedUserCommand = null;
 
-                    SelectedCommand = Command.CardToCheck;
+                    SelectedCommand = ManualCommand.CardToCheck;
                     IsCheckSelected = true;
                 }
                 await base.RoundRobinAnimator.PerformAnimation();
@@ -330,7 +330,7 @@ namespace BelviLix
                 if (PermissionViewModel.LocationAndCameraPermissionsGranted)
                 {
                     SelectedUserCommand = IsCheckSelected ? "Credit" : "Check";
-                    SelectedCommand = IsCheckSelected ? Command.CheckToCard : Command.CardToCheck;
+                    SelectedCommand = IsCheckSelected ? ManualCommand.CheckToCard : ManualCommand.CardToCheck;
 
                     HandleToggleCreditCardCheck(!IsCheckSelected);
                     await base.RoundRobinAnimator.PerformAnimation();
@@ -347,7 +347,7 @@ namespace BelviLix
         {
             if (FieldVisibilityViewModel.ChargeAmountVisible)
             {
-                args.Amount = AmountViewModel.Amount;
+                args.ChargeAmount = AmountViewModel.Amount?.Value ?? 0;
             }
 
             if (FieldVisibilityViewModel.AuthCodeVisible && !string.IsNullOrWhiteSpace(AuthCode))
@@ -357,22 +357,23 @@ namespace BelviLix
 
             if (FieldVisibilityViewModel.AllowDuplicateVisible)
             {
-                args.AllowDuplicateNoToken = ShouldAllowDuplicate;
+                args.AllowDuplicate = ShouldAllowDuplicate;
             }
 
             if (FieldVisibilityViewModel.CardNumberVisible)
             {
-                args.CardNumber = CardNumber;
+                if (args is ICardNumberTransactionArgs cardNumberArgs)
+                    cardNumberArgs.CardNumber = CardNumber;
             }
 
             if (FieldVisibilityViewModel.ExpDateVisible)
             {
-                args.Expiration = ExpirationSelectedDate;
+                args.ExpirationDate = ExpirationSelectedDate;
             }
 
             if (FieldVisibilityViewModel.ReferenceNumberVisible)
             {
-                if (args is ICardNumberTransactionArgs ccTransactionArgs)
+                if (args is IReferenceNumberTransactionArgs ccTransactionArgs)
                 {
                     ccTransactionArgs.ReferenceNumber = ReferenceNumber;
                 }
@@ -380,25 +381,22 @@ namespace BelviLix
 
             if (FieldVisibilityViewModel.CountryVisible)
             {
-                args.BillingCountry = new BillingCountry()
-                {
-                    Code = ChosenCountry
-                };
+                args.BillingCountry = ChosenCountry;
             }
 
             if (FieldVisibilityViewModel.CVVVisible)
             {
-                args.CVV = CVV;
+                args.Cvv = CVV;
             }
 
             if (FieldVisibilityViewModel.AvsStreetVisible)
             {
-                args.Billing_Street1 = AvsStreet;
+                args.Address = AvsStreet;
             }
 
             if (FieldVisibilityViewModel.AvsZipVisible)
             {
-                args.Billing_ZIP = AvsZip;
+                args.PostalCode = AvsZip;
             }
         }
 
@@ -474,18 +472,18 @@ namespace BelviLix
                     throw new ArgumentOutOfRangeException(nameof(resolvedSdkCreateArgs));
             }
 
-            ExpirationSelectedDate = resolvedSdkCreateArgs.Expiration ?? DateTime.MinValue;
-            ChosenCountry = resolvedSdkCreateArgs?.BillingCountry?.Code;
-            ShouldAllowDuplicate = resolvedSdkCreateArgs.AllowDuplicateNoToken ?? false;
-            AmountViewModel.Amount = resolvedSdkCreateArgs.Amount;
-            CardHolderName = resolvedSdkCreateArgs.Name;
-            AvsStreet = resolvedSdkCreateArgs.Billing_Street1;
-            AvsZip = resolvedSdkCreateArgs.Billing_ZIP;
+            ExpirationSelectedDate = resolvedSdkCreateArgs.ExpirationDate;
+            ChosenCountry = resolvedSdkCreateArgs?.BillingCountry;
+            ShouldAllowDuplicate = resolvedSdkCreateArgs.AllowDuplicate;
+            AmountViewModel.Amount = new Amount(resolvedSdkCreateArgs.ChargeAmount);
+            CardHolderName = resolvedSdkCreateArgs.CardholderName;
+            AvsStreet = resolvedSdkCreateArgs.Address;
+            AvsZip = resolvedSdkCreateArgs.PostalCode;
         }
 
         private void CardReader_SaveCardInfo(CardInformation info)
         {
-            ExpirationSelectedDate = info.ExpirationDateTime;
+            ExpirationSelectedDate = info.ExpiryDate.DateValue;
             AvsZip = info.Avs;
         }
 
@@ -504,7 +502,7 @@ namespace BelviLix
         private async void HandleAccountTypeClick(System.Collections.Generic.List<BindableOptionsViewItem> newClick)
         {
             //get the active value
-            var selectedItem = newClick.FirstOrDefault(x => x.IsActive == true);
+            var selectedItem = newClick.FirstOrDefault(x => x.IsSelected == true);
 
             //close popup
 
@@ -519,7 +517,7 @@ namespace BelviLix
             {
                 if (int.TryParse((string)selectedItem.Value, out int result))
                 {
-                    if (result == (int)Command.Check21)
+                    if (result == (int)ManualCommand.Check21)
                     {
                         ac = AccountType.Savings;
                     }
@@ -849,7 +847,7 @@ namespace BelviLix
 
         protected void ConsumeAndDisposeSignatureBuffer(ref IBaseTransactionArgs args)
         {
-            args.SignatureImageBytes = _signatureBuffer;
+            args.Signature = _signatureBuffer != null ? Convert.ToBase64String(_signatureBuffer) : null;
             DisposeSignature();
         }
 
@@ -993,7 +991,7 @@ namespace BelviLix
 
                 if (result.resultType == ErrorType.Failed)
                 {
-                    var errorMsg = result.checkInformation.Item1.ErrorMessage;
+                    var errorMsg = result.checkInformation.Item1.ErrorMessage?.Message;
                     throw new Exception(string.IsNullOrEmpty(errorMsg)
                         ? "Currently.. ptar doesn't return a result message, ptar doesn't know what went wrong."
                         : errorMsg);
@@ -1006,20 +1004,21 @@ namespace BelviLix
                     {
                         throw result.checkInformation.Item1.Exception;
                     }
-                    throw new Exception(result.checkInformation.Item1.ErrorMessage);
+                    throw new Exception(result.checkInformation.Item1.ErrorMessage?.Message);
                 }
 
-                args.DriversLicenseNumber = result.checkInformation.Item1.Data.DriversLicenseNumber;
-                args.AccountName = result.checkInformation.Item1.Data.AccountName;
-                args.RoutingNumber = result.checkInformation.Item1.Data.RoutingNumber;
-                args.AccountNumber = result.checkInformation.Item1.Data.AccountNumber;
+                var checkArgs = (ICheckTransactionArgs)args;
+                checkArgs.DriversLicenseNumber = result.checkInformation.Item1.Data.DriversLicenseNumber;
+                checkArgs.AccountName = result.checkInformation.Item1.Data.AccountName;
+                checkArgs.RoutingNumber = result.checkInformation.Item1.Data.RoutingNumber;
+                checkArgs.AccountNumber = result.checkInformation.Item1.Data.AccountNumber;
                 if (string.IsNullOrEmpty(result.checkInformation.Item1.Data.AccountType))
                 {
-                    args.AccountType = AccountType.NotApplicable;
+                    checkArgs.AccountType = AccountType.NotApplicable;
                 }
                 else
                 {
-                    args.AccountType = Mapper.Map<AccountType>(result.checkInformation.Item1.Data.AccountType);
+                    checkArgs.AccountType = Mapper.Map<AccountType>(result.checkInformation.Item1.Data.AccountType);
                 }
                 ConsumeAndDisposeSignatureBuffer(ref args);
             }
@@ -1034,7 +1033,7 @@ namespace BelviLix
                     args.Entry = "Manual";
                     if (FieldVisibilityViewModel.DiscountVisible)
                     {
-                        BillingCountry country = FieldVisibilityViewModel.CountryVisible ? new BillingCountry() { Code = ChosenCountry } : Constants.USA_COUNTRY_CODE;
+                        string country = FieldVisibilityViewModel.CountryVisible ? ChosenCountry : Constants.USA_COUNTRY_CODE;
                         args.BillingCountry = country;
                     }
                 }

@@ -38,6 +38,8 @@ namespace BelviLix
                 UseLoginScreen();
         }
 
+        public AppState AppState { get; } = new AppState();
+
         private static IAuthenticationService AuthenticationService => DIContainer.Instance.Resolve<IAuthenticationService>();
 
         private bool HasValidSession()

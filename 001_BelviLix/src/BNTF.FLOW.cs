@@ -41,8 +41,8 @@ namespace BelviLix
             BelviLix.Domain.Services.ITransactionCustomLabelsCache customLabelsCache
         )
         {
-            this.RequiredFields = new BelviLix.Domain.LoadTransactionRequiredFieldsData(requiredFieldsCache);
-            this.CustomLabels = new BelviLix.Domain.LoadTransactionCustomLabelsData(customLabelsCache);
+            this.RequiredFields = requiredFieldsCache.GetTransactionRequiredFieldsCache();
+            this.CustomLabels = customLabelsCache.GetTransactionCustomLabelsCache();
 
             // This sets the backing field, so the initial command raises neither PropertyChanged
             // nor SelectedProcessTypeChanged.

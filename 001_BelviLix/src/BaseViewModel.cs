@@ -47,6 +47,14 @@ namespace BelviLix
 
         public virtual bool IsBrandIconClickEnabled => true;
 
+        // Whether the view model runs the lifecycle of the content views it hosts; the newer keyed flow's base says it does not.
+        public virtual bool WillHandleContetViewLifecycle => true;
+
+        /// <summary>
+        /// What the page does to go back, when its host sets one; the newer keyed flow runs it when its result popup closes.
+        /// </summary>
+        public Func<Task> BackActionAsync { get; set; }
+
         public virtual string LeftIcon { get; }
         public virtual Color LeftIconColor { get; }
         public virtual EventHandler LeftIconClick { get; }

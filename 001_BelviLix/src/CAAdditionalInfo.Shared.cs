@@ -28,9 +28,9 @@ namespace BelviLix
         /// </summary>
         public void Prefill(IBaseTransactionArgs args)
         {
-            this.ReceiptEmailAddress = args.EmailIn;
-            this.BillingPhoneNumber = args.BillingPhoneNumberIn;
-            this.Invoice = args.InvoiceIn;
+            this.ReceiptEmailAddress = args.EmailReceiptAddress;
+            this.BillingPhoneNumber = args.BillingPhoneNumber;
+            this.Invoice = args.Invoice;
         }
 
         #region Main
@@ -44,8 +44,8 @@ namespace BelviLix
             ITokenTransactionArgs tokenFollowUpTransactionArgs = null
         )
         {
-            this.RequiredFields = new BelviLix.Domain.LoadTransactionRequiredFieldsData(requiredFieldsCache);
-            this.CustomLabels = new BelviLix.Domain.LoadTransactionCustomLabelsData(customLabelsCache);
+            this.RequiredFields = requiredFieldsCache.GetTransactionRequiredFieldsCache();
+            this.CustomLabels = customLabelsCache.GetTransactionCustomLabelsCache();
 
             this.PortalFlagsCache = portalFlagsCache;
 
@@ -83,10 +83,10 @@ namespace BelviLix
 
         internal void RefreshSettings()
         {
-            this.merchantFlags = PortalFlagsCache.GetPortalFlags();
+            this.merchantFlags = PortalFlagsCache.LoadPortalFlagsCache();
             // This stores the negation: it is true when the invoice field is not required, and a
             // missing value counts as not required.
-            PropertyChange.SetInitialValue(ref this._invoiceRequired, () => !(RequiredFields.CurrentRequiredFields.InvoiceFieldRequired ?? false));
+            PropertyChange.SetInitialValue(ref this._invoiceRequired, () => !(RequiredFields?.Invoice ?? false));
 
             refreshDependentProtectedSettings(CustomLabels);
         }

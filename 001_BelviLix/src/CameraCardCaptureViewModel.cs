@@ -12,7 +12,7 @@ namespace BelviLix
     /// Requests camera permission, opens the platform card scanner and passes scan results or error
     /// messages to subscribers.
     /// </summary>
-    public class CameraCardCaptureViewModel : BaseViewModel, ICardScannerCallback
+    public partial class CameraCardCaptureViewModel : BaseViewModel, ICardScannerCallback
     {
         public CameraCardCaptureViewModel() : base()
         {

@@ -13,6 +13,11 @@ namespace BelviLix
      
         public ExpirationDate ExpiryDate { get; }
 
+        /// <summary>
+        /// The billing zip; a camera scan reads none.
+        /// </summary>
+        public string Avs { get; }
+
         public CardInformation(string _cardholderName, string _cardNumber, string _cvv, int _expiryMonth, int _expiryYear)
         {
             CardholderName = _cardholderName;

@@ -11,7 +11,7 @@ namespace BelviLix
     /// with two decimals, the currency symbol and whether it may be edited. Each change of the
     /// number is raised both as a property change and through AmountNumericChanged.
     /// </summary>
-    public class ChargeAmountViewModel : BaseViewModel, IChargeAmountViewModel
+    public partial class ChargeAmountViewModel : BaseViewModel, IChargeAmountViewModel
     {
         public ChargeAmountViewModel() : this(0)
         {

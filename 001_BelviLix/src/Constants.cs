@@ -11,5 +11,15 @@ namespace BelviLix
         /// Captures the text between underscores that contains an @ sign.
         /// </summary>
         public const string RegexForGetEmailFromKeyId = @"_(.*[@].*?)_";
+
+        /// <summary>
+        /// The country a card-not-present transaction is billed in when the form asks for none.
+        /// </summary>
+        public const string USA_COUNTRY_CODE = "US";
+
+        /// <summary>
+        /// The key of the app's string resources among the application resources.
+        /// </summary>
+        public const string DICTIONARY_STRING_RESOURCES = "Strings";
     }
 }

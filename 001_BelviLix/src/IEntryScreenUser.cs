@@ -9,5 +9,7 @@ namespace BelviLix
         /// When usePageAsIs is true, the page is used without further wrapping.
         /// </summary>
         void UseRootScreen(Page pageToUse = null, bool usePageAsIs = false);
+
+        AppState AppState { get; }
     }
 }

@@ -1,4 +1,5 @@
 using BelviLix.Common;
+using BelviLix.Domain.Args;
 
 namespace BelviLix
 {

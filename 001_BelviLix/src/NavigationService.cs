@@ -10,12 +10,35 @@ namespace BelviLix
     /// </summary>
     public class NavigationService : INavigationService
     {
+        /// <summary>
+        /// The nav-bar icon a page shows when it names none.
+        /// </summary>
+        public const string DefaultHeaderIcon = null;
+
+        public static NavigationHeaderViewModel HeaderViewModel { get; } = new NavigationHeaderViewModel();
+
         public Task<BindablePage> GetCurrentBindablePageAsync()
         {
             var mainPage = Application.Current?.MainPage;
             var navigationPage = (mainPage as CKMasterDetailsPage)?.Detail as NavigationPage ?? mainPage as NavigationPage;
             var page = navigationPage != null ? navigationPage.Navigation.NavigationStack.LastOrDefault() : mainPage;
             return Task.FromResult(page as BindablePage);
+        }
+    }
+
+    /// <summary>
+    /// The nav bar of the page shown.
+    /// </summary>
+    public class NavigationHeaderViewModel
+    {
+        /// <summary>
+        /// Sets the nav bar again from the shown page's view model.
+        /// </summary>
+        public async Task RebuildHeader()
+        {
+            var page = await new NavigationService().GetCurrentBindablePageAsync();
+            if (page?.BindingContext is INavigableViewModel viewModel)
+                DIContainer.Instance.Resolve<INavigationPage>().SetState(viewModel);
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace BelviLix
 {
-	public class NewTransactionFieldsVisibilityViewModel : BaseViewModel
+	public partial class NewTransactionFieldsVisibilityViewModel : BaseViewModel
 	{
 		public NewTransactionFieldsVisibilityViewModel(TransactionProcessType type)
 		{
@@ -76,7 +76,7 @@ namespace BelviLix
 
 		public bool SendEmailReceiptVisible => true;
 
-		public bool AllowDuplicateVisible => true;
+		public bool AllowDuplicateVisible { get; set; } = true;
 
 		public bool AdvancedOptionsLinkVisible => true;
 	}

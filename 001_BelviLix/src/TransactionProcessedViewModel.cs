@@ -111,6 +111,17 @@ namespace BelviLix
 
         public event Action OnBeforeClosePopup;
 
+        /// <summary>
+        /// Takes the transaction the newer keyed flow processed, to be shown by TransactionProcessedPopup.Setup.
+        /// </summary>
+        public Task IsPOST_Async(Transaction transaction)
+        {
+            ShownTransaction = transaction;
+            return Task.CompletedTask;
+        }
+
+        internal Transaction ShownTransaction { get; private set; }
+
         bool _isSignatureVisible = false;
 
         public bool IsSignatureVisible

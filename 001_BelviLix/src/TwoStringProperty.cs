@@ -19,5 +19,20 @@ namespace BelviLix
             MaybeProducer = _maybeProducer;
             DefaultValue = defaultValue;
         }
+
+        public TwoStringProperty(string maybeValue, string defaultValue) : this(() => maybeValue, () => defaultValue)
+        {
+        }
+
+        /// <summary>
+        /// The primary text when asked for and non-empty, else the fallback.
+        /// </summary>
+        public string GetLabelText(bool useMaybe)
+        {
+            var maybe = useMaybe ? MaybeProducer?.Invoke() : null;
+            return string.IsNullOrWhiteSpace(maybe) ? DefaultValue?.Invoke() : maybe;
+        }
+
+        public static implicit operator string(TwoStringProperty property) => property?.GetLabelText(true);
     }
 }

@@ -8,4 +8,6 @@ public class Amount
     }
 
     public double Value { get; }
+
+    public decimal AmountTotal => (decimal)Value;
 }

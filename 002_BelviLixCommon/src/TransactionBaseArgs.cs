@@ -354,5 +354,15 @@ namespace BelviLix.Common
         /// Gets or sets a boolean value indicating whether to enable tip prompt for the transaction.
         /// </summary>
         public bool EnableTipPrompt { get; set; }
+
+        /// <summary>
+        /// Whether the cardholder is present (the newer keyed flow sets it).
+        /// </summary>
+        public Domain.Models.CardholderPresentCode CardholderPresentType { get; set; }
+
+        /// <summary>
+        /// How the card was entered ("Manual" for a keyed card not present).
+        /// </summary>
+        public string Entry { get; set; }
     }
 }

@@ -49,6 +49,21 @@ namespace BelviLix.Domain
         public ServiceError ErrorMessage { get; }
 
         /// <summary>
+        /// A refusal found after the call (the newer keyed flow's checks); it turns a success into a failure.
+        /// </summary>
+        public BasicException BasicExceptionThrown { get; set; }
+
+        public bool Ok => IsSuccess && BasicExceptionThrown == null;
+
+        public ServiceError Error => BasicExceptionThrown != null ? ServiceError.FromError(BasicExceptionThrown) : ErrorMessage;
+
+        public bool IsError => !Ok;
+
+        public bool IsException => Exception != null;
+
+        public Exception Exception => BasicExceptionThrown ?? ErrorMessage?.Error;
+
+        /// <summary>
         /// The constructor is public and does not check that the success flag and the error agree.
         /// </summary>
         public ServiceResult(bool success, ServiceError errorMessage)
@@ -87,7 +102,7 @@ namespace BelviLix.Domain
     public class ServiceResult<T> : ServiceResult
     {
 
-        public T Data { get; }
+        public T Data { get; set; }
 
         protected ServiceResult(bool success, T data, ServiceError errorMessage) : base(success, errorMessage)
         {

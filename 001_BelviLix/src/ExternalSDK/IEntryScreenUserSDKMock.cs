@@ -14,6 +14,8 @@ namespace BelviLix.ExternalSDK
 
         }
 
+        public AppState AppState { get; } = new AppState();
+
         public void UseLoginScreen()
         {
             var breakpoint = true;

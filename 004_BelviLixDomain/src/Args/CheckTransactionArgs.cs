@@ -11,5 +11,6 @@ namespace BelviLix.Domain.Args
         public string AccountName { get; set; }
         public string RoutingNumber { get; set; }
         public string AccountNumber { get; set; }
+        public string DriversLicenseNumber { get; set; }
     }
 }

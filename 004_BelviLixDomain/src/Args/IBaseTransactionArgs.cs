@@ -6,5 +6,7 @@ namespace BelviLix.Domain.Args
     /// </summary>
     public interface IBaseTransactionArgs : ITransactionDetailsArgs, ITransactionMainArgs, IBillingArgs, IShippingArgs, ICustomFieldsArg, ICustomerArgs
     {
+        Models.CardholderPresentCode CardholderPresentType { get; set; }
+        string Entry { get; set; }
     }
 }

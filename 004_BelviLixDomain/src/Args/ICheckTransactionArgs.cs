@@ -11,5 +11,6 @@ namespace BelviLix.Domain.Args
         string AccountName { get; set; }
         string RoutingNumber { get; set; }
         string AccountNumber { get; set; }
+        string DriversLicenseNumber { get; set; }
     }
 }

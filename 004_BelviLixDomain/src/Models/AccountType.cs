@@ -6,6 +6,7 @@ namespace BelviLix.Domain.Models
     public enum AccountType
     {
         Checking,
-        Savings
+        Savings,
+        NotApplicable
     }
 }

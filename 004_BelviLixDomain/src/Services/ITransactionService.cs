@@ -135,6 +135,16 @@ namespace BelviLix.Domain.Services
 	  Task<ServiceResult<BaseResponse>> SettleTransaction();
 
 	  /// <summary>
+	  /// Keeps the last transaction the newer keyed flow processed, with the amount it was shown with.
+	  /// </summary>
+	  Task SaveTransactionAsync(Transaction transaction, Amount amount);
+
+	  /// <summary>
+	  /// Logs an error thrown while a transaction was processed.
+	  /// </summary>
+	  void TrackTransactionError(Exception error);
+
+	  /// <summary>
 	  /// Deep-link overloads mirror the card-number, chip and stripe input paths; the command
 	  /// selects the operation and T the result shape.
 	  /// </summary>

@@ -359,6 +359,18 @@ namespace BelviLix.Domain.Services
 		}
 
 		/// <summary>
+		/// Stored as JSON under a fixed key, replacing the one kept before.
+		/// </summary>
+		public async Task SaveTransactionAsync(Transaction transaction, Amount amount)
+		{
+			var data = JsonConvert.SerializeObject(new { Transaction = transaction, Amount = amount?.Value });
+
+			await storage.SaveAsync("lasttransactionkey", data);
+		}
+
+		public void TrackTransactionError(Exception error) => LogError(error);
+
+		/// <summary>
 		/// Blocks on storage. A blank value means no cache. Malformed JSON throws from
 		/// DeserializeObject.
 		/// </summary>

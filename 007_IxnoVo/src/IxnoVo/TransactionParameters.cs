@@ -206,5 +206,10 @@ namespace IxnoVo
         public int CardReaderStatus { get; set; }
 
         public bool HasPinBlock { get; set; }
+
+        // Set by the app's keyed form only; not exported to Objective-C.
+        public BelviLix.Domain.Models.CardholderPresentCode CardholderPresentType { get; set; }
+
+        public string Entry { get; set; }
     }
 }

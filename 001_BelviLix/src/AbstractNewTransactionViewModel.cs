@@ -1,0 +1,135 @@
+using System;
+using System.Threading.Tasks;
+using BelviLix.Domain.Args;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
+using Xamarin.Forms;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// What the newer keyed flow's screens (AbstractManualViewModel and the others built on this base) use of
+    /// their base: the selected payment method, the amount, the permission and popup helpers.
+    /// </summary>
+    public abstract partial class AbstractNewTransactionViewModel
+    {
+        /// <summary>
+        /// For screens made without a flow; they have no charge model and no processed view model.
+        /// </summary>
+        protected AbstractNewTransactionViewModel()
+        {
+            ChargeAmountTitle = Localization.Charge;
+        }
+
+        public string ProcessPaymentText => ChargeAmountTitle;
+
+        /// <summary>
+        /// The amount entered on the screen, when its charge model is the plain amount entry.
+        /// </summary>
+        protected ChargeAmountViewModel AmountViewModel => chargeAmountModel as ChargeAmountViewModel;
+
+        /// <summary>
+        /// The payment-method switch the user asked for last, and its name.
+        /// </summary>
+        protected ManualCommand SelectedCommand { get; set; }
+
+        protected string SelectedUserCommand { get; set; }
+
+        protected RoundRobinAnimator RoundRobinAnimator { get; } = new RoundRobinAnimator();
+
+        protected PermissionViewModel PermissionViewModel { get; } = new PermissionViewModel();
+
+        /// <summary>
+        /// The check form's view model, which resolves the bank account entered.
+        /// </summary>
+        protected BaseViewModel ManualCheckInputViewModel { get; set; }
+
+        protected static AutoMapper.IMapper Mapper => DIContainer.Instance.Resolve<AutoMapper.IMapper>();
+
+        protected bool _isTransactionProcessedPopupOpen;
+
+        /// <summary>
+        /// True while a user view (a popup of the form) is shown over the buttons.
+        /// </summary>
+        protected bool bl_user_view_loaded;
+
+        protected virtual bool HasAdvancedOptions => false;
+
+        protected virtual bool IsCanadaLanguageType() => false;
+
+        protected virtual void ProvideDiscountForUnmanagedSdk(ref IBaseTransactionArgs args)
+        {
+        }
+
+        protected virtual Task HandleIsCheckEditing(bool isCheck) => Task.CompletedTask;
+
+        protected Task ShowBindablePopup(Page popup) => NavPage.PushProviderModalAsync(popup);
+
+        /// <summary>
+        /// Closes the popup on top of the screen.
+        /// </summary>
+        protected Task CloseTransactionProcessedPopupAsync() => NavPage.PopProviderModalAsync();
+    }
+
+    /// <summary>
+    /// The payment-method switches of the manual form.
+    /// </summary>
+    public enum ManualCommand
+    {
+        None,
+        CardToCheck,
+        CheckToCard,
+        Check21
+    }
+
+    /// <summary>
+    /// Runs the swap between the card and the check form.
+    /// </summary>
+    public class RoundRobinAnimator
+    {
+        public bool IsLocked { get; private set; }
+
+        public Task PerformAnimation()
+        {
+            IsLocked = true;
+            return Task.CompletedTask;
+        }
+
+        public void UnlockFlow() => IsLocked = false;
+    }
+
+    /// <summary>
+    /// The location and camera permissions a check transaction needs.
+    /// </summary>
+    public class PermissionViewModel
+    {
+        public bool LocationAndCameraPermissionsGranted { get; private set; }
+
+        public bool ShouldSendNoCheckUnlessCancel { get; set; }
+
+        public async Task CheckAndRequestPermssion(Permission permission)
+        {
+            var status = await CrossPermissions.Current.CheckPermissionStatusAsync(permission);
+            if (status != PermissionStatus.Granted)
+            {
+                var results = await CrossPermissions.Current.RequestPermissionsAsync(permission);
+                results.TryGetValue(permission, out status);
+            }
+
+            var camera = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera);
+            var location = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
+            LocationAndCameraPermissionsGranted = camera == PermissionStatus.Granted && location == PermissionStatus.Granted;
+        }
+    }
+
+    /// <summary>
+    /// Shows a list of options and runs the command with the ones chosen.
+    /// </summary>
+    public class BindableOptionsView : OptionsView
+    {
+        public BindableOptionsView(ObservableCollectionFast<BindableOptionsViewItem> items, Command<System.Collections.Generic.List<BindableOptionsViewItem>> clickHanlder)
+            : base(new OptionsViewModel(string.Empty, false, items) { OptionSelectedCommand = clickHanlder })
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+// Namespaces the newer keyed flow's files name in their using lines and that hold none of the types they use.
+namespace BelviLix.Domain.Enums { }
+namespace BelviLix.Domain.Utility { }
+namespace BelviLix.Common.Util { }
+namespace BelviLix.Common.Extensions { }
+namespace BelviLix.Mobile.Common.Util.Extensions { }
