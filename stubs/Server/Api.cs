@@ -10,8 +10,9 @@ public static class Api
 {
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 	static readonly StringComparer NoCase = StringComparer.OrdinalIgnoreCase;
-	// Request members that are not kept with a record.
-	static readonly HashSet<string> NotKept = new HashSet<string>(NoCase) { "SoftwareName", "SoftwareVersion", "SetAsDefault", "Result", "Error", "RefNum", "Revision", "CreatedDate", "IsDeleted", "BasicScheduleData" };
+	// Request members that are not kept with a record. A schedule's status changes only through
+	// EnableSchedule, DisableSchedule and DeleteSchedule: an update keeps the one it has.
+	static readonly HashSet<string> NotKept = new HashSet<string>(NoCase) { "SoftwareName", "SoftwareVersion", "SetAsDefault", "Result", "Error", "RefNum", "Revision", "CreatedDate", "IsDeleted", "BasicScheduleData", "IsActive" };
 
 	public static JsonObject Obj() => new JsonObject(new JsonNodeOptions { PropertyNameCaseInsensitive = true });
 	static IResult Json(JsonNode node, int status = 200) => Results.Text(node.ToJsonString(), "application/json", statusCode: status);

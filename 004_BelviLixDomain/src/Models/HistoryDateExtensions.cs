@@ -99,9 +99,8 @@ namespace BelviLix.Domain.Models
 
 
 		        /// <summary>
-		        /// Inverse of ConvertTransactionHistoryDate only for Today through Last7Days. The
-		        /// 30, 60 and 90 day filters and ThisMonth throw here, even though the parser
-		        /// accepts "30", "60" and "90".
+		        /// Inverse of ConvertTransactionHistoryDate, Today through Last90Days. ThisMonth
+		        /// throws here.
 		        /// </summary>
 		        public static string ToSettingString(this HistoryDate date)
         {
@@ -123,6 +122,12 @@ namespace BelviLix.Domain.Models
                     return "6";
                 case HistoryDate.Last7Days:
                     return "7";
+                case HistoryDate.Last30Days:
+                    return "30";
+                case HistoryDate.Last60Days:
+                    return "60";
+                case HistoryDate.Last90Days:
+                    return "90";
 
                 default:
                     throw new NotImplementedException("Unsupported date filter value");

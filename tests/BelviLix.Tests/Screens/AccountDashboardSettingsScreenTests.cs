@@ -150,7 +150,7 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !display.Loading));
             var zone = display.ChosenTimezone;
             display.ChosenFirstScreen = FirstScreenType.Batches;
-            display.ChosenDashboardDateRange = HistoryDate.Last7Days;
+            display.ChosenDashboardDateRange = HistoryDate.Last30Days;
             display.OpenTimezonePickerCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is TimezonePickerPage));
             var picker = ((TimezonePickerPage)Detail(app).CurrentPage).ViewModel;
@@ -164,7 +164,7 @@ namespace BelviLix.Tests.Screens
             Assert.IsType<BatchListPage>(((CKNavigationPage)((CKMasterDetailsPage)restarted.MainPage).Detail).CurrentPage);
             var store = DIContainer.Instance.Resolve<BelviLix.Domain.ISettingService>();
             Assert.Equal("America/Chicago", (await store.LoadUserSettings()).Data.Timezone);
-            Assert.Equal(HistoryDate.Last7Days, (await store.LoadDashboardSettings()).Data.Date);
+            Assert.Equal(HistoryDate.Last30Days, (await store.LoadDashboardSettings()).Data.Date);
 
             // The merchant's other tests start on the dashboard, in the time zone they had.
             display.ChosenFirstScreen = FirstScreenType.Dashboard;

@@ -323,8 +323,9 @@ namespace BelviLix.Tests.Screens
         /// <summary>
         /// A monthly schedule made on the new recurring schedule screen and a weekly one added on the
         /// customer's schedules tab; their previews list the dates the server counts from start and
-        /// interval (13, as the service asks); an amount of 0 blocks the tab's save of every row; the
-        /// weekly one deactivated, found by the filter page; the edited monthly one deleted.
+        /// interval (13, as the service asks); an amount of 0 blocks the tab's save of every row, a
+        /// new amount is saved and the schedule stays active; the weekly one deactivated, found by
+        /// the filter page; the edited monthly one deleted.
         /// </summary>
         [Fact]
         public async Task MonthlyAndWeeklySchedulesAreListedPreviewedEditedDeactivatedFilteredAndDeleted()
@@ -367,7 +368,7 @@ namespace BelviLix.Tests.Screens
             monthly.Amount = "12.50";
             tab.SaveSchedulesCommand.Execute(null);
             Assert.True(await WaitFor(() => !tab.Saving && !tab.IsLoading && tab.Schedules.Count == 2 && tab.Schedules.All(s => !s.IsNew)));
-            Assert.Equal("12.50", tab.Schedules.Single(s => s.ScheduleName == name).Amount);
+            Assert.Equal(("12.50", "Active"), (tab.Schedules.Single(s => s.ScheduleName == name).Amount, tab.Schedules.Single(s => s.ScheduleName == name).StatusText));
 
             async Task<IList<string>> Preview(string scheduleName)
             {
