@@ -134,12 +134,14 @@ namespace BelviLix
 
         public abstract bool CardOrCheckSelectorVisible { get; }
         public abstract bool IsCheckFormVisible { get; }
-        protected abstract Task<bool> ComputeIsCheckEnabled();
-        protected abstract Task<bool> ComputeIsCheckApplied();
-        public abstract bool IsCheckSelected { get; set; }
+        protected virtual Task<bool> ComputeIsCheckEnabled() => Task.FromResult(false);
+        protected virtual Task<bool> ComputeIsCheckApplied() => Task.FromResult(false);
+        public virtual bool IsCheckSelected { get; set; }
 
-        protected abstract void ProvideInitialArgs(ref IBaseTransactionArgs args);
-        protected abstract Task ProvideConvenienceFeeAndSalesTax(ref IBaseTransactionArgs args);
+        protected virtual void ProvideInitialArgs(ref IBaseTransactionArgs args)
+        {
+        }
+        protected virtual Task ProvideConvenienceFeeAndSalesTax(ref IBaseTransactionArgs args) => Task.CompletedTask;
 
         public Command SelectCreditCardCommand => _selectCreditCardCommand;
 

@@ -24,6 +24,35 @@ namespace BelviLix
         public string ProcessPaymentText => ChargeAmountTitle;
 
         /// <summary>
+        /// The page's appearing and disappearing, with whether a modal's pop or push caused them (this base
+        /// passes false).
+        /// </summary>
+        public override void OnAppearing()
+        {
+            base.OnAppearing();
+            OnAppearing(false);
+        }
+
+        public override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            OnDisappearing(false);
+        }
+
+        protected virtual void OnAppearing(bool causedByModalPop)
+        {
+        }
+
+        protected virtual void OnDisappearing(bool causedByModalPush)
+        {
+        }
+
+        /// <summary>
+        /// Whether the modals the screen pushes keep it from running its appearing logic again when they close.
+        /// </summary>
+        protected virtual bool EnablePushPopModalChildProtection => true;
+
+        /// <summary>
         /// The amount entered on the screen, when its charge model is the plain amount entry.
         /// </summary>
         protected ChargeAmountViewModel AmountViewModel => chargeAmountModel as ChargeAmountViewModel;

@@ -26,7 +26,7 @@ namespace BelviLix
         /// Base for a transaction flow. It holds the selected command and the required-field and
         /// label data for the screen.
         /// </summary>
-        public abstract Task<Principal> Principal();
+        public virtual Task<Principal> Principal() => DIContainer.Instance.Resolve<IPrincipalService>().GetPrincipalAsync();
 
         public abstract bool CanOpenSwipe { get; }
         public abstract bool CanOpenManual { get; }
@@ -85,7 +85,7 @@ namespace BelviLix
         /// </summary>
         public bool IsOpeningManual { private set; get; }
 
-        public abstract Task OpenSwipeAsync();
+        public virtual Task OpenSwipeAsync() => Task.CompletedTask;
 
         /// <summary>
         /// To be called when a swipe or manual cardread request needs to be called
@@ -93,9 +93,9 @@ namespace BelviLix
         /// - Here a typical use would be to validate if the current request responds to OfflineMode (or another criterion) to 
         /// then evaluate the flow between manual / Swipe 
         /// </summary>
-        protected abstract Task OpenManualImplementationAsync();
+        protected virtual Task OpenManualImplementationAsync() => Task.CompletedTask;
 
-        public abstract Task CloseSwipeManualAsync();
+        public virtual Task CloseSwipeManualAsync() => Task.CompletedTask;
 
         /// <summary>
         /// If required, this delegate function is called when the Swipe page is about to be shown
