@@ -20,7 +20,7 @@ namespace BelviLix
             ReferenceNumber = referenceNumber;
             // A null callback is replaced by a no-op, so ActionAfterClosePopup is never null and
             // callers can invoke it without a check.
-            this.actionAfterClosePopup = actionAfterClosePopup ?? (async _ => { await Task.CompletedTask; });
+            this.actionAfterClosePopup = actionAfterClosePopup ?? (async () => { await Task.CompletedTask; });
         }
         #endregion
         #region Popup Properties

@@ -1,6 +1,7 @@
 using Autofac;
 using BelviLix.Data;
 using BelviLix.Domain;
+using BelviLix.Domain.Models;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
