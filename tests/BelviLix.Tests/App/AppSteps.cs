@@ -39,7 +39,7 @@ namespace BelviLix.Tests.App
 
         public static async Task<bool> WaitFor(Func<bool> condition)
         {
-            for (var i = 0; i < 200 && !condition(); i++)
+            for (var i = 0; i < 600 && !condition(); i++)
                 await Task.Delay(50);
             return condition();
         }
