@@ -1,4 +1,4 @@
-using BelviLix.Localization;
+using static BelviLix.Localization;
 using Xamarin.Forms.Xaml;
 
 namespace BelviLix

@@ -80,6 +80,34 @@ namespace BelviLix
 			}
 			return true;
 		}
+
+		public Dictionary<AdditionalFieldsSettingsType, bool> GetSettings()
+		{
+			lock (LockObject)
+				return new Dictionary<AdditionalFieldsSettingsType, bool>(memory);
+		}
+
+		public Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue) => SaveValue(type, newValue);
+
+		/// <summary>
+		/// Every field goes back to off, and the defaults are written to storage.
+		/// </summary>
+		public Task<bool> ClearAll()
+		{
+			lock (LockObject)
+			{
+				Dictionary<AdditionalFieldsSettingsType, bool> disk = null;
+				TrySyncDiskDataWithCurrentData(ref disk);
+				memory = disk;
+			}
+			return Task.FromResult(true);
+		}
+
+		public void StoreSettings()
+		{
+			lock (LockObject)
+				StorageService.PutObject(memory, StorageKey);
+		}
 	}
 
 	public class SDKAdditionalFieldsSettingsNothingAllowedStorage : IAdditionalFieldsSettingsStorage
@@ -110,6 +138,16 @@ namespace BelviLix
 		{
 			// Nothing is stored here; false tells the caller the change was not kept.
 			return Task.FromResult(false);
+		}
+
+		public Dictionary<AdditionalFieldsSettingsType, bool> GetSettings() => new Dictionary<AdditionalFieldsSettingsType, bool>(_nothingAllowedSettings);
+
+		public Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue) => SaveValue(type, newValue);
+
+		public Task<bool> ClearAll() => Task.FromResult(false);
+
+		public void StoreSettings()
+		{
 		}
 	}
 }

@@ -8,6 +8,17 @@ namespace BelviLix
     {
         Invoice,
         Email,
-        PhoneNumber
+        PhoneNumber,
+        Amount,
+        Comment,
+        Model,
+        PO,
+        Serial,
+        State,
+        Tax,
+        FollowUp,
+        StreetNumber,
+        ZipCode,
+        Unknown
     }
 }

@@ -1,5 +1,6 @@
 using BelviLix.Domain.Enums;
 using System;
+using System.Threading.Tasks;
 
 namespace BelviLix
 {
@@ -28,6 +29,16 @@ namespace BelviLix
             await HardResetApp();
         }
         public override EventHandler LeftTextClick => LeftTextClickHandler;
+
+        /// <summary>
+        /// Every additional field goes back to its default.
+        /// </summary>
+        private Task HardResetApp() => Storage.ClearAll();
+
+        /// <summary>
+        /// Someone who is no admin may only turn a field off, after a strong confirmation.
+        /// </summary>
+        public bool TurnOffPropertyRestricted(BindableTogglableOption option) => !ClientState.CurrentUser.IsAdmin;
 
         /// <summary>
         /// Each setter raises a change notice so the bound toggle redraws when the option object is

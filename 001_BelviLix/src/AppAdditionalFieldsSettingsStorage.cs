@@ -16,7 +16,7 @@ namespace BelviLix
         private static object LockObject = new object();
 
         readonly IStorageService StorageService;
-        private Dictionary<AdditionalFieldsSettingsType, bool> memory;
+        private Dictionary<AdditionalFieldsSettingsType, bool> memory = new Dictionary<AdditionalFieldsSettingsType, bool>();
 
         public AppAdditionalFieldsSettingsStorage(IStorageService storageService)
         {
@@ -112,5 +112,25 @@ namespace BelviLix
 
             return false;
         }
+
+        /// <summary>
+        /// The flags set in this run; storage follows them.
+        /// </summary>
+        public Dictionary<AdditionalFieldsSettingsType, bool> GetSettings() => new Dictionary<AdditionalFieldsSettingsType, bool>(memory);
+
+        public Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue)
+        {
+            memory[type] = newValue;
+            SetIsEnabledAsync(type, newValue);
+            return Task.FromResult(true);
+        }
+
+        public Task<bool> ClearAll()
+        {
+            memory.Clear();
+            return StorageService.DeleteAsync(StorageKey);
+        }
+
+        public void StoreSettings() => StorageService.SaveToSecureAsync(StorageKey, JsonSerializer.Serialize(memory));
     }
 }

@@ -44,6 +44,21 @@ namespace BelviLix
 			ControlTemplate = new NoInternetConnectionControlTemplate();
 		}
 
+		/// <summary>
+		/// A page made without its view model takes the one the current scope resolves, unless the page
+		/// resolves its own (DisableAutoResolve).
+		/// </summary>
+		public BindableNavigablePage()
+		{
+			if (DisableAutoResolve)
+				return;
+			ViewModel = DIContainer.Instance.Resolve<ViewModelResolver>().ResolveFromCurrentScope<TViewModel>();
+			hasPresetedBindingContext = OnBindingContextPreset(ViewModel);
+			if (!hasPresetedBindingContext)
+				BindingContext = ViewModel;
+			ControlTemplate = new NoInternetConnectionControlTemplate();
+		}
+
 		protected override void OnAppearing()
 		{
 			base.OnAppearing();

@@ -11,6 +11,13 @@ namespace BelviLix
 		private AdditionalFieldsSettingsType Type { get; }
 		private SaveOptionValue UpdateValueDelegate { get; }
 
+		/// <summary>
+		/// An option a page declares: it stores nothing when toggled.
+		/// </summary>
+		public BindableTogglableOption() : this(AdditionalFieldsSettingsType.Unknown, (type, value) => System.Threading.Tasks.Task.FromResult(true))
+		{
+		}
+
 		public BindableTogglableOption(AdditionalFieldsSettingsType type, SaveOptionValue @delegate)
 		{
 			Type = type;
@@ -23,6 +30,20 @@ namespace BelviLix
 		/// Setting Toggled raises no change notification, unlike Label.
 		/// </summary>
 		public bool Toggled { get => _toggled; set => _toggled = value; }
+
+		/// <summary>
+		/// The option's state and title as the settings pages name them.
+		/// </summary>
+		public bool IsActive { get => Toggled; set { Toggled = value; OnPropertyChanged(); } }
+
+		public string LocalizedTitle => Label;
+
+		/// <summary>
+		/// The option's button was tapped; the page decides what to do.
+		/// </summary>
+		public event EventHandler OptionsButtonClicked;
+
+		public Command OptionsButtonCommand => new Command(() => OptionsButtonClicked?.Invoke(this, EventArgs.Empty));
 
 		private Command _toggleCommand;
 		public Command ToggleCommand { get => _toggleCommand; }

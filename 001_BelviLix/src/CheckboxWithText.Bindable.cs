@@ -10,6 +10,13 @@ namespace BelviLix
     {
         private TextWithCheckbox SwipeCheckbox => managerSelectExportConfirmationCheckbox;
 
+        /// <summary>
+        /// The box's state as the tip item sets it: enabled or not.
+        /// </summary>
+        public CheckboxWithText CheckBoxVisualState => this;
+
+        public bool Enabled { get => IsEnabled; set => IsEnabled = value; }
+
         public static readonly BindableProperty BooleanTriggerProperty = BindableProperty.Create(nameof(BooleanTrigger), typeof(bool), typeof(CheckboxWithText), false,
             propertyChanged: (b, o, n) => ((CheckboxWithText)b).BooleanTrigger = (bool)n);
 

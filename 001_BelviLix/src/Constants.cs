@@ -21,5 +21,15 @@ namespace BelviLix
         /// The key of the app's string resources among the application resources.
         /// </summary>
         public const string DICTIONARY_STRING_RESOURCES = "Strings";
+
+        /// <summary>
+        /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
+        /// </summary>
+        public static class Ui
+        {
+            public const double LeftFrameXPosition = 2;
+            public const double LeftFrameYPosition = 1;
+            public const double DefaultTooltipLeft = 40;
+        }
     }
 }

@@ -129,7 +129,7 @@ namespace BelviLix
             builder.RegisterType<RecentSearchService>().As<IRecentSearchService>().SingleInstance();
             builder.RegisterType<FeedbackService>().As<IFeedbackService>().SingleInstance();
             builder.RegisterType<PaymentRequestService>().As<IPaymentRequestService>().SingleInstance();
-            builder.RegisterType<SettingService>().As<ISettingService>().SingleInstance();
+            builder.RegisterType<SettingService>().As<ISettingService>().As<ISettingLoaderService>().SingleInstance();
             builder.RegisterType<TimezoneLocalizationService>().As<ITimezoneLocalizationService>().SingleInstance();
             builder.RegisterType<OptionsFactory>().As<IOptionsFactory>().SingleInstance();
             builder.RegisterType<SendEmailService>().As<ISendEmailService>().SingleInstance();

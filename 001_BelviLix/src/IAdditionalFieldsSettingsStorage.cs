@@ -14,5 +14,9 @@ namespace BelviLix
         /// </summary>
         Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue);
         Task<bool> ClearAll();
+        /// <summary>
+        /// Writes the flags held in memory to storage.
+        /// </summary>
+        void StoreSettings();
     }
 }

@@ -17,6 +17,11 @@ namespace BelviLix
 
         public static NavigationHeaderViewModel HeaderViewModel { get; } = new NavigationHeaderViewModel();
 
+        /// <summary>
+        /// Goes back from the screen shown.
+        /// </summary>
+        public static Task PopAsync() => DIContainer.Instance.Resolve<INavigationPage>().PopProviderAsync();
+
         public Task<BindablePage> GetCurrentBindablePageAsync()
         {
             var mainPage = Application.Current?.MainPage;

@@ -96,7 +96,7 @@ namespace BelviLix
         /// Sale is the fallback both for a missing record and for Ignore, so the page never starts
         /// on "None" from stored data.
         /// </summary>
-        private CommandType defaultCommandType => _localUserSettingRecordData == null || _localUserSettingRecordData.DefaultTransactionType == CommandType.Ignore ? CommandType.Sale : _localUserSettingRecordData.DefaultTransactionType;
+        private CommandType defaultCommandType => _localUserSettingRecordData == null || _localUserSettingRecordData.DefaultCommandType == CommandType.Ignore ? CommandType.Sale : _localUserSettingRecordData.DefaultCommandType;
         public CommandType ChosenTransactonType
         {
             set
@@ -113,7 +113,7 @@ namespace BelviLix
                 // Writes into the shared record object, which after a successful load is the same
                 // instance held by ClientState.CurrentUser, so the change is visible there at
                 // once.
-                _localUserSettingRecordData.DefaultTransactionType = value;
+                _localUserSettingRecordData.DefaultCommandType = value;
                 OnPropertyChanged(nameof(IsDefaultTransactionTypeVisible));
                 OnPropertyChanged(nameof(DisplayChosenTransactionType));
 
@@ -161,13 +161,13 @@ namespace BelviLix
             base.OnAppearing();
             Loading = true;
 
-            var recordData = await settingsService.GetGalnelorUserSettingsRecord(ClientState.CurrentUser.MerchangeGUID, ClientState.CurrentUser.UserName);
+            var recordData = await settingsService.LoadUserSettings();
 
-            if (recordData.Success != false && recordData.Response != null)
+            if (recordData.IsSuccess && recordData.Data != null)
             { 
                 // A failed or empty response keeps the record chosen in the constructor; the
                 // chained assignment stores the same instance in both places.
-                ClientState.CurrentUser.GalnelorUserSettingRecord = localUserSettingRecordData = recordData.Response;
+                ClientState.CurrentUser.GalnelorUserSettingRecord = localUserSettingRecordData = recordData.Data;
             }
 
             // Runs even when the fetch failed or returned nothing, so the choice then comes from

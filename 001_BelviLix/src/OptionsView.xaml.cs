@@ -46,6 +46,15 @@ namespace BelviLix
 
         public string Text { get; private set; }
 
+        /// <summary>
+        /// The number of the enum value (or int) the item stands for.
+        /// </summary>
+        public int ID => Value is Enum || Value is int ? Convert.ToInt32(Value) : -1;
+
+        public enum State { NOT_SELECTED, SELECTED }
+
+        public State SelectState { get => IsSelected ? State.SELECTED : State.NOT_SELECTED; set => IsSelected = value == State.SELECTED; }
+
         public void Select() => IsSelected = true;
         public void Unselect() => IsSelected = false;
 

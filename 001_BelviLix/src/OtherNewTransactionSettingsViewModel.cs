@@ -61,8 +61,8 @@ namespace BelviLix
         {
             // shouldLoadSettings is never set to true in this class, so every call passes false; a
             // failed load leaves the toggle at its previous value with no alert.
-            var galnelorPortalFlagsRecordData = await settingLoaderService.LoadGalnelorPortalFlagsRecordData(shouldLoadSettings);
-            if (galnelorPortalFlagsRecordData.Success)
+            var galnelorPortalFlagsRecordData = await settingLoaderService.LoadPortalFlags();
+            if (galnelorPortalFlagsRecordData.IsSuccess)
             {
                 localPortalFlagsRecordData = galnelorPortalFlagsRecordData.Data;
                 AllowUserToProccesDuplicateTransactions = localPortalFlagsRecordData.AllowDuplicate;
@@ -110,10 +110,10 @@ namespace BelviLix
         {
             try
             {
-                UserDialogs.ShowLoading("Saving settings...");
-                var saveResult = await settingsService.SaveGalnelorPortalFlagsRecord(recordData);
+                Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Saving settings...");
+                var saveResult = await settingsService.SavePortalFlags(recordData);
 
-                if (saveResult.Success)
+                if (saveResult.IsSuccess)
                 {
                     if (showMessage)
                         await DisplayAlert("Success", "The settings have been saved");
@@ -134,7 +134,7 @@ namespace BelviLix
             {
                 // Runs on every path, including after a success alert, so the loading indicator
                 // never outlives the save.
-                UserDialogs.Hide();
+                Acr.UserDialogs.UserDialogs.Instance.Hide();
             }
 
             return false;

@@ -1,6 +1,6 @@
-using BelviLix.Constants;
+using static BelviLix.Constants;
 using BelviLix.Helpers;
-using BelviLix.Localization;
+using static BelviLix.Localization;
 using BelviLix.Xam.Common.Constants;
 using System;
 using System.ComponentModel;

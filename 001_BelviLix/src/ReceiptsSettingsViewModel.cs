@@ -107,17 +107,16 @@ namespace BelviLix
 
         public override async void OnAppearing()
         {
-            var galnelorPortalFlagsRecordData = await settingLoaderService.LoadGalnelorPortalFlagsRecordData(shouldLoadSettings);
+            var galnelorPortalFlagsRecordData = await settingLoaderService.LoadPortalFlags();
 
-            if (galnelorPortalFlagsRecordData.Success)
+            if (galnelorPortalFlagsRecordData.IsSuccess)
             {
                 localPortalFlagsRecordData = galnelorPortalFlagsRecordData.Data;
-                SendCustomerReceiptByDefault = localPortalFlagsRecordData.SendCustomerReceiptByDefault;
-                // The record property is spelled SendMetReceiptByDefault and must stay paired with
-                // SendMeReceiptByDefault here and in the save below.
-                SendMeReceiptByDefault = localPortalFlagsRecordData.SendMetReceiptByDefault;
-                EnableSMSReceipts = localPortalFlagsRecordData.EnableSMSReceipts;
-                SendCustomerSMSReceiptByDefault = localPortalFlagsRecordData.SendCustomerSMSReceiptByDefault;
+                SendCustomerReceiptByDefault = localPortalFlagsRecordData.SendReceipt;
+                // The record keeps the merchant's own copy as SendCopy, here and in the save below.
+                SendMeReceiptByDefault = localPortalFlagsRecordData.SendCopy;
+                EnableSMSReceipts = localPortalFlagsRecordData.AllowSMSReceipt;
+                SendCustomerSMSReceiptByDefault = localPortalFlagsRecordData.SendSMSReceipt;
                 // Cleared only after a successful load; on failure the current values stay and no
                 // alert is shown.
                 shouldLoadSettings = false;
@@ -137,10 +136,10 @@ namespace BelviLix
                 // loaded record are left at their defaults.
                 var recordData = new GalnelorPortalFlagsRecordData
                 {
-                    SendCustomerReceiptByDefault = _sendCustomerReceiptByDefault,
-                    SendMetReceiptByDefault = _sendMeReceiptByDefault,
-                    EnableSMSReceipts = _enableSMSReceipts,
-                    SendCustomerSMSReceiptByDefault = _sendCustomerSMSReceiptByDefault
+                    SendReceipt = _sendCustomerReceiptByDefault,
+                    SendCopy = _sendMeReceiptByDefault,
+                    AllowSMSReceipt = _enableSMSReceipts,
+                    SendSMSReceipt = _sendCustomerSMSReceiptByDefault
                 };
 
                 var result = await SaveReceiptsSettings(recordData);
@@ -187,10 +186,10 @@ namespace BelviLix
         {
             try
             {
-                UserDialogs.ShowLoading("Saving settings...");
-                var saveResult = await settingsService.SaveGalnelorPortalFlagsRecord(recordData);
+                Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Saving settings...");
+                var saveResult = await settingsService.SavePortalFlags(recordData);
 
-                if (saveResult.Success)
+                if (saveResult.IsSuccess)
                 {
                     if (showMessage)
                         await DisplayAlert("Success", "The settings have been saved");
@@ -210,7 +209,7 @@ namespace BelviLix
             finally
             {
                 // Always hides the loading indicator, also after a success alert or an exception.
-                UserDialogs.Hide();
+                Acr.UserDialogs.UserDialogs.Instance.Hide();
             }
 
             return false;

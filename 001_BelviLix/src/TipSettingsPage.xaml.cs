@@ -1,5 +1,5 @@
-using BelviLix.Constants;
-using BelviLix.Localization;
+using static BelviLix.Constants;
+using static BelviLix.Localization;
 using BelviLix.Xam.Common.Constants;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -8,7 +8,7 @@ using TTask = System.Threading.Tasks.Task;
 
 namespace BelviLix
 {
-    public class TipSettingsViewModel : BaseViewModel
+    public partial class TipSettingsViewModel : BaseViewModel
     {
         /// <summary>
         /// Shared error text for all three tip options. A blank error text means the option is
@@ -282,7 +282,7 @@ namespace BelviLix
                 {
                     try
                     {
-                        var result = await this.settingLoaderService.LoadTipRecordDataAsync();
+                        var result = await this.settingLoaderService.LoadTip();
                         // A null result leaves the fields untouched; see
                         // FillFieldsFromTipRecordData.
                         this.FillFieldsFromTipRecordData(result.Data);
@@ -305,10 +305,10 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void OnAppearingFetchIsCanadianAsync()
         {
-            var user = await this.principalService.GetCurrentUserAsync(CancellationToken.None);
+            var principal = await this.principalService.GetPrincipalAsync();
             // IsCanadian decides which of the currency placeholder and whitespace properties the
             // screen uses.
-            this.IsCanadian = user.Type == AccountType.Canadian;
+            this.IsCanadian = principal.IsCanadian();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -345,7 +345,7 @@ namespace BelviLix
             
             // Saving is cleared before the error alert, so the busy indicator is gone while the
             // alert is shown.
-            if (result.HasError)
+            if (result.IsError)
                 await this.ErrorService.ShowErrorAlertAsync(result.Error);
         }
 

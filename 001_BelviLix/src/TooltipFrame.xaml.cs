@@ -22,6 +22,18 @@ namespace BelviLix
             set { SetValue(TappedProperty, value); }
         }
 
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create("CommandParameter", typeof(object), typeof(TooltipFrame), null);
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        /// <summary>
+        /// The label the page shows this tooltip's message in.
+        /// </summary>
+        public Label TooltipMessage { get; set; }
+
         public TooltipFrame()
         {
             InitializeComponent();
@@ -43,7 +55,7 @@ namespace BelviLix
         {
             if (Command != null)
             {
-                Command.Execute(null);
+                Command.Execute(CommandParameter);
             }
             else if (Tapped != null)
             {

@@ -4,3 +4,5 @@ namespace BelviLix.Domain.Utility { }
 namespace BelviLix.Common.Util { }
 namespace BelviLix.Common.Extensions { }
 namespace BelviLix.Mobile.Common.Util.Extensions { }
+namespace BelviLix.Xam.Common.Constants { }
+namespace BelviLix.Helpers { }

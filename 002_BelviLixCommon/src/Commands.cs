@@ -47,7 +47,11 @@ namespace BelviLix.Common
         Charge = CCSale,
         AuthOnlyAdjust = CCPostAuth,
         VoidReferenceNumber = CCRefund,
-        GiftBalanceInquire = GiftBalance
+        GiftBalanceInquire = GiftBalance,
+        // the names the new-transaction settings call them by: no default type, the capture of an auth, the batch close
+        Ignore = None,
+        CaptureAuth = CCCapture,
+        Batch = CCSettle
     }
 
     /// <summary>

@@ -64,5 +64,7 @@ namespace BelviLix.Domain
         Task<ServiceResult<GalnelorSalesTaxRecordData>> LoadSalesTax();
 
         Task<ServiceResult<GalnelorSalesTaxRecordResponse>> SaveSalesTax(GalnelorSalesTaxRecordData recordData);
+
+        Task<ServiceResult<GalnelorTipRecordResponse>> SaveTipSettingAsync(GalnelorTipRecordData recordData);
     }
 }

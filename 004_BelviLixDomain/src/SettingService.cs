@@ -436,6 +436,15 @@ namespace BelviLix.Domain
             return ServiceResult<GalnelorTipRecordData>.Failure(result.ErrorMessage);
         }
 
+        public async Task<ServiceResult<GalnelorTipRecordResponse>> SaveTipSettingAsync(GalnelorTipRecordData recordData)
+        {
+            var merchantId = await this.principalService.GetPrincipalIdAsync();
+            var options = new GalnelorTipUpdateRecordOptions(merchantId.Value.ToString());
+            options.Data = recordData;
+
+            return await this.galnelorService.UpdateTip(options);
+        }
+
         public async Task<ServiceResult<GalnelorDeviceConfigurationRecordData>> LoadDeviceConfiguration()
         {
             var merchantId = await this.principalService.GetPrincipalIdAsync();

@@ -14,6 +14,8 @@ namespace BelviLix.Domain
         public bool AllowDuplicate { get; set; }
         public bool DisplaySplitPayColumns { get; set; }
         public bool AllowAdjustAmount { get; set; }
+        public bool AllowSMSReceipt { get; set; }
+        public bool SendSMSReceipt { get; set; }
 
 
         /// <summary>
@@ -29,6 +31,8 @@ namespace BelviLix.Domain
                 settingsData.AllowDuplicate = dataDto.Allow_duplicate;
                 settingsData.DisplaySplitPayColumns = dataDto.Display_split_pay_columns;
                 settingsData.AllowAdjustAmount = dataDto.Allow_adjust_amount;
+                settingsData.AllowSMSReceipt = dataDto.Allow_sms_receipt;
+                settingsData.SendSMSReceipt = dataDto.Send_sms_receipt;
             }
 
             return settingsData;
@@ -66,6 +70,10 @@ namespace BelviLix.Domain
             if (AllowAdjustAmount)
                 values.Add(nameof(GalnelorPortalFlagsRecordDataDto.Allow_adjust_amount).ToLowerInvariant(),
                     AllowAdjustAmount.ToString().ToLowerInvariant());
+            if (AllowSMSReceipt)
+                values.Add(nameof(GalnelorPortalFlagsRecordDataDto.Allow_sms_receipt).ToLowerInvariant(), "true");
+            if (SendSMSReceipt)
+                values.Add(nameof(GalnelorPortalFlagsRecordDataDto.Send_sms_receipt).ToLowerInvariant(), "true");
 
             return values;
         }

@@ -421,6 +421,11 @@ namespace BelviLix.Domain.Services
             return await UpdateSettings<GalnelorSalesTaxUpdateRecordOptions, GalnelorSalesTaxRecordResponse, GalnelorSalesTaxRecordResponseDto>(updateOptions);
         }
 
+        public async Task<ServiceResult<GalnelorTipRecordResponse>> UpdateTip(GalnelorTipUpdateRecordOptions updateOptions)
+        {
+            return await UpdateSettings<GalnelorTipUpdateRecordOptions, GalnelorTipRecordResponse, GalnelorTipRecordResponseDto>(updateOptions);
+        }
+
         /// <summary>
         /// U is the DTO the load endpoint is deserialised into. Its runtime type chooses the
         /// mapping in CreateRecordResponse and GetDefaultSettings.

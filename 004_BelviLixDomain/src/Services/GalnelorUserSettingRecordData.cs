@@ -24,6 +24,45 @@ namespace BelviLix.Domain.Services
         public bool SendReceiptByDefault { get; set; }
 
         /// <summary>
+        /// Who sees a section of the new-transaction settings: "Show" (everyone), "Authenticate" (admins).
+        /// </summary>
+        public string IsTransactionTypeVisible { get; set; }
+        public string IsReceiptSectionVisible { get; set; }
+        public string IsOtherSettingsSectionVisible { get; set; }
+
+        /// <summary>
+        /// DefaultTransactionType as the command it names (Ignore when it names none).
+        /// </summary>
+        public BelviLix.Common.CommandType DefaultCommandType
+        {
+            get
+            {
+                switch (DefaultTransactionType)
+                {
+                    case SaleTransactionSettingType: return BelviLix.Common.CommandType.Sale;
+                    case CreditTransactionSettingType: return BelviLix.Common.CommandType.Credit;
+                    case AuthOnlyTransactionSettingType: return BelviLix.Common.CommandType.AuthOnly;
+                    case GiftIssueTransactionSettingType: return BelviLix.Common.CommandType.GiftIssue;
+                    case GiftRedeemTransactionSettingType: return BelviLix.Common.CommandType.GiftRedeem;
+                    default: return System.Enum.TryParse(DefaultTransactionType, true, out BelviLix.Common.CommandType type) ? type : BelviLix.Common.CommandType.Ignore;
+                }
+            }
+            set
+            {
+                switch (value)
+                {
+                    case BelviLix.Common.CommandType.Sale: DefaultTransactionType = SaleTransactionSettingType; break;
+                    case BelviLix.Common.CommandType.Credit: DefaultTransactionType = CreditTransactionSettingType; break;
+                    case BelviLix.Common.CommandType.AuthOnly: DefaultTransactionType = AuthOnlyTransactionSettingType; break;
+                    case BelviLix.Common.CommandType.GiftIssue: DefaultTransactionType = GiftIssueTransactionSettingType; break;
+                    case BelviLix.Common.CommandType.GiftRedeem: DefaultTransactionType = GiftRedeemTransactionSettingType; break;
+                    case BelviLix.Common.CommandType.Ignore: DefaultTransactionType = null; break;
+                    default: DefaultTransactionType = value.ToString().ToLowerInvariant(); break;
+                }
+            }
+        }
+
+        /// <summary>
         /// A null DTO gives an instance with C# defaults (null strings, false flags, default enum),
         /// not the values from GetDefaultData.
         /// </summary>

@@ -67,6 +67,8 @@ namespace BelviLix.Domain.Services
 
         Task<ServiceResult<GalnelorTipRecordResponse>> LoadTip(GalnelorTipRecordOptions options);
 
+        Task<ServiceResult<GalnelorTipRecordResponse>> UpdateTip(GalnelorTipUpdateRecordOptions updateOptions);
+
         Task<ServiceResult<GalnelorDeviceConfigurationRecordResponse>> LoadDeviceConfiguration(GalnelorDeviceConfigurationRecordOptions options);
 
         Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>> LoadRecurringReportDefaultValues(GalnelorRecurringReportDefaultValuesRecordOptions options);

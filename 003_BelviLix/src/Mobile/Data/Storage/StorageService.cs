@@ -39,5 +39,21 @@ namespace BelviLix.Mobile.Data.Storage
 
             return true;
         }
+
+        public T ReadObject<T>(string key)
+        {
+            var json = SecureStorage.GetAsync(key).GetAwaiter().GetResult();
+            return string.IsNullOrEmpty(json) ? default : System.Text.Json.JsonSerializer.Deserialize<T>(json);
+        }
+
+        public void PutObject<T>(T value, string key) => SecureStorage.SetAsync(key, System.Text.Json.JsonSerializer.Serialize(value)).GetAwaiter().GetResult();
+
+        public Task<bool> SaveToSecureAsync(string key, string data) => SaveAsync(key, data);
+
+        public async Task<StorageReadResult> TryGetFromSecureAsync(string key)
+        {
+            var data = await GetAsync(key);
+            return new StorageReadResult { IsSuccess = data != null, ResultData = data };
+        }
     }
 }

@@ -18,5 +18,7 @@ namespace BelviLix.Mobile.Data.Dto.HttpRequest
         /// Each flag is independent; none of them sets another.
         /// </summary>
         public bool Allow_adjust_amount { get; set; }
+        public bool Allow_sms_receipt { get; set; }
+        public bool Send_sms_receipt { get; set; }
     }
 }
