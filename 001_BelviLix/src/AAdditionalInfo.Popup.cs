@@ -33,7 +33,7 @@ namespace BelviLix
 
             this.Ctor_SetInitialVisibility();
 
-            this.RequiredFields = new BelviLix.Domain.LoadTransactionRequiredFieldsData(requiredFieldsCache);
+            this.RequiredFields = requiredFieldsCache.GetTransactionRequiredFieldsCache();
 
             this.SharedViewModel = sharedViewModel;
         }

@@ -15,7 +15,7 @@ using Xamarin.Forms;
 
 namespace BelviLix
 {
-    public abstract class AbstractManualViewModel : AbstractNewTransactionViewModel,
+    public abstract partial class AbstractManualViewModel : AbstractNewTransactionViewModel,
         IKeyboardHandler,
         ICountryPickedReceiver,
         IFormCleaner
@@ -136,7 +136,7 @@ namespace BelviLix
         public abstract bool IsCheckFormVisible { get; }
         protected virtual Task<bool> ComputeIsCheckEnabled() => Task.FromResult(false);
         protected virtual Task<bool> ComputeIsCheckApplied() => Task.FromResult(false);
-        public virtual bool IsCheckSelected { get; set; }
+        public virtual bool IsCheckSelected { get => IsCheckSelectedCore; set => IsCheckSelectedCore = value; }
 
         protected virtual void ProvideInitialArgs(ref IBaseTransactionArgs args)
         {
@@ -454,7 +454,7 @@ namespace BelviLix
         {
         }
 
-        AdvancedOptionsViewModel AdvancedOptionsViewModel => _advancedOptionsViewModel;
+        protected AdvancedOptionsViewModel AdvancedOptionsViewModel => _advancedOptionsViewModel;
 
         NewTransactionFieldsVisibilityViewModel FieldVisibilityViewModel => _fieldVisibilityViewModel;
 

@@ -66,7 +66,10 @@ namespace BelviLix
 
         protected RoundRobinAnimator RoundRobinAnimator { get; } = new RoundRobinAnimator();
 
-        protected PermissionViewModel PermissionViewModel { get; } = new PermissionViewModel();
+        /// <summary>
+        /// The permissions the form asks for; a derived form may give its own (IPermissionViewModel, as the fast link's do).
+        /// </summary>
+        public virtual IPermissionViewModel PermissionViewModel { get; } = new PermissionViewModel();
 
         /// <summary>
         /// The check form's view model, which resolves the bank account entered.
@@ -130,8 +133,25 @@ namespace BelviLix
     /// <summary>
     /// The location and camera permissions a check transaction needs.
     /// </summary>
-    public class PermissionViewModel
+    public class PermissionViewModel : IPermissionViewModel
     {
+        public PermissionViewModel()
+        {
+        }
+
+        /// <summary>
+        /// The title and message of the request shown before the system's prompt.
+        /// </summary>
+        public PermissionViewModel(string requestTitle, string requestMessage)
+        {
+            RequestTitle = requestTitle;
+            RequestMessage = requestMessage;
+        }
+
+        public string RequestTitle { get; }
+
+        public string RequestMessage { get; }
+
         public bool LocationAndCameraPermissionsGranted { get; private set; }
 
         public bool ShouldSendNoCheckUnlessCancel { get; set; }
@@ -149,6 +169,67 @@ namespace BelviLix
             var location = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
             LocationAndCameraPermissionsGranted = camera == PermissionStatus.Granted && location == PermissionStatus.Granted;
         }
+
+        // A device permission grants no user rights: every right reads as not held.
+        public bool HasAccessTo(PermissionType type) => false;
+        public bool IsHigherUserRole() => false;
+        public Domain.Models.RoleType RoleType => Domain.Models.RoleType.None;
+        public bool AllowCCSale => false;
+        public bool AllowCCSave => false;
+        public bool AllowCCAuthOnly => false;
+        public bool AllowCCCredit => false;
+        public bool AllowCCPostAuth => false;
+        public bool AllowCCAdjust => false;
+        public bool AllowCCVoid => false;
+        public bool AllowCCSettle => false;
+        public bool AllowCheckVoid => false;
+        public bool AllowCCVoidRelease => false;
+        public bool AllowCCRefund => false;
+        public bool AllowCCCapture => false;
+        public bool AllowCheckSale => false;
+        public bool AllowCheckSave => false;
+        public bool AllowCheckRefund => false;
+        public bool AllowCheckAdjust => false;
+        public bool AllowGiftIssue => false;
+        public bool AllowGiftReedem => false;
+        public bool AllowGiftAdjust => false;
+        public bool AllowEbtfsVoid => false;
+        public bool AllowEbtcbVoid => false;
+        public bool AllowEbtwVoid => false;
+        public bool AllowReportAll => false;
+        public bool AllowReportApproved => false;
+        public bool AllowReportBatch => false;
+        public bool BatchReportEnabled => false;
+        public bool IsFraudAccount => false;
+        public event Action OnPermissionChanged;
+        public event Action OnRoleTypeChanged;
+        public event Action OnAllowCCSaleChanged;
+        public event Action OnAllowCCSaveChanged;
+        public event Action OnAllowCCAuthOnlyChanged;
+        public event Action OnAllowCCCreditChanged;
+        public event Action OnAllowCCPostAuthChanged;
+        public event Action OnAllowCCAdjustChanged;
+        public event Action OnAllowCCVoidChanged;
+        public event Action OnAllowCCSettleChanged;
+        public event Action OnAllowCheckVoidChanged;
+        public event Action OnAllowCCVoidReleaseChanged;
+        public event Action OnAllowCCRefundChanged;
+        public event Action OnAllowCCCaptureChanged;
+        public event Action OnAllowCheckSaleChanged;
+        public event Action OnAllowCheckSaveChanged;
+        public event Action OnAllowCheckRefundChanged;
+        public event Action OnAllowCheckAdjustChanged;
+        public event Action OnAllowGiftIssueChanged;
+        public event Action OnAllowGiftRedeemChanged;
+        public event Action OnAllowGiftAdjustChanged;
+        public event Action OnAllowEbtfsVoidChanged;
+        public event Action OnAllowEbtcbVoidChanged;
+        public event Action OnAllowEbtwVoidChanged;
+        public event Action OnAllowReportAllChanged;
+        public event Action OnAllowReportApprovedChanged;
+        public event Action OnAllowReportBatchChanged;
+        public event Action OnBatchReportEnableddChanged;
+        public event Action OnIsFraudAccountChanged;
     }
 
     /// <summary>

@@ -30,6 +30,29 @@ namespace BelviLix
                 UserDialogs.Instance.HideLoading();
             }
         }
+
+        /// <summary>
+        /// Runs the action with the message on the loading overlay, again up to retries more times while it throws.
+        /// </summary>
+        public static async Task RetryableApiAction(string loadingMessage, int retries, ContinueDelegate action)
+        {
+            for (var attempt = 0; ; attempt++)
+            {
+                UserDialogs.Instance.ShowLoading(loadingMessage);
+                try
+                {
+                    await action();
+                    return;
+                }
+                catch (Exception) when (attempt < retries)
+                {
+                }
+                finally
+                {
+                    UserDialogs.Instance.HideLoading();
+                }
+            }
+        }
     }
 
     /// <summary>

@@ -28,8 +28,8 @@ namespace BelviLix
         /// </summary>
         public virtual Task<Principal> Principal() => DIContainer.Instance.Resolve<IPrincipalService>().GetPrincipalAsync();
 
-        public abstract bool CanOpenSwipe { get; }
-        public abstract bool CanOpenManual { get; }
+        public virtual bool CanOpenSwipe => false;
+        public virtual bool CanOpenManual => false;
 
         public BelviLix.Domain.LoadTransactionRequiredFieldsData RequiredFields { get; private set; }
         public BelviLix.Domain.LoadTransactionCustomLabelsData CustomLabels { get; private set; }

@@ -13,6 +13,13 @@ namespace BelviLix
         private bool _invoiceRequired;
 
         /// <summary>
+        /// The invoice always shows; the e-mail and phone fields show while a receipt is to go there.
+        /// </summary>
+        public bool InvoiceVisible => true;
+        public bool ReceiptEmailAddressVisible => ShouldSendEmailReceipt;
+        public bool BillingPhoneNumberVisible => ShouldSendSMSReceipt;
+
+        /// <summary>
         /// Tells the form the settings its labels and the invoice state depend on were loaded again.
         /// </summary>
         private void refreshDependentProtectedSettings(LoadTransactionCustomLabelsData customLabels)

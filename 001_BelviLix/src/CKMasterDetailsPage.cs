@@ -6,7 +6,7 @@ namespace BelviLix
     /// The app's shell once logged in: the side menu as the flyout and the screens in a
     /// CKNavigationPage as the detail.
     /// </summary>
-    public class CKMasterDetailsPage : FlyoutPage
+    public class CKMasterDetailsPage : FlyoutPage, ISelfWiringView
     {
         public CKMasterDetailsPage(Page menu, CKNavigationPage detail)
         {
@@ -16,5 +16,10 @@ namespace BelviLix
             Detail = detail;
             detail.MasterDetailsPage = this;
         }
+
+        /// <summary>
+        /// Opens the side menu.
+        /// </summary>
+        public void Handle_OpenMenu(object sender, System.EventArgs e) => IsPresented = true;
     }
 }

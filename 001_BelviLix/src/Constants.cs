@@ -25,6 +25,15 @@ namespace BelviLix
         /// <summary>
         /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
         /// </summary>
+        /// <summary>
+        /// The account and key the SDK's swipe and manual forms are kept for; none is named here, so they stay closed.
+        /// </summary>
+        public static class Teldelix
+        {
+            public const string Email = "";
+            public const string PostingVirtualKey = "";
+        }
+
         public static class Ui
         {
             public const double LeftFrameXPosition = 2;

@@ -3,11 +3,13 @@ using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
 using System.Formats.Asn1;
+using RequiredFieldCacheData = BelviLix.Domain.LoadTransactionRequiredFieldsData;
+using CustomLabelsCacheData = BelviLix.Domain.LoadTransactionCustomLabelsData;
 
 
 namespace BelviLix;
 
-public class Customer_NewTransactionFlow : AbstractNewTransactionFlow
+public partial class Customer_NewTransactionFlow : AbstractNewTransactionFlow
 {
     ITransactionRequiredFieldsCache requiredFieldsCache;
     ITransactionCustomLabelsCache customLabelsCache;
@@ -23,7 +25,7 @@ public class Customer_NewTransactionFlow : AbstractNewTransactionFlow
             return query;
         } }
     public override bool CanOpenManual { get => base.CanOpenManual; }
-    public Customer_NewTransactionFlow()
+    public Customer_NewTransactionFlow() : base(Ctor_FirstCommandType, DIContainer.Instance.Resolve<ITransactionRequiredFieldsCache>(), DIContainer.Instance.Resolve<ITransactionCustomLabelsCache>())
     {
     }
 }

@@ -1,8 +1,8 @@
 namespace BelviLix;
 
-public class Customer_TransactionProcessedViewModel : TransactionProcessedViewModel
+public partial class Customer_TransactionProcessedViewModel : TransactionProcessedViewModel
 {
-    private new async Task LoadEmailsOnInit()
+    protected new async Task LoadEmailsOnInit()
     {
         base.LoadEmailsOnInit();
         var email = await CustomerService.GetEmail(TransactionResult!.CustomerNumber);

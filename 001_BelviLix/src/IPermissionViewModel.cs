@@ -14,6 +14,13 @@ namespace BelviLix
         /// operations.
         /// </summary>
         bool HasAccessTo(PermissionType type);
+
+        /// <summary>
+        /// The device permissions a check transaction needs (camera and location), and asking for them.
+        /// </summary>
+        bool LocationAndCameraPermissionsGranted { get; }
+        bool ShouldSendNoCheckUnlessCancel { get; set; }
+        System.Threading.Tasks.Task CheckAndRequestPermssion(Plugin.Permissions.Abstractions.Permission permission);
         bool IsHigherUserRole();
         event Action OnPermissionChanged;
 

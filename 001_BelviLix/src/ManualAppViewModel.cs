@@ -33,7 +33,7 @@ namespace BelviLix
 
 		public override bool IsCheckSelected
 		{
-			set => SetField(ref _isCheckSelected, value);
+			set => SetProperty(ref _isCheckSelected, value);
 		}
 
 		protected override void HandleToggleCreditCardCheck(bool isCheck)
@@ -149,7 +149,7 @@ namespace BelviLix
 		{
 			CheckViewModel.Clean();
 			IsCheckSelected = false;
-			WhilstProcessingTransaction = false;
+			ProcessingTransaction = false;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using BelviLix.Common;
 using BelviLix.Domain.Models;
 using BelviLix.Domain;
-using BelviLix.Domain.Accessors;
+using BelviLix.Domain.Args;
 
 namespace BelviLix
 {
@@ -9,7 +9,7 @@ namespace BelviLix
 	/// SDK-mode manual entry screen. It is card-only, never edits an existing transaction, and
 	/// hides the card/check selector and the check form.
 	/// </summary>
-	public class ManualSDKViewModel : AbstractManualViewModel
+	public partial class ManualSDKViewModel : AbstractManualViewModel
 	{
 		SDKFlow Flow { get; }
 

@@ -1,6 +1,6 @@
 namespace BelviLix;
 
-public class Recurring_TransactionProcessedViewModel : Customer_TransactionProcessedViewModel
+public partial class Recurring_TransactionProcessedViewModel : Customer_TransactionProcessedViewModel
 {    
     private new async Task LoadEmailsOnInit()
     {

@@ -2,6 +2,7 @@ using Autofac;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
+using BelviLix.Domain.Args;
 using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
@@ -13,21 +14,21 @@ namespace BelviLix
 	/// Links the card reader callback to the payment flow, keeps the current transaction arguments
 	/// and screen state, and decides whether swipe or manual entry may open.
 	/// </summary>
-	public class SDKFlow : AbstractNewTransactionFlow
+	public partial class SDKFlow : AbstractNewTransactionFlow
 	{
-		private ISDKCardReaderCallback SdkCardReaderCallback
+		private IVP3300Manager SdkCardReaderCallback
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.sdkCardReaderCallback;
+				return this.cardReaderManager;
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Log(string message)
 		{
-			Logger.Debug(message);
+			Logger.LogMessage(message);
 		}
 
 		#region VP3300Manager
@@ -146,7 +147,7 @@ namespace BelviLix
 			}
 		}
 
-		private ISDKTransactionCallback SDKCallback { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.sdkCallback; } }
+		private ExternalSDK.SDKUserInterfaceManager SDKCallback { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.sdkCallback; } }
 		private IVP3300Manager CardReaderManager { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.cardReaderManager; } }
 		private NewTransactionFormVisibilityType ScreenAccessibility { [MethodImpl(MethodImplOptions.NoInlining)] set { this.screenAccessibility = value; } }
 		private ILogger Logger { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.logger; } }
@@ -237,7 +238,7 @@ namespace BelviLix
 			
 			this.TotalAmountViewModel = null;
 			
-			this.logger.Debug("Reset: SDKFlowService");
+			this.logger.LogMessage("Reset: SDKFlowService");
 		}
 
 		#region fields
@@ -246,13 +247,13 @@ namespace BelviLix
 
 		private readonly ISDKCardReaderCallback sdkCardReaderCallback;
 
-		private readonly ISDKTransactionCallback sdkCallback;
+		private readonly ExternalSDK.SDKUserInterfaceManager sdkCallback;
 		private readonly IVP3300Manager cardReaderManager;
 
 		/// <summary>
 		/// The screen starts hidden until UpdateState sets another value.
 		/// </summary>
-		private NewTransactionFormVisibilityType screenAccessibility = NewTransactionFormVisibilityType.GONE;
+		private NewTransactionFormVisibilityType screenAccessibility = NewTransactionFormVisibilityType.None;
 
 		private readonly ILogger logger;
 		private readonly ILookupService lookupService;

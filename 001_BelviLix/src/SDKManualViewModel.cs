@@ -1,9 +1,7 @@
 using System.Runtime.CompilerServices;
 using BelviLix.Common;
 using BelviLix.Mobile.Common.Util;
-using BelviLix.Mobile.Domain;
-using BelviLix.Mobile.Domain.Models;
-using Principal = BelviLix.Common.Principal;
+using BelviLix.Domain.Args;
 
 namespace BelviLix;
 
@@ -33,12 +31,12 @@ public class SDKManualViewModel : AbstractManualViewModel
         var user = ProvidedUserName;
         if (string.IsNullOrEmpty(user) == false)
         {
-            args.AdditionalValues[Key.User] = user;
+            args.UserName = user;
         }
     }
     public override string LeftIcon => AbstractTransactionWorkflow.BackEnabled;
 
     private string ProvidedUserName => Flow.SDKCreateArgs?.UserDevice;
 
-    private SDKBLEFlow Flow { get; }
+    private SDKFlow Flow { get; }
 }

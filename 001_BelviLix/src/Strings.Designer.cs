@@ -696,5 +696,23 @@ namespace BelviLix {
                 return ResourceManager.GetString("TooltipMessage_MaxSalesTaxAmount", resourceCulture);
             }
         }
+    
+        public static string HomePage_AmountPropertyNames_Total {
+            get {
+                return ResourceManager.GetString("HomePage_AmountPropertyNames_Total", resourceCulture);
+            }
+        }
+
+        public static string HomePage_AmountPropertyNames_Amount {
+            get {
+                return ResourceManager.GetString("HomePage_AmountPropertyNames_Amount", resourceCulture);
+            }
+        }
+
+        public static string TotalAmount_TipValue {
+            get {
+                return ResourceManager.GetString("TotalAmount_TipValue", resourceCulture);
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace BelviLix
     /// settings looked up by the selected DBA. Most setters recalculate right away, so the order of
     /// assignments changes the result.
     /// </summary>
-    public class TotalAmountViewModel : BaseViewModel, IChargeAmountViewModel, IFormCleaner, ITransactionArgsProvider
+    public partial class TotalAmountViewModel : BaseViewModel, IChargeAmountViewModel, IFormCleaner, ITransactionArgsProvider
     {
         #region Tips
 
@@ -219,7 +219,7 @@ namespace BelviLix
         {
             // A null record counts as non-custom. The plain path clears every option, selects the
             // given item and resets the cached index to -1.
-            if (!_tipRecordData?.IsCustom ?? true)
+            if (!_tipRecordData?.IsCustomTipEnabled ?? true)
             {
                 // Reselecting the item that is already selected does nothing, which avoids a
                 // redundant recalculation.
@@ -316,6 +316,7 @@ namespace BelviLix
 
         public Action<object, double> AmountNumericChanged
         {
+            get => _amountNumericChanged;
             set
             {
                 _amountNumericChanged = value;
@@ -328,6 +329,7 @@ namespace BelviLix
 
         public double AmountNumeric
         {
+            get => _totalAmount;
             set
             {
                 // This shares its field with TotalAmount, so the base amount and the computed
@@ -428,7 +430,7 @@ namespace BelviLix
 
         #endregion
 
-        public AmountAddition AmountAdditions { get; } = new AmountAddition();
+        public AmountAdditionState AmountAdditions { get; } = new AmountAdditionState();
 
         #region Tooltip Frame for Amount
 
@@ -679,14 +681,14 @@ namespace BelviLix
         {
             // Settings are read synchronously through .Result, which blocks the caller. A missing
             // DBA becomes an empty key, and when no record is found the settings are set to null.
-            if ((SalesTaxCache.TryGetGalnelorSalesTaxSettingsByDba($"{DBADropdownViewModel.SelectedDba?.Value}").Result?.Then(record =>
+            if ((SalesTaxCache.TryGetGalnelorSalesTaxSettingsByDba($"{DBADropdownViewModel.SelectedCompany?.CompanyId}").Result?.Then(record =>
             {
                 SalesTaxRecordData = record;
             }) ?? null) == null)
             {
                 SalesTaxRecordData = null;
             }
-            if ((ConvenienceFeeCache.TryGetGalnelorCardConvenienceFeeSettingsByDba($"{DBADropdownViewModel.SelectedDba?.Value}").Result?.Then(record =>
+            if ((ConvenienceFeeCache.TryGetGalnelorCardConvenienceFeeSettingsByDba($"{DBADropdownViewModel.SelectedCompany?.CompanyId}").Result?.Then(record =>
             {
                 ConvenienceFeesRecordData = record;
             }) ?? null) == null)

@@ -51,7 +51,9 @@ namespace BelviLix.Common
         // the names the new-transaction settings call them by: no default type, the capture of an auth, the batch close
         Ignore = None,
         CaptureAuth = CCCapture,
-        Batch = CCSettle
+        Batch = CCSettle,
+        // the customer flow's first command: the refund's reason is asked first
+        GoToRefundReasonPage = CCRefund
     }
 
     /// <summary>

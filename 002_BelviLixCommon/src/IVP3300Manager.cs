@@ -25,6 +25,16 @@ namespace BelviLix.Common
         event Action<VP3300ManagerMessage> OnMessage;
         event Action OnBluetoothOnAndReady;
 
+        /// <summary>
+        /// A card was read (after OnEmvData or OnMsrData).
+        /// </summary>
+        event Action OnTransactionCompleted;
+
+        /// <summary>
+        /// Stops the reader transaction a screen started, when the screen lets go of the manager.
+        /// </summary>
+        void OnDispose();
+
         string CurrentBLEDevice { get; }
         bool IsConnected { get; }
         bool IsScanning { get; }

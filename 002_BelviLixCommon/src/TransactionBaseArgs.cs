@@ -364,5 +364,13 @@ namespace BelviLix.Common
         /// How the card was entered ("Manual" for a keyed card not present).
         /// </summary>
         public string Entry { get; set; }
+
+        public CardOrCheckOption CardOrCheck { get; set; }
+        public double TipAmount { get => Tip ?? 0; set => Tip = value; }
+        public double ConvenienceFee { get; set; }
+        public double ConvenienceFeeTaxAmount { get; set; }
+        public double ConvenienceFeeTaxRate { get; set; }
+        public bool IncludeTax { get; set; }
+        public bool IncludeCardConvenienceFee { get; set; }
     }
 }

@@ -25,6 +25,9 @@ namespace BelviLix.Common
         public event Action OnDisconnected;
         public event Action<VP3300ManagerMessage> OnMessage;
         public event Action OnBluetoothOnAndReady;
+        public event Action OnTransactionCompleted;
+
+        public void OnDispose() => StopTransaction();
 
         public string CurrentBLEDevice => CardReaderService.CurrentBLEDevice;
 
@@ -219,6 +222,7 @@ namespace BelviLix.Common
         {
             Log("EMV data received");
             OnEmvData?.Invoke(args);
+            OnTransactionCompleted?.Invoke();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -226,6 +230,7 @@ namespace BelviLix.Common
         {
             Log("MSR data received");
             OnMsrData?.Invoke(args);
+            OnTransactionCompleted?.Invoke();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -91,6 +91,14 @@ namespace BelviLix.Domain
         /// <summary>
         /// True once this page has been counted at least 5 times; an unknown page counts as 0.
         /// </summary>
+        public async Task<bool> NoticeTransactionSuccessfuklAndAskForReview()
+        {
+            await SetAppUsed(TransactionPageName);
+            return await MayBeShowReviewPopup(TransactionPageName);
+        }
+
+        private const string TransactionPageName = "NewTransaction";
+
         public async Task<bool> MayBeShowReviewPopup(string pageName)
         {
             var dic = await GetUsedApps();

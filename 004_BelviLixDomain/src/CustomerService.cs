@@ -167,6 +167,8 @@ namespace BelviLix.Domain
 			}
 		}
 
+		public async Task<string> GetEmail(string customerId) => (await GetCustomerAsync(customerId)).Data?.Email;
+
 		public async Task<ServiceResult<CustomerResponse>> GetCustomerAsync(string customerId)
 		{
 			var headers = await GetHeaders();

@@ -23,6 +23,14 @@ namespace BelviLix.Domain
             this.userService = userService;
         }
 
+        private const string KeyManualDefaultIsCheck = "ManualDefaultIsCheck" + nameof(DefaultNewTransactionScreenService);
+
+        public bool ManualNewTransactionDefaultScreenIsCheck
+        {
+            get => storageService.GetAsync(KeyManualDefaultIsCheck).GetAwaiter().GetResult() == bool.TrueString;
+            set => storageService.SaveAsync(KeyManualDefaultIsCheck, value.ToString()).GetAwaiter().GetResult();
+        }
+
         public async Task AddUser()
         {
             var userExistsInList = await IsUserCreatedTransactionWithCardReader();

@@ -20,6 +20,11 @@ namespace BelviLix.Domain
         Task<bool> MayBeShowReviewPopup(string pageName);
 
         /// <summary>
+        /// Counts a successful transaction and tells whether to ask for a review now.
+        /// </summary>
+        Task<bool> NoticeTransactionSuccessfuklAndAskForReview();
+
+        /// <summary>
         /// Call this function when 
         ///  The user pressed "Evaluate"
         ///  or

@@ -14,6 +14,11 @@ namespace BelviLix.Domain
 
         Task<ServiceResult<CustomerResponse>> GetCustomerAsync(string customerId);
 
+        /// <summary>
+        /// The customer's e-mail address (null when the customer is not found).
+        /// </summary>
+        Task<string> GetEmail(string customerId);
+
         Task<ServiceResult> UpdateCustomerAsync(Customer customer);
 
         Task<ServiceResult> DeleteCustomerAsync(string customerId);

@@ -12,5 +12,10 @@ namespace BelviLix.Domain
         Task<IList<string>> GetUsers();
 
         Task<bool> IsUserCreatedTransactionWithCardReader();
+
+        /// <summary>
+        /// Whether the keyed form opens on the check (else the card).
+        /// </summary>
+        bool ManualNewTransactionDefaultScreenIsCheck { get; set; }
     }
 }

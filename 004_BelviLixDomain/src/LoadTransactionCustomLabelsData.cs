@@ -7,7 +7,7 @@ namespace BelviLix.Domain
     /// service. Every label is a get-only string, so an instance can't be changed after it is
     /// constructed.
     /// </summary>
-    public class LoadTransactionCustomLabelsData : IDataDictionaryConverter
+    public class LoadTransactionCustomLabelsData : IDataDictionaryConverter, System.ICloneable
     {
         /// <summary>
         /// Takes one label per form field, including all nineteen custom fields, even though only
@@ -146,5 +146,7 @@ namespace BelviLix.Domain
         {
             return new LoadTransactionCustomLabelsData(dataDto?.address, dataDto?.amount, dataDto?.avs_street, dataDto?.avs_zip, dataDto?.card_number, dataDto?.city, dataDto?.company, dataDto?.country, dataDto?.custom_1, dataDto?.custom_2, dataDto?.custom_3, dataDto?.custom_4, dataDto?.custom_5, dataDto?.custom_6, dataDto?.custom_7, dataDto?.custom_8, dataDto?.custom_9, dataDto?.custom_10, dataDto?.custom_11, dataDto?.custom_12, dataDto?.custom_13, dataDto?.custom_14, dataDto?.custom_15, dataDto?.custom_16, dataDto?.custom_17, dataDto?.custom_18, dataDto?.custom_19, dataDto?.cvv, dataDto?.description, dataDto?.email, dataDto?.first_name, dataDto?.invoice, dataDto?.last_name, dataDto?.order_id, dataDto?.phone_number, dataDto?.po_number, dataDto?.state, dataDto?.valid_until, dataDto?.zip);
         }
+    
+        public object Clone() => MemberwiseClone();
     }
 }

@@ -13,7 +13,7 @@ namespace BelviLix.Domain
     /// </summary>
     [SuppressMessage( "ReSharper", "InconsistentNaming" )]
     [SuppressMessage( "ReSharper", "SA1306" )]
-    public class LoadTransactionRequiredFieldsData : IDataDictionaryConverter
+    public class LoadTransactionRequiredFieldsData : IDataDictionaryConverter, System.ICloneable
     {
         /// <summary>
         /// Backing fields are hidden from debugger windows, so only the property names show when
@@ -302,5 +302,7 @@ namespace BelviLix.Domain
                 return new LoadTransactionRequiredFieldsData(false);
             return new LoadTransactionRequiredFieldsData(dataDto.address, dataDto.avs_street, dataDto.avs_zip, dataDto.city, dataDto.company, dataDto.country, dataDto.custom_1, dataDto.custom_2, dataDto.custom_3, dataDto.custom_4, dataDto.custom_5, dataDto.custom_6, dataDto.custom_7, dataDto.custom_8, dataDto.custom_9, dataDto.custom_10, dataDto.custom_11, dataDto.custom_12, dataDto.custom_13, dataDto.custom_14, dataDto.custom_15, dataDto.custom_16, dataDto.custom_17, dataDto.custom_18, dataDto.custom_19, dataDto.cvv_all_transactions_required, dataDto.cvv_new_transactions_only_required, dataDto.description, dataDto.email, dataDto.first_name, dataDto.invoice, dataDto.last_name, dataDto.order_id, dataDto.phone_number, dataDto.po_number, dataDto.state, dataDto.zip);
         }
+    
+        public object Clone() => MemberwiseClone();
     }
 }

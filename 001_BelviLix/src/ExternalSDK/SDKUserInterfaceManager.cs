@@ -216,5 +216,29 @@ namespace BelviLix.ExternalSDK
             ISDKTransactionCallback instance = DIContainer.Instance.Resolve<ISDKTransactionCallback>();
             instance.OnTransactionError(message, ex);
         }
+
+        #region card reader events of the SDK's keyed flow
+
+        private ISDKCardReaderCallback CardReaderCallback => DIContainer.Instance.Resolve<ISDKCardReaderCallback>();
+
+        public void CardReaderManager_OnConnecting() => CardReaderCallback.OnCardReaderConnecting();
+
+        public void CardReaderManager_OnConnected() => CardReaderCallback.OnCardReaderConnected();
+
+        public void CardReaderManager_OnDisconnected() => CardReaderCallback.OnCardReaderDisconnected();
+
+        public void CardReaderManager_OnTransactionStart() => CardReaderCallback.OnCardReaderTransactionStarted();
+
+        public void CardReaderManager_OnTransactionCancelled(Domain.Args.ISDKTransactionArgs args) => CardReaderCallback.OnCardReaderTransactionCancelled();
+
+        public void CardReaderManager_OnTransactionStarting() => Logger.LogMessage("Card reader transaction starting");
+
+        public void CardReaderManager_OnBluetoothOnAndReady() => Logger.LogMessage("Card reader Bluetooth on and ready");
+
+        public void CardReaderManager_OnMessage(VP3300ManagerMessage message) => Logger.LogMessage($"Card reader message: {message}");
+
+        public void OnSdkTransactionCompleted() => Logger.LogMessage("Card reader transaction completed");
+
+        #endregion
     }
 }

@@ -12,5 +12,7 @@ namespace BelviLix.Domain.Args
         public string RoutingNumber { get; set; }
         public string AccountNumber { get; set; }
         public string DriversLicenseNumber { get; set; }
+
+        public TransactionCheckViewModel TransactionCheckViewModel { get; } = new TransactionCheckViewModel();
     }
 }

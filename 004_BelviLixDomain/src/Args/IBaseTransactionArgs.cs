@@ -8,5 +8,22 @@ namespace BelviLix.Domain.Args
     {
         Models.CardholderPresentCode CardholderPresentType { get; set; }
         string Entry { get; set; }
+
+        /// <summary>
+        /// Card or check, the charge's fees and whether the tax and the fee are in the amount entered.
+        /// </summary>
+        CardOrCheckOption CardOrCheck { get; set; }
+        double TipAmount { get; set; }
+        double ConvenienceFee { get; set; }
+        double ConvenienceFeeTaxAmount { get; set; }
+        double ConvenienceFeeTaxRate { get; set; }
+        bool IncludeTax { get; set; }
+        bool IncludeCardConvenienceFee { get; set; }
+    }
+
+    public enum CardOrCheckOption
+    {
+        Card,
+        Check
     }
 }

@@ -12,5 +12,10 @@ namespace BelviLix.Domain.Args
         string RoutingNumber { get; set; }
         string AccountNumber { get; set; }
         string DriversLicenseNumber { get; set; }
+
+        /// <summary>
+        /// The check's amount and account as the check form holds them.
+        /// </summary>
+        TransactionCheckViewModel TransactionCheckViewModel { get; }
     }
 }

@@ -10,5 +10,17 @@ namespace BelviLix.Domain.Args
     {
         string MaskedCardNumber { get; set; }
         Token Token { get; set; }
+
+        /// <summary>
+        /// The sale and invoice fields a follow-up transaction takes from the one before.
+        /// </summary>
+        decimal PaymentAmountValue { get; set; }
+        decimal TaxAmountValue { get; set; }
+        decimal TotalAmountValue { get; set; }
+        string ClientDescription { get; set; }
+        string InvoiceNumber { get; set; }
+        string CustomerNumber { get; set; }
+        string ShiftCardNumber { get; set; }
+        string CashierNumber { get; set; }
     }
 }

@@ -26,6 +26,7 @@ namespace BelviLix.Domain.Models
         public bool HasToAskForSignature { get; set; }
         public string AddressResult { get; set; }
         public string Invoice { get; set; }
+        public string CustomerNumber { get; set; }
 
         /// <summary>
         /// Gets or sets cardholder name.

@@ -9,6 +9,10 @@ namespace BelviLix.Domain.Services
         {
             this.principalService = principalService;
         }
+        public ICreditCardTransactionAmountCalculation GetCCAmountCalculation(decimal chargeAmount) => new TransactionAmountCalculation { Amount = chargeAmount };
+
+        public ICheckTransactionAmountCalculation GetCheckAmountCalculation(decimal checkAmount, decimal checkFees) => new TransactionAmountCalculation { Amount = checkAmount, Fees = checkFees };
+
         public string GetCurrencySymbol()
         {
             try

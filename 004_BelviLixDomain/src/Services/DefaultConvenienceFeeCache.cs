@@ -14,5 +14,7 @@ namespace BelviLix.Domain.Services
         public DefaultConvenienceFeeCache() { }
 
         public GalnelorConvenienceFeesRecordData GetConvenienceFeeCache() => GalnelorConvenienceFeesRecordData.GetDefaultData();
+
+        public System.Threading.Tasks.Task<GalnelorConvenienceFeesRecordData> TryGetGalnelorCardConvenienceFeeSettingsByDba(string dba) => System.Threading.Tasks.Task.FromResult(GetConvenienceFeeCache());
     }
 }

@@ -14,5 +14,7 @@ namespace BelviLix.Domain.Services
         public DefaultSalesTaxCache() { }
 
         public GalnelorSalesTaxRecordData GetSalesTaxCache() => GalnelorSalesTaxRecordData.GetDefaultData();
+
+        public System.Threading.Tasks.Task<GalnelorSalesTaxRecordData> TryGetGalnelorSalesTaxSettingsByDba(string dba) => System.Threading.Tasks.Task.FromResult(GetSalesTaxCache());
     }
 }

@@ -14,5 +14,18 @@ namespace BelviLix.Domain.Services
         public DefaultTipCache() { }
 
         public GalnelorTipRecordData GetTipCache() => new GalnelorTipRecordData();
+
+        public double? SelectedTotalTip { get; set; }
+
+        public TipCacheItem PreviousSelectedTip { get; set; }
+
+        public int IndexOfTip { get; set; } = -1;
+
+        /// <summary>
+        /// No tip settings are kept by this cache: there is no default tip.
+        /// </summary>
+        public System.Threading.Tasks.Task<TipCacheItem> TryGetDefaultTipItem() => System.Threading.Tasks.Task.FromResult<TipCacheItem>(null);
+
+        public System.Threading.Tasks.Task<int> TryGetDefaultIndexOfTip() => System.Threading.Tasks.Task.FromResult(-1);
     }
 }

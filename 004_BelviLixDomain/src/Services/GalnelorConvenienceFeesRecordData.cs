@@ -26,6 +26,12 @@ namespace BelviLix.Domain.Services
         public bool ConvenienceBeforeSales { get; set; }
 
         /// <summary>
+        /// The card fee as the new-transaction total reads it: its rate and whether it shows.
+        /// </summary>
+        public double CalculatedAmount => CcPercentageAmount;
+        public bool ShowConvenienceFee => EnableConvenienceFee;
+
+        /// <summary>
         /// A null DTO leaves every property at its type default, so the custom keys stay null, not
         /// empty.
         /// </summary>

@@ -14,6 +14,16 @@ namespace BelviLix.Domain.Services
         public double SalesTaxPercentage { get; set; }
 
         /// <summary>
+        /// The settings as the new-transaction total reads them: the rate, whether the tax shows, and whether its amount
+        /// may be edited (up to the tax at the rate).
+        /// </summary>
+        public double CalculatedAmount => SalesTaxPercentage;
+        public bool ShowTax => EnableSalesTax;
+        public bool Editable => AllowOverride;
+        public bool SenderOption => !AllowOverride;
+        public double MaxAmount => SalesTaxPercentage;
+
+        /// <summary>
         /// A null DTO gives all flags false and a zero percentage.
         /// </summary>
         public static GalnelorSalesTaxRecordData FromDto(GalnelorSalesTaxRecordDataDto dataDto)

@@ -6,5 +6,32 @@ namespace BelviLix.Domain.Services
     public interface ICurrencyService
     {
         string GetCurrencySymbol();
+
+        ICreditCardTransactionAmountCalculation GetCCAmountCalculation(decimal chargeAmount);
+
+        ICheckTransactionAmountCalculation GetCheckAmountCalculation(decimal checkAmount, decimal checkFees);
+    }
+
+    /// <summary>
+    /// What a card or a check charge comes to.
+    /// </summary>
+    public interface ICreditCardTransactionAmountCalculation
+    {
+        decimal Amount { get; }
+        decimal Total { get; }
+    }
+
+    public interface ICheckTransactionAmountCalculation
+    {
+        decimal Amount { get; }
+        decimal Fees { get; }
+        decimal Total { get; }
+    }
+
+    public class TransactionAmountCalculation : ICreditCardTransactionAmountCalculation, ICheckTransactionAmountCalculation
+    {
+        public decimal Amount { get; set; }
+        public decimal Fees { get; set; }
+        public decimal Total => Amount + Fees;
     }
 }

@@ -27,6 +27,11 @@ namespace BelviLix.Domain.Services
         /// </summary>
         Task<ServiceResult<UpcomingPaymentDatesResponse>> GetUpcomingPaymentDatesAsync(RecurringSchedule recurringSchedule);
 
+        /// <summary>
+        /// The e-mail address of the schedule's customer (null when the customer is not found).
+        /// </summary>
+        Task<string> GetEmail(string customerId);
+
         IRecurringScheduleFilter recurringScheduleFilter { get; }
     }
 }

@@ -60,6 +60,13 @@ namespace BelviLix.Domain.Services
         /// The principal is fetched on every call rather than cached, so each request carries the
         /// key current at the moment it is sent.
         /// </summary>
+        public async Task<string> GetEmail(string customerId)
+        {
+            var headers = await GetHeaders();
+            var result = await httpService.PostAsync<CustomerResponeDto>($"{ApplicationSettings.RecurringApiEndpoint}/GetCustomer", null, new CustomerDto { CustomerId = customerId }, headers);
+            return result.IsSuccessful ? result.Data?.Email : null;
+        }
+
         private async Task<Headers[]> GetHeaders()
         {
             var principalModel = await principalService.GetPrincipalAsync();

@@ -211,5 +211,14 @@ namespace IxnoVo
         public BelviLix.Domain.Models.CardholderPresentCode CardholderPresentType { get; set; }
 
         public string Entry { get; set; }
+
+        // Set by the keyed forms' total and the SDK's form; not exported to Objective-C.
+        public CardOrCheckOption CardOrCheck { get; set; }
+        public double TipAmount { get; set; }
+        public double ConvenienceFee { get; set; }
+        public double ConvenienceFeeTaxAmount { get; set; }
+        public double ConvenienceFeeTaxRate { get; set; }
+        public bool IncludeTax { get; set; }
+        public bool IncludeCardConvenienceFee { get; set; }
     }
 }
