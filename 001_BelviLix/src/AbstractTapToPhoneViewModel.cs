@@ -52,6 +52,11 @@ namespace BelviLix
 
         public bool IsTapToPhoneInstalled { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
+        /// <summary>
+        /// The "don't show again" check box.
+        /// </summary>
+        public bool IsDontShowAgainChecked { get; set; }
+
         public Command UnderstandCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
         public Command DontShowAgainCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }

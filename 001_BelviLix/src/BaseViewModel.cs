@@ -538,6 +538,27 @@ namespace BelviLix
         }
 
         /// <summary>
+        /// The navigation of the app's navigation page: its stack and its modals (popups are
+        /// shown as modals).
+        /// </summary>
+        public INavigation Navigation => (NavPage as Page)?.Navigation;
+
+        /// <summary>
+        /// Leaves this screen: pops it off the navigation page.
+        /// </summary>
+        protected Task GoBackAsync() => NavPage.PopProviderAsync();
+
+        /// <summary>
+        /// Shell navigation to a route; the Xamarin.Forms app runs no Shell, so there it goes nowhere.
+        /// </summary>
+        protected Task GoToAsync(string route) => Shell.Current?.GoToAsync(route) ?? Task.CompletedTask;
+
+        /// <summary>
+        /// Shows the view model's page as a modal.
+        /// </summary>
+        protected Task PushModalAsync(BaseViewModel viewModel) => NavPage.PushProviderModalAsync(PageResolver.Resolve(viewModel));
+
+        /// <summary>
         /// The action runs only when the predicate holds and is then posted to the main thread, so
         /// the caller never waits for it.
         /// </summary>

@@ -56,6 +56,12 @@ namespace BelviLix
 
 		public virtual CKOrientation Orientation => NavConfig.OrientationDefaultValue;
 
+		/// <summary>
+		/// While the keyboard is open the popup's content is lifted above it.
+		/// </summary>
+		protected void On_KeyboardShowHide(double keyboardHeight, bool keyboardOpen) =>
+			Padding = new Thickness(0, 0, 0, keyboardOpen ? keyboardHeight : 0);
+
 		protected IBackButtonEventProvider BackButtonProvider => DIContainer.Instance.Resolve<IBackButtonEventProvider>();
 
 

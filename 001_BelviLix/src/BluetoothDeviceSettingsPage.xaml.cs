@@ -5,5 +5,10 @@ namespace BelviLix
 {
     public partial class BluetoothDeviceSettingsPage : BindableNavigablePage<BluetoothDeviceSettingsViewModel>
     {
+        public BluetoothDeviceSettingsPage(BluetoothDeviceSettingsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -41,7 +41,7 @@ namespace BelviLix
 
         public override System.EventHandler LeftTextClick => null;
 
-        public override string LeftIcon => ApplicationIcons.BackArrowImage;
+        public override string LeftIcon => Images.ArrowBack20;
 
         public override System.EventHandler LeftIconClick => null;
 

@@ -28,7 +28,7 @@ namespace BelviLix
         public async Task<bool> AddDevice(BluetoothSettingsDevice device)
         {
             //Find out if we have storage for device or if we have to write new.
-            var deviceString = await storageService.GetItemAsync(StorageKey);
+            var deviceString = await storageService.GetAsync(StorageKey);
 
             //Devices to store. If first storing, just serialize the one device and return.
             List<BluetoothSettingsDevice> devices;
@@ -37,11 +37,11 @@ namespace BelviLix
             if (string.IsNullOrEmpty(deviceString))
             {
                 devices = new List<BluetoothSettingsDevice>{ device };
-                return await storageService.SetItemAsync(StorageKey, JsonConvert.SerializeObject(devices));
+                return await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
             }
 
             //We have devices stored, need to find it.
-            devices = await GetDevices();
+            devices = await LoadDevices();
 
             //make sure there are no duplicates that already exist.
             devices = devices.Distinct().ToList();
@@ -59,26 +59,50 @@ namespace BelviLix
             if(found == null)
             {
                 devices.Add(device);
-                return await storageService.SetItemAsync(StorageKey, JsonConvert.SerializeObject(devices));
+                return await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
             }
 
             // The stored entry keeps its saved name; only its selection changes.
             found.IsSelected = true;
-            await storageService.SetItemAsync(StorageKey, JsonConvert.SerializeObject(devices));
+            await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
             return true;
         }
 
         /// <summary>
         /// Returns null, not an empty list, when nothing is stored, so callers must check for null.
         /// </summary>
-        public async Task<List<BluetoothSettingsDevice>> GetDevices()
+        public async Task<List<BluetoothSettingsDevice>> LoadDevices()
         {
-            var deviceString = await storageService.GetItemAsync(StorageKey);
+            var deviceString = await storageService.GetAsync(StorageKey);
             if (string.IsNullOrEmpty(deviceString))
                 return null;
 
             var devices = JsonConvert.DeserializeObject<List<BluetoothSettingsDevice>> (deviceString);
             return devices;
+        }
+
+        public Task<bool> SaveDevices(List<BluetoothSettingsDevice> devices) =>
+            storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
+
+        public async Task<List<BluetoothSettingsDevice>> GetConnectedDevices() =>
+            await LoadDevices() ?? new List<BluetoothSettingsDevice>();
+
+        public async Task<bool> SaveConnectedDevice(BluetoothSettingsDevice device)
+        {
+            var devices = await GetConnectedDevices();
+            var index = devices.FindIndex(x => x.Identifier == device.Identifier);
+            if (index >= 0)
+                devices[index] = device;
+            else
+                devices.Add(device);
+            return await SaveDevices(devices);
+        }
+
+        public async Task<bool> DeleteConnectedDevice(BluetoothSettingsDevice device)
+        {
+            var devices = await GetConnectedDevices();
+            devices.RemoveAll(x => x.Identifier == device.Identifier);
+            return await SaveDevices(devices);
         }
     }
 }

@@ -45,6 +45,16 @@ namespace BelviLix
         }
 
         /// <summary>
+        /// A stored terminal is told apart by its identifier.
+        /// </summary>
+        public string Id => identifier;
+        /// <summary>
+        /// Whether the terminal is in use, and whether it is the default one of the settings screen.
+        /// </summary>
+        public bool IsEnabled { get; set; }
+        public bool IsDefault { get; set; }
+
+        /// <summary>
         /// Overwrites both names: DisplayName gets the bare serial number, Name gets it with the
         /// prefix.
         /// </summary>

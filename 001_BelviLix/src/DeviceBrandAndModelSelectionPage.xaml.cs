@@ -4,5 +4,10 @@ namespace BelviLix
 {
     public partial class DeviceBrandAndModelSelectionPage : BindableNavigablePage<DeviceBrandAndModelSelectionViewModel>
     {
+        public DeviceBrandAndModelSelectionPage(DeviceBrandAndModelSelectionViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -80,7 +80,7 @@ namespace BelviLix
                 var devices = new List<DeviceBrand>();
                 foreach (DeviceBrand device in IoTReader.ReaderInfo.SupportDevicesBrand)
                     if (device != DeviceBrand.Other && device != DeviceBrand.Unknown) devices.Add(device);
-                _deviceBrands = new ObservableCollectionFast<BindableDeviceBrand>(devices.OrderBy(_ => _.ToString()).Select(_ => new BindableDeviceBrand(_)));
+                _deviceBrands = new ObservableCollectionFast<BindableDeviceBrand>(devices.OrderBy(_ => _.ToString()).Select(_ => new BindableDeviceBrand(_, HandleDeviceBrandSelect)));
                 this.GeneratingList = false;
             }
             else
@@ -90,6 +90,11 @@ namespace BelviLix
 
             OnPropertyChanged(nameof(DeviceBrands));
         }
+
+        /// <summary>
+        /// Terminals can be added once a merchant is signed in.
+        /// </summary>
+        async Task<bool> GetIsEcrLive() => await DIContainer.Instance.Resolve<BelviLix.Domain.Services.IPrincipalService>().GetPrincipalAsync() != null;
 
         private void HandleBackClick(object sender, EventArgs a)
         {
@@ -106,7 +111,7 @@ namespace BelviLix
                 OnPropertyChanged(nameof(IsModelListVisible));
             }
             else
-                Back();
+                _ = GoBackAsync();
         }
 
         async void HandleDeviceBrandSelect(DeviceBrand deviceBrand)
@@ -119,7 +124,7 @@ namespace BelviLix
             if (shouldReload)
             {
                 var deviceModels = DeviceManager.GetAvailableDevices(deviceBrand);
-                _deviceModels = new ObservableCollectionFast<BindableDeviceModel>(deviceModels.OrderBy(_ => _.ToString()).Select(_ => new BindableDeviceModel(_)));
+                _deviceModels = new ObservableCollectionFast<BindableDeviceModel>(deviceModels.OrderBy(_ => _.ToString()).Select(_ => new BindableDeviceModel(_, HandleDeviceModelSelect)));
             }
 
             // PageTitle is a constant, so this notification does not change the title.
@@ -137,8 +142,9 @@ namespace BelviLix
                 var ipDeviceStorageService = new IPDeviceStorageService();
 
                 // The callback leaves this page only when the add page reports true.
-                var viewModel = new NewDeviceViewModel(deviceModel, existingDevices, ipDeviceStorageService, (reload) => { if (reload) Back(); }) { PageTitle = "Add Device" };
-                await NavigationService.Current.Push(new DeviceAddView(viewModel));
+                var viewModel = new NewDeviceViewModel(new PEDevice { Model = deviceModel }, existingDevices, ipDeviceStorageService, DIContainer.Instance.Resolve<IPaymentEngine>()) { Title = "Add Device" };
+                viewModel.SetRefreshDelegate(async (reload) => { if (reload) await GoBackAsync(); });
+                await NavPage.PushProviderModalAsync(new NewDevicePopupPage(viewModel));
             }
             catch (Exception ex)
             {

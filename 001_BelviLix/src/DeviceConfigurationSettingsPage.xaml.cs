@@ -5,5 +5,10 @@ namespace BelviLix
 {
     public partial class DeviceConfigurationSettingsPage : BindableNavigablePage<DeviceConfigurationSettingsViewModel>
     {
+        public DeviceConfigurationSettingsPage(DeviceConfigurationSettingsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

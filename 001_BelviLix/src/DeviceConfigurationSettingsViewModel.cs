@@ -37,7 +37,7 @@ namespace BelviLix
 
         private void HandleGoBack(object sender, EventArgs e)
         {
-            this.GoBack();
+            _ = this.GoBackAsync();
         }
 
         private readonly Command _openTapToPhoneSettingsCommand;

@@ -4,5 +4,10 @@ namespace BelviLix
 {
     public partial class DeviceDeletePopupPage : BindablePopupPage<DeviceDeleteViewModel>
     {
+        public DeviceDeletePopupPage(DeviceDeleteViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -74,15 +74,16 @@ namespace BelviLix
                 {
                     GuiHelpers.OnMainThread(() =>
                     {
-                        var view = new DevicesView();
+                        ResolveViewModel(out IPDeviceSettingsViewModel vm);
+                        var view = PageResolver.Resolve(vm);
                         Navigation.PopPopupAsync();
                         Navigation.PopAsync();
-                        NavigationService.Current.Push(view);
+                        NavPage.PushProviderAsync(view);
                     });
                 }
                 else
                 {
-                    refreshDelegate?.Invoke(DeviceOperation.delete);
+                    refreshDelegate?.Invoke();
                     await this.Navigation.PopAsync();
                 }
             }

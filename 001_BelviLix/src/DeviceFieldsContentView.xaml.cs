@@ -13,6 +13,11 @@ namespace BelviLix
 
         #region Methods
 
+        /// <summary>
+        /// Puts the cursor in the IP address field.
+        /// </summary>
+        public void FocusIpAddressEntry() => IpAddressEntry.Focus();
+
         #region Events
 
         /// <summary>

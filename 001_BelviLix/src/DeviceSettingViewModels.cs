@@ -17,6 +17,7 @@ namespace BelviLix
         private PEDevice _device;
         public PEDevice Device
         {
+            get => _device;
             private set
             {
                 _device = value;
@@ -45,8 +46,19 @@ namespace BelviLix
         /// Read straight from the device on each get. No change notification is raised, so a change
         /// to the device is not shown until the item is rebound.
         /// </summary>
-        public string DisplayName => _device.DisplayName;
-        public bool IsSelected => _device.IsSelectedDevice;
+        public string DisplayName => _device.Name;
+        public bool IsSelected => _device.IsSelected;
+
+        /// <summary>
+        /// The terminal's name and address, and whether it is the default one.
+        /// </summary>
+        public string Name => _device.Name;
+        public string DeviceIPAddress => _device.IPAddress?.ToString();
+        public bool IsDefault
+        {
+            get => _device.IsSelected;
+            set => _device.IsSelected = value;
+        }
 
         private readonly Command _disconnectDeviceCommand;
         private readonly Command _editDeviceCommand;
@@ -79,6 +91,7 @@ namespace BelviLix
         private string _name;
         public string Name
         {
+            get => _name;
             set
             {
                 _name = value;
@@ -110,6 +123,7 @@ namespace BelviLix
             // The base class takes no constructor parameters, so each derived class must set
             // ItemEnum and selectDelegate itself.
             this.ItemEnum = deviceBrand;
+            this.Name = deviceBrand.ToString();
             this.selectDelegate = selectDeviceBrand;
         }
     }
@@ -119,6 +133,7 @@ namespace BelviLix
         public BindableDeviceModel(DeviceModel deviceModel, SelectDelegate<DeviceModel> selectDevieModelDelegate)
         {
             this.ItemEnum = deviceModel;
+            this.Name = deviceModel.ToString();
             this.selectDelegate = selectDevieModelDelegate;
         }
     }

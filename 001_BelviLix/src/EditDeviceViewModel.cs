@@ -1,4 +1,5 @@
 using BelviLix.Domain.Models.PaymentEngine;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using Domain.Models.PaymentEngine.GlobalPayments;
@@ -8,6 +9,12 @@ namespace BelviLix
 {
 	public class EditDeviceViewModel : NewDeviceViewModel
 	{
+        public EditDeviceViewModel(PEDevice device, List<PEDevice> existingDevices,
+            IIPDeviceStorageService storageService, IPaymentEngine paymentEngine)
+            : base(device, existingDevices, storageService, paymentEngine)
+        {
+        }
+
         public override bool IsNewDevice { get; } = false;
 
         /// <summary>
@@ -21,11 +28,11 @@ namespace BelviLix
                 if (await this.IsEcrLive)
                 {
                     StartSaving();
-                    var od = BindingDevice;
+                    var od = device;
 
                     // Any port typed into the address is stripped; the Port property supplies the
                     // port.
-                    var ipAddr = Common.RemovePort(IPAddress);
+                    var ipAddr = IPExtension.RemovePort(IPAddress);
 
                     od.IPAddress = ipAddr;
                     od.Port = Port.ToString();
@@ -43,7 +50,7 @@ namespace BelviLix
                         if (tokenSuccess)
                         {
                             // The shared list is changed only after storage accepts the update.
-                            if (await ipDeviceStorageService.UpdateIPDevice(od))
+                            if (await storageService.UpdateIPDevice(od))
                             {
                                 existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
                                 // When the form's Name differs, the old entry is removed from the
@@ -52,7 +59,7 @@ namespace BelviLix
                                 {
                                     existingDevices.RemoveFirst(d => d.Name == existingDevice.Name);
                                     existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
-                                    await ipDeviceStorageService.RemoveIPDevice(existingDevice.Name);
+                                    await storageService.RemoveIPDevice(existingDevice.Name);
                                 }
                                 InvokeRefreshDelegate(DeviceOperation.edit);
                                 await Navigation.PopToRootAsync();
@@ -75,7 +82,7 @@ namespace BelviLix
                 }
                 else
                 {
-                    var success = await DeviceManager.UpdateDevice(Device, ecrId, forLiveMode: false);
+                    var success = await DeviceManager.UpdateDevice(device, ecrId, forLiveMode: false);
                     if (success)
                     {
                         InvokeRefreshDelegate(DeviceOperation.edit);

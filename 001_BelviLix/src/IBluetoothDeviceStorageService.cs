@@ -13,5 +13,12 @@ namespace BelviLix
         Task<bool> SaveDevices(List<BluetoothSettingsDevice> devices);
 
         Task<List<BluetoothSettingsDevice>> LoadDevices();
+
+        /// <summary>
+        /// The stored terminals (an empty list when none is stored); one is saved or removed by its identifier.
+        /// </summary>
+        Task<List<BluetoothSettingsDevice>> GetConnectedDevices();
+        Task<bool> SaveConnectedDevice(BluetoothSettingsDevice device);
+        Task<bool> DeleteConnectedDevice(BluetoothSettingsDevice device);
     }
 }

@@ -5,5 +5,10 @@ namespace BelviLix
 {
     public partial class IPDeviceSettingsPage : BindableNavigablePage<IPDeviceSettingsViewModel>
     {
+        public IPDeviceSettingsPage(IPDeviceSettingsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using BelviLix.Common;
 using BelviLix.Domain.Enums.PaymentEngine;
 using BelviLix.Domain.Models.PaymentEngine;
-using BelviLix.Helper.Device;
-using BelviLix.Helper.Settings;
 using BelviLix.Mobile.Data.Models;
 using Plugin.Permissions;
 using Xamarin.Essentials;
@@ -50,7 +48,7 @@ namespace BelviLix
         private bool _loading;
         public bool Loading
         {
-            set => SetNotifyAndShown(ref _loading, value);
+            set => SetProperty(ref _loading, value);
         }
 
         private ObservableCollectionFast<BindableConnectedDevices> _connectedDevices;
@@ -66,7 +64,7 @@ namespace BelviLix
         {
             set
             {
-                SetNotifyAndShown(ref _isIPDeviceEnabled, value);
+                SetProperty(ref _isIPDeviceEnabled, value);
             }
         }
 
@@ -75,7 +73,7 @@ namespace BelviLix
         {
             set
             {
-                SetNotifyAndShown(ref _isIPDeviceDefaultTransactionMethod, value);
+                SetProperty(ref _isIPDeviceDefaultTransactionMethod, value);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using BelviLix.Domain.Models.PaymentEngine;
-using BelviLix.Helper.Settings;
 using BelviLix.Mobile.Data.Models;
 using BelviLix.Mobile.Data.Storage;
 using Newtonsoft.Json;
@@ -25,6 +24,47 @@ namespace BelviLix
         }
 
         /// <summary>
+        /// Over the app's secure storage.
+        /// </summary>
+        public IPDeviceStorageService() : this(new StorageService())
+        {
+        }
+
+        public PEDevice LoadSelectedDevice() =>
+            LoadALLAsync().GetAwaiter().GetResult().FirstOrDefault(d => d.IsSelected);
+
+        Task<bool> Save(List<PEDevice> devices) =>
+            storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
+
+        public async Task<bool> UpsertDevice(PEDevice device, bool keepOldDevice = false)
+        {
+            var devices = await LoadALLAsync();
+            devices.RemoveAll(d => d.Id == device.Id || (!keepOldDevice && device.OldDevice != null && d.Id == device.OldDevice.Id));
+            devices.Add(device);
+            return await Save(devices);
+        }
+
+        public async Task<bool> UpdateIPDevice(PEDevice device)
+        {
+            var devices = await LoadALLAsync();
+            var index = devices.FindIndex(d => d.Id == device.Id);
+            if (index < 0)
+                return false;
+            devices[index] = device;
+            return await Save(devices);
+        }
+
+        public async Task<bool> RemoveIPDevice(string name)
+        {
+            var devices = await LoadALLAsync();
+            devices.RemoveAll(d => d.Name == name);
+            return await Save(devices);
+        }
+
+        public async Task<bool> DeviceExists(PEDevice device) =>
+            (await LoadALLAsync()).Exists(d => d.Id == device.Id);
+
+        /// <summary>
         /// Never throws: missing, empty or unreadable data yields an empty list.
         /// </summary>
         public async Task<List<PEDevice>> LoadALLAsync()
@@ -32,7 +72,7 @@ namespace BelviLix
             List<PEDevice> data = new List<PEDevice>();
             try
             {
-                var localData = await storageService.LoadSecuredDataAsync(StorageKey);
+                var localData = await storageService.GetAsync(StorageKey);
                 if (string.IsNullOrEmpty(localData))
                     return data;
 
@@ -70,7 +110,7 @@ namespace BelviLix
                     item.ModifiedDate = DateTime.UtcNow;
                 }
             }
-            var localData = await storageService.LoadSecuredDataAsync(StorageKey);
+            var localData = await storageService.GetAsync(StorageKey);
             if (!string.IsNullOrEmpty(localData))
             {
                 row = JsonConvert.DeserializeObject<List<PEDevice>>(localData);
@@ -97,7 +137,7 @@ namespace BelviLix
                 row.Add(device);
             }
             // Rows not matched keep their stored values, including any old placeholder.
-            var saved = await storageService.SaveSecuredDataAsync(StorageKey, JsonConvert.SerializeObject(row));
+            var saved = await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(row));
 
             return saved;
         }

@@ -25,6 +25,16 @@ namespace BelviLix
                 && address.AddressFamily == AddressFamily.InterNetwork);
         }
 
+        /// <summary>
+        /// The address without a ":port" typed after it.
+        /// </summary>
+        public static IPAddress RemovePort(string address)
+        {
+            var text = (address ?? string.Empty).Trim();
+            var colon = text.LastIndexOf(':');
+            return IPAddress.Parse(colon >= 0 && text.IndexOf(':') == colon ? text.Substring(0, colon) : text);
+        }
+
         public static string GetIPListString(string ips, out int count)
         {
             TryConvertIPsToList(ips, out var list);

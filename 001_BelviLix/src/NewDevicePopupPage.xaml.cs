@@ -9,6 +9,11 @@ namespace BelviLix
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewDevicePopupPage : BindablePopupPage<NewDeviceViewModel>, IKeyboardHandler
     {
+        public NewDevicePopupPage(NewDeviceViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
         private async void Android_ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)

@@ -3,6 +3,7 @@ using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Enums;
 using BelviLix.Domain.Models.PaymentEngine;
+using BelviLix.Domain.Args;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -46,7 +47,7 @@ namespace BelviLix
 
         public virtual bool IsNewDevice { get; }
 
-        public string Title { get; }
+        public string Title { get; set; }
 
         public string SaveButtonText { get; }
 
@@ -67,12 +68,18 @@ namespace BelviLix
         private string _ipAddress;
         public string IPAddress
         {
+            get => _ipAddress;
             set
             {
                 _ipAddress = value;
                 OnPropertyChanged(nameof(IsIPAddressValid));
             }
         }
+
+        /// <summary>
+        /// The whole form shows while the flow waits for the user.
+        /// </summary>
+        public bool ShowAllContent => _flowState == NewDeviceFlowState.Ready || _flowState == NewDeviceFlowState.EditingDeviceFields;
 
         public bool IsIPAddressValid { get => Regex.IsMatch(_ipAddress ?? "", @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$"); }
 
@@ -89,6 +96,7 @@ namespace BelviLix
         private string _port;
         public string Port
         {
+            get => _port;
             set
             {
                 _port = value;
@@ -151,6 +159,7 @@ namespace BelviLix
         private string _name;
         public string Name
         {
+            get => _name;
             set
             {
                 _name = value;
@@ -166,6 +175,7 @@ namespace BelviLix
         private string _mainMessage;
         public string MainMessage
         {
+            get => _mainMessage;
             set
             {
                 _mainMessage = value;
@@ -176,6 +186,7 @@ namespace BelviLix
         private string _submessage;
         public string Submessage
         {
+            get => _submessage;
             set
             {
                 // Null becomes empty so the Replace below never runs on null.
@@ -309,7 +320,7 @@ namespace BelviLix
                     {
                         // A failed store adds the alert to the wait, so the flow resets only after
                         // both the delay and the alert finish.
-                        tasksToWaitFor.Add(new MessageDialogServiceUI().DisplayAlertAsync(
+                        tasksToWaitFor.Add(DialogService.DisplayAlertAsync(
                             "Error",
                             "Couldn't store the device. Please close the app and try again.",
                             "OK"));
@@ -419,6 +430,21 @@ namespace BelviLix
             return await InitializeDeviceAsync();
         }
 
+        /// <summary>
+        /// The terminal being edited, whether it is paired in live (ECR) mode, and the key it is
+        /// paired with.
+        /// </summary>
+        internal Task<bool> IsEcrLive => Task.FromResult(device?.IsEcrLive ?? false);
+        internal string ecrId => device?.DeviceKey;
+
+        internal void StartSaving() => FlowState = NewDeviceFlowState.SavingDevice;
+        internal void StopSaving() => FlowState = NewDeviceFlowState.Ready;
+
+        /// <summary>
+        /// Tells the screen that opened this one to reload its terminals.
+        /// </summary>
+        internal void InvokeRefreshDelegate(DeviceOperation operation) => refreshDelegateAsync?.Invoke(true);
+
         public void SetRefreshDelegate(RefreshDelegateAsync<bool> refreshDelegateAsync)
         {
             this.refreshDelegateAsync = refreshDelegateAsync;
@@ -429,7 +455,7 @@ namespace BelviLix
             // A new device warns when any name was typed; an existing one warns only when the name
             // differs from the stored one.
             var isWarningWanted = IsNewDevice ? !string.IsNullOrEmpty(_name) : device.Name != _name;
-            if (!isWarningWanted || await DisplayMessageAskQuestionAsync("Warning", "You have to leave the page. Are you sure you want to cancel?"))
+            if (!isWarningWanted || await DisplayAlert("Warning", "You have to leave the page. Are you sure you want to cancel?", "Yes", "No"))
             {
                 await GoBackAsync();
             }
@@ -460,18 +486,17 @@ namespace BelviLix
 
         private async Task<bool> InitializeDeviceAsync()
         {
-            var deviceArgs = new IPaymentEngineDeviceArgs
+            var deviceArgs = new PaymentEngineDeviceArgs
             {
-                IpAddress = System.Net.IPAddress.Parse(_ipAddress),
-                Port = int.Parse(_port),
-                Name = _name,
-                TransactionProgressResponse = TransactionStatusResponse,
+                IPAddress = _ipAddress,
+                Port = _port,
+                Device = _name,
             };
 
             // Set before the engine call so a Save tap during the wait is ignored.
             FlowState = NewDeviceFlowState.Initializing;
 
-            var result = await paymentEngine.InitializeDeviceAsync(deviceArgs);
+            var result = await paymentEngine.InitializeDevice(device?.Id ?? Guid.Empty, deviceArgs, DeviceStatusResponse, TransactionStatusResponse);
 
             // Only a successful initialization moves on to the duplicate-address check; other
             // results are mapped to a flow state and count as not valid.
@@ -487,7 +512,7 @@ namespace BelviLix
 
         private async Task<bool> ConfirmDuplicateIPAsync()
         {
-            var existingDevicesWithIP = existingDevices.Where(element => element.IpAddress.ToString() == _ipAddress).ToList();
+            var existingDevicesWithIP = existingDevices.Where(element => element.IPAddress?.ToString() == _ipAddress).ToList();
 
             if (existingDevicesWithIP.Count == 0)
             {

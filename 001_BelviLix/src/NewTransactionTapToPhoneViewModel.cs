@@ -12,11 +12,11 @@ using BelviLix.Common;
 using BelviLix.Domain.Services;
 
 using BelviLix.Domain;
+using BelviLix.Domain.Args;
 using Autofac;
 using BelviLix.Domain.Infrastructure.Configuration;
 using AutoMapper;
 using Newtonsoft.Json;
-using BelviLix.Mobile.Domain;
 
 namespace BelviLix
 {
@@ -31,6 +31,15 @@ namespace BelviLix
         private readonly ITransactionService _transactionService;
         private readonly ITapToPhoneService _tapToPhoneService;
         private readonly ITapToPhonePlatformService _tapToPhonePlatformService;
+
+        public NewTransactionTapToPhoneViewModel(ITransactionService transactionService,
+            ITapToPhonePlatformService tapToPhonePlatformService, ITapToPhoneService tapToPhoneService)
+            : base(transactionService, tapToPhonePlatformService, tapToPhoneService)
+        {
+            _transactionService = transactionService;
+            _tapToPhonePlatformService = tapToPhonePlatformService;
+            _tapToPhoneService = tapToPhoneService;
+        }
         /// <summary>
         /// Write-only; the stored function is not called in this class, so it may stay null.
         /// </summary>
@@ -63,5 +72,10 @@ namespace BelviLix
         private ITapToPhoneService TapToPhoneService => _tapToPhoneService;
 
         private ITapToPhonePlatformService TapToPhonePlatformService => _tapToPhonePlatformService;
+
+        /// <summary>
+        /// The installed tap-to-phone app is opened through its link.
+        /// </summary>
+        protected override Task OnOpenInstalledTapToPhone() => Xamarin.Essentials.Launcher.OpenAsync(BelviLix.Data.TapToPhoneExstension.TapToPhoneDeepLinkBaseUrl);
     }
 }

@@ -8,7 +8,6 @@ using BelviLix.Common;
 using BelviLix.Common.Infrastructure.Resources;
 using BelviLix.Domain.Infrastructure;
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Domain;
 using System.Runtime.CompilerServices;
 
 namespace BelviLix

@@ -27,5 +27,12 @@ namespace BelviLix
             await NavPage.PopProviderModalAsync(true);
         }
 
+        protected async void ClosePopup() => await HandleClosePopup();
+
+        /// <summary>
+        /// A popup's command that runs the action.
+        /// </summary>
+        protected Command PopupCommandWithAction(Action action) => new Command(action);
+
     }
 }

@@ -5,5 +5,10 @@ namespace BelviLix
 {
     public partial class TapToPhoneSettingsPage : BindableNavigablePage<TapToPhoneSettingsViewModel>
     {
+        public TapToPhoneSettingsPage(TapToPhoneSettingsViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+
     }
 }

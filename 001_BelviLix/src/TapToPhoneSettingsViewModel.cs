@@ -15,7 +15,10 @@ namespace BelviLix
 
         private readonly Command toggleEnableCommand;
 
-        public TapToPhoneSettingsViewModel(IDeviceConfigurationStorageService storageService)
+        public TapToPhoneSettingsViewModel(IDeviceConfigurationStorageService storageService,
+            BelviLix.Domain.Services.ITransactionService transactionService, ITapToPhonePlatformService tapToPhonePlatformService,
+            BelviLix.Domain.ITapToPhoneService tapToPhoneService)
+            : base(transactionService, tapToPhonePlatformService, tapToPhoneService)
         {
             this.storageService = storageService;
             toggleEnableCommand = new Command(HandleToggleEnable);
@@ -29,6 +32,7 @@ namespace BelviLix
         private bool _isTapToPhoneEnabled;
         public bool IsTapToPhoneEnabled
         {
+            get => _isTapToPhoneEnabled;
             set
             {
                 _isTapToPhoneEnabled = value;
@@ -43,12 +47,25 @@ namespace BelviLix
         {
         }
 
+        /// <summary>
+        /// The switch shows whether tap to phone is enabled in the device configuration.
+        /// </summary>
+        public void InitScreen()
+        {
+            IsTapToPhoneEnabled = storageService.GetEnabledTransactionMethods().TryGetValue(TransactionMethodType.TapToPhone, out var enabled) && enabled;
+        }
+
         private void CheckIfTapToPhoneInstalled()
         {
             DependencyService.Get<IInstalledApps>().GetLaunchableApps();
         }
 
         public Command ToggleEnableCommand => toggleEnableCommand;
+
+        /// <summary>
+        /// The installed tap-to-phone app is opened through its link.
+        /// </summary>
+        protected override Task OnOpenInstalledTapToPhone() => Xamarin.Essentials.Launcher.OpenAsync(BelviLix.Data.TapToPhoneExstension.TapToPhoneDeepLinkBaseUrl);
 
         /// <summary>
         /// Flipping the flag only updates the screen; the stored value is written only by

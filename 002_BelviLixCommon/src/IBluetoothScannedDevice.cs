@@ -5,6 +5,8 @@ namespace BelviLix.Common;
 /// </summary>
 public interface IBluetoothScannedDevice
 {
+    /// <summary>Whether the device is the one picked; a device a scan finds is not, until it is stored.</summary>
+    bool IsSelected => false;
     string DisplayName { get; set; }
     string Name { get; }
     string Identifier { get; }

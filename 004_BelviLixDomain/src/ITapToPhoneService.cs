@@ -18,5 +18,10 @@ namespace BelviLix.Domain
         /// Marks that explanation as read so it is not shown again.
         /// </summary>
         Task<bool> SetRationaleReadAsync();
+
+        /// <summary>
+        /// Records, for the merchant, that the tap-to-phone explanation is not to be shown again.
+        /// </summary>
+        Task<bool> set_DoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain);
     }
 }

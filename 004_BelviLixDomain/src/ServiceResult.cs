@@ -41,6 +41,17 @@ namespace BelviLix.Domain
     }
 
     /// <summary>
+    /// How a payment-engine device answered a request.
+    /// </summary>
+    public enum CommonResults
+    {
+        OK,
+        DEVICE_IS_OFFLINE,
+        KROCS_IS_OFFLINE,
+        KROCS_OFFLINE_INVALID_COMPANY_SUB_KEY
+    }
+
+    /// <summary>
     /// Result without data, where ErrorMessage is null on success.
     /// </summary>
     public class ServiceResult
@@ -75,6 +86,19 @@ namespace BelviLix.Domain
         public static ServiceResult NoInternetConnection(string customMessage = null)
         {
             return ServiceResult.Failure(ServiceError.NoInternetConnectionMessage(customMessage));
+        }
+
+        /// <summary>
+        /// The outcome as a payment-engine device reports it: OK on success, else the failure's
+        /// cause (a device that does not answer, unless the failure names another).
+        /// </summary>
+        public CommonResults Result => IsSuccess ? CommonResults.OK : failureResult;
+
+        CommonResults failureResult = CommonResults.DEVICE_IS_OFFLINE;
+
+        public static ServiceResult Failure(CommonResults result, string errorMessage)
+        {
+            return new ServiceResult(false, ServiceError.FromMessage(errorMessage)) { failureResult = result };
         }
 
 

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 
 using BelviLix.Domain.Models;
 using BelviLix.Common;
+using BelviLix.Data;
 using BelviLix.Mobile.Common;
 using BelviLix.Mobile.Data.Storage;
 
@@ -23,25 +24,25 @@ namespace BelviLix.Domain
         private readonly IStorageService StorageService;
 
         /// <summary>
-        /// Checks if the user has accepted the warning for tap to phone.
+        /// The warning may be shown until the user has accepted it.
         /// </summary>
         /// <returns></returns>
-        public async Task<bool> HasUserAcceptedTapToPhoneWarning()
+        public async Task<bool> CanShowAndroidNotSupportedRationaleAsync()
         {
-            string response = await StorageService.GetValueFromUserDefaults(KeyWarningRationale);
+            string response = await StorageService.GetAsync(KeyWarningRationale);
             // Anything other than exactly Constants.YES, including null when nothing was stored,
             // counts as not accepted.
-            return (response == Constants.YES);
+            return (response != Constants.YES);
         }
 
         /// <summary>
         /// Sets the state that the user agree to the disclaimer
         /// </summary>
         /// <returns></returns>
-        public async Task<bool> SetUserAcceptTapToPhoneWarning()
+        public async Task<bool> SetRationaleReadAsync()
         {
             // Only ever writes Constants.YES; nothing here clears the flag once it is set.
-            return await StorageService.SetValueToUserDefaults(KeyWarningRationale, Constants.YES);
+            return await StorageService.SaveAsync(KeyWarningRationale, Constants.YES);
         }
 
         /// <summary>
@@ -60,5 +61,11 @@ namespace BelviLix.Domain
         /// Set only in the constructor, always false.
         /// </summary>
         public bool MSBuildAssemblyEnabled { get; }
+
+        /// <summary>
+        /// Kept per merchant key.
+        /// </summary>
+        public Task<bool> set_DoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain) =>
+            StorageService.SaveAsync($"{KeyWarningRationale}_{merchantToken}", doNotShowAgain ? Constants.YES : string.Empty);
     }
 }

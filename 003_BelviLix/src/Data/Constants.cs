@@ -10,6 +10,10 @@ namespace BelviLix.Data
         public const string xResultDeclined = "D";
         public const string xStatusError = "Error";
         /// <summary>
+        /// A yes kept in storage.
+        /// </summary>
+        public const string YES = "YES";
+        /// <summary>
         /// Card brand names kept in lowercase, so lowercase incoming values before comparing.
         /// </summary>
         public const string CardVisa_Lowercase = "visa";

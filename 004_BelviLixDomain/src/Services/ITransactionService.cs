@@ -56,6 +56,11 @@ namespace BelviLix.Domain.Services
 	  /// may be null.
 	  /// </summary>
 	  bool TryGetTodayDateWithRange(HistoryDate daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate);
+	  /// <summary>
+	  /// The user's choice not to be shown the tap-to-phone explanation again, kept on the device.
+	  /// </summary>
+	  Task<bool> GetDontShowTapToPhoneAgain();
+	  Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain);
 	  ServiceResult<Transaction> CreateSaleTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaleTransactionWithToken(ITokenTransactionArgs args);
 	  /// <summary>

@@ -294,6 +294,14 @@ namespace BelviLix.Domain.Services
 			return ServiceResult.GenericMessageFailure();
 		}
 
+		const string DontShowTapToPhoneAgainKey = "dontshowtaptophoneagain";
+
+		public async Task<bool> GetDontShowTapToPhoneAgain() =>
+			bool.TryParse(await storage.GetAsync(DontShowTapToPhoneAgainKey), out var dontShowAgain) && dontShowAgain;
+
+		public Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain) =>
+			storage.SaveAsync(DontShowTapToPhoneAgainKey, dontShowAgain.ToString());
+
 		/// <summary>
 		/// Builds a local-time window that runs from 00:00:00 on the begin day to 23:59:59 on the
 		/// end day. ThisMonth starts on day 1 of the current month. Other values step back the

@@ -11,5 +11,6 @@ namespace BelviLix.Mobile.Data
         public const string WelcomeToBelvilix = "welcometobelvilix";
         public const string UpgradePlan = "upgradeplan";
         public const string EnrollWithPaymentSITE = "enrollwithpaymentsite";
+        public const string TapToPhoneAndroidFeature = "taptophoneandroidfeature";
     }
 }

@@ -9,6 +9,7 @@ namespace BelviLix.Domain.Models.PaymentEngine
         Verifone,
         Pax,
         Ingenico,
+        Other,
     }
 
     public static class DeviceBrandExtension

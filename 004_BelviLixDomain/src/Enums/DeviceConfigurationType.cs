@@ -1,0 +1,10 @@
+namespace BelviLix.Domain.Enums
+{
+    /// <summary>
+    /// The switches of the device configuration a settings screen upserts.
+    /// </summary>
+    public enum DeviceConfigurationType
+    {
+        TapEnabled
+    }
+}
