@@ -10,6 +10,7 @@ using BelviLix.Domain;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Models.PaymentEngine;
 using BelviLix.Domain.Services;
+using BelviLix.Domain.Args;
 using ComponentModel;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -63,7 +64,7 @@ namespace BelviLix
 
 					// Keeps the advanced options' charged amount in step with the amount typed so
 					// far.
-					if (exArgs.PropertyName == nameof(TextEntryAmountViewModel.AmountText))
+					if (exArgs.PropertyName == nameof(ChargeAmountViewModel.AmountNumeric))
 						AdvancedOptionsViewModel.ChargedAmountValue = _chargeAmountModel.ChargeAmountValue;
 				};
 			}
@@ -74,7 +75,7 @@ namespace BelviLix
 		public AdvancedOptionsViewModel AdvancedOptionsViewModel
 		{
 			get => _advancedOptionsViewModel;
-			private set => SetField(ref _advancedOptionsViewModel, value);
+			private set => SetProperty(ref _advancedOptionsViewModel, value);
 		}
 
 		#endregion END // Constructor
@@ -114,7 +115,7 @@ namespace BelviLix
 				CurrentPETransactionRequest = Guid.Empty;
 
 			// End Transaction communication
-			paymentEngine.CancelCurrentTransaction();
+			paymentEngine.CancelTransaction();
 
 			try
 			{
@@ -177,11 +178,13 @@ namespace BelviLix
 
 		public bool OpenManualFormButtonVisible
 		{
+			get => _openManualFormButtonVisible;
 			set => SetProperty(ref _openManualFormButtonVisible, value);
 		}
 
 		public string CardReaderMessage
 		{
+			get => _cardReaderMessage;
 			set => SetProperty(ref _cardReaderMessage, value);
 		}
 		#endregion END // Header
@@ -263,7 +266,7 @@ namespace BelviLix
 		{
 			set
 			{
-				SetField(ref _workingOnTransaction, value);
+				SetProperty(ref _workingOnTransaction, value);
 				OnPropertyChanged(nameof(LeftText)); // has dependency
 				OnPropertyChanged(nameof(RightIconWithLeftText)); // has dependency
 			}
@@ -329,26 +332,26 @@ namespace BelviLix
 			try
 			{
 				if (!_currentPETransaction.Equals(Guid.Empty))
-					await paymentEngine.CancelCurrentTransaction().ContinueWith(x =>
+					await paymentEngine.CancelTransaction().ContinueWith(x =>
 					{
 						CurrentPETransactionRequest = Guid.Empty;
 					});
 
 				var result = await ResolveCorePETransactionCreatorService();
 
-				if (result.IsOk == false)
+				if (result.IsSuccess == false)
 				{
 					return;
 				}
 
 				// for now - would be server/application/device based
-				result.Body.DeviceType = PEDeviceType.VP100;
+				result.Data.DeviceType = PEDeviceType.VP100;
 				// Uses the injected device's key, and the current typed args must be credit-card
 				// args or the cast throws.
-				result.Body.Key = PEDevice.DeviceKey;
-				result.Body.CreditCardTransactionArgs = (ICreditCardTransactionArgs)typedArgs;
+				result.Data.Key = PEDevice.DeviceKey;
+				result.Data.CreditCardTransactionArgs = (ICreditCardTransactionArgs)typedArgs;
 
-				CurrentPETransactionRequest = paymentEngine.StartTransaction(result.Body);
+				CurrentPETransactionRequest = StartTransaction(result.Data);
 			}
 			catch (Exception ex)
 			{

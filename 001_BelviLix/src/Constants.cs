@@ -3,6 +3,11 @@ namespace BelviLix
     public static class Constants
     {
         /// <summary>
+        /// The token the payment engine's searches go with: the signed-in merchant's key.
+        /// </summary>
+        public static string WSDevelopToken => Config.Current.MerchantToken;
+
+        /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.
         /// </summary>
         public const string EmailRegex = @"^([a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+(\.[a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*(\.[a-zA-Z]{2,63})[,]?)+$";

@@ -12,3 +12,4 @@ namespace BelviLix.Mobile.Common.Infrastructure.Resources { }
 namespace BelviLix.Domain.Infrastructure.Configuration { }
 namespace BelviLix.Common.Infrastructure.Resources { }
 namespace BelviLix.Domain.Enums.PaymentEngine { }
+namespace BelviLix.Data.DTO.Filters { }

@@ -16,5 +16,12 @@ namespace BelviLix
         /// </summary>
         void ShowTotalCreditCard();
         double AmountNumeric { get; set; }
+
+        /// <summary>
+        /// The amount as a number and as its text, and the amount cleared.
+        /// </summary>
+        double ChargeAmount => AmountNumeric;
+        string ChargeAmountValue => AmountNumeric.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+        void Clean() => CleanForm();
     }
 }

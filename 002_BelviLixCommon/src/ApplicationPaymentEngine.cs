@@ -100,7 +100,7 @@ namespace BelviLix.Common
             if (PrincipalService.PrincipalDetails != null)
             {
                 Logger.LogMetric(MetricBuilder
-                    .EMV(message, PrincipalService.PrincipalDetails.MerchantID)
+                    .EMV(message, PrincipalService.PrincipalDetails.MID)
                     .Build());
             }
         }
@@ -118,7 +118,7 @@ namespace BelviLix.Common
             if (PrincipalService.PrincipalDetails != null)
             {
                 Logger.LogMetric(MetricBuilder
-                    .EMV(message, PrincipalService.PrincipalDetails.MerchantID)
+                    .EMV(message, PrincipalService.PrincipalDetails.MID)
                     .Build());
             }
         }

@@ -8,6 +8,11 @@ namespace BelviLix.Common
     /// </summary>
     public static class LoggerExtensions
     {
+        /// <summary>
+        /// A metric is logged as a message.
+        /// </summary>
+        public static void LogMetric(this ILogger logger, string metric) => logger.LogMessage(metric);
+
         public static void Log(this ILogger logger, string message, [CallerMemberName] string methodName = null,
             [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
         {

@@ -481,7 +481,12 @@ namespace xCore.xGateway
 		Report_Deposit,
 		Xfer_OutRefund,
 		Xfer_InRefund,
-		Admin_GiftLinkAccount
+		Admin_GiftLinkAccount,
+		/// <summary>
+		/// How a payment-engine terminal takes the card: attended, and attended with a printed receipt.
+		/// </summary>
+		CreditCardSAttendedY,
+		CreditCardAttendedYP
 	}
 	
 }

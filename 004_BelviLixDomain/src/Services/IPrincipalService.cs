@@ -29,6 +29,11 @@ namespace BelviLix.Domain.Services
 
         PrincipalSimple GetSelectedPrincipal();
 
+        /// <summary>
+        /// The selected principal (its MID), as the payment engine's metrics name the merchant; null when none is set.
+        /// </summary>
+        PrincipalSimple PrincipalDetails { get; }
+
         Task<bool> DeletePrincipalAsync();
     }
 }

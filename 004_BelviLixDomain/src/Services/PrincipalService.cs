@@ -130,6 +130,8 @@ namespace BelviLix.Domain.Services
             return GetSelectedPrincipalAsync().GetAwaiter().GetResult();
         }
 
+        public PrincipalSimple PrincipalDetails => GetSelectedPrincipal();
+
         public async Task<IEnumerable<PrincipalSimple>> GetPrincipalsSimpleAsync()
         {
             var signedIn = await GetPrincipalAsync();

@@ -30,6 +30,24 @@ namespace PaymentEngine
             public string xIpAddress { get; set; }
             public string SoftwareName { get; set; }
             public string SoftwareVersion { get; set; }
+            public EnumCommandType ConnectionType { get; set; }
+            public EnumCommandCardholderPresent Cardholder_Present { get; set; }
+            public double AmountToRefund { get; set; }
+            public double SurchargeAmount { get; set; }
+            public double TaxAmount { get; set; }
+            public string FiscalTransactionId { get; set; }
+            public object ExistingAuthenticationMetadata { get; set; }
+            public string ResponseBehavior { get; set; }
+            public string PortOTIC { get; set; }
+            public bool Cancelling { get; set; }
+            public string JwtOptions { get; set; }
+            public string AuthenticationMode { get; set; }
+            public string UserKeyMode { get; set; }
+            public string xAPIKey { get; set; }
+            public string Token { get; set; }
+            public string iFieldKeyRaw { get; set; }
+            public string iFields { get; set; }
+            public xCore.xEMV xEMV { get; set; }
         }
 
         public class Response
@@ -43,6 +61,12 @@ namespace PaymentEngine
         }
     }
 
+    public enum EnumCommandCardholderPresent
+    {
+        False,
+        True
+    }
+
     public static class modPaymentEngine
     {
         public class PaymentEngineSettings
@@ -54,6 +78,11 @@ namespace PaymentEngine
         }
     }
 
+    public class Listener
+    {
+        public Action<object, object> AIDLDisconnect { get; set; }
+    }
+
     public static class Exchange
     {
         /// <summary>The request the next DoRequest sends to the terminal.</summary>
@@ -63,6 +92,14 @@ namespace PaymentEngine
         public static Func<xTransaction.Request, xTransaction.Response> Terminal { get; set; }
 
         public static Action<string> AdditionalPlatformLogger { get; set; }
+
+        /// <summary>
+        /// Android's service connection to a terminal app (AIDL), its activity and progress dialog:
+        /// none on this platform.
+        /// </summary>
+        public static Listener MyListener { get; set; }
+        public static object MyActivity { get; set; }
+        public static object ProgressDialog { get; set; }
 
         public static event Action<string, Color> DeviceStatus;
         public static event Action<string, Color> TransactionStatus;
