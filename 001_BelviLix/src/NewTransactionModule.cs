@@ -18,6 +18,7 @@ namespace BelviLix
 
             Register(builder.RegisterType<HomeViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
             Register(builder.RegisterType<SaleViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
+            Register(builder.RegisterType<AppPESwipeViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
             Register(builder.RegisterType<ChargeAmountViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
             Register(builder.Register(c => new AdvancedOptionsViewModel(new TransactionDetailsViewModel(),
                     new ShippingViewModel(c.Resolve<ILookupService>()),
