@@ -1,4 +1,5 @@
 using Autofac;
+using BelviLix.Common;
 using BelviLix.ExternalSDK;
 using System;
 using Xamarin.Forms;
@@ -16,6 +17,15 @@ namespace BelviLix
 			base.Load(builder);
 
 			builder.RegisterType<CardReaderManager>().As<ICardReaderManager>().SingleInstance();
+
+			// The VP3300 reader: the platform's reader library and Bluetooth scan (from the
+			// DependencyService, as the platform registers them), the manager over the two and the
+			// library's types.
+			builder.Register(c => DependencyService.Get<IVP3300BluetoothDirectService>()).As<IVP3300BluetoothDirectService>();
+			builder.Register(c => DependencyService.Get<IVP3300BluetoothScanner>()).As<IVP3300BluetoothScanner>();
+			builder.RegisterType<VP3300LibTypeProvider>().As<IVP3300LibTypeProvider>().SingleInstance();
+			builder.Register(c => new VP3300Manager(c.Resolve<ILogger>(), c.Resolve<IVP3300BluetoothDirectService>(), c.Resolve<IVP3300BluetoothScanner>()))
+				.As<IVP3300Manager>().SingleInstance();
 
 			builder.RegisterType<SDKUIRootPageProvider>().As<ISDKUIRootPageProvider>().SingleInstance();
 			// The Lazy wraps an instance that has already been resolved, so it does not delay

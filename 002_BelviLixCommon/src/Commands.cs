@@ -35,6 +35,11 @@ namespace BelviLix.Common
         CheckSave,
         CheckVoid,
         CheckRefund,
+        // the reports of the reader's EMV data (EmvResponseParser.GetCommandType)
+        SUCCESS_REPORT,
+        TRANS_FAILURE,
+        SET_PAYMENT_METHOD,
+        EXTERNAL_REQUEST,
         // the names the domain and app call the gateway commands by
         Sale = CCSale,
         Credit = CCCredit,

@@ -8,4 +8,7 @@ public interface IBluetoothScannedDevice
     string DisplayName { get; set; }
     string Name { get; }
     string Identifier { get; }
+    // The identifier under the names the custom UI reads it by: the reader's address (Android), its UUID (iOS).
+    string Address => Identifier;
+    string UUID => Identifier;
 }

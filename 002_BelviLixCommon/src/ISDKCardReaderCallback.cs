@@ -18,6 +18,13 @@ namespace BelviLix.Common
         void OnCardReaderConnectingTimeout();
 
         void OnCardReadError(ISDKCardReadError _event);
+
+        // Told by the custom UI (CustomUIManager) to vendors that listen for them.
+        void OnCardReaderTransactionStarting() { }
+
+        void OnBluetoothOnAndReady() { }
+
+        void OnMessage(VP3300ManagerMessage message) { }
     }
 
 }

@@ -39,14 +39,22 @@ namespace BelviLix.Common
     }
 
     /// <summary>
-    /// The Bluetooth scan for readers (AbstractCardReadingViewModel4): each reader found is
-    /// reported once through OnDevicesScanned until the scan stops or its token is cancelled.
+    /// The Bluetooth scan for readers (AbstractCardReadingViewModel4, CustomUIManager): each reader
+    /// found is reported once through OnDevicesScanned until the scan stops or its token is
+    /// cancelled; a scan that can't start because Bluetooth is off or not permitted says so.
     /// </summary>
     public interface IVP3300BluetoothScanner
     {
         event Action<IBluetoothScannedDevice> OnDevicesScanned;
+        event Action OnScanStarted;
+        event Action OnBluetoothDisabled;
+        event Action OnBluetoothPermissionsNotGranted;
         void StartScanning(CancellationToken token);
         void StopScanning();
+        // The names the custom UI calls them by (CustomUIManager): a scan with no token, its stop, its readers.
+        void Start() => StartScanning(CancellationToken.None);
+        void Stop() => StopScanning();
+        event Action<IBluetoothScannedDevice> OnDevice { add => OnDevicesScanned += value; remove => OnDevicesScanned -= value; }
     }
 
     public enum BluetoothDirectConnectionState { Connected, Disconnected }

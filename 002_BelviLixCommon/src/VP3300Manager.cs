@@ -89,6 +89,7 @@ namespace BelviLix.Common
             }
 
             RaiseOnMessage(VP3300ManagerMessage.Starting);
+            lastTransaction = () => StartTransaction(type, amount, timeout);
             await Task.Run(() => CardReaderService.StartTransaction(type, amount, timeout));
         }
 

@@ -8,7 +8,7 @@ namespace BelviLix.Mobile.SDK.Common
     /// Runs a transaction at once against the transaction service, with no screen, and hands back
     /// the gateway's transaction.
     /// </summary>
-    public class SDKDirectRequest :
+    public partial class SDKDirectRequest :
         SDKBaseRequest, ISDKDirectRequest
     {
         private Domain.Services.ITransactionService Service { get; }

@@ -35,7 +35,7 @@ public class BelvilixSDKCustomUI : NSObject
     [Export("destroy")]
     public void Destroy()
     {
-        CustomUIManager.Destroy();
+        CustomUIManager.Dispose();
     }
 
     /// <summary>

@@ -34,6 +34,10 @@ namespace VP3300Reader
         public event ErrorEventHandler OnError;
         public event Action<ConnectErrorCode> OnConnectError;
         public event Action<IBluetoothScannedDevice> OnDevicesScanned;
+        public event Action OnScanStarted;
+        // Bluetooth is on and permitted here: these are never raised.
+        public event Action OnBluetoothDisabled { add { } remove { } }
+        public event Action OnBluetoothPermissionsNotGranted { add { } remove { } }
 
         public string CurrentBLEDevice { get; private set; }
         public bool IsConnected => CurrentBLEDevice != null;
@@ -51,6 +55,7 @@ namespace VP3300Reader
         public void StartScanning(CancellationToken token)
         {
             IsScanning = true;
+            OnScanStarted?.Invoke();
             foreach (var reader in nearby.ToList())
             {
                 if (token.IsCancellationRequested || !IsScanning)

@@ -44,6 +44,9 @@ namespace BelviLix
             set => iccPresent = value;
         }
 
+        /// <summary>The card data as the custom UI reads it: the magstripe text.</summary>
+        public string Payload => xMagstripeArgument;
+
         public Dictionary<string, string> AdditionalTags
         {
             get => additionalTags;
@@ -124,6 +127,10 @@ namespace BelviLix
         }
 
         public bool IsICCPresent { get; set; }
+
+        /// <summary>The reader library's EMV response as the custom UI reads it: its TLV text, and its error text if the read failed.</summary>
+        public string Payload { get; set; }
+        public string Error { get; set; }
 
         public CVMResult CVMResult
         {

@@ -144,5 +144,10 @@ namespace BelviLix.Domain.Services
 		  where T : DeepLinkTransaction;
 	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IMsrTransactionArgs mserArgs, CommandType command)
 		  where T : DeepLinkTransaction;
+	  /// <summary>
+	  /// The SDK custom UI's sale of a read card: the reader's payload (the magstripe text, or the
+	  /// EMV TLV text) goes to the gateway's magstripe field.
+	  /// </summary>
+	  Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args);
   }
 }

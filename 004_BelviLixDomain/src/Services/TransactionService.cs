@@ -1666,6 +1666,11 @@ namespace BelviLix.Domain.Services
 			return InternalProcessTransactionWithEmvData(args, CommandType.Sale, emvArgs);
 		}
 
+		public Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args)
+		{
+			return Task.Run(() => CreateSaleTransaction(args, new MsrCardReaderEventArgs(args.UserDevice) { xMagstripeArgument = payload }));
+		}
+
 		public ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs)
 		{
 			return InternalProcessTransactionWithMsrData(args, CommandType.Credit, msrArgs);

@@ -1,4 +1,5 @@
 using BelviLix.Common;
+using BelviLix.Common.CommandGenerator;
 using System.Runtime.CompilerServices;
 
 namespace BelviLix.Mobile.SDK.Common.ExternalSDK
@@ -11,5 +12,7 @@ namespace BelviLix.Mobile.SDK.Common.ExternalSDK
         ISDKBaseRequest Request { [MethodImpl(MethodImplOptions.NoInlining)] get; }
         [MethodImpl(MethodImplOptions.NoInlining)]
         ITransaction? ProcessInScope();
+        /// <summary>The command that starts the request's transaction on the reader (CustomUIManager.StartTransaction).</summary>
+        VP3300Payload PayloadAction { get; }
     }
 }

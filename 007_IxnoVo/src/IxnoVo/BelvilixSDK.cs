@@ -14,7 +14,7 @@ namespace IxnoVo
     /// Wraps IxnoVo functionality into the objective-c compatible userinterface.
     /// </summary>
     [Register("BelvilixSDK")]
-	public class BelvilixSDK : NSObject
+	public partial class BelvilixSDK : NSObject
 	{
         /// <summary>
         /// Holds the controller that presented the SDK UI; it stays non-null while the UI is shown,

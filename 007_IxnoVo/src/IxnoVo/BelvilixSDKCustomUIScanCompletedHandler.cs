@@ -11,9 +11,9 @@ namespace IxnoVo
     static class BelvilixSDKCustomUIScanCompletedHandler
     {
         /// <summary>
-        /// Observers must listen for this exact name.
+        /// Observers must listen for this exact name: the one BelvilixSDKCustomUI exports.
         /// </summary>
-        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScanCompletedHandler_Payload";
+        const string NSNotificationPayloadTag = "customUI_scanCompleted_Subscription_NSNotificationCenterName";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SendNotification(BelvilixSDKCustomUIScanCompleted response)

@@ -11,9 +11,9 @@ namespace IxnoVo
     static class BelvilixSDKCustomUIScannedDeviceHandler
     {
         /// <summary>
-        /// Observers must listen for this exact name.
+        /// Observers must listen for this exact name: the one BelvilixSDKCustomUI exports.
         /// </summary>
-        const string NSNotificationPayloadTag = "BelvilixSDKCustomUIScannedDeviceHandler_Payload";
+        const string NSNotificationPayloadTag = "customUI_scannedDevice_Subscription_NSNotificationCenterName";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SendNotification(BelvilixSDKCustomUIScannedDevice response)

@@ -128,7 +128,7 @@ namespace BelviLix.Tests.Devices
             manager.StartTransaction(CommandType.Sale, 1, 30);
             reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?");
 
-            Assert.Equal(new[] { VP3300ManagerMessage.NotConnected }, messages);
+            Assert.Equal(new VP3300ManagerMessage[] { VP3300ManagerMessage.NotConnected }, messages);
             Assert.False(read);
         }
     }

@@ -11,6 +11,8 @@ using System.Threading.Tasks;
 using BelviLix.Common.Platform;
 using BelviLix.Common.CommandGenerator;
 using BelviLix.Common.ResponseParser;
+using BelviLix.Mobile.SDK.Common;
+using BelviLix.Domain.Args;
 
 namespace BelviLix.SDK.Common.CustomUI
 {
@@ -231,37 +233,37 @@ namespace BelviLix.SDK.Common.CustomUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnDisconnected()
         {
-            SdkCardReaderCallback.OnDisconnected();
+            SdkCardReaderCallback.OnCardReaderDisconnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnected()
         {
-            SdkCardReaderCallback.OnConnected();
+            SdkCardReaderCallback.OnCardReaderConnected();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnConnecting()
         {
-            SdkCardReaderCallback.OnConnecting();
+            SdkCardReaderCallback.OnCardReaderConnecting();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionCancelled()
         {
-            this.SdkTransactionCallback.OnTransactionCancelled();
+            this.SdkCardReaderCallback.OnCardReaderTransactionCancelled();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionStart()
         {
-            this.SdkTransactionCallback.OnTransactionStarted();
+            this.SdkCardReaderCallback.OnCardReaderTransactionStarted();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CardReaderManager_OnTransactionStarting()
         {
-            this.SdkTransactionCallback.OnTransactionStarting();
+            this.SdkCardReaderCallback.OnCardReaderTransactionStarting();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -365,6 +367,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     //dispose
                     startScanTCS?.Dispose();
+                    startScanTCS = null;
                 }
             }
             else
@@ -402,7 +405,7 @@ namespace BelviLix.SDK.Common.CustomUI
             if (isDuplicated == false)
             {
                 this.scannedDevices.Add(incomingDevice);
-                this.BluetoothScanCallback.OnScannedDevice(incomingDevice.Name, incomingDevice.Address, incomingDevice.UUID);
+                this.BluetoothScanCallback.OnNewDevice(incomingDevice);
             }
         }
 
@@ -447,6 +450,7 @@ namespace BelviLix.SDK.Common.CustomUI
             this.currentConnectToDeviceName = name;
             StopScanning();
             OnBluetoothScanStarted();
+            this.CardReaderManager.Connect(name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -458,7 +462,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     if (CardReaderService != null)
                     {
-                        CardReaderService.DisconnectFromDevice();
+                        CardReaderManager.DisconnectNow();
                     }
                     else
                     {
