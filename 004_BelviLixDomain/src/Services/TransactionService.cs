@@ -1668,7 +1668,12 @@ namespace BelviLix.Domain.Services
 
 		public Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args)
 		{
-			return Task.Run(() => CreateSaleTransaction(args, new MsrCardReaderEventArgs(args.UserDevice) { xMagstripeArgument = payload }));
+			// The vendor's args (an Objective-C object on iOS, which refers to itself) are copied
+			// into plain ones, which the request log can serialize.
+			var plainArgs = new SDKTransactionArgs();
+			foreach (var property in typeof(ISDKTransactionArgs).GetInterfaces().Append(typeof(ISDKTransactionArgs)).SelectMany(i => i.GetProperties()).Where(p => p.CanWrite))
+				property.SetValue(plainArgs, property.GetValue(args));
+			return Task.Run(() => CreateSaleTransaction(plainArgs, new MsrCardReaderEventArgs(args.UserDevice) { xMagstripeArgument = payload }));
 		}
 
 		public ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs)
