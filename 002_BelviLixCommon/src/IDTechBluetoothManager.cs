@@ -1,13 +1,5 @@
 using System;
 using BelviLix.Common.ProxyType;
-using PaymentEngine.Data.Helpers;
-using PaymentEngine.Enums;
-using PaymentEngine.Interfaces;
-using PaymentEngine.Types.CardTech.CardReader;
-using xCore.Helpers;
-using xCore.Interfaces;
-using xCore.Interfaces.Payment.Factory;
-using xCore.Interfaces.Services;
 
 namespace BelviLix.Common;
 
@@ -17,6 +9,9 @@ public class IDTechBluetoothManager : IDTechManager, IIDTechBluetoothManager
     private ConnectRequest<string> _connectAddressRequest;
     private ConnectRequest<string> _connectNameRequest;
     private readonly IIDTechBluetoothService IDTechBleService;
+
+    // The constructor its base asks for; it keeps the service its field holds.
+    public IDTechBluetoothManager(IIDTechBluetoothService service, ILogger logger) : base(service, logger) => IDTechBleService = service;
 
     public new event Action<string> OnDeviceAttachDettach;
 

@@ -1,4 +1,3 @@
-using Autofac;
 using LocalEnums.Pax;
 using System;
 using System.Runtime.CompilerServices;

@@ -11,6 +11,9 @@ public class IDTechUSBManager : IDTechManager, IIDTechUSBManager
 
     private readonly IIDTechUSBService IDTechUSBService;
 
+    // The constructor its base asks for; it keeps the service its field holds.
+    public IDTechUSBManager(IIDTechUSBService service, ILogger logger) : base(service, logger) => IDTechUSBService = service;
+
     #endregion
 
     #region Events
