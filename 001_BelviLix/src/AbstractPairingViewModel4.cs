@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 
 using BelviLix.Common;
-using BelviLix.Common.Infrastructure.Resources;
 
 namespace BelviLix
 {

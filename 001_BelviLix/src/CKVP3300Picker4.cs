@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using BelviLix.Common;
-using CBA.Core.Common;   
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 
 using BelviLix.Common;
-using BelviLix.Common.Infrastructure.Resources;
 
 namespace BelviLix
 {

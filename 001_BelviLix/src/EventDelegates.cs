@@ -1,8 +1,5 @@
 using System.Threading.Tasks;
 using BelviLix.Common;
-using BelviLix.Mobile.Domain.Entities;
-using BelviLix.Mobile.Services;
-using BelviLixDevices;
 
 namespace BelviLix
 {

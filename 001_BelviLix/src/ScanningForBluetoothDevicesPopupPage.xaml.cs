@@ -4,5 +4,6 @@ namespace BelviLix
 {
     public partial class ScanningForBluetoothDevicesPopupPage : BindablePopupPage<ScanningForBluetoothDevicesViewModel>
     {
+        public ScanningForBluetoothDevicesPopupPage(ScanningForBluetoothDevicesViewModel vm) : base(vm) { }
     }
 }

@@ -14,7 +14,7 @@ namespace BelviLix
         /// <summary>
         /// Get-only with no initializer shown, so these keep their default values.
         /// </summary>
-        public string DisplayName { get; }
+        public string DisplayName { get; set; }
         public string Name { get; }
         public string Identifier { get; }
     }

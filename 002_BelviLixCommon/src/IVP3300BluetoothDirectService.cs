@@ -49,12 +49,21 @@ namespace BelviLix.Common
         event Action OnScanStarted;
         event Action OnBluetoothDisabled;
         event Action OnBluetoothPermissionsNotGranted;
+        /// <summary>The platform's answer to the Bluetooth permission request.</summary>
+        event Action<OnRequestPermissionArg> OnBluetoothPermissionsGrantResult;
         void StartScanning(CancellationToken token);
         void StopScanning();
         // The names the custom UI calls them by (CustomUIManager): a scan with no token, its stop, its readers.
         void Start() => StartScanning(CancellationToken.None);
         void Stop() => StopScanning();
         event Action<IBluetoothScannedDevice> OnDevice { add => OnDevicesScanned += value; remove => OnDevicesScanned -= value; }
+        // The names the scanning popup calls them by (ScanningForBluetoothDevicesViewModel).
+        void BeginScanning() => Start();
+        event Action BluetoothScanStarted { add => OnScanStarted += value; remove => OnScanStarted -= value; }
+        event Action<IBluetoothScannedDevice> BluetoothDeviceDiscovered { add => OnDevicesScanned += value; remove => OnDevicesScanned -= value; }
+        event Action BluetoothCouldNotStart { add => OnBluetoothDisabled += value; remove => OnBluetoothDisabled -= value; }
+        event Action BluetoothPermissionsNotGranted { add => OnBluetoothPermissionsNotGranted += value; remove => OnBluetoothPermissionsNotGranted -= value; }
+        event Action<OnRequestPermissionArg> BluetoothPersmissionGrantResult { add => OnBluetoothPermissionsGrantResult += value; remove => OnBluetoothPermissionsGrantResult -= value; }
     }
 
     public enum BluetoothDirectConnectionState { Connected, Disconnected }

@@ -35,9 +35,10 @@ namespace VP3300Reader
         public event Action<ConnectErrorCode> OnConnectError;
         public event Action<IBluetoothScannedDevice> OnDevicesScanned;
         public event Action OnScanStarted;
-        // Bluetooth is on and permitted here: these are never raised.
+        // Bluetooth is on and permitted here, and nothing asks: these are never raised.
         public event Action OnBluetoothDisabled { add { } remove { } }
         public event Action OnBluetoothPermissionsNotGranted { add { } remove { } }
+        public event Action<OnRequestPermissionArg> OnBluetoothPermissionsGrantResult { add { } remove { } }
 
         public string CurrentBLEDevice { get; private set; }
         public bool IsConnected => CurrentBLEDevice != null;

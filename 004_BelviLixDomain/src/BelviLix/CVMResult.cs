@@ -7,6 +7,7 @@ namespace BelviLix
     public enum CVMResult
     {
         NoCVM = 0,
-        Signature = 1
+        Signature = 1,
+        OnlinePin = 2
     }
 }
