@@ -1686,6 +1686,16 @@ namespace BelviLix.Domain.Services
 			return InternalProcessTransactionWithEmvData(args, CommandType.Sale, emvArgs);
 		}
 
+		public Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args)
+		{
+			// The vendor's args (an Objective-C object on iOS, which refers to itself) are copied
+			// into plain ones, which the request log can serialize.
+			var plainArgs = new SDKTransactionArgs();
+			foreach (var property in typeof(ISDKTransactionArgs).GetInterfaces().Append(typeof(ISDKTransactionArgs)).SelectMany(i => i.GetProperties()).Where(p => p.CanWrite))
+				property.SetValue(plainArgs, property.GetValue(args));
+			return Task.Run(() => CreateSaleTransaction(plainArgs, new MsrCardReaderEventArgs(args.UserDevice) { xMagstripeArgument = payload }));
+		}
+
 		public ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs)
 		{
 			return InternalProcessTransactionWithMsrData(args, CommandType.Credit, msrArgs);
