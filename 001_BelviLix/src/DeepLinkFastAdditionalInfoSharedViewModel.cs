@@ -31,7 +31,7 @@ namespace BelviLix
 		public override void OnManagedDispose()
 		{
 			if (Kickstarter != null)
-				Kickstarter.DeepLinkParametersEvent -= Kickstarter_OnNewDeepLinkParameters;
+				Kickstarter.OnNewDeepLinkParameters -= Kickstarter_OnNewDeepLinkParameters;
 		}
 		#endregion //ViewForm Lifecycle Management
 	}

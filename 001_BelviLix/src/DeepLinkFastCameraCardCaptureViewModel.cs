@@ -1,4 +1,4 @@
-using BelviLix.Constants;
+using static BelviLix.Constants;
 using BelviLix.Mobile.ViewModel;
 using BelviLix.Utility;
 

@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// DeepLinkFastPermissionsViewModel
     /// </summary>
-    public class DeepLinkFastPermissionsViewModel : BaseViewModel, IPermissionViewModel
+    public partial class DeepLinkFastPermissionsViewModel : BaseViewModel, IPermissionViewModel
     {
         #region Constructors
 

@@ -18,6 +18,7 @@ namespace BelviLix
 		{
 			switch (vm)
 			{
+				case DeepLinkTransactionProcessedViewModel _vm: return new DeepLinkTransactionProcessedPopup(_vm);
 				case TransactionProcessedViewModel _vm: return new TransactionProcessedPopup(_vm);
 				case HomeViewModel _vm: return new HomePage(_vm);
 				case SaleViewModel _vm: return new NewTransactionPage(_vm);

@@ -2,7 +2,7 @@ using System;
 
 namespace BelviLix.Common;
 
-public class DeepLinkFastParseResult
+public partial class DeepLinkFastParseResult
 {
     public DeepLinkFastParameters? Parameters { get; }
     public DeepLinkProcessingError? ErrorAction { get; }

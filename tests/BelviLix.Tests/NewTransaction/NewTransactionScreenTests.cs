@@ -219,7 +219,7 @@ namespace BelviLix.Tests.NewTransaction
             sale.CardNumber = "4111 1111 1111 1111";
             sale.ExpirationDate = DateTime.Today.AddYears(2);
             sale.ProcessTransactionCommand.Execute(null);
-            Assert.True(await WaitFor(() => TopModal(app) is TransactionProcessedPopup));
+            Assert.True(await WaitFor(() => TopModal(app) is DeepLinkTransactionProcessedPopup));
             var processed = (TransactionProcessedViewModel)TopModal(app).BindingContext;
             processed.CloseTransactionProcessedPopup.Execute(null);
             Assert.True(await WaitFor(() => Launcher.Opened.Any(u => u.StartsWith("https://caller.example/done") && u.Contains(processed.ReferenceNumber))));
