@@ -9,7 +9,7 @@ namespace BelviLix
 	/// <summary>
 	/// Additional info view model that takes its additional data from deep link parameters.
 	/// </summary>
-	public class DeepLinkFastAdditionalInfoSharedViewModel : AdditionalInfoSharedViewModel
+	public partial class DeepLinkFastAdditionalInfoSharedViewModel : AdditionalInfoSharedViewModel
 	{
 		private readonly IDeepLinkFastKickstarter Kickstarter;
 		/// <summary>

@@ -4,7 +4,7 @@ using BelviLix.Common;
 
 namespace BelviLix
 {
-    public class DeepLinkFastParameters
+    public partial class DeepLinkFastParameters
     {
         public const string ParameterNameEnableDeviceInsertSwipeTap = "EnableDeviceInsertSwipeTap";
         public const string ParameterNameEnableKeyedEntry = "EnableKeyedEntry";
