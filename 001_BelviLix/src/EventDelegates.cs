@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
 using BelviLix.Common;
+using BelviLix.Mobile.Services;
+using BelviLixDevices;
 
 namespace BelviLix
 {

@@ -41,12 +41,38 @@ namespace BelviLix.Domain
     }
 
     /// <summary>
+    /// How a payment-engine device answered a request.
+    /// </summary>
+    public enum CommonResults
+    {
+        OK,
+        DEVICE_IS_OFFLINE,
+        KROCS_IS_OFFLINE,
+        KROCS_OFFLINE_INVALID_COMPANY_SUB_KEY
+    }
+
+    /// <summary>
     /// Result without data, where ErrorMessage is null on success.
     /// </summary>
     public class ServiceResult
     {
         public bool IsSuccess { get; }
         public ServiceError ErrorMessage { get; }
+
+        /// <summary>
+        /// A refusal found after the call (the newer keyed flow's checks); it turns a success into a failure.
+        /// </summary>
+        public BasicException BasicExceptionThrown { get; set; }
+
+        public bool Ok => IsSuccess && BasicExceptionThrown == null;
+
+        public ServiceError Error => BasicExceptionThrown != null ? ServiceError.FromError(BasicExceptionThrown) : ErrorMessage;
+
+        public bool IsError => !Ok;
+
+        public bool IsException => Exception != null;
+
+        public Exception Exception => BasicExceptionThrown ?? ErrorMessage?.Error;
 
         /// <summary>
         /// The constructor is public and does not check that the success flag and the error agree.
@@ -77,6 +103,19 @@ namespace BelviLix.Domain
             return ServiceResult.Failure(ServiceError.NoInternetConnectionMessage(customMessage));
         }
 
+        /// <summary>
+        /// The outcome as a payment-engine device reports it: OK on success, else the failure's
+        /// cause (a device that does not answer, unless the failure names another).
+        /// </summary>
+        public CommonResults Result => IsSuccess ? CommonResults.OK : failureResult;
+
+        CommonResults failureResult = CommonResults.DEVICE_IS_OFFLINE;
+
+        public static ServiceResult Failure(CommonResults result, string errorMessage)
+        {
+            return new ServiceResult(false, ServiceError.FromMessage(errorMessage)) { failureResult = result };
+        }
+
 
         /// <summary>
         /// Supplies a fixed user-facing text for failures that have no specific message.
@@ -87,7 +126,7 @@ namespace BelviLix.Domain
     public class ServiceResult<T> : ServiceResult
     {
 
-        public T Data { get; }
+        public T Data { get; set; }
 
         protected ServiceResult(bool success, T data, ServiceError errorMessage) : base(success, errorMessage)
         {

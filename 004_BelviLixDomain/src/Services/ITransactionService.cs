@@ -56,6 +56,11 @@ namespace BelviLix.Domain.Services
 	  /// may be null.
 	  /// </summary>
 	  bool TryGetTodayDateWithRange(HistoryDate daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate);
+	  /// <summary>
+	  /// The user's choice not to be shown the tap-to-phone explanation again, kept on the device.
+	  /// </summary>
+	  Task<bool> GetDontShowTapToPhoneAgain();
+	  Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain);
 	  ServiceResult<Transaction> CreateSaleTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaleTransactionWithToken(ITokenTransactionArgs args);
 	  /// <summary>
@@ -133,6 +138,16 @@ namespace BelviLix.Domain.Services
 	  /// implementation.
 	  /// </summary>
 	  Task<ServiceResult<BaseResponse>> SettleTransaction();
+
+	  /// <summary>
+	  /// Keeps the last transaction the newer keyed flow processed, with the amount it was shown with.
+	  /// </summary>
+	  Task SaveTransactionAsync(Transaction transaction, Amount amount);
+
+	  /// <summary>
+	  /// Logs an error thrown while a transaction was processed.
+	  /// </summary>
+	  void TrackTransactionError(Exception error);
 
 	  /// <summary>
 	  /// Deep-link overloads mirror the card-number, chip and stripe input paths; the command

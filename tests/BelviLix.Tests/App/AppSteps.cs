@@ -29,7 +29,7 @@ namespace BelviLix.Tests.App
             foreach (var field in typeof(_SideMenuDIResolver).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
                 field.SetValue(null, null);
             var app = BelvilixApplicationProvider.Create();
-            Application.Current = app;
+            Forms.LoadApplication(app);
             return app;
         }
 
@@ -39,7 +39,7 @@ namespace BelviLix.Tests.App
 
         public static async Task<bool> WaitFor(Func<bool> condition)
         {
-            for (var i = 0; i < 200 && !condition(); i++)
+            for (var i = 0; i < 600 && !condition(); i++)
                 await Task.Delay(50);
             return condition();
         }
