@@ -8,17 +8,17 @@ public class CKAlertViewModel : BaseViewModel
     private string _negativeButtonText = null!;
     public ActionAsync? ActionAfterNegativeButtonClicked;
 
-    public string Title { set => SetProperty(ref _title, value, () => OnPropertyChanged(nameof(IsTitleVisible))); }
+    public string Title { set { if (SetProperty(ref _title, value)) OnPropertyChanged(nameof(IsTitleVisible)); } }
     
     public bool IsTitleVisible => !string.IsNullOrWhiteSpace(_title);
 
-    public string Message { set => SetProperty(ref _message, value, () => OnPropertyChanged(nameof(IsMessageVisible))); }
+    public string Message { set { if (SetProperty(ref _message, value)) OnPropertyChanged(nameof(IsMessageVisible)); } }
     
     public bool IsMessageVisible => !string.IsNullOrWhiteSpace(_message);
 
     public string PositiveButtonText { set => SetProperty(ref _positiveButtonText, value); }
     
-    public string NegativeButtonText { set => SetProperty(ref _negativeButtonText, value, () => OnPropertyChanged(nameof(IsNegativeButtonVisible))); }
+    public string NegativeButtonText { set { if (SetProperty(ref _negativeButtonText, value)) OnPropertyChanged(nameof(IsNegativeButtonVisible)); } }
     
     public bool IsNegativeButtonVisible => !string.IsNullOrEmpty(_negativeButtonText);
 

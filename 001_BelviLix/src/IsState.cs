@@ -8,7 +8,7 @@ namespace BelviLix
     /// <summary>
     /// Converter class with only an empty constructor shown here.
     /// </summary>
-    public class IsState : IValueConverter
+    public partial class IsState : IValueConverter
     {
         public IsState()
         {

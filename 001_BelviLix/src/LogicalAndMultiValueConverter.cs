@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// A converter that performs a logical AND between all the arguments provided.
     /// </summary>
-    public class LogicalAndMultiValueConverter : IMultiValueConverter
+    public partial class LogicalAndMultiValueConverter : IMultiValueConverter
     {
     }
 }

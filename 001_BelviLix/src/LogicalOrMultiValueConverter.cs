@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// A converter that performs a logical OR between all the arguments provided.
     /// </summary>
-    public class LogicalOrMultiValueConverter : IMultiValueConverter
+    public partial class LogicalOrMultiValueConverter : IMultiValueConverter
     {
     }
 }

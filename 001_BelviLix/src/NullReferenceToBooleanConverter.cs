@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// Null to boolean value converter.
     /// </summary>
-    public class NullReferenceToBooleanConverter : IValueConverter
+    public partial class NullReferenceToBooleanConverter : IValueConverter
     {
         /// <summary>
         /// Sets whether a null input converts to true or to false.

@@ -32,7 +32,7 @@ public class OptionsBindableItem : BaseViewModel
     public bool IsSelected
     {
         get => _isSelected;
-        set => SetValue(ref _isSelected, value);
+        set => SetProperty(ref _isSelected, value);
     }
 
     #endregion

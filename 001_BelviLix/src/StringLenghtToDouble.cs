@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// Converts a string's length to a double; DoubleValue holds the number used in the conversion.
     /// </summary>
-    public class StringLenghtToDouble : IValueConverter
+    public partial class StringLenghtToDouble : IValueConverter
     {
         private double _doubleValue;
 

@@ -1,3 +1,5 @@
+using Xamarin.Essentials;
+
 namespace BelviLix;
 
 public static class ViewExtensions
