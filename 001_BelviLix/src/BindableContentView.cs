@@ -35,6 +35,15 @@ namespace BelviLix
             set => SetValue(ViewModelProperty, value);
         }
 
+        /// <summary>
+        /// Makes the view model this view's ViewModel and binding context.
+        /// </summary>
+        protected void SetViewModelAndDataContext(TViewModel viewModel)
+        {
+            ViewModel = viewModel;
+            BindingContext = viewModel;
+        }
+
         private bool hasPresetedBindingContext;
 
         public virtual bool OnBindingContextPreset(TViewModel viewModel)

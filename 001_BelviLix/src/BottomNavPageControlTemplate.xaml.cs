@@ -1,5 +1,4 @@
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Common.Resolvers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Internals;

@@ -6,6 +6,9 @@ namespace BelviLix
     public enum CKCalendarPickStyle
     {
         StartDate,
-        EndDate
+        EndDate,
+        // CKCalendar's month navigation: by months or by days
+        Mounth,
+        Days
     }
 }

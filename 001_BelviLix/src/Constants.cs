@@ -1,6 +1,6 @@
 namespace BelviLix
 {
-    public static class Constants
+    public static partial class Constants
     {
         /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.

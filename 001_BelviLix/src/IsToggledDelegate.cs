@@ -5,6 +5,12 @@ namespace BelviLix
     public interface IsToggledDelegateProvider
     {
         IsToggledDelegate Delegate { get; }
+
+        /// <summary>
+        /// The binding context of the switch whose toggles the delegate handles; a provider that
+        /// has no use for it keeps nothing.
+        /// </summary>
+        object IsToggledBindingContext { set { } }
     }
 
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 
-using Microsoft.Maui.Graphics;
-using Microsoft.Maui.Controls;
 using System.CodeDom;
 using System.Linq.Expressions;
 

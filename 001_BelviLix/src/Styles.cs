@@ -223,7 +223,7 @@ namespace BelviLix
         }
     }
 
-    public static class StyleExtensions
+    public static partial class StyleExtensions
     {
         /// <summary>
         /// Appends a Setter without checking for an earlier one on the same property, so applying
