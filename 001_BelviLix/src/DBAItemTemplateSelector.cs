@@ -1,5 +1,3 @@
-using BelviLix.Common.Enumeration;
-using BelviLix.Mobile.SelectorWithBorder;
 
 namespace BelviLix;
 

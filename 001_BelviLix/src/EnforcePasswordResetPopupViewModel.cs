@@ -1,13 +1,5 @@
-using BelviLix.AppUpdater;
-using BelviLix.Common.Caching;
 using BelviLix.Domain;
-using BelviLix.Domain.Common.Caching;
-using BelviLix.Domain.Common.ErrorHandling;
-using BelviLix.Domain.Common.Messaging;
-using BelviLix.Domain.Helpers;
-using BelviLix.Domain.Interfaces.Services;
 using BelviLix.Domain.Models;
-using BelviLix.Views;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 

@@ -1,8 +1,4 @@
-using BelviLix.Common.Caching;
-using BelviLix.Domain.Common.Caching;
 using BelviLix.Domain.Models;
-using BelviLix.Helpers.Extensions;
-using BelviLix.ViewModels;
 using System;
 
 namespace BelviLix

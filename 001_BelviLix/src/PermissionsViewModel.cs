@@ -13,12 +13,12 @@ namespace BelviLix
     /// event when that flag changes. Each setter stores the new value first and then notifies, so a
     /// handler that reads state sees the value after the change.
     /// </summary>
-    public class PermissionsViewModel : BaseViewModel, IPermissionViewModel, IPermissionHandler
+    public partial class PermissionsViewModel : BaseViewModel, IPermissionViewModel, IPermissionHandler
     {
         private readonly IPrincipalService principalService;
 
         /// <summary>
-        /// Nothing in this class assigns this field, so it stays null.
+        /// Filled by UpdatePermissions; null until the first update, so no access is granted before.
         /// </summary>
         private Dictionary<PermissionType, bool> PermissionAccess;
 
@@ -41,6 +41,7 @@ namespace BelviLix
         RoleType _roleType;
         public BelviLix.Domain.Models.RoleType RoleType
         {
+            get => _roleType;
             set
             {
                 // Raises OnRoleTypeChanged only when the value really differs, so setting the same
@@ -64,6 +65,7 @@ namespace BelviLix
 
         public bool AllowCCSale
         {
+            get => _allowCCSale;
             set
             {
                 // The equality check stops repeated identical updates from a permissions refresh
@@ -83,6 +85,7 @@ namespace BelviLix
 
         public bool AllowCCSave
         {
+            get => _allowCCSave;
             set
             {
                 if (_allowCCSave != value)
@@ -100,6 +103,7 @@ namespace BelviLix
 
         public bool AllowCCAuthOnly
         {
+            get => _allowCCAuthOnly;
             set
             {
                 if (_allowCCAuthOnly != value)
@@ -117,6 +121,7 @@ namespace BelviLix
 
         public bool AllowCCCredit
         {
+            get => _allowCCCredit;
             set
             {
                 if (_allowCCCredit != value)
@@ -134,6 +139,7 @@ namespace BelviLix
 
         public bool AllowCCPostAuth
         {
+            get => _allowCCPostAuth;
             set
             {
                 if (_allowCCPostAuth != value)
@@ -150,6 +156,7 @@ namespace BelviLix
 
         public bool AllowCCAdjust
         {
+            get => _allowCCAdjust;
             set
             {
                 if (_allowCCAdjust != value)
@@ -167,6 +174,7 @@ namespace BelviLix
 
         public bool AllowCCVoid
         {
+            get => _allowCCVoid;
             set
             {
                 if (_allowCCVoid != value)
@@ -184,6 +192,7 @@ namespace BelviLix
 
         public bool AllowCCSettle
         {
+            get => _allowCCSettle;
             set
             {
                 if (_allowCCSettle != value)
@@ -201,6 +210,7 @@ namespace BelviLix
 
         public bool AllowCheckVoid
         {
+            get => _allowCheckVoid;
             set
             {
                 if (_allowCheckVoid != value)
@@ -218,6 +228,7 @@ namespace BelviLix
 
         public bool AllowCCVoidRelease
         {
+            get => _allowCCVoidRelease;
             set
             {
                 if (_allowCCVoidRelease != value)
@@ -235,6 +246,7 @@ namespace BelviLix
 
         public bool AllowCCRefund
         {
+            get => _allowCCRefund;
             set
             {
                 if (_allowCCRefund != value)
@@ -251,6 +263,7 @@ namespace BelviLix
 
         public bool AllowCCCapture
         {
+            get => _allowCCCapture;
             set
             {
                 if (_allowCCCapture != value)
@@ -268,6 +281,7 @@ namespace BelviLix
 
         public bool AllowCheckSale
         {
+            get => _allowCheckSale;
             set
             {
                 if (_allowCheckSale != value)
@@ -285,6 +299,7 @@ namespace BelviLix
 
         public bool AllowCheckSave
         {
+            get => _allowCheckSave;
             set
             {
                 if (_allowCheckSave != value)
@@ -302,6 +317,7 @@ namespace BelviLix
 
         public bool AllowCheckRefund
         {
+            get => _allowCheckRefund;
             set
             {
                 if (_allowCheckRefund != value)
@@ -319,6 +335,7 @@ namespace BelviLix
 
         public bool AllowCheckAdjust
         {
+            get => _allowCheckAdjust;
             set
             {
                 if (_allowCheckAdjust != value)
@@ -336,6 +353,7 @@ namespace BelviLix
 
         public bool AllowGiftIssue
         {
+            get => _allowGiftIssue;
             set
             {
                 if (_allowGiftIssue != value)
@@ -357,6 +375,7 @@ namespace BelviLix
 
         public bool AllowGiftReedem
         {
+            get => _allowGiftReedem;
             set
             {
                 if (_allowGiftReedem != value)
@@ -374,6 +393,7 @@ namespace BelviLix
 
         public bool AllowGiftAdjust
         {
+            get => _allowGiftAdjust;
             set
             {
                 if (_allowGiftAdjust != value)
@@ -391,6 +411,7 @@ namespace BelviLix
 
         public bool AllowEbtfsVoid
         {
+            get => _allowEbtfsVoid;
             set
             {
                 if (_allowEbtfsVoid != value)
@@ -408,6 +429,7 @@ namespace BelviLix
 
         public bool AllowEbtcbVoid
         {
+            get => _allowEbtcbVoid;
             set
             {
                 if (_allowEbtcbVoid != value)
@@ -425,6 +447,7 @@ namespace BelviLix
 
         public bool AllowEbtwVoid
         {
+            get => _allowEbtwVoid;
             set
             {
                 if (_allowEbtwVoid != value)
@@ -442,6 +465,7 @@ namespace BelviLix
 
         public bool AllowReportAll
         {
+            get => _allowReportAll;
             set
             {
                 if (_allowReportAll != value)
@@ -459,6 +483,7 @@ namespace BelviLix
 
         public bool AllowReportApproved
         {
+            get => _allowReportApproved;
             set
             {
                 if (_allowReportApproved != value)
@@ -476,6 +501,7 @@ namespace BelviLix
 
         public bool AllowReportBatch
         {
+            get => _allowReportBatch;
             set
             {
                 if (_allowReportBatch != value)
@@ -496,6 +522,7 @@ namespace BelviLix
 
         public bool BatchReportEnabled
         {
+            get => _batchReportEnabled;
             set
             {
                 // This flag notifies only on change, the same as the permission flags.
@@ -517,6 +544,7 @@ namespace BelviLix
 
         public bool IsFraudAccount
         {
+            get => _isFraudAccount;
             set
             {
                 // Setting the same value twice raises one event at most.

@@ -1,4 +1,3 @@
-using BelviLix.ViewModels;
 using System;
 using System.Reactive.Linq;
 using Xamarin.Essentials;

@@ -1,4 +1,3 @@
-using BelviLix.ViewModels;
 using Xamarin.Forms.Xaml;
 
 namespace BelviLix

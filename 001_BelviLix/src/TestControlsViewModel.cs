@@ -1,6 +1,4 @@
-using BelviLix.Common.EventHub;
 using BelviLix.Domain;
-using BelviLix.Mobile.SelectorWithBorder;
 
 namespace BelviLix;
 

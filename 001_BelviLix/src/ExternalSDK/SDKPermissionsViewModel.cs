@@ -2,7 +2,6 @@ using System;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
 using BelviLix.ExternalSDK;
-using BelviLix.Mobile.Services;
 
 namespace BelviLix.ExternalSDK
 {
@@ -10,7 +9,7 @@ namespace BelviLix.ExternalSDK
     /// Permission set used when the app runs under an outside integration: every transaction and
     /// report right is granted and nothing can change at runtime.
     /// </summary>
-    public class SDKPermissionsViewModel : BaseViewModel, IPermissionViewModel, IPermissionHandler
+    public partial class SDKPermissionsViewModel : BaseViewModel, IPermissionViewModel, IPermissionHandler
     {
         public SDKPermissionsViewModel() : base()
         {

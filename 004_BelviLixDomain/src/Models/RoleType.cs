@@ -14,5 +14,7 @@ namespace BelviLix.Domain.Models
         SaleOnly,
         Custom,
         Advanced,
+        // a plain user (the SDK's permission set)
+        User,
     }
 }
