@@ -34,6 +34,11 @@ namespace VP3300Reader
         public event ErrorEventHandler OnError;
         public event Action<ConnectErrorCode> OnConnectError;
         public event Action<IBluetoothScannedDevice> OnDevicesScanned;
+        public event Action OnScanStarted;
+        // Bluetooth is on and permitted here, and nothing asks: these are never raised.
+        public event Action OnBluetoothDisabled { add { } remove { } }
+        public event Action OnBluetoothPermissionsNotGranted { add { } remove { } }
+        public event Action<OnRequestPermissionArg> OnBluetoothPermissionsGrantResult { add { } remove { } }
 
         public string CurrentBLEDevice { get; private set; }
         public bool IsConnected => CurrentBLEDevice != null;
@@ -51,6 +56,7 @@ namespace VP3300Reader
         public void StartScanning(CancellationToken token)
         {
             IsScanning = true;
+            OnScanStarted?.Invoke();
             foreach (var reader in nearby.ToList())
             {
                 if (token.IsCancellationRequested || !IsScanning)
