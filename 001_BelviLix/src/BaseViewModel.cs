@@ -47,6 +47,14 @@ namespace BelviLix
 
         public virtual bool IsBrandIconClickEnabled => true;
 
+        // Whether the view model runs the lifecycle of the content views it hosts; the newer keyed flow's base says it does not.
+        public virtual bool WillHandleContetViewLifecycle => true;
+
+        /// <summary>
+        /// What the page does to go back, when its host sets one; the newer keyed flow runs it when its result popup closes.
+        /// </summary>
+        public Func<Task> BackActionAsync { get; set; }
+
         public virtual string LeftIcon { get; }
         public virtual Color LeftIconColor { get; }
         public virtual EventHandler LeftIconClick { get; }
@@ -536,6 +544,27 @@ namespace BelviLix
                 () => Device.RuntimePlatform == Device.iOS,
                 action);
         }
+
+        /// <summary>
+        /// The navigation of the app's navigation page: its stack and its modals (popups are
+        /// shown as modals).
+        /// </summary>
+        public INavigation Navigation => (NavPage as Page)?.Navigation;
+
+        /// <summary>
+        /// Leaves this screen: pops it off the navigation page.
+        /// </summary>
+        protected Task GoBackAsync() => NavPage.PopProviderAsync();
+
+        /// <summary>
+        /// Shell navigation to a route; the Xamarin.Forms app runs no Shell, so there it goes nowhere.
+        /// </summary>
+        protected Task GoToAsync(string route) => Shell.Current?.GoToAsync(route) ?? Task.CompletedTask;
+
+        /// <summary>
+        /// Shows the view model's page as a modal.
+        /// </summary>
+        protected Task PushModalAsync(BaseViewModel viewModel) => NavPage.PushProviderModalAsync(PageResolver.Resolve(viewModel));
 
         /// <summary>
         /// The action runs only when the predicate holds and is then posted to the main thread, so

@@ -3,6 +3,11 @@ namespace BelviLix
     public static partial class Constants
     {
         /// <summary>
+        /// The token the payment engine's searches go with: the signed-in merchant's key.
+        /// </summary>
+        public static string WSDevelopToken => Config.Current.MerchantToken;
+
+        /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.
         /// </summary>
         public const string EmailRegex = @"^([a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+(\.[a-zA-Z0-9!#$%&'*+\/=?^_{|}~-]+)*@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*(\.[a-zA-Z]{2,63})[,]?)+$";
@@ -11,5 +16,15 @@ namespace BelviLix
         /// Captures the text between underscores that contains an @ sign.
         /// </summary>
         public const string RegexForGetEmailFromKeyId = @"_(.*[@].*?)_";
+
+        /// <summary>
+        /// The country a card-not-present transaction is billed in when the form asks for none.
+        /// </summary>
+        public const string USA_COUNTRY_CODE = "US";
+
+        /// <summary>
+        /// The key of the app's string resources among the application resources.
+        /// </summary>
+        public const string DICTIONARY_STRING_RESOURCES = "Strings";
     }
 }

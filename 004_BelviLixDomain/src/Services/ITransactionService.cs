@@ -56,6 +56,11 @@ namespace BelviLix.Domain.Services
 	  /// may be null.
 	  /// </summary>
 	  bool TryGetTodayDateWithRange(HistoryDate daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate);
+	  /// <summary>
+	  /// The user's choice not to be shown the tap-to-phone explanation again, kept on the device.
+	  /// </summary>
+	  Task<bool> GetDontShowTapToPhoneAgain();
+	  Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain);
 	  ServiceResult<Transaction> CreateSaleTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaleTransactionWithToken(ITokenTransactionArgs args);
 	  /// <summary>
@@ -135,6 +140,16 @@ namespace BelviLix.Domain.Services
 	  Task<ServiceResult<BaseResponse>> SettleTransaction();
 
 	  /// <summary>
+	  /// Keeps the last transaction the newer keyed flow processed, with the amount it was shown with.
+	  /// </summary>
+	  Task SaveTransactionAsync(Transaction transaction, Amount amount);
+
+	  /// <summary>
+	  /// Logs an error thrown while a transaction was processed.
+	  /// </summary>
+	  void TrackTransactionError(Exception error);
+
+	  /// <summary>
 	  /// Deep-link overloads mirror the card-number, chip and stripe input paths; the command
 	  /// selects the operation and T the result shape.
 	  /// </summary>
@@ -144,5 +159,10 @@ namespace BelviLix.Domain.Services
 		  where T : DeepLinkTransaction;
 	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IMsrTransactionArgs mserArgs, CommandType command)
 		  where T : DeepLinkTransaction;
+	  /// <summary>
+	  /// The SDK custom UI's sale of a read card: the reader's payload (the magstripe text, or the
+	  /// EMV TLV text) goes to the gateway's magstripe field.
+	  /// </summary>
+	  Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args);
   }
 }

@@ -294,6 +294,14 @@ namespace BelviLix.Domain.Services
 			return ServiceResult.GenericMessageFailure();
 		}
 
+		const string DontShowTapToPhoneAgainKey = "dontshowtaptophoneagain";
+
+		public async Task<bool> GetDontShowTapToPhoneAgain() =>
+			bool.TryParse(await storage.GetAsync(DontShowTapToPhoneAgainKey), out var dontShowAgain) && dontShowAgain;
+
+		public Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain) =>
+			storage.SaveAsync(DontShowTapToPhoneAgainKey, dontShowAgain.ToString());
+
 		/// <summary>
 		/// Builds a local-time window that runs from 00:00:00 on the begin day to 23:59:59 on the
 		/// end day. ThisMonth starts on day 1 of the current month. Other values step back the
@@ -357,6 +365,18 @@ namespace BelviLix.Domain.Services
 
 			var success = await storage.SaveAsync("transactionhistorykey", cacheData);
 		}
+
+		/// <summary>
+		/// Stored as JSON under a fixed key, replacing the one kept before.
+		/// </summary>
+		public async Task SaveTransactionAsync(Transaction transaction, Amount amount)
+		{
+			var data = JsonConvert.SerializeObject(new { Transaction = transaction, Amount = amount?.Value });
+
+			await storage.SaveAsync("lasttransactionkey", data);
+		}
+
+		public void TrackTransactionError(Exception error) => LogError(error);
 
 		/// <summary>
 		/// Blocks on storage. A blank value means no cache. Malformed JSON throws from
@@ -1664,6 +1684,16 @@ namespace BelviLix.Domain.Services
 		public ServiceResult<Transaction> CreateSaleTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs)
 		{
 			return InternalProcessTransactionWithEmvData(args, CommandType.Sale, emvArgs);
+		}
+
+		public Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args)
+		{
+			// The vendor's args (an Objective-C object on iOS, which refers to itself) are copied
+			// into plain ones, which the request log can serialize.
+			var plainArgs = new SDKTransactionArgs();
+			foreach (var property in typeof(ISDKTransactionArgs).GetInterfaces().Append(typeof(ISDKTransactionArgs)).SelectMany(i => i.GetProperties()).Where(p => p.CanWrite))
+				property.SetValue(plainArgs, property.GetValue(args));
+			return Task.Run(() => CreateSaleTransaction(plainArgs, new MsrCardReaderEventArgs(args.UserDevice) { xMagstripeArgument = payload }));
 		}
 
 		public ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs)
