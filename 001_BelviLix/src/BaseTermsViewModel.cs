@@ -31,9 +31,9 @@ namespace BelviLix
 			set
 			{
 				_isAccepting = value;
-				INotify(nameof(IsAccepting));
-				INotify(nameof(IsNotAccepting));
-				INotify(nameof(RightButtonText));
+				RaisePropertyChanged(nameof(IsAccepting));
+				RaisePropertyChanged(nameof(IsNotAccepting));
+				RaisePropertyChanged(nameof(RightButtonText));
 			}
 		}
 		public bool IsNotAccepting => !_isAccepting;
@@ -43,6 +43,9 @@ namespace BelviLix
 
 		protected BaseTermsViewModel()
 		{
+			_acceptCommand = new Command(HandleAccept);
+			_declineCommand = new Command(HandleDecline);
+			_closeCommand = new Command(HandleClose);
 		}
 	}
 }

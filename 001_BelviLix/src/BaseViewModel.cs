@@ -63,6 +63,8 @@ namespace BelviLix
         public virtual Color LeftTextColor { get; }
         public virtual bool LeftTextAllCaps { get; }
         public virtual EventHandler LeftTextClick { get; }
+        public virtual string LeftCustomFontFamily { get; }
+        public virtual double LeftCustomFontSize { get; }
 
         public virtual string RightText { get; }
         public virtual Color RightTextColor { get; }

@@ -1,5 +1,6 @@
 using BelviLix.Common;
 using BelviLix.Domain.Services;
+using BelviLix.Domain.Resources;
 
 namespace BelviLix;
 
@@ -30,7 +31,7 @@ public class DbaViewModel : BaseViewModel
 
     private async Task LoadAsync()
     {
-        var principal = await _principalService.GetAsync();
+        var principal = await _principalService.GetPrincipalAsync();
         if(principal == null)
         {
             return ;

@@ -1,4 +1,5 @@
 using BelviLix.Domain.Models;
+using BelviLix.Helpers.Extensions;
 using System;
 
 namespace BelviLix
@@ -6,7 +7,7 @@ namespace BelviLix
     /// <summary>
     /// LoginSetupMFAViewModel.
     /// </summary>
-    public class LoginSetupMFAViewModel : SetupMFAViewModel
+    public partial class LoginSetupMFAViewModel : SetupMFAViewModel
     {
         #region Private Variables
 
@@ -48,7 +49,7 @@ namespace BelviLix
             if (loginResponse is null)
             {
                 // Go back 
-                await GoBackAysnc();
+                await GoBackAsync();
                 return;
             }
 
@@ -68,7 +69,7 @@ namespace BelviLix
                             .HandleMFAChallenge()) is true)
                         {
                             // Go back 
-                            await GoBackAysnc();
+                            await GoBackAsync();
                             return;
                         }
 
@@ -80,7 +81,7 @@ namespace BelviLix
             // handling before navigating back.
             OnClosePopupProcess();
 
-            await GoBackAysnc();
+            await GoBackAsync();
         }
 
         #endregion

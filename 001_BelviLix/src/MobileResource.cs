@@ -3,7 +3,7 @@ namespace BelviLix
     /// <summary>
     /// The texts the device settings screens show.
     /// </summary>
-    public static class MobileResource
+    public static partial class MobileResource
     {
         public const string Common_Error = "Error";
         public const string Common_Success = "Success";

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace BelviLix
 {
-	public class PromptNewVersionViewModel : PopupViewModel
+	public partial class PromptNewVersionViewModel : PopupViewModel
 	{
 		private ILatestVersionService latestVersionService;
 		private readonly Command _showAppStorePageCommand;
@@ -16,6 +16,7 @@ namespace BelviLix
 		public PromptNewVersionViewModel(ILatestVersionService latestVersionService)
 		{
 			this.latestVersionService = latestVersionService;
+			_showAppStorePageCommand = new Command(ShowAppStorePage);
 		}
 
 		public Command ShowAppStorePageCommand => _showAppStorePageCommand;
@@ -37,7 +38,7 @@ namespace BelviLix
 
 		public async void SaveAppStoreVersion()
 		{
-			await latestVersionService.SaveAppVersion();
+			await latestVersionService.SaveAppStoreVersion();
 		}
 
 		public async void ShowAppStorePage()
@@ -53,11 +54,7 @@ namespace BelviLix
 				}
 				else
 				{
-					var url = latestVersionService.GetBundleUrl();
-
-					// A null bundle URL means there is nowhere to send the user, so nothing opens.
-					if (url != null)
-						await Launcher.OpenAsync(url);
+					await latestVersionService.ShowAppStorePage();
 				}
 			}
 			catch (Exception e)

@@ -39,7 +39,7 @@ namespace BelviLix
             }
         }
         
-        public string Title => _isContactUs ? MobileResource.Settings_AppSettings_Contactus_Popup_Header : MobileResource.Settings_AppSettings_RateUs_Popup_Header;
+        public string Title => _isContactUs ? MobileResource.Settings_AppSettings_ContactUs_Popup_Header : MobileResource.Settings_AppSettings_RateUs_Popup_Header;
 
         public string Message => _isContactUs ? MobileResource.Settings_AppSettings_ContactUs_Popup_Message : MobileResource.Settings_AppSettings_RateUs_Popup_Message;
 

@@ -38,7 +38,7 @@ namespace BelviLix.Domain.Resources
     /// <summary>
     /// Field check messages.
     /// </summary>
-    public static class AppResources
+    public static partial class AppResources
     {
         public const string Cannot_be_empty = "Cannot be empty";
         public const string Has_to_be_an_integer = "Has to be an integer";

@@ -14,7 +14,7 @@ namespace BelviLix
     /// Settings screen for authenticator-app MFA: loads the saved MFA record, fetches a setup code
     /// when needed, verifies the entered code and saves the record.
     /// </summary>
-    public class SetupMFAViewModel : BaseViewModel
+    public partial class SetupMFAViewModel : BaseViewModel
     {
         private readonly IAuthenticationService authenticationService;
         private readonly ISettingService settingService;

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace BelviLix.Domain
 {
-    public class FeedbackService : IFeedbackService
+    public partial class FeedbackService : IFeedbackService
     {
         public const string BaseFeedbackUrl = "https://feedback-forms.example/forms/FEEDBACK_FORM_ID/";
         public const string Application = "Mobile";

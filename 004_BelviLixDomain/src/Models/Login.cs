@@ -24,6 +24,11 @@ namespace BelviLix.Domain.Models
         public MFAType MFAType { get; private set; }
 
         /// <summary>
+        /// The challenge the log-in waits on: an SMS code when it requires SMS MFA.
+        /// </summary>
+        public ChallengeTypes Status => Result == LoginResult.RequiresMFA && MFAType == MFAType.Sms ? ChallengeTypes.SMS_MFA : ChallengeTypes.None;
+
+        /// <summary>
         /// Private, so a Login can only be created through the static factories below, which keep
         /// Result, Error and the MFA fields consistent.
         /// </summary>

@@ -1,0 +1,10 @@
+namespace BelviLix
+{
+    public partial class MandatoryMFAPopupMessage
+    {
+        public MandatoryMFAPopupMessage(SetupMFAViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+    }
+}

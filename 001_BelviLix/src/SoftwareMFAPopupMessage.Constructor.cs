@@ -1,0 +1,10 @@
+namespace BelviLix
+{
+    public partial class SoftwareMFAPopupMessage
+    {
+        public SoftwareMFAPopupMessage(SetupMFAViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+    }
+}
