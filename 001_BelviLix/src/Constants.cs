@@ -1,6 +1,6 @@
 namespace BelviLix
 {
-    public static class Constants
+    public static partial class Constants
     {
         /// <summary>
         /// The token the payment engine's searches go with: the signed-in merchant's key.
