@@ -133,6 +133,10 @@ namespace BelviLix
             builder.RegisterType<TimezoneLocalizationService>().As<ITimezoneLocalizationService>().SingleInstance();
             builder.RegisterType<OptionsFactory>().As<IOptionsFactory>().SingleInstance();
             builder.RegisterType<SendEmailService>().As<ISendEmailService>().SingleInstance();
+            builder.RegisterType<SendSMSService>().As<ISendSMSService>().SingleInstance();
+            builder.RegisterType<Rapid7LoggerService>().As<IHttpLoggerService>().SingleInstance();
+            builder.RegisterType<Rapid7AddingToTemporaryStorageService>().As<IRapid7AddingToTemporaryStorageService>().SingleInstance();
+            builder.RegisterType<UserPermissionService>().As<IUserPermissionService>().SingleInstance();
             builder.RegisterType<FirstScreenService>().As<IFirstPageService>().SingleInstance();
             builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
             builder.RegisterType<MerchantService>().As<IMerchantService>().SingleInstance();

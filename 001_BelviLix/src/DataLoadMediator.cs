@@ -111,7 +111,7 @@ public class DataLoadMediator : IDataLoadMediator
 
                 case DataLoadMediatorType.UserPermissions:
                     if (IsUserSearch)
-                        await userPermissionService.LoadUserPermissions(dba, MainPage.CurrentUserRoleAll.Select(x => x.Role).ToArray());
+                        await userPermissionService.GetUserPermissionsAsync();
                     break;
 
                 default:

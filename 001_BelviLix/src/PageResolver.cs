@@ -53,6 +53,7 @@ namespace BelviLix
 				case TimezonePickerViewModel _vm: return new TimezonePickerPage(_vm);
 				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
+				case PaymentSiteTextViewModel _vm: return new PaymentSiteTextPopupPage(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
 				case KeysSettingsViewModel _vm: return new KeysSettingsPage(_vm);

@@ -17,6 +17,7 @@ namespace BelviLix
 
             Register(builder.RegisterType<PaymentRequestViewModel>(), e => e.InstancePerMatchingLifetimeScope(ScopeTag));
             Register(builder.RegisterType<PaymentSiteEmailViewModel>());
+            Register(builder.RegisterType<PaymentSiteTextViewModel>());
         }
     }
 }

@@ -20,7 +20,7 @@ namespace BelviLix
                     })};
 
                     // Busy is cleared once the content is visible.
-                    ViewModel.IsBusy = false;
+                    ViewModel.Busy = false;
                 }
                 else 
                 {

@@ -65,7 +65,7 @@ namespace BelviLix
             Sending = true;
             // The phone number must be set before sending. A null value throws on Trim. Only
             // surrounding whitespace is removed, not formatting.
-            ServiceResult<SendSMSResponse> sendSMSResult = await sendPaymentRequestViaSMSService.SendPaymentRequestViaSMS(paymentLink, _phoneNumber.Trim());
+            ServiceResult<SendSMSResponse> sendSMSResult = await sendPaymentRequestViaSMSService.SendPaymentRequestSMS(_phoneNumber.Trim(), paymentLink.AbsoluteUri);
             sendSMSResult.Switch(onSuccess =>
             {
             },

@@ -37,7 +37,7 @@ namespace BelviLix
 
 		public async void SaveAppStoreVersion()
 		{
-			await latestVersionService.SaveAppVersion();
+			await latestVersionService.SaveAppStoreVersion();
 		}
 
 		public async void ShowAppStorePage()

@@ -5,6 +5,7 @@ namespace BelviLix.Common
 {
     /// <summary>
     /// The shorter Log forms callers use: a message goes to LogMessage, an exception to LogError.
+    /// LogError with a message (no exception) is a message too.
     /// </summary>
     public static class LoggerExtensions
     {
@@ -18,6 +19,15 @@ namespace BelviLix.Common
             [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
         {
             logger.LogError(ex, methodName, lineNumber);
+        }
+
+        /// <summary>
+        /// An error told in words (no exception object) is logged as a message.
+        /// </summary>
+        public static void LogError(this ILogger logger, string message, [CallerMemberName] string methodName = null,
+            [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
+        {
+            logger.LogMessage(message, methodName, lineNumber);
         }
     }
 }

@@ -26,6 +26,12 @@ namespace BelviLix.Common
         /// </summary>
         public string Invoice { get; set; } = null!;
 
+        public string OrigAuthRevisedDate { get; set; }
+
+        public DateTime PaymentDate { get; set; }
+
+        public string PaymentSiteName { get; set; }
+
         /// <summary>
         /// Represents the purchase order number if A purchase order (PO) number is a numeric code assigned to A purchase request by A buyer
         /// </summary>

@@ -11,7 +11,7 @@ namespace BelviLix.Domain
     /// Base for loggers that wrap a real IHttpService: subclasses forward calls to
     /// WrappedHttpService and add logging around them.
     /// </summary>
-    public abstract class BaseRapid7Logger : IHttpService
+    public abstract partial class BaseRapid7Logger : IHttpService
     {
         protected readonly IHttpService WrappedHttpService;
 
@@ -20,7 +20,7 @@ namespace BelviLix.Domain
             string relativeUrl,
             object data,
             Headers[] headers = null,
-            ContentType type = ContentType.JSON,
+            ContentType type = ContentType.ApplicationJson,
             HttpStatusCode successCode = HttpStatusCode.OK,
             bool returnResponseText = false,
             int? requestTimeoutSeconds = null,

@@ -31,7 +31,7 @@ namespace BelviLix.Domain
         {
         }
 
-        public async Task AddExceptionToBuffer(System.Exception exception, string errorType)
+        public async Task AddExceptionToBufferFileAsync(System.Exception exception, string errorType)
         {
             var model = new Rapid7ExceptionLogModel(errorType,
                 DeviceInfo.Manufacturer,

@@ -15,5 +15,9 @@ namespace BelviLix.Domain
         /// Each string is one metric event already serialised.
         /// </summary>
         Task LogMetrics(List<string> payloads);
+        /// <summary>
+        /// Sends one buffered exception; extraFields adds the fields kept with it (device, time).
+        /// </summary>
+        Task LogExceptionWithDefaultIdentifier(object exception, string message, string source, string stackTrace, System.Action<Dictionary<string, string>> extraFields);
     }
 }

@@ -12,5 +12,10 @@ namespace BelviLix.Domain
         Task SaveAppStoreVersion();
 
         Task ShowAppStorePage();
+
+        /// <summary>
+        /// The app's page in the store, or null when there is none to open.
+        /// </summary>
+        string GetBundleUrl();
     }
 }

@@ -19,5 +19,9 @@ namespace BelviLix.Domain
         /// Clear only after a push succeeds, or the buffered events are lost.
         /// </summary>
         Task ClearMetricsBufferFileAsync();
+
+        // What MetricsService asks before it pushes the buffer.
+        Task<bool> CheckBufferExistsAsync();
+        Task<int> GetLogsCountInBufferAsync();
     }
 }

@@ -8,7 +8,7 @@ namespace BelviLix.Domain
     /// <summary>
     /// Tracks the installed app version, keeping it in storage under a fixed key.
     /// </summary>
-    public class LatestVersionService : ILatestVersionService
+    public partial class LatestVersionService : ILatestVersionService
     {
         /// <summary>
         /// Changing this key makes any value saved under the old key unreachable.
@@ -21,6 +21,8 @@ namespace BelviLix.Domain
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LatestVersionService(IStorageService storageService, ILogger logger)
         {
+            this.storageService = storageService;
+            this.logger = logger;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using BelviLix.Common;
 using BelviLix.Domain.Services;
@@ -40,7 +41,7 @@ namespace BelviLix.Domain
         /// The action's exception is rethrown after marking the model failed; the finally block
         /// records the metric in both cases.
         /// </summary>
-        public async Task CollectClick(string tag, Func<Task> action)
+        public async Task CountClick(string tag, Func<Task> action)
         {
             var model = new ClickModel(tag);
 
@@ -65,7 +66,7 @@ namespace BelviLix.Domain
         /// <summary>
         /// Same pattern as CollectClick, but records a PageVisitModel.
         /// </summary>
-        public async Task CollectPageVisit(string tag, Func<Task> action)
+        public async Task PageVisit(string tag, Func<Task> action)
         {
             var model = new PageVisitModel(tag);
 
@@ -103,7 +104,7 @@ namespace BelviLix.Domain
             {
                 // Without a principal the metric is still sent, tagged with the all-zero Guid
                 // string.
-                model.MID = PrincipalService.Principal?.Mid ?? Guid.Empty.ToString();
+                model.MID = (await PrincipalService.GetPrincipalAsync())?.MID ?? Guid.Empty.ToString();
 
                 //Considering internet is available
                 await PushToServerUsingModel(model)
@@ -115,7 +116,7 @@ namespace BelviLix.Domain
                             {
                                 // PushToServerUsingModel never throws, so a false result is the
                                 // only signal that the upload failed.
-                                metricsStorage.SaveToBuffer(model);
+                                metricsStorage.SaveEvent(model);
                             }
                         }
                     )
@@ -130,7 +131,7 @@ namespace BelviLix.Domain
                 try
                 {
                     //NOTE: May be have exception cause by connection
-                    metricsStorage.SaveToBuffer(model);
+                    metricsStorage.SaveEvent(model);
                 }
                 catch (Exception ex2)
                 {
@@ -150,11 +151,11 @@ namespace BelviLix.Domain
                 // never buffered.
                 if (model is ClickModel clickModel)
                 {
-                    await httpLoggerService.LogClick(clickModel);
+                    await httpLoggerService.LogMetrics(clickModel.ToLogArray().ToList());
                 }
                 else if (model is PageVisitModel pageVisitModel)
                 {
-                    await httpLoggerService.LogPageRequest(pageVisitModel);
+                    await httpLoggerService.LogMetrics(pageVisitModel.ToLogArray().ToList());
                 }
             }
             catch (Exception ex)
@@ -172,7 +173,7 @@ namespace BelviLix.Domain
         /// Uploads the buffer only when the file exists and is past the size threshold; otherwise
         /// nothing is sent.
         /// </summary>
-        public async Task PushLogsToServerIfIsOnline()
+        public async Task PushLogsToRapid7()
         {
             logger.Log("Metrics -> Push Logs To Server");
 
@@ -196,23 +197,23 @@ namespace BelviLix.Domain
         {
             logger.Log("Metrics -> Sync With Server");
 
-            return metricsStorage.GetAllLogMessagesTextAsync()
+            return metricsStorage.GetEventsFromMetricsBufferFileAsync()
                 .ContinueWith(result =>
                     {
                         // Errors inside the continuation are logged and swallowed, so the returned
                         // task completes normally even when the upload fails.
                         try
                         {
-                            var task = httpLoggerService.LogText(result.Result);
+                            var task = httpLoggerService.LogMetrics(result.Result);
                             // Blocks a thread-pool thread until the upload finishes, so the buffer
                             // is not removed before the result is known.
                             task.Wait();
 
-                            var success = task.Result;
+                            var success = task.IsCompletedSuccessfully;
                             if (success)
                             {
                                 //NOTE: Clear logs after successfully pushed to the server
-                                metricsStorage.RemoveBuffer();
+                                metricsStorage.ClearMetricsBufferFileAsync();
                             }
                             else
                             {

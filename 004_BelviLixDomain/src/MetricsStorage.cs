@@ -21,7 +21,7 @@ namespace BelviLix.Domain
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public async Task SaveToBuffer(MetricBaseAbstractModel model)
+        public async Task SaveEvent(MetricBaseAbstractModel model)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace BelviLix.Domain
                 foreach (var logText in logsArray)
                 {
                     // Each entry ends with a newline, so the buffer holds one log per line.
-                    var text = logText + Environment.NewLine;
+                    var text = logText + System.Environment.NewLine;
                     var data = text.GetBytes();
 
                     fileStorageData.AddRange(data);

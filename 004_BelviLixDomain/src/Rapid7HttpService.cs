@@ -18,7 +18,7 @@ namespace BelviLix.Domain
         }
     }
 
-    public class Rapid7HttpService : BaseRapid7HttpService, IHttpLoggerService
+    public partial class Rapid7HttpService : BaseRapid7HttpService, IHttpLoggerService
     {
         private readonly ILogger Logger;
         private readonly IPrincipalService PrincipalService;

@@ -17,7 +17,7 @@ namespace BelviLix.Domain
     /// Decorates an inner HTTP service so request payloads can be logged with the principal's
     /// sensitive fields masked.
     /// </summary>
-    public class Rapid7LoggerService : BaseRapid7Logger, IHttpLoggerService
+    public partial class Rapid7LoggerService : BaseRapid7Logger, IHttpLoggerService
     {
         private readonly IPrincipalService PrincipalService;
         private readonly IRapid7AddingToTemporaryStorageService addingToTemporaryStorageService;

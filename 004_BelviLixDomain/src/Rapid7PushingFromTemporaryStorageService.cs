@@ -21,7 +21,7 @@ namespace BelviLix.Domain
         /// <summary>
         /// Replays every buffered record to the remote log one at a time, in file order.
         /// </summary>
-        public async Task SentLogsFromBufferFile()
+        public async Task PushExceptionsFromBufferFileToServiceAsync()
         {
             var exceptions = await this.DeserializeListOfExceptions();
 

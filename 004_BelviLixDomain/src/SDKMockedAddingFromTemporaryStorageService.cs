@@ -2,7 +2,7 @@ using BelviLix.Mobile.Data.Http;
 
 namespace BelviLix.Domain
 {
-    public class SDKMockedAddingFromTemporaryStorageService : IRapid7AddingToTemporaryStorageService
+    public partial class SDKMockedAddingFromTemporaryStorageService : IRapid7AddingToTemporaryStorageService
     {
 
     }

@@ -10,7 +10,7 @@ namespace BelviLix.Domain
     /// </summary>
     [SuppressMessage( "ReSharper", "InconsistentNaming" )]
     [SuppressMessage( "ReSharper", "SA1306" )]
-    public class SDKMockedGalnelorService : BelviLix.Domain.Services.IGalnelorService
+    public partial class SDKMockedGalnelorService : BelviLix.Domain.Services.IGalnelorService
     {
         [MethodImpl( MethodImplOptions.NoInlining )]
         public SDKMockedGalnelorService()

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace BelviLix.Domain
 {
-    public class SDKMockedPushingFromTemporaryStorageService : IRapid7PushingFromTemporaryStorageService
+    public partial class SDKMockedPushingFromTemporaryStorageService : IRapid7PushingFromTemporaryStorageService
     {
 
     }

@@ -124,6 +124,17 @@ namespace BelviLix.Domain
             return ServiceResult<T>.Failure(ServiceError.NoInternetConnectionMessage(customMessage));
         }
 
+        /// <summary>
+        /// Runs onSuccess with the data, or onFailure with the error.
+        /// </summary>
+        public void Switch(Action<T> onSuccess, Action<ServiceError> onFailure)
+        {
+            if (IsSuccess)
+                onSuccess(Data);
+            else
+                onFailure(ErrorMessage);
+        }
+
         internal static ServiceResult<T> GenericMessageFailure() => ServiceResult<T>.Failure(ServiceError.FromMessage("An error occurred. Please contact customer support"));
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the JSON services BelviLix calls (see Program.cs): the SSO key list, the recurring API
 // (merchant, customers, payment methods, schedules; header Authorization = gateway key), the settings
-// store (LoadRecord/UpdateRecord with revisions), payment-site forms, key settings and e-mail send.
+// store (LoadRecord/UpdateRecord with revisions), payment-site forms, key settings, e-mail send and text-message send.
 using System.Globalization;
 using System.Text.Json.Nodes;
 
@@ -381,5 +381,20 @@ public static class Api
 		var to = p["toEmail"] is JsonArray all ? string.Join(",", all.Select(a => a?.ToString())) : Str(p, "toEmail");
 		s.AddMail(to, Str(p, "subject") ?? Str(body, "template_id"), Str(p, "content") ?? Str(p, "note") ?? p.ToJsonString());
 		return Results.Text("OK", "text/plain");
+	}
+
+	/// <summary>Text-message send: a number of 10 to 15 digits (spaces, dashes, dots and brackets
+	/// aside) is required; the message (its template and the values for it) is kept in the sent list
+	/// (GET sms).</summary>
+	public static IResult Sms(State s, JsonObject body)
+	{
+		var to = Str(body, "to");
+		if (string.IsNullOrWhiteSpace(to))
+			return Json(new JsonObject { ["Status"] = "Error", ["Error"] = "[To] is required" }, 400);
+		var digits = System.Text.RegularExpressions.Regex.Replace(to, @"[\s\-.()]", "");
+		if (!System.Text.RegularExpressions.Regex.IsMatch(digits, @"^\+?[0-9]{10,15}$"))
+			return Json(new JsonObject { ["Status"] = "Error", ["Error"] = "[To] is not a valid phone number" }, 400);
+		s.Sms.Add(new JsonObject { ["to"] = digits, ["template"] = Str(body, "templateName"), ["variables"] = body["variables"]?.DeepClone() });
+		return Json(new JsonObject { ["Status"] = "Success", ["RefNum"] = s.NextRef() });
 	}
 }

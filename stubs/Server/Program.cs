@@ -1,10 +1,10 @@
 // Stand-in for the servers BelviLix calls, which can't be had here: the payment gateway
-// (x1.payments.example: gateway, report), the recurring API and SSO key list (devapi.payments.example),
+// (x1.payments.example: gateway, report, sendsms), the recurring API and SSO key list (devapi.payments.example),
 // the settings store (devkvaas.payments.example), payment-site forms (devpsm-us-west-2.payments.example),
 // key settings (api.example), e-mail (api.emailjs.com) and the sign-in service (cognito/{Action}).
 // The program reaches it through BELVILIX_SERVER (https://HOST/PATH -> {BELVILIX_SERVER}HOST/PATH);
 // the first path segment names the host. It keeps what it is sent in memory, seeded from seed.json,
-// and lists every mail it "sends" at GET mail.
+// and lists every mail it "sends" at GET mail, every text message at GET sms.
 using System.Text;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.WebUtilities;
@@ -45,6 +45,8 @@ public class Program
 		{
 			switch (host)
 			{
+				case "x1.payments.example" when path == "sendsms":
+					return Api.Sms(state, Json(body));
 				case "x1.payments.example":
 					return Results.Text(Gateway.Handle(state, Form(body.Length > 0 ? body : context.Request.QueryString.Value)), "text/plain");
 				case "devapi.payments.example" when path == "sso/oauth/gateway/list":
@@ -63,6 +65,8 @@ public class Program
 					return Cognito.Handle(state, parts[1], Json(body));
 				case "mail":
 					return Results.Text(state.Mail.ToJsonString(), "application/json");
+				case "sms":
+					return Results.Text(state.Sms.ToJsonString(), "application/json");
 				default:
 					return Results.NotFound();
 			}

@@ -67,6 +67,7 @@ public class State
 	public readonly List<Item> Customers = new List<Item>(), Schedules = new List<Item>(), Methods = new List<Item>();
 	public readonly Dictionary<string, JsonObject> Records = new Dictionary<string, JsonObject>();
 	public readonly JsonArray Mail = new JsonArray();
+	public readonly JsonArray Sms = new JsonArray();
 	public readonly Dictionary<string, (User User, string Origin)> RefreshTokens = new Dictionary<string, (User, string)>();
 	public readonly Dictionary<string, (User User, string Challenge, string Code)> Sessions = new Dictionary<string, (User, string, string)>();
 	static readonly TimeZoneInfo ApiZone = FindZone("America/New_York");

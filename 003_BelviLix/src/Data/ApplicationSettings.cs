@@ -22,6 +22,9 @@ namespace BelviLix.Data
 
         public static readonly string PaymentSiteApiEndpoint;
 
+        public static readonly string PrimaryTxnBaseUrl;
+        public const string SendSMSForPayment = "sendsms";
+
         /// <summary>
         /// Every address set here is fixed. No build flag from Environment is checked, so debug,
         /// staging and release builds all get the same values.
@@ -38,6 +41,7 @@ namespace BelviLix.Data
             GalnelorMinorVersion = "1.0";
             SettingsTableName = "devBelvilixPortalSettings";
             PaymentSiteApiEndpoint = ServerUrl("https://devpsm-us-west-2.payments.example/");
+            PrimaryTxnBaseUrl = ServerUrl("https://x1.payments.example");
         }
 
         /// <summary>

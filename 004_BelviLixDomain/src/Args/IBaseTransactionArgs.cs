@@ -6,5 +6,10 @@ namespace BelviLix.Domain.Args
     /// </summary>
     public interface IBaseTransactionArgs : ITransactionDetailsArgs, ITransactionMainArgs, IBillingArgs, IShippingArgs, ICustomFieldsArg, ICustomerArgs
     {
+        // What SendSMSService's receipt text reads of a transaction's arguments; TransactionBaseArgs
+        // carries them, other arguments give none.
+        string OrigAuthRevisedDate => null;
+        System.DateTime PaymentDate => default;
+        string PaymentSiteName => null;
     }
 }

@@ -9,7 +9,7 @@ namespace BelviLix
     /// </summary>
     public interface ISendSMSService
     {
-        Task<ServiceResult<SendSMSResponse>> SendPaymentRequestSMSAsync(string phonenumber, string paymentSiteName);
+        Task<ServiceResult<SendSMSResponse>> SendPaymentRequestSMS(string phonenumber, string paymentSiteName);
     }
 
     /// <summary>

@@ -2,8 +2,10 @@ using System;
 using System.Threading.Tasks;
 
 using BelviLix.Common;
+using BelviLix.Data;
 
 using BelviLix.Domain;
+using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 
@@ -17,7 +19,7 @@ namespace BelviLix
     /// Texts a customer either a payment request link or a receipt for a finished transaction,
     /// posting through the logging HTTP service so failures reach the remote log.
     /// </summary>
-    public class SendSMSService : ISendSMSService
+    public partial class SendSMSService : ISendSMSService
     {
         private readonly IHttpLoggerService httpService;
         private readonly IPrincipalService principalService;
@@ -36,7 +38,7 @@ namespace BelviLix
             this.httpService = httpService;
             this.principalService = principalService;
             this.logger = logger;
-            this.SendSmsUrl = $"{RestServices.PrimaryTxnBaseUrl}/{RestServices.SendSMSForPayment}";
+            this.SendSmsUrl = $"{ApplicationSettings.PrimaryTxnBaseUrl}/{ApplicationSettings.SendSMSForPayment}";
         }
 
         /// <summary>
@@ -60,9 +62,9 @@ namespace BelviLix
 
                 var model = new SendPaymentRequestSMS()
                 {
-                    Phone = phonenumber,
+                    To = phonenumber,
                     RequestQuery = requestQuery,
-                    Templatename = PaymaneRequestSMSTemplateName,
+                    TemplateName = PaymaneRequestSMSTemplateName,
                     Variables = new SendPaymentRequestSMSVariable[]
                     {
                         new SendPaymentRequestSMSVariable
@@ -70,7 +72,7 @@ namespace BelviLix
                             // The security key is read from the principal at send time, so the
                             // link always carries the current principal's key.
                             PaymentSiteName = paymentSiteName,
-                            SecurityKey = await this.principalService.GetPrincipalProperty(p => p.SecurityKey),
+                            SecurityKey = (await this.principalService.GetSelectedPrincipalAsync())?.Key,
                         }
                     }
                 };
@@ -99,42 +101,42 @@ namespace BelviLix
             {
                 var requestQuery = new PrincipalSimple
                 {
-                    PhoneNumber = args.PhoneNumber,
+                    PhoneNumber = args.BillingPhoneNumber,
                 };
 
                 var headers = await GetHeaders();
 
                 var model = new SendSMSReceiptModel
                 {
-                    Phone = args.PhoneNumber,
+                    To = args.BillingPhoneNumber,
                     RequestQuery = requestQuery,
-                    Templatename = SMSReceiptTemplateName,
+                    TemplateName = SMSReceiptTemplateName,
                     Variables = new Variables[]
                     {
                         new Variables
                         {
                             // CardNumberMasked must be non-null and at least 4 characters long;
                             // otherwise Substring throws, the catch logs it, and no SMS is sent.
-                            Card = response.CardNumberMasked,
-                            CardLast4Digits = response.CardNumberMasked.Substring(response.CardNumberMasked.Length - 4, 4),
+                            Card = response.MaskedCardNumber,
+                            CardLast4Digits = response.MaskedCardNumber.Substring(response.MaskedCardNumber.Length - 4, 4),
                             Command = response.Command,
                             Merchantname = response.MerchName,
                             Origtype = response.OrigType,
                             OrigAuthRevisedDate = args.OrigAuthRevisedDate,
-                            Refnum = response.RefNum,
-                            Requestor = args.PhoneNumber,
+                            Refnum = response.ReferenceNumber,
+                            Requestor = args.BillingPhoneNumber,
                             PaymentDate = $"{args.PaymentDate:MM/dd/yyyy}",
                             PaymentSiteName = args.PaymentSiteName,
-                            TransactionId = response.XRefNum,
-                            XAmount = $"{response.AuthAmount}",
-                            XBillFirstName = args.FirstName,
-                            XBillLastName = args.LastName,
-                            XEmail = args.Email,
-                            XExp = response.Exp,
-                            XMaskedCardNumber = response.CardNumberMasked,
-                            XZip = args.Zip,
+                            TransactionId = response.ReferenceNumber,
+                            XAmount = $"{response.AuthorizedAmount}",
+                            XBillFirstName = args.BillingFirstName,
+                            XBillLastName = args.BillingLastName,
+                            XEmail = args.BillingEmail,
+                            XExp = response.ExpirationDate?.ToString(),
+                            XMaskedCardNumber = response.MaskedCardNumber,
+                            XZip = args.BillingPostcode,
                             Xinvoice = response.Invoice,
-                            XauthCode = response.AuthCode
+                            XauthCode = response.AuthenticationCode
                         }
                     }
                 };

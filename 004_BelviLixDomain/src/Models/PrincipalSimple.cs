@@ -24,6 +24,10 @@ namespace BelviLix.Domain.Models
         /// </summary>
         public bool Selected { get; }
 
+        public string PhoneNumber { get; set; }
+
+        public PrincipalSimple() { }
+
         /// <summary>
         /// This attribute selects the constructor Newtonsoft.Json uses when deserializing.
         /// </summary>

@@ -10,9 +10,9 @@ namespace BelviLix.Domain.Models
     /// </summary>
     public class SendPaymentRequestSMS
     {
-        string templateName;
-        string to;
-        SendPaymentRequestSMSTemplate template;
+        [JsonProperty] string templateName;
+        [JsonProperty] string to;
+        [JsonProperty] SendPaymentRequestSMSTemplate template;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SendPaymentRequestSMS() { }
@@ -22,6 +22,8 @@ namespace BelviLix.Domain.Models
         /// <summary>
         /// Null until set; nothing here checks that a template was supplied.
         /// </summary>
+        public PrincipalSimple RequestQuery { get; set; }
+        public SendPaymentRequestSMSVariable[] Variables { get; set; }
         public SendPaymentRequestSMSTemplate Template { [MethodImpl(MethodImplOptions.NoInlining)]set { template = value; } }
     }
 }

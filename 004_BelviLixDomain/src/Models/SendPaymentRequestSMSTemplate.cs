@@ -10,8 +10,8 @@ namespace BelviLix.Domain.Models
     /// </summary>
     public class SendPaymentRequestSMSTemplate
     {
-        string dba;
-        string paymentSiteName;
+        [JsonProperty] string dba;
+        [JsonProperty] string paymentSiteName;
 
         public string Dba { [MethodImpl(MethodImplOptions.NoInlining)]set { dba = value; } }
         public string PaymentSiteName { [MethodImpl(MethodImplOptions.NoInlining)]set { paymentSiteName = value; } }

@@ -8,9 +8,9 @@ namespace BelviLix.Domain.Models
     /// </summary>
     public class SendSMSReceiptModel
     {
-        string templateName;
-        string to;
-        SendSMSReceiptTemplate template;
+        [JsonProperty] string templateName;
+        [JsonProperty] string to;
+        [JsonProperty] SendSMSReceiptTemplate template;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SendSMSReceiptModel() { }
@@ -20,6 +20,8 @@ namespace BelviLix.Domain.Models
         /// <summary>
         /// Null until set.
         /// </summary>
+        public PrincipalSimple RequestQuery { get; set; }
+        public Variables[] Variables { get; set; }
         public SendSMSReceiptTemplate Template { [MethodImpl(MethodImplOptions.NoInlining)]set { template = value; } }
     }
 }

@@ -26,6 +26,9 @@ namespace BelviLix.Domain.Models
         public bool HasToAskForSignature { get; set; }
         public string AddressResult { get; set; }
         public string Invoice { get; set; }
+        public string Command { get; set; }
+        public string MerchName { get; set; }
+        public string OrigType { get; set; }
 
         /// <summary>
         /// Gets or sets cardholder name.

@@ -30,5 +30,10 @@ namespace BelviLix.Domain.Services
         PrincipalSimple GetSelectedPrincipal();
 
         Task<bool> DeletePrincipalAsync();
+
+        /// <summary>
+        /// The request fields a remote log must not show (Rapid7LoggerService masks them).
+        /// </summary>
+        Task<List<string>> GetSensitiveFieldsList();
     }
 }

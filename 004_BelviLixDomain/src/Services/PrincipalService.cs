@@ -151,5 +151,11 @@ namespace BelviLix.Domain.Services
             }
             return p.CurrentKey.ValidationInfo.MerchantId;
         }
+
+        /// <summary>
+        /// The merchant's key is the one request field that must not leave the device in a log
+        /// (Rapid7HttpService masks it too).
+        /// </summary>
+        public Task<List<string>> GetSensitiveFieldsList() => Task.FromResult(new List<string> { "xKey" });
     }
 }

@@ -12,7 +12,7 @@ namespace BelviLix.Domain.Services
     /// <summary>
     /// Holds the current user's key permissions.
     /// </summary>
-    public class UserPermissionService : BaseService, IUserPermissionService
+    public partial class UserPermissionService : BaseService, IUserPermissionService
     {
         private readonly IKeySettingService keySettingsService;
         private readonly IPrincipalService principalService;
@@ -26,6 +26,6 @@ namespace BelviLix.Domain.Services
         /// <summary>
         /// Write-only; setting it does not raise OnUserPermissionChanged.
         /// </summary>
-        public KeyDetails CurrentUserPermission {set { currentPermission = value; } }
+        public KeyDetails CurrentUserPermission { get => currentPermission; set { currentPermission = value; } }
     }
 }

@@ -42,5 +42,37 @@ namespace BelviLix.Tests.NewTransaction
             var mail = System.Text.Json.Nodes.JsonNode.Parse(await client.GetStringAsync(ServerStandIn.Url + "mail")).AsArray();
             Assert.Contains(mail, m => (string)m["subject"] == "enrollwithpaymentsite" && (string)m["body"] == "Please enroll us");
         }
+    
+        [Fact]
+        public async Task PaymentLinkIsTextedFromTheTextPopup()
+        {
+            await SignedIn();
+
+            var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+            resolver.ResetScope();
+            resolver.ResolveStartViewModel(out PaymentRequestViewModel request);
+            var link = new Uri(BelviLix.Data.ApplicationSettings.PaymentSiteURLBase + "seedform?amount=12.50");
+            resolver.ResolveViewModel(request, out PaymentSiteTextViewModel text, null, link.ToDIParameter());
+            Assert.IsType<PaymentSiteTextPopupPage>(DIContainer.Instance.Resolve<IPageResolver>().Resolve(text));
+
+            text.PhoneNumber = " (555) 010-2030 ";
+            text.SendTextCommand.Execute(null);
+
+            using var client = new System.Net.Http.HttpClient();
+            System.Text.Json.Nodes.JsonArray sent = null;
+            Assert.True(await WaitFor(() =>
+            {
+                sent = System.Text.Json.Nodes.JsonNode.Parse(client.GetStringAsync(ServerStandIn.Url + "sms").Result).AsArray();
+                return sent.Any(m => (string)m["to"] == "5550102030");
+            }));
+            var variables = sent.Last(m => (string)m["to"] == "5550102030")["variables"][0];
+            Assert.Equal(link.AbsoluteUri, (string)variables["PaymentSiteName"]);
+            Assert.Equal("seedkey_1", (string)variables["SecurityKey"]);
+
+            // A number the server refuses comes back as a failed result, not a sent text.
+            var refused = await DIContainer.Instance.Resolve<ISendSMSService>().SendPaymentRequestSMS("12", link.AbsoluteUri);
+            Assert.False(refused.IsSuccess);
+            Assert.Contains("not a valid phone number", refused.ErrorMessage.Error.Message);
+        }
     }
 }

@@ -2,7 +2,7 @@ using BelviLix.Common;
 
 namespace BelviLix.Mobile.Data.Amazon
 {
-	public class SDKMockAmazonCognitoTokenProvider : IAmazonCognitoTokenProvider
+	public partial class SDKMockAmazonCognitoTokenProvider : IAmazonCognitoTokenProvider
 	{
         public SDKMockAmazonCognitoTokenProvider()
         {
