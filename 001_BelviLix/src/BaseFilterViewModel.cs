@@ -23,7 +23,7 @@ namespace BelviLix
     /// <summary>
     /// Base for filter pages; subclasses supply their filters through DefineFilters.
     /// </summary>
-    public abstract class BaseFilterViewModel : BaseViewModel
+    public abstract partial class BaseFilterViewModel : BaseViewModel
     {
         private bool resetNavStateOnAppearing;
         private Dictionary<FilterType, object> dict;

@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// View bound to a typed screen model; forwards appearing and disappearing to the model.
     /// </summary>
-    public class BindableContentView<TViewModel> : BindableContentView where TViewModel : BaseViewModel
+    public partial class BindableContentView<TViewModel> : BindableContentView where TViewModel : BaseViewModel
     {
         public static readonly BindableProperty ViewModelProperty = BindableProperty.Create(
                   nameof(ViewModel),

@@ -13,6 +13,13 @@ namespace BelviLix
 	{
 		protected TViewModel ViewModel { get; private set; }
 
+		/// <summary>
+		/// A popup made before its view model (CustomerRedButtonPopup).
+		/// </summary>
+		protected BindablePopupPage() : this(null)
+		{
+		}
+
 		public BindablePopupPage(TViewModel vm)
 			: base()
 		{

@@ -6,7 +6,7 @@ namespace BelviLix
     /// Stores the text inset and underline settings in fields; nothing in this class draws the
     /// underline or uses the inset (the iOS renderer does).
     /// </summary>
-    public class CKLabel : Label
+    public partial class CKLabel : Label
     {
         private double _textRightInset;
         private double _underlineWidth;

@@ -8,7 +8,7 @@ namespace BelviLix
     /// <summary>
     /// A cached closed batch response together with its params. CleanCacheModel nulls both.
     /// </summary>
-    public class CloseedBatchCacheModel : ICacheModel<BatchResponse, ClosedBatchCacheModelParams>,
+    public partial class CloseedBatchCacheModel : ICacheModel<BatchResponse, ClosedBatchCacheModelParams>,
                                         IEquatable<ClosedBatchCacheModelParams>
     {
 
@@ -25,7 +25,7 @@ namespace BelviLix
     /// <summary>
     /// A cached open batch response together with its params. CleanCacheModel nulls both.
     /// </summary>
-    public class OpenBatchCacheModel : ICacheModel<OpenBatchCacheResponse, OpenBathcCacheModelParams>,
+    public partial class OpenBatchCacheModel : ICacheModel<OpenBatchCacheResponse, OpenBathcCacheModelParams>,
                                         IEquatable<OpenBathcCacheModelParams>
     {
         public OpenBatchCacheResponse CacheModel { get; set; }

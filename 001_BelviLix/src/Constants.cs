@@ -2,6 +2,9 @@ namespace BelviLix
 {
     public static class Constants
     {
+        // How long a filter page waits before it goes back (BaseFilterViewModel).
+        public const int FILTER_VM_DELAY = 300;
+
         /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.
         /// </summary>

@@ -9,7 +9,7 @@ namespace BelviLix
     /// A cached customer response together with the params it was fetched with. CleanCacheModel
     /// nulls both.
     /// </summary>
-    public class CustomerCacheModel : ICacheModel<CustomersResponse, CustomerCacheModelParams>, IEquatable<CustomerCacheModelParams>
+    public partial class CustomerCacheModel : ICacheModel<CustomersResponse, CustomerCacheModelParams>, IEquatable<CustomerCacheModelParams>
     {
         private CustomersResponse cacheModel;
         private CustomerCacheModelParams cacheParams;

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace BelviLix
 {
-    using FocusableTargetType = CustomerNewTransactionPage.FocusableTargetTypeForCustomerTransaction;
+    using CustomerFocusableTargetType = CustomerNewTransactionPage.FocusableTargetTypeForCustomerTransaction;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CustomerCommonFieldsNewTransaction : BindableContentView<CustomerNewTransactionViewModel>
@@ -36,11 +36,11 @@ namespace BelviLix
         /// Maps a focus target to this view's control; only RecipientEmail is handled here, every
         /// other target returns null.
         /// </summary>
-        public IFocusableTarget MapFrom(FocusableTargetType type)
+        public IFocusableTarget MapFrom(CustomerFocusableTargetType type)
         {
             switch (type)
             {
-                case FocusableTargetType.RecipientEmail:
+                case CustomerFocusableTargetType.RecipientEmail:
                     return receiptAddress;
             }
 
@@ -52,11 +52,11 @@ namespace BelviLix
         /// Compares by reference, so only the receiptAddress instance itself maps back to
         /// RecipientEmail.
         /// </summary>
-        public FocusableTargetType? ReverseMapFrom(VisualElement el)
+        public CustomerFocusableTargetType? ReverseMapFrom(VisualElement el)
         {
             if (ReferenceEquals(el, receiptAddress))
             {
-                return FocusableTargetType.RecipientEmail;
+                return CustomerFocusableTargetType.RecipientEmail;
             }
 
             return null;
@@ -66,11 +66,11 @@ namespace BelviLix
         /// <summary>
         /// Keep this switch in step with MapFrom and ReverseMapFrom.
         /// </summary>
-        public VisualElement MapElementFrom(FocusableTargetType target)
+        public VisualElement MapElementFrom(CustomerFocusableTargetType target)
         {
             switch (target)
             {
-                case FocusableTargetType.RecipientEmail:
+                case CustomerFocusableTargetType.RecipientEmail:
                     return receiptAddress;
             }
 

@@ -268,7 +268,18 @@ namespace BelviLix
         {
             SalesTaxAmountEntry,
             PurchaseOrderNumberEntry,
-            EmailEntry
+            EmailEntry,
+            // the fields of the card, check and common-field views
+            Cardnumber,
+            ExpirationDate,
+            CvvNewCard,
+            CvvExistCard,
+            CardholderName,
+            AuthCode,
+            AccountName,
+            RoutingNumber,
+            AccountNumber,
+            RecipientEmail
         }
 
         /// <summary>

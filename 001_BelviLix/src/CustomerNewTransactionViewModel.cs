@@ -58,6 +58,23 @@ namespace BelviLix
 
         public ObservableCollectionFast<PaymentMethod> PaymentMethods { get; }
 
+        /// <summary>
+        /// The card form's expiration field asks for its picker (CustomerCardNewTransactionContentView).
+        /// </summary>
+        public event Action OnExpirationDatePickerClick;
+
+        /// <summary>
+        /// A new card's expiration, as picked in the month/year popup.
+        /// </summary>
+        public DateTime? NewCardExpirationDate { get; private set; }
+
+        public void OpenDatePicker(Action<DatePickerFocusDirection> onOk)
+        {
+            var popup = new MonthYearDatePickerPopup(DateTime.Today, NewCardExpirationDate ?? DateTime.Today,
+                (month, year) => NewCardExpirationDate = new DateTime(year, month, 1), onOk);
+            NavPage.PushProviderModalAsync(popup);
+        }
+
         public PaymentMethod SelectedPaymentMethod { get => _selectedPaymentMethod; set => SetProperty(ref _selectedPaymentMethod, value); }
 
         public IList<string> TransactionTypes { get; } = new[] { Sale, AuthOnly, Refund };

@@ -9,7 +9,7 @@ namespace BelviLix
     /// A cached schedule list together with the params it was fetched with. CleanCacheModel nulls
     /// both.
     /// </summary>
-    public class RecurringSchedulesCacheModel : ICacheModel<RecurringScheduleListResponse, RecurringSchedulesCacheModelParams>,
+    public partial class RecurringSchedulesCacheModel : ICacheModel<RecurringScheduleListResponse, RecurringSchedulesCacheModelParams>,
                                                 IEquatable<RecurringSchedulesCacheModelParams>
     {
         private RecurringScheduleListResponse cacheModel;

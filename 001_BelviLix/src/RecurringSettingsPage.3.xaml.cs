@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace BelviLix
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RecurringSettingsPage : BindableNavigablePage<RecurringSettingsViewModel>, IKeyboardHandler
     {
         public RecurringSettingsPage()

@@ -9,7 +9,7 @@ namespace BelviLix
     /// A cached last history request together with the params it came from. CleanCacheModel nulls
     /// both.
     /// </summary>
-    public class TransactionHistoryCacheModel : ICacheModel<LastHistoryRequest, TransactionHistoryCacheModelParams>,
+    public partial class TransactionHistoryCacheModel : ICacheModel<LastHistoryRequest, TransactionHistoryCacheModelParams>,
                                                 IEquatable<TransactionHistoryCacheModelParams>
     {
         private LastHistoryRequest cacheModel;

@@ -18,6 +18,7 @@ namespace BelviLix.Domain.Models
         Last30Days,
         Last60Days,
         Last90Days,
-        LastHour
+        LastHour,
+        ThisWeek
     }
 }
