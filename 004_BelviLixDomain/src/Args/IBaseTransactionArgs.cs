@@ -11,5 +11,7 @@ namespace BelviLix.Domain.Args
         string OrigAuthRevisedDate => null;
         System.DateTime PaymentDate => default;
         string PaymentSiteName => null;
+        Models.CardholderPresentCode CardholderPresentType { get; set; }
+        string Entry { get; set; }
     }
 }
