@@ -26,6 +26,13 @@ namespace BelviLix
 
         public Command<Bubble2<T>> RemoveBubbleCommand { get; }
 
+        /// <summary>
+        /// Shows the bubbles of a filter's applied values (HistoryFilterBubblesViewModel); the base has none to show.
+        /// </summary>
+        public virtual void FillBubblesFromFilter(T filter)
+        {
+        }
+
         private void HandleRemoveBubble(Bubble2<T> bubble)
         {
             OnBeforeBubbleRemove?.Invoke(bubble);

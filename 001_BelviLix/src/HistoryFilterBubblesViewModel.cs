@@ -18,7 +18,7 @@ namespace BelviLix
         public override void FillBubblesFromFilter(ITransactionHistoryFilter filter)
         {
             // Cleared first so repeated calls rebuild the list instead of appending duplicates.
-            Items.Clear();
+            Bubbles.Clear();
 
             // Refunded is looked for among the selected statuses; if none matches, FirstOrDefault
             // returns the enum default.
@@ -27,7 +27,7 @@ namespace BelviLix
             // is copied in.
             if (refunded != TransactionHistoryStatus.Refunded)
             {
-                Items.AddRange(filter.BubbleFilters);
+                Bubbles.AddRange(filter.BubbleFilters);
             }
         }
     }

@@ -18,5 +18,8 @@ namespace BelviLix
         TransactionHistoryStatus TransactionStatus { get; set; }
         string Custom01 { get; set; }
         string Batch { get; set; }
+
+        // The status as HistoryFilterBubblesViewModel reads it (a list of the statuses asked for).
+        IEnumerable<TransactionHistoryStatus> TransactionStatuses => new[] { TransactionStatus };
     }
 }

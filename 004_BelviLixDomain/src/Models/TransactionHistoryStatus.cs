@@ -10,6 +10,7 @@ namespace BelviLix.Domain.Models
         Declined,
         Error,
         InProcess,
-        Held
+        Held,
+        Refunded
     }
 }
