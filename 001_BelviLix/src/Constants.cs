@@ -2,6 +2,9 @@ namespace BelviLix
 {
     public static partial class Constants
     {
+        // How long a filter page waits before it goes back (BaseFilterViewModel).
+        public const int FILTER_VM_DELAY = 300;
+
         /// <summary>
         /// The token the payment engine's searches go with: the signed-in merchant's key.
         /// </summary>
