@@ -15,33 +15,33 @@ namespace xCore
         /// read, through Calendar.
         /// </summary>
         private readonly DateTime DateValue;
-        public readonly CalendarType CalendarType;
+        public readonly CulturedCalendarType CalendarType;
         private readonly Calendar Calendar;
 
         /// <summary>
         /// Gregorian and any calendar type without a case both fall through to GregorianCalendar.
         /// </summary>
-        public CulturedDate(DateTime value, CalendarType calendarType)
+        public CulturedDate(DateTime value, CulturedCalendarType calendarType)
         {
             DateValue = value;
             CalendarType = calendarType;
             switch (CalendarType)
             {
-                case CalendarType.gregorian:
+                case CulturedCalendarType.gregorian:
                     goto default;
-                case CalendarType.japanese:
+                case CulturedCalendarType.japanese:
                     Calendar = new JapaneseCalendar();
                     break;
-                case CalendarType.korean:
+                case CulturedCalendarType.korean:
                     Calendar = new KoreanCalendar();
                     break;
-                case CalendarType.taiwan:
+                case CulturedCalendarType.taiwan:
                     Calendar = new TaiwanCalendar();
                     break;
-                case CalendarType.islamic:
+                case CulturedCalendarType.islamic:
                     Calendar = new HijriCalendar();
                     break;
-                case CalendarType.thai:
+                case CulturedCalendarType.thai:
                     Calendar = new ThaiBuddhistCalendar();
                     break;
                 default:
@@ -49,42 +49,42 @@ namespace xCore
                     break;
             }
         }
-        public CulturedDate(int year, int month, int day, CalendarType calendarType)
+        public CulturedDate(int year, int month, int day, CulturedCalendarType calendarType)
             : this(year, month, day, 0, 0, 0, calendarType)
         { }
         /// <summary>
         /// Year, month and day are read in the numbering of calendarType. Taiwan years are
         /// Gregorian minus 1911, and Thai years are Gregorian plus 543.
         /// </summary>
-        public CulturedDate(int year, int month, int day, int hour, int minute, int second, CalendarType calendarType)
+        public CulturedDate(int year, int month, int day, int hour, int minute, int second, CulturedCalendarType calendarType)
         {
             CalendarType = calendarType;
             switch (calendarType)
             {
-                case CalendarType.gregorian:
+                case CulturedCalendarType.gregorian:
                     // This is built before the range check in default, so an invalid Gregorian
                     // date throws ArgumentOutOfRangeException here.
                     DateValue = new DateTime(year, month, day, hour, minute, second);
                     goto default;
-                case CalendarType.japanese:
+                case CulturedCalendarType.japanese:
                     Calendar = new JapaneseCalendar();
                     // Calendar.ToDateTime throws ArgumentOutOfRangeException for values outside
                     // that calendar. With no era argument it uses the current era.
                     DateValue = Calendar.ToDateTime(year, month, day, hour, minute, second, 0);
                     break;
-                case CalendarType.korean:
+                case CulturedCalendarType.korean:
                     Calendar = new KoreanCalendar();
                     DateValue = Calendar.ToDateTime(year, month, day, hour, minute, second, 0);
                     break;
-                case CalendarType.taiwan:
+                case CulturedCalendarType.taiwan:
                     Calendar = new TaiwanCalendar();
                     DateValue = Calendar.ToDateTime(year, month, day, hour, minute, second, 0);
                     break;
-                case CalendarType.islamic:
+                case CulturedCalendarType.islamic:
                     Calendar = new HijriCalendar();
                     DateValue = Calendar.ToDateTime(year, month, day, hour, minute, second, 0);
                     break;
-                case CalendarType.thai:
+                case CulturedCalendarType.thai:
                     Calendar = new ThaiBuddhistCalendar();
                     DateValue = Calendar.ToDateTime(year, month, day, hour, minute, second, 0);
                     break;

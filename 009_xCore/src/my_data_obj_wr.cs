@@ -31,7 +31,7 @@ namespace xCore
         {
             // The source is read on every check. The collection is rebuilt only when the returned
             // string changes.
-            string value = collectionSource.GetValue();
+            string value = collectionSource.Value;
 
             if (value == cachedValue)
                 return;
@@ -42,7 +42,7 @@ namespace xCore
                     return;
 
                 cachedValue = value;
-                valueCollection = collectionSource.GetCollection(value, stringComparison);
+                valueCollection = collectionSource.ToCollection();
             }
         }
     }

@@ -176,3 +176,21 @@ namespace xCore.xGateway
         }
     }
 }
+
+namespace xCore.xGateway
+{
+    /// <summary>The base URL of a gateway host.</summary>
+    public static class HostUrl
+    {
+        /// <summary>
+        /// https://NAME.payments.example/, NAME the host's name in lower case without underscores (X1 gives x1, DEV_API devapi, CDN cdn);
+        /// with BELVILIX_SERVER set, {BELVILIX_SERVER}NAME.payments.example/ (as 003 ApplicationSettings.ServerUrl does).
+        /// </summary>
+        public static string Of(eHost host)
+        {
+            var name = host.ToString().Replace("_", "").ToLowerInvariant() + ".payments.example/";
+            var server = Environment.GetEnvironmentVariable("BELVILIX_SERVER");
+            return string.IsNullOrEmpty(server) ? "https://" + name : server.TrimEnd('/') + "/" + name;
+        }
+    }
+}

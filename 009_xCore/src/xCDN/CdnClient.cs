@@ -6,7 +6,7 @@ namespace xCore.xCDN
     /// <summary>
     /// Keeps the host and options exactly as passed. Neither is checked here.
     /// </summary>
-    public class CdnClient : ICdnClient
+    public partial class CdnClient : ICdnClient
     {
         private readonly xCore.xGateway.eHost Host;
         private readonly CdnOptions Options;
@@ -17,7 +17,7 @@ namespace xCore.xCDN
             Options = options;
         }
     }
-    public class MockCdnClient : ICdnClient
+    public partial class MockCdnClient : ICdnClient
     {
         /// <summary>
         /// Write-only. The function stays null until a value is assigned.
@@ -32,7 +32,7 @@ namespace xCore.xCDN
     /// Every property is write-only. Unset fields keep their defaults: null strings, Timeout 0 and
     /// UseAlternateIP false.
     /// </summary>
-    public class CdnOptions
+    public partial class CdnOptions
     {
         public string UserAgent { set => _UserAgent = value; }
         private string _UserAgent;

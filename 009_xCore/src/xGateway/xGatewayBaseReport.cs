@@ -2,7 +2,7 @@ namespace xCore.xGateway {
     /// <summary>
     /// xGateway report class template
     /// </summary>
-    public abstract class xGatewayBaseReport : xGatewayBase {
+    public abstract partial class xGatewayBaseReport : xGatewayBase {
         private string _xAmount;
         private string _xRefNum;
         private string _xExternalRequestId;

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using xCore.XGateway;
+using xCore;
 
 namespace xCore.xGateway.Report
 {

@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using static System.Net.Mime.MediaTypeNames;
-using static xCore.XGateway.ymwDictionary;
+using static xCore.solvodexDictionary;
 
 
 namespace xCore.xGateway.Report
@@ -12,7 +12,7 @@ namespace xCore.xGateway.Report
     /// Wraps a report reply. Setters write into the base dictionary, and report data is also kept
     /// in a private field for the typed views below.
     /// </summary>
-    public class Response : IymwDictionary
+    public partial class Response : IymwDictionary
     {
 
         /// <exclude>Not for external use</exclude>
