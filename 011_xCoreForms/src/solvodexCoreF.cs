@@ -5,13 +5,11 @@ using System.Xml;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using xCore.xGateway;
-using xCore.Forms.xGateway.Reporting;
-using xCore.Forms.xGateway.Batch;
 using xCore.Forms.xGateway;
 
 namespace xCore.Forms
 {
-    public sealed class solvodexCoreF
+    public sealed partial class solvodexCoreF
     {
         public static bool IsAmericanDateSystem = false;
         static eHost MyHost;
@@ -76,7 +74,7 @@ namespace xCore.Forms
 
             private solvodexDictionary _AdditionalParameters;
 
-            private solvodexDictionary.EnumListTypes _ListType = solvodexDictionary.EnumListTypes.Values;
+            private solvodexDictionary.EnumListTypes _ListType = solvodexDictionary.EnumListTypes.Fields;
 
             private HashSet<string> _AvailableSettings;
 

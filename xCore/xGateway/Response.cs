@@ -27,3 +27,40 @@ namespace xCore.xGateway.Transaction
         }
     }
 }
+
+namespace xCore.xGateway.Transaction
+{
+    /// <summary>The transaction's values under the names the desktop receipt (011) reads.</summary>
+    public partial class Response
+    {
+        public enum TransactionStatus
+        {
+            Approved,
+            PartialApproved,
+            Declined,
+            Timeout,
+            Cancelled,
+            Error
+        }
+
+        /// <summary>The gateway's result: A approved, D declined, anything else an error.</summary>
+        public TransactionStatus Status => _xResult == "A" ? TransactionStatus.Approved : _xResult == "D" ? TransactionStatus.Declined : TransactionStatus.Error;
+
+        public string TransactionId => _xRefNum;
+        public string OriginalTransactionId => _xRefNumCurrent;
+        public string AuthAmount => _xAuthAmount;
+        public string CustomerName => _xName;
+        public string ReferenceNumber => _xExternalRequestId;
+        public string ApprovalCode => _xAuthCode;
+        public string InvoiceNumber => _xInvoice;
+        public string MerAcct_Number => _xMID;
+        public string ClientData => _xInternalID;
+        public string AuthMessage => _xStatus;
+        public string ErrorMessage => _xError;
+        /// <summary>The status text, or the error when there is one.</summary>
+        public string MessageToPrint => string.IsNullOrEmpty(_xError) ? _xStatus : _xError;
+        public string RegulatoryResponseCode => _xResponseCode;
+        public string RemainingBalance => _xRemainingBalance;
+        public string TransactionType => _xCardType;
+    }
+}
