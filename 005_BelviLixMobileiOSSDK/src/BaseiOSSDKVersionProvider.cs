@@ -1,9 +1,9 @@
-using BelviLix.Mobile.Common.SDK;
+using BelviLix.Mobile.SDK.Common;
 using Foundation;
 
 namespace BelviLix.Mobile.iOS.SDK;
 
-public abstract class BaseiOSSDKVersionProvider : IVersionSupplier
+public abstract partial class BaseiOSSDKVersionProvider : IVersionSupplier
 {
     /// <inheritdoc/>
     public abstract NSBundle ProvideBundle();

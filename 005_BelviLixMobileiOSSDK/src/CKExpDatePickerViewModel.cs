@@ -118,7 +118,7 @@ namespace BelviLix.Mobile.iOS.SDK
 
             SelectDateTime(pickerView, SelectedDate);
 
-            dateChanged?.Invoke();
+            dateChanged?.Invoke(SelectedDate);
         }
 
         public void SelectDateTime(UIPickerView pickerView, DateTime dateTime)

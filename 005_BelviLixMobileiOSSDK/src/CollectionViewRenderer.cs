@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using System;
 using BelviLix.Common;
-using BelviLix.Mobile.Common.Navigation;
 using Xamarin.Forms.Internals;
 
 namespace BelviLix.Mobile.iOS.SDK

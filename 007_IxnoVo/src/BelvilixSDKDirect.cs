@@ -1,7 +1,6 @@
 using BelviLix.Mobile.SDK.Common;
 using IxnoVo;
 using BelviLix.Common;
-using BelviLix.Common.Extensions;
 using BelviLix.Common.iOS.MobileSDKiOS;
 using UIKit;
 using Foundation;

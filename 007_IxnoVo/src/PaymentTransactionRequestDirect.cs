@@ -9,6 +9,6 @@ using BelviLix.Mobile.SDK.Common;
 /// </summary>
 [Register("PaymentTransactionRequestDirect")]
 [Preserve(AllMembers = true)]
-public class PaymentTransactionRequestDirect : PaymentTransactionRequest
+public partial class PaymentTransactionRequestDirect : PaymentTransactionRequest
 {
 }

@@ -10,7 +10,7 @@ using Foundation;
 /// </summary>
 [Register("PaymentTransactionRequestUI")]
 [Preserve(AllMembers = true)]
-public class PaymentTransactionRequestUI : PaymentTransactionRequest
+public partial class PaymentTransactionRequestUI : PaymentTransactionRequest
 {
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private readonly BelvilixSDKUI handler;

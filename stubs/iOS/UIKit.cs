@@ -481,6 +481,8 @@ namespace UIKit
 	public class UIApplication : UIResponder
 	{
 		public static UIApplication SharedApplication { get; } = new UIApplication ();
+		public static readonly NSString DidEnterBackgroundNotification = new NSString ("UIApplicationDidEnterBackgroundNotification");
+		public static readonly NSString WillTerminateNotification = new NSString ("UIApplicationWillTerminateNotification");
 
 		internal readonly List<UIWindow> windows = new List<UIWindow> ();
 		public UIWindow KeyWindow { get; internal set; }

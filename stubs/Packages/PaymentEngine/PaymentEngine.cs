@@ -43,6 +43,20 @@ namespace PaymentEngine
         }
     }
 
+    /// <summary>A terminal's answer as the library reports it in JSON.</summary>
+    public class PaymentEngineResponse
+    {
+        public ApprovalStatus Status { get; set; }
+    }
+
+    public enum ApprovalStatus
+    {
+        Approved,
+        Declined,
+        Denied,
+        Duplicate
+    }
+
     public static class modPaymentEngine
     {
         public class PaymentEngineSettings

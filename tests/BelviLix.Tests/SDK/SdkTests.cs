@@ -150,5 +150,21 @@ namespace BelviLix.Tests.SDK
             Assert.Equal("A", Callback.Transaction.Result);
             Assert.False(string.IsNullOrEmpty(Callback.Transaction.ReferenceNumber));
         }
+
+        [Fact]
+        public void DirectSplit_SaleThroughBelvilixSDKDirect_IsApproved()
+        {
+            var sdk = new BelvilixSDKDirect("SdkTests", "1.0.0", "5.0.0");
+            BelvilixSDK.SetPrincipalKey("seedkey_1");
+
+            var request = sdk.CreateRequest("cc:sale", Card(4.2));
+            var response = request.ProcessInScope();
+            sdk.Destroy();
+
+            Assert.True(request.IsValid, string.Join(",", request.ValidationErrors));
+            Assert.True(response.IsSuccess, response.ErrorMessage);
+            Assert.Equal("A", response.xResult);
+            Assert.Equal("4.20", response.xAuthAmount);
+        }
     }
 }
