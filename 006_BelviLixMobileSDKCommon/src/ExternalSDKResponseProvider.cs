@@ -25,10 +25,10 @@ namespace BelviLix.Mobile.SDK.Common
         public static void Populate(ref IExternalSDKResponse receiver, ITransaction t)
         {
             // The approved flag and the error code both come from the same ResponseResult string.
-            receiver.WasApproved = t.ResponseResult == DomainValues.DIRECT_RESPONSE_RESULT_APPROVED;
+            receiver.WasApproved = t.Result == DomainValues.DIRECT_RESPONSE_RESULT_APPROVED;
 
             // Maps declined to -1, error to -2 and approved to 0. Any other value maps to -3.
-            receiver.ResponseErrorCode = t.ResponseResult switch
+            receiver.ResponseErrorCode = t.Result switch
             {
                 DomainValues.DIRECT_RESPONSE_RESULT_DECLINED => -1,
                 DomainValues.DIRECT_RESPONSE_RESULT_ERROR => -2,
@@ -41,7 +41,7 @@ namespace BelviLix.Mobile.SDK.Common
 
             receiver.ErrorMessage = null;
 
-            if (t.ResponseResult == DomainValues.DIRECT_RESPONSE_RESULT_ERROR)
+            if (t.Result == DomainValues.DIRECT_RESPONSE_RESULT_ERROR)
             {
                 receiver.ErrorMessage = t.Error;
             }
@@ -49,14 +49,14 @@ namespace BelviLix.Mobile.SDK.Common
             {
                 // Applies only to results that are not errors. A numeric result of 60 gives an
                 // error code of 5.
-                if (int.TryParse(t.ResponseResult, out int res))
+                if (int.TryParse(t.Result, out int res))
                 {
                     receiver.TransactionErrorCode = res - 55;
                 }
             }
 
             // Error results show their error text. All others show the raw result string.
-            receiver.ResultsText = receiver.ErrorMessage ?? t.ResponseResult;
+            receiver.ResultsText = receiver.ErrorMessage ?? t.Result;
         }
     }
 }

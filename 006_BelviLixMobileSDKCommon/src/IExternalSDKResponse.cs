@@ -4,7 +4,7 @@ namespace BelviLix.Mobile.SDK.Common
     /// The response object that was initialized in SDK
     /// This object is passed back for all of the request
     /// </summary>
-    public interface IExternalSDKResponse
+    public partial interface IExternalSDKResponse
     {
         /// <summary>
         /// IsSuccess and ErrorMessage are set by the SDK itself. The fields starting with x carry

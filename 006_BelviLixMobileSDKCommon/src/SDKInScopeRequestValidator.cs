@@ -6,7 +6,7 @@ namespace BelviLix.Mobile.SDK.Common
     /// <summary>
     /// Adds nothing to its base validator and applies it to ISDKBaseRequest.
     /// </summary>
-    public class SDKInScopeRequestValidator : SDKRequestBaseValidator<ISDKBaseRequest>
+    public partial class SDKInScopeRequestValidator : SDKRequestBaseValidator<ISDKBaseRequest>
     {
     }
 }

@@ -3,8 +3,6 @@ using Xamarin.Forms;
 using BelviLix;
 using BelviLix.Common;
 using BelviLix.Mobile.Common;
-using BelviLix.Mobile.Domain.Workflows;
-using CKExecutionContext = BelviLix.Mobile.Common.ExecutionContext;
 
 namespace BelviLix.Mobile.SDK.Common
 {
@@ -12,7 +10,7 @@ namespace BelviLix.Mobile.SDK.Common
     /// Adds no members; it only closes the base validator over ISDKVisualRequest, so visual
     /// requests use base rules.
     /// </summary>
-    public class SDKOutOfScopeRequestValidator : SDKRequestBaseValidator<ISDKVisualRequest>
+    public partial class SDKOutOfScopeRequestValidator : SDKRequestBaseValidator<ISDKVisualRequest>
     {
     }
 }

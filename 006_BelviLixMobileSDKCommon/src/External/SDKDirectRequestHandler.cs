@@ -1,5 +1,4 @@
 using BelviLix.Common;
-using BelviLix.Common.ResponseParser;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.SDK.Common.ExternalSDK;

@@ -6,7 +6,7 @@ namespace IxnoVo
     /// <summary>
     /// Adds nothing, so reported versions come only from the iOS base provider.
     /// </summary>
-    internal class ObjectiveCSDKVersionProvider : BaseiOSSDKVersionProvider
+    internal partial class ObjectiveCSDKVersionProvider : BaseiOSSDKVersionProvider
     {
     }
 }

@@ -6,7 +6,7 @@ using Foundation;
 namespace IxnoVo
 {
     [Register("PaymentTransactionResponse")]
-    public class PaymentTransactionResponse : NSObject, IExternalSDKResponse
+    public partial class PaymentTransactionResponse : NSObject, IExternalSDKResponse
     {
         public PaymentTransactionResponse() { }
 
