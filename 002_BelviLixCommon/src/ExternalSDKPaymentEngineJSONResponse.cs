@@ -1,7 +1,5 @@
-using BelviLix.Domain.Enums;
 using BelviLix.Domain.Models;
 using BelviLix.SDK;
-using BelviLix.SDK.ExtensionMethods;
 using System.Runtime.CompilerServices;
 
 namespace BelviLix.Common;

@@ -70,5 +70,15 @@ namespace BelviLix.Common
         string xAuthCode { set; }
         bool xUseClientIP { set; }
         string xUserName { set; }
+
+        /// <summary>
+        /// What the SDK's engine reads back to send to the terminal (the SDK's request objects give them; a request that
+        /// gives none sends no command and no amount).
+        /// </summary>
+        string Command => null;
+        double Amount => 0;
+        double Tax => 0;
+        double Tip => 0;
+        bool TipPrompt => false;
     }
 }

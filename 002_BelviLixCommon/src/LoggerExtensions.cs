@@ -19,10 +19,24 @@ namespace BelviLix.Common
             logger.LogMessage(message, methodName, lineNumber);
         }
 
+        /// <summary>
+        /// A message of a part of the program (its category) at a level is logged as a message, under its category.
+        /// </summary>
+        public static void Log(this ILogger logger, LogCategory category, xCore.LogLevel level, string message, [CallerMemberName] string callingMethod = null)
+        {
+            logger.LogMessage($"{category} {level}: {message}", callingMethod);
+        }
+
         public static void Log(this ILogger logger, Exception ex, [CallerMemberName] string methodName = null,
             [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
         {
             logger.LogError(ex, methodName, lineNumber);
         }
+    }
+
+    /// <summary>The parts of the program a log message comes from.</summary>
+    public enum LogCategory
+    {
+        PaymentEngine
     }
 }

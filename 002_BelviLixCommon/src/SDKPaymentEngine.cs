@@ -1,11 +1,6 @@
 using BelviLix.Domain;
-using BelviLix.Domain.Enums;
-using BelviLix.Domain.Helpers;
 using BelviLix.Domain.Models;
 using BelviLix.SDK;
-using BelviLix.SDK.Currency;
-using BelviLix.SDK.ExtensionMethods;
-using BelviLix.SDK.Implementation;
 using PaymentEngine;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
@@ -49,7 +44,7 @@ public partial class SDKPaymentEngine
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Log(string message, [CallerMemberName] string callingMethod = "")
     {
-        Logger.Log(LogCategory.PaymentEngine, LogLevel.Information, $"{message}", callingMethod: callingMethod);
+        Logger.Log(LogCategory.PaymentEngine, LogLevel.Info, $"{message}", callingMethod: callingMethod);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,7 +1,7 @@
 using Foundation;
 
 [Register("BelvilixPaymentEngineSDKSettings")]
-public class BelvilixPaymentEngineSDKSettings : IxnoVo.NSObjectBase, BelviLix.Common.ISDKPaymentEngineNamingSettings
+public partial class BelvilixPaymentEngineSDKSettings : IxnoVo.NSObjectBase, BelviLix.Common.ISDKPaymentEngineNamingSettings
 {
     private string deviceIpPort;
 

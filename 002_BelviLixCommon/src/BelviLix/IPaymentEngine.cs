@@ -41,5 +41,12 @@ namespace BelviLix
             Action<Guid, string, Color> listenerDeviceStatus,
             Action<Guid, string, Color> listenerTransactionStatus
         );
+
+        /// <summary>
+        /// The SDK's calls (BelvilixPaymentEngineSDK): the vendor's terminal settings and request; their statuses and result
+        /// go to the vendor's callbacks. Only the SDK's engine serves them; the app's engines take none.
+        /// </summary>
+        void InitializeDevice(ISDKPaymentEngineNamingSettings settings) { }
+        void ProcessOutOfScope(ISDKPaymentEngineNamingSettings settings, ISDKPaymentEngineNamingRequest request) { }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using BelviLix;
 using BelviLix.Common;
 using Foundation;
 using ObjCRuntime;
@@ -10,7 +11,7 @@ namespace IxnoVo
     /// "Wrapper Class" exposes the "BelviLix.Mobile.iOS.SDK.PaymentEngine.swift" class in Swift so it can be used in C# projects
     /// </summary>
     [RegisterAttribute("BelvilixPaymentEngineSDK")]
-    public class BelvilixPaymentEngineSDK : NSObject
+    public partial class BelvilixPaymentEngineSDK : NSObject
     {
         private readonly IPaymentEngine terminalManager;
 

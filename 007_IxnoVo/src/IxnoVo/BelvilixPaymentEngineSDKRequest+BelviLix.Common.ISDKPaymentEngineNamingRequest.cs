@@ -4,7 +4,7 @@ using Foundation;
 namespace IxnoVo;
 
 [Register("BelvilixPaymentEngineSDKRequest")]
-public class BelvilixPaymentEngineSDKRequest : NSObjectBase, ISDKPaymentEngineNamingRequest
+public partial class BelvilixPaymentEngineSDKRequest : NSObjectBase, ISDKPaymentEngineNamingRequest
 {
 	private bool _enableTipPrompt;
 	private string _xExternalRequestId;

@@ -50,14 +50,9 @@ namespace PaymentEngine
             public xCore.xEMV xEMV { get; set; }
         }
 
-        public class Response
+        /// <summary>The terminal's answer: the gateway's transaction response fields.</summary>
+        public class Response : xCore.xGateway.Transaction.Response
         {
-            public string xResult { get; set; }
-            public string xStatus { get; set; }
-            public string xRefNum { get; set; }
-            public string xAuthCode { get; set; }
-            public string xError { get; set; }
-            public string xErrorCode { get; set; }
         }
     }
 

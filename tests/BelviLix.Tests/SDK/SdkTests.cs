@@ -166,5 +166,37 @@ namespace BelviLix.Tests.SDK
             Assert.Equal("A", response.xResult);
             Assert.Equal("4.20", response.xAuthAmount);
         }
+
+        [Fact]
+        public async System.Threading.Tasks.Task PaymentEngineSDK_SaleGoesToTheTerminal_AndItsAnswerReachesTheVendor()
+        {
+            PaymentEngine.xTransaction.Request received = null;
+            PaymentEngine.Exchange.Terminal = request =>
+            {
+                received = request;
+                return new PaymentEngine.xTransaction.Response { xResult = "A", xStatus = "Approved", xRefNum = "9002", xAuthCode = "654321" };
+            };
+            var outcome = new System.Threading.Tasks.TaskCompletionSource<PaymentTransactionResponse>();
+            var observer = Foundation.NSNotificationCenter.DefaultCenter.AddObserver(new Foundation.NSString("TransactionCallbackHandler_Notification_Key"),
+                n => outcome.TrySetResult((PaymentTransactionResponse)((NotificationEventArgs)n.Object).UserInfo.Value));
+            try
+            {
+                var sdk = new BelvilixPaymentEngineSDK();
+                sdk.ProcessOutOfScope(new BelvilixPaymentEngineSDKSettings { Device_IP_Address = "127.0.0.1", Device_Name = "Counter" },
+                                      new BelvilixPaymentEngineSDKRequest { xCommand = "cc:sale", xAmount = 7.25 });
+                var response = await outcome.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+                Assert.True(response.IsSuccess, response.ErrorMessage);
+                Assert.Equal("9002", response.xRefNum);
+                Assert.Equal(xCore.xGateway.EnumCommandType.CC_Sale, received.CommandType);
+                Assert.Equal(7.25, received.xAmount);
+                Assert.Equal(("127.0.0.1", "Counter", "SdkTests"), (received.xIpAddress, received.xDevice, received.SoftwareName));
+            }
+            finally
+            {
+                observer.Dispose();
+                PaymentEngine.Exchange.Terminal = null;
+            }
+        }
     }
 }
