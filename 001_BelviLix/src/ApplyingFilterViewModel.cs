@@ -1,6 +1,6 @@
 namespace BelviLix;
 
-public class ApplyingFilterViewModel : BaseViewModel
+public partial class ApplyingFilterViewModel : BaseViewModel
 {
     #region DATA
 
@@ -19,12 +19,12 @@ public class ApplyingFilterViewModel : BaseViewModel
     public string Value
     {
         get => _value;
-        set => SetValue(ref _value, value);
+        set => SetProperty(ref _value, value);
     }
 
     public string Error
     {
-        set => SetValue(ref _error, value);
+        set => SetProperty(ref _error, value);
     }
     #endregion
 
@@ -41,7 +41,7 @@ public class ApplyingFilterViewModel : BaseViewModel
     {
         FilterType = type;
         LeftIcon = MauiFontAwesomeFonts.ARROW_LEFT;
-        LeftItemClick = BackClick_Handler;
+        LeftIconClick = BackClick_Handler;
         switch (type)
         {
             case FilterType.HistoryDateFilter:
@@ -76,7 +76,7 @@ public class ApplyingFilterViewModel : BaseViewModel
 
     #region PUBLIC PROPERTIES
     public override string LeftIcon { get; }
-    public override EventHandler LeftItemClick { get; }
+    public override EventHandler LeftIconClick { get; }
     public Command ApplyClickCommand => _applyClickCommand ??= new Command(ApplyClickCommand_Execute);
     #endregion
 
@@ -102,7 +102,7 @@ public class ApplyingFilterViewModel : BaseViewModel
                 this.NotifyError(AppResources.AmountFilterError);
                 return;
             }
-            await SecureStorage.SetAsync(FilterType.HistoryAmountFilter.ToString(), value.ToString("F2"));
+            await Xamarin.Essentials.SecureStorage.SetAsync(FilterType.HistoryAmountFilter.ToString(), value.ToString("F2"));
             WeakReferenceMessenger.Default.Send(new FilterResultMessageModel
             {
                 hasError = false,

@@ -5,6 +5,11 @@ namespace BelviLix
         // How long a filter page waits before it goes back (BaseFilterViewModel).
         public const int FILTER_VM_DELAY = 300;
 
+        // The colors of the custom date filter's frames, as hex text (CustomDateTimeFilter).
+        public static readonly string DarkGrayColor = Colors.TextGray1.ToHex();
+        public static readonly string LightGrayColor = Colors.Gray11.ToHex();
+        public static readonly string BlueColor = Colors.DefaultBlue.ToHex();
+
         /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.
         /// </summary>

@@ -38,22 +38,22 @@ namespace BelviLix
             switch (ViewModel.SelectedCustomFilterType)
             {
                 case CustomFilterType.FromDate:
-                    WeekTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.DarkGrayColor);
-                    WeekFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.LightGrayColor);
-                    DateTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
-                    DateFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
+                    WeekTitle.TextColor = Color.FromHex(Constants.DarkGrayColor);
+                    WeekFrame.BorderColor = Color.FromHex(Constants.LightGrayColor);
+                    DateTitle.TextColor = Color.FromHex(Constants.BlueColor);
+                    DateFrame.BorderColor = Color.FromHex(Constants.BlueColor);
                     break;
                 case CustomFilterType.FromWeek:
-                    DateTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.DarkGrayColor);
-                    DateFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.LightGrayColor);
-                    WeekTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
-                    WeekFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
+                    DateTitle.TextColor = Color.FromHex(Constants.DarkGrayColor);
+                    DateFrame.BorderColor = Color.FromHex(Constants.LightGrayColor);
+                    WeekTitle.TextColor = Color.FromHex(Constants.BlueColor);
+                    WeekFrame.BorderColor = Color.FromHex(Constants.BlueColor);
                     break;
                 case CustomFilterType.None:
-                    DateTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.DarkGrayColor);
-                    DateFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.LightGrayColor);
-                    WeekTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.DarkGrayColor);
-                    WeekFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.LightGrayColor);
+                    DateTitle.TextColor = Color.FromHex(Constants.DarkGrayColor);
+                    DateFrame.BorderColor = Color.FromHex(Constants.LightGrayColor);
+                    WeekTitle.TextColor = Color.FromHex(Constants.DarkGrayColor);
+                    WeekFrame.BorderColor = Color.FromHex(Constants.LightGrayColor);
                     break;
             }
         }
@@ -78,16 +78,16 @@ namespace BelviLix
                         // Both filter types share the same lower bound, FilterCalendarMonthRange
                         // months back from now.
                         vm.MinCalendarDate = DateTime.Now.AddMonths(-Domain.Constants.FilterCalendarMonthRange);
-                        DateTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
-                        DateFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
+                        DateTitle.TextColor = Color.FromHex(Constants.BlueColor);
+                        DateFrame.BorderColor = Color.FromHex(Constants.BlueColor);
                         break;
                     case CustomFilterType.FromWeek:
                         vm.MaxCalendarDate = DateTime.Now;
                         vm.MinCalendarDate = DateTime.Now.AddMonths(-Domain.Constants.FilterCalendarMonthRange);
-                        DateTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.DarkGrayColor);
-                        DateFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.LightGrayColor);
-                        WeekTitle.TextColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
-                        WeekFrame.BorderColor = Color.FromHex(Mobile.Domain.Constants.BlueColor);
+                        DateTitle.TextColor = Color.FromHex(Constants.DarkGrayColor);
+                        DateFrame.BorderColor = Color.FromHex(Constants.LightGrayColor);
+                        WeekTitle.TextColor = Color.FromHex(Constants.BlueColor);
+                        WeekFrame.BorderColor = Color.FromHex(Constants.BlueColor);
                         break;
                 }
             }

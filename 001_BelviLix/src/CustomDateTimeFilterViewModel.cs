@@ -8,7 +8,7 @@ namespace BelviLix
 	/// Backs the custom report range screen. The dates and times are held apart and joined only
 	/// when Apply is pressed.
 	/// </summary>
-	public class CustomDateTimeFilterViewModel : BaseViewModel
+	public partial class CustomDateTimeFilterViewModel : BaseViewModel
 	{
 		TodayDelegate todayDelegate;
 		DateTime? initStartDateTime;

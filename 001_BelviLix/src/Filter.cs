@@ -36,6 +36,17 @@ namespace BelviLix
 
         //☼ Free text
         Text,
+
+        //☼ History filters of the later design (ApplyingFilterViewModel)
+        HistoryDateFilter,
+        HistorySearchFilter,
+        HistoryTerminalFilter,
+        HistoryDeviceFilter,
+        HistoryStatusFilter,
+        HistoryMethodFilter,
+        HistoryCommandFilter,
+        HistoryAmountFilter,
+        HistoryGlobalFilter,
     }
 
     /// <summary>

@@ -54,6 +54,7 @@ namespace BelviLix
 				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteTextViewModel _vm: return new PaymentSiteTextPopupPage(_vm);
+				case CustomDateTimeFilterViewModel _vm: return new CustomDateTimeFilter(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
 				case KeysSettingsViewModel _vm: return new KeysSettingsPage(_vm);
