@@ -1,6 +1,6 @@
 namespace BelviLix
 {
-    public static class Constants
+    public static partial class Constants
     {
         // How long a filter page waits before it goes back (BaseFilterViewModel).
         public const int FILTER_VM_DELAY = 300;
@@ -9,6 +9,11 @@ namespace BelviLix
         public static readonly string DarkGrayColor = Colors.TextGray1.ToHex();
         public static readonly string LightGrayColor = Colors.Gray11.ToHex();
         public static readonly string BlueColor = Colors.DefaultBlue.ToHex();
+
+        /// <summary>
+        /// The token the payment engine's searches go with: the signed-in merchant's key.
+        /// </summary>
+        public static string WSDevelopToken => Config.Current.MerchantToken;
 
         /// <summary>
         /// Matches one address or a list of addresses, each one optionally followed by a comma.
@@ -29,5 +34,15 @@ namespace BelviLix
         /// The key of the app's string resources among the application resources.
         /// </summary>
         public const string DICTIONARY_STRING_RESOURCES = "Strings";
+
+        /// <summary>
+        /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
+        /// </summary>
+        public static class Ui
+        {
+            public const double LeftFrameXPosition = 2;
+            public const double LeftFrameYPosition = 1;
+            public const double DefaultTooltipLeft = 40;
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace BelviLix.Common
         CheckSave,
         CheckVoid,
         CheckRefund,
+        // the reports of the reader's EMV data (EmvResponseParser.GetCommandType)
+        SUCCESS_REPORT,
+        TRANS_FAILURE,
+        SET_PAYMENT_METHOD,
+        EXTERNAL_REQUEST,
         // the names the domain and app call the gateway commands by
         Sale = CCSale,
         Credit = CCCredit,
@@ -47,7 +52,11 @@ namespace BelviLix.Common
         Charge = CCSale,
         AuthOnlyAdjust = CCPostAuth,
         VoidReferenceNumber = CCRefund,
-        GiftBalanceInquire = GiftBalance
+        GiftBalanceInquire = GiftBalance,
+        // the names the new-transaction settings call them by: no default type, the capture of an auth, the batch close
+        Ignore = None,
+        CaptureAuth = CCCapture,
+        Batch = CCSettle
     }
 
     /// <summary>
