@@ -19,11 +19,14 @@ namespace BelviLix
         public FilterType filterType { get; set; }
         public string filterValue { get; set; }
     }
+}
 
+namespace BelviLix.Domain.Resources
+{
     /// <summary>
     /// The titles and messages of the filter screens.
     /// </summary>
-    public static class AppResources
+    public static partial class AppResources
     {
         public const string DateFilterTitle = "Date";
         public const string SearchFilterTitle = "Search";
@@ -34,13 +37,5 @@ namespace BelviLix
         public const string CommandFilterTitle = "Transaction type";
         public const string AmountFilterTitle = "Amount";
         public const string AmountFilterError = "Enter an amount";
-    }
-
-    /// <summary>
-    /// The Font Awesome glyphs the later-era screens use as nav-bar icons.
-    /// </summary>
-    public static class MauiFontAwesomeFonts
-    {
-        public const string ARROW_LEFT = "\uf060";
     }
 }

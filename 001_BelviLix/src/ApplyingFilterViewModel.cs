@@ -1,3 +1,4 @@
+using BelviLix.Domain.Resources;
 namespace BelviLix;
 
 public partial class ApplyingFilterViewModel : BaseViewModel

@@ -303,11 +303,6 @@ namespace BelviLix
         /// </summary>
         protected string GetErrorMessage(BelviLix.Domain.ServiceResult result) => result.ErrorMessage?.Message ?? result.Exception?.Message;
 
-        /// <summary>
-        /// The navigation of the page shown (the detail's under the side menu).
-        /// </summary>
-        public INavigation Navigation => (Xamarin.Forms.Application.Current?.MainPage as CKMasterDetailsPage)?.Detail?.Navigation ?? Xamarin.Forms.Application.Current?.MainPage?.Navigation;
-
         protected async Task<bool> DisplayAlert(string title, string message, string okText, string cancelText)
         {
             var lastPage = GetLastPageForThisViewModel();

@@ -31,13 +31,6 @@ namespace BelviLix
 			return false;
 		}
 
-		/// <summary>
-		/// A page made before its view model (RecurringSettingsPage's compiled-XAML constructor).
-		/// </summary>
-		protected BindableNavigablePage() : this(null)
-		{
-		}
-
 		public BindableNavigablePage(TViewModel viewModel)
 		{
 			ViewModel = viewModel;

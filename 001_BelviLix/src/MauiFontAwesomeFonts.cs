@@ -9,5 +9,8 @@ namespace BelviLix
         public const string FONTAWESOME_SOLID = "FontAwesomeSolid";
 
         public const double SMALL_SIZE = 14;
+
+        // the left arrow glyph (ApplyingFilterViewModel's nav-bar icon)
+        public const string ARROW_LEFT = "\uf060";
     }
 }

@@ -60,6 +60,8 @@ namespace BelviLix.Domain
 
         public Task<ServiceResult<GalnelorTipRecordResponse>> LoadTip(GalnelorTipRecordOptions options) => NoSettings<GalnelorTipRecordResponse>();
 
+        public Task<ServiceResult<GalnelorTipRecordResponse>> UpdateTip(GalnelorTipUpdateRecordOptions updateOptions) => NoSettings<GalnelorTipRecordResponse>();
+
         public Task<ServiceResult<GalnelorDeviceConfigurationRecordResponse>> LoadDeviceConfiguration(GalnelorDeviceConfigurationRecordOptions options) => NoSettings<GalnelorDeviceConfigurationRecordResponse>();
 
         public Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordResponse>> LoadRecurringReportDefaultValues(GalnelorRecurringReportDefaultValuesRecordOptions options) => NoSettings<GalnelorRecurringReportDefaultValuesRecordResponse>();
