@@ -63,6 +63,8 @@ namespace BelviLix
         public virtual Color LeftTextColor { get; }
         public virtual bool LeftTextAllCaps { get; }
         public virtual EventHandler LeftTextClick { get; }
+        public virtual string LeftCustomFontFamily { get; }
+        public virtual double LeftCustomFontSize { get; }
 
         public virtual string RightText { get; }
         public virtual Color RightTextColor { get; }
@@ -300,11 +302,6 @@ namespace BelviLix
         /// The message of a failed result, or of the error it carries.
         /// </summary>
         protected string GetErrorMessage(BelviLix.Domain.ServiceResult result) => result.ErrorMessage?.Message ?? result.Exception?.Message;
-
-        /// <summary>
-        /// The navigation of the page shown (the detail's under the side menu).
-        /// </summary>
-        public INavigation Navigation => (Xamarin.Forms.Application.Current?.MainPage as CKMasterDetailsPage)?.Detail?.Navigation ?? Xamarin.Forms.Application.Current?.MainPage?.Navigation;
 
         protected async Task<bool> DisplayAlert(string title, string message, string okText, string cancelText)
         {
@@ -556,6 +553,27 @@ namespace BelviLix
                 () => Device.RuntimePlatform == Device.iOS,
                 action);
         }
+
+        /// <summary>
+        /// The navigation of the app's navigation page: its stack and its modals (popups are
+        /// shown as modals).
+        /// </summary>
+        public INavigation Navigation => (NavPage as Page)?.Navigation;
+
+        /// <summary>
+        /// Leaves this screen: pops it off the navigation page.
+        /// </summary>
+        protected Task GoBackAsync() => NavPage.PopProviderAsync();
+
+        /// <summary>
+        /// Shell navigation to a route; the Xamarin.Forms app runs no Shell, so there it goes nowhere.
+        /// </summary>
+        protected Task GoToAsync(string route) => Shell.Current?.GoToAsync(route) ?? Task.CompletedTask;
+
+        /// <summary>
+        /// Shows the view model's page as a modal.
+        /// </summary>
+        protected Task PushModalAsync(BaseViewModel viewModel) => NavPage.PushProviderModalAsync(PageResolver.Resolve(viewModel));
 
         /// <summary>
         /// The action runs only when the predicate holds and is then posted to the main thread, so

@@ -133,6 +133,10 @@ namespace BelviLix
             builder.RegisterType<TimezoneLocalizationService>().As<ITimezoneLocalizationService>().SingleInstance();
             builder.RegisterType<OptionsFactory>().As<IOptionsFactory>().SingleInstance();
             builder.RegisterType<SendEmailService>().As<ISendEmailService>().SingleInstance();
+            builder.RegisterType<SendSMSService>().As<ISendSMSService>().SingleInstance();
+            builder.RegisterType<Rapid7LoggerService>().As<IHttpLoggerService>().SingleInstance();
+            builder.RegisterType<Rapid7AddingToTemporaryStorageService>().As<IRapid7AddingToTemporaryStorageService>().SingleInstance();
+            builder.RegisterType<UserPermissionService>().As<IUserPermissionService>().SingleInstance();
             builder.RegisterType<FirstScreenService>().As<IFirstPageService>().SingleInstance();
             builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
             builder.RegisterType<MerchantService>().As<IMerchantService>().SingleInstance();
@@ -143,6 +147,12 @@ namespace BelviLix
             builder.RegisterType<InternetConnectivityService>().As<IInternetConnectivityService>().SingleInstance();
             builder.RegisterType<NoInternetConnectionViewModel>().SingleInstance();
             builder.RegisterType<BiometricService>().As<IBiometricService>().SingleInstance();
+            builder.RegisterType<ApplicationGatewayMetadataService>().As<IGatewayMetadataService>().SingleInstance();
+            builder.RegisterType<ApplicationPaymentEngine>().As<IPaymentEngine>().SingleInstance();
+            builder.RegisterType<DeviceConfigurationStorageService>().As<IDeviceConfigurationStorageService>().SingleInstance();
+            builder.RegisterType<IPDeviceStorageService>().As<IIPDeviceStorageService>().UsingConstructor(typeof(IStorageService)).SingleInstance();
+            builder.RegisterType<BluetoothDeviceStorageService>().As<IBluetoothDeviceStorageService>().SingleInstance();
+            builder.RegisterType<TapToPhoneService>().As<ITapToPhoneService>().SingleInstance();
 
             // Module registrations come after the services above and can override them.
             DIModuleProvider.RegisterModules(builder);

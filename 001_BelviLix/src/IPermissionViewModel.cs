@@ -16,11 +16,12 @@ namespace BelviLix
         bool HasAccessTo(PermissionType type);
 
         /// <summary>
-        /// The device permissions a check transaction needs (camera and location), and asking for them.
+        /// The device permissions a check transaction needs (camera and location), and asking for them. A set of
+        /// user rights asks for none of them: none is granted.
         /// </summary>
-        bool LocationAndCameraPermissionsGranted { get; }
-        bool ShouldSendNoCheckUnlessCancel { get; set; }
-        System.Threading.Tasks.Task CheckAndRequestPermssion(Plugin.Permissions.Abstractions.Permission permission);
+        bool LocationAndCameraPermissionsGranted => false;
+        bool ShouldSendNoCheckUnlessCancel { get => false; set { } }
+        System.Threading.Tasks.Task CheckAndRequestPermssion(Plugin.Permissions.Abstractions.Permission permission) => System.Threading.Tasks.Task.CompletedTask;
         bool IsHigherUserRole();
         event Action OnPermissionChanged;
 

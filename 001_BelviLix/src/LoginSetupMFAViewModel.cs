@@ -1,8 +1,5 @@
-using BelviLix.Common.Caching;
-using BelviLix.Domain.Common.Caching;
 using BelviLix.Domain.Models;
 using BelviLix.Helpers.Extensions;
-using BelviLix.ViewModels;
 using System;
 
 namespace BelviLix
@@ -10,7 +7,7 @@ namespace BelviLix
     /// <summary>
     /// LoginSetupMFAViewModel.
     /// </summary>
-    public class LoginSetupMFAViewModel : SetupMFAViewModel
+    public partial class LoginSetupMFAViewModel : SetupMFAViewModel
     {
         #region Private Variables
 
@@ -52,7 +49,7 @@ namespace BelviLix
             if (loginResponse is null)
             {
                 // Go back 
-                await GoBackAysnc();
+                await GoBackAsync();
                 return;
             }
 
@@ -72,7 +69,7 @@ namespace BelviLix
                             .HandleMFAChallenge()) is true)
                         {
                             // Go back 
-                            await GoBackAysnc();
+                            await GoBackAsync();
                             return;
                         }
 
@@ -84,7 +81,7 @@ namespace BelviLix
             // handling before navigating back.
             OnClosePopupProcess();
 
-            await GoBackAysnc();
+            await GoBackAsync();
         }
 
         #endregion

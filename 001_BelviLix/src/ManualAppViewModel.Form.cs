@@ -38,22 +38,6 @@ namespace BelviLix
         }
     }
 
-    /// <summary>
-    /// The args of a transaction the app's keyed form runs, by where it was opened from.
-    /// </summary>
-    public static class TransactionArgumentsFactory
-    {
-        public static IBaseTransactionArgs Construct(AppFlow flow)
-        {
-            switch (flow)
-            {
-                case AppFlow.TokenTransaction: return new TokenTransactionArgs();
-                case AppFlow.CheckTransaction: return new CheckTransactionArgs();
-                default: return new CardNumberTransactionArgs();
-            }
-        }
-    }
-
     public partial class ManualSDKViewModel
     {
         /// <summary>
@@ -80,18 +64,5 @@ namespace BelviLix
         }
 
         public void Close() => IsCheck = false;
-    }
-}
-
-namespace ComponentModel
-{
-    /// <summary>
-    /// A property change that names the property through the extended notifications.
-    /// </summary>
-    public class PropertyChangedExEventArgs : System.ComponentModel.PropertyChangedEventArgs
-    {
-        public PropertyChangedExEventArgs(string propertyName) : base(propertyName)
-        {
-        }
     }
 }

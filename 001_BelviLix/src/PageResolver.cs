@@ -18,9 +18,11 @@ namespace BelviLix
 		{
 			switch (vm)
 			{
+				case DeepLinkTransactionProcessedViewModel _vm: return new DeepLinkTransactionProcessedPopup(_vm);
 				case TransactionProcessedViewModel _vm: return new TransactionProcessedPopup(_vm);
 				case HomeViewModel _vm: return new HomePage(_vm);
 				case SaleViewModel _vm: return new NewTransactionPage(_vm);
+				case AppPESwipeViewModel _vm: return new PESwipeNewTransactionPage(_vm);
 				case SignatureViewModel _vm: return new SignaturePage(_vm);
 				case DeepLinkNewTransactionViewModel _vm: return new NewTransactionPage(_vm);
 				case CustomerAdvancedOptionViewModel _vm: return new AdvancedOptionsPage(_vm);
@@ -53,6 +55,8 @@ namespace BelviLix
 				case TimezonePickerViewModel _vm: return new TimezonePickerPage(_vm);
 				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
+				case PaymentSiteTextViewModel _vm: return new PaymentSiteTextPopupPage(_vm);
+				case CustomDateTimeFilterViewModel _vm: return new CustomDateTimeFilter(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
 				case KeysSettingsViewModel _vm: return new KeysSettingsPage(_vm);

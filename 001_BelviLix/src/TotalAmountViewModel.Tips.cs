@@ -70,18 +70,6 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// Where the app's keyed form was opened from, and the follow-up forms it makes (a token or a check).
-    /// </summary>
-    public enum AppFlow
-    {
-        Unspecified,
-        NewCardTransactionInTransactionsTab,
-        NewCardTransactionInQuickCharge,
-        TokenTransaction,
-        CheckTransaction
-    }
-
-    /// <summary>
     /// A tip option of the total: no tip, a preset (an amount or a percentage of the charge), or a custom amount.
     /// </summary>
     public class BindableTipItem : BaseViewModel

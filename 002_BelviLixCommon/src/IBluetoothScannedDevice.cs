@@ -5,7 +5,12 @@ namespace BelviLix.Common;
 /// </summary>
 public interface IBluetoothScannedDevice
 {
+    /// <summary>Whether the device is the one picked; a device a scan finds is not, until it is stored.</summary>
+    bool IsSelected => false;
     string DisplayName { get; set; }
     string Name { get; }
     string Identifier { get; }
+    // The identifier under the names the custom UI reads it by: the reader's address (Android), its UUID (iOS).
+    string Address => Identifier;
+    string UUID => Identifier;
 }

@@ -27,6 +27,9 @@ namespace BelviLix.Domain.Models
         public string AddressResult { get; set; }
         public string Invoice { get; set; }
         public string CustomerNumber { get; set; }
+        public string Command { get; set; }
+        public string MerchName { get; set; }
+        public string OrigType { get; set; }
 
         /// <summary>
         /// Gets or sets cardholder name.

@@ -56,6 +56,11 @@ namespace BelviLix.Domain.Services
 	  /// may be null.
 	  /// </summary>
 	  bool TryGetTodayDateWithRange(HistoryDate daysInPast, out DateTime? outBeginDate, out DateTime? outEndDate);
+	  /// <summary>
+	  /// The user's choice not to be shown the tap-to-phone explanation again, kept on the device.
+	  /// </summary>
+	  Task<bool> GetDontShowTapToPhoneAgain();
+	  Task<bool> SetDontShowTapToPhoneAgain(bool dontShowAgain);
 	  ServiceResult<Transaction> CreateSaleTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaleTransactionWithToken(ITokenTransactionArgs args);
 	  /// <summary>
@@ -154,5 +159,10 @@ namespace BelviLix.Domain.Services
 		  where T : DeepLinkTransaction;
 	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IMsrTransactionArgs mserArgs, CommandType command)
 		  where T : DeepLinkTransaction;
+	  /// <summary>
+	  /// The SDK custom UI's sale of a read card: the reader's payload (the magstripe text, or the
+	  /// EMV TLV text) goes to the gateway's magstripe field.
+	  /// </summary>
+	  Task<ServiceResult<Transaction>> ProcessInScopeTransactionAsync(string payload, ISDKTransactionArgs args);
   }
 }
