@@ -33,6 +33,12 @@ namespace BelviLix
             Register<CreateKeyViewModel>(builder.RegisterType<CreateKeyViewModel>());
             Register<SendPaymentRequestSettingsViewModel>(builder.RegisterType<SendPaymentRequestSettingsViewModel>());
             Register<SendPaymentRequestTestEmailViewModel>(builder.RegisterType<SendPaymentRequestTestEmailViewModel>());
+            Register<NewTransactionSettingsViewModel>(builder.RegisterType<NewTransactionSettingsViewModel>());
+            Register<ReceiptsSettingsViewModel>(builder.RegisterType<ReceiptsSettingsViewModel>());
+            Register<TipSettingsViewModel>(builder.RegisterType<TipSettingsViewModel>());
+            Register<OtherNewTransactionSettingsViewModel>(builder.RegisterType<OtherNewTransactionSettingsViewModel>());
+            Register<AdditionalFieldsSettingsViewModel>(builder.RegisterType<AdditionalFieldsSettingsViewModel>());
+            builder.RegisterType<AppAdditionalFieldsSettingsStorage>().As<IAdditionalFieldsSettingsStorage>().SingleInstance();
             
             Register<UsersViewModel>(builder.RegisterType<UsersViewModel>());
             Register<UserFilterViewModel>(builder.RegisterType<UserFilterViewModel>());

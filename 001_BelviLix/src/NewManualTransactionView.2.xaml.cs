@@ -1,4 +1,3 @@
-using BelviLix.Mobile.Domain;
 using System.Reactive.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Reactive.Linq;
 using Autofac;
-using BelviLix.Localization;
+using static BelviLix.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -34,7 +34,7 @@ namespace BelviLix
             var imageContainerStyle = new Style(typeof(Frame));
             imageContainerStyle.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = 85d });
             imageContainerStyle.Setters.Add(new Setter { Property = VisualElement.WidthRequestProperty, Value = 42d });
-            imageContainerStyle.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(0d) });
+            imageContainerStyle.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(0d) });
             imageContainerStyle.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(0d) });
             imageContainerStyle.Setters.Add(new Setter { Property = Frame.HasShadowProperty, Value = false });
             resources.Add("ImageContainer", imageContainerStyle);
@@ -77,7 +77,7 @@ namespace BelviLix
             // Scrollable form
             scroll = new CKScrollView();
             scroll.SetBinding(View.MarginProperty, "ScrollMargin");
-            scroll.SetBinding(Layout.PaddingProperty, "ScrollPadding");
+            scroll.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "ScrollPadding");
             scroll.Orientation = ScrollOrientation.Vertical;
 
             gridInScroll = new CKGrid();
@@ -305,7 +305,7 @@ namespace BelviLix
 
             // Small button bar shown above the keyboard
             var smallButtonContainer = new Grid();
-            smallButtonContainer.SetBinding(Layout.PaddingProperty, "ButtonContainerSmallPadding");
+            smallButtonContainer.SetBinding(Xamarin.Forms.Layout.PaddingProperty, "ButtonContainerSmallPadding");
             smallButtonContainer.BackgroundColor = Color.White;
             smallButtonContainer.ColumnSpacing = 0d;
             smallButtonContainer.SetBinding(VisualElement.IsVisibleProperty, "ButtonContainerSmallVisible");

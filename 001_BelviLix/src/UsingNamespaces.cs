@@ -9,3 +9,5 @@ namespace BelviLix.Data.DTO { }
 namespace BelviLix.Data.DTO.Filters { }
 namespace BelviLix.Resources { }
 namespace BelviLixDevices { }
+namespace BelviLix.Security { }
+namespace BelviLix.Data.DataProvider { }

@@ -1,0 +1,10 @@
+namespace BelviLix
+{
+    public partial class SuccessfullyRefundedPage
+    {
+        public SuccessfullyRefundedPage(SuccessfullyRefundedViewModel vm) : base(vm)
+        {
+            InitializeComponent();
+        }
+    }
+}
