@@ -1,4 +1,4 @@
-using static BelviLix.ManualView;
+using static BelviLix.AppManualView;
 
 namespace BelviLix;
 
@@ -6,7 +6,7 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
 {
     private void ContentGrid_ChildAdded(object sender, ElementEventArgs e)
     {
-        bool shouldCreateGridContent = ViewModel.Type == ManualPageType.WithBackground || ViewModel.Type == ManualPageType.WithBackgroundAndSideMenu;
+        bool shouldCreateGridContent = ViewModel.PageType == ManualPageType.WithBackground || ViewModel.PageType == ManualPageType.WithBackgroundAndSideMenu;
         if(shouldCreateGridContent)
         {
             CreateGridContent();
@@ -24,15 +24,15 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
     private void CreateGridContent()
     {
 
-        if (ViewModel.Type == ManualPageType.WithBackground)
+        if (ViewModel.PageType == ManualPageType.WithBackground)
         {
             background.BindingContext = ImageSource.FromFile(NewTransactionPageExtender.BackgroundFile);
         }
-        else if (ViewModel.Type == ManualPageType.WithBackgroundAndSideMenu)
+        else if (ViewModel.PageType == ManualPageType.WithBackgroundAndSideMenu)
         {
             background.BindingContext = ImageSource.FromFile(NewTransactionPageExtender.BackgroundFile);
-            var view = new ManualView(ViewModel);
-            contentGrid.Add(view);
+            var view = new AppManualView { ViewModel = ViewModel };
+            contentGrid.Children.Add(view);
             Grid.SetRow(view, 0);
             Grid.SetRowSpan(view, 6);
         }

@@ -82,6 +82,17 @@ namespace BelviLix
         public virtual void UnsubscribeFromViewModel()
         { }
 
+        /// <summary>
+        /// Lets go of the view model: unsubscribes from it and clears it and the binding context.
+        /// </summary>
+        public virtual void DetachBindingContextAndViewModel()
+        {
+            if (ViewModel != null)
+                UnsubscribeFromViewModel();
+            ViewModel = null;
+            BindingContext = null;
+        }
+
         public override void OnDisappearing()
         {
             base.OnDisappearing();

@@ -7,7 +7,7 @@ namespace BelviLix
     /// The amount control of the new-transaction screens: the currency symbol and an entry for the
     /// amount, kept in step with its ChargeAmountViewModel both ways.
     /// </summary>
-    public class ChargeAmount : ContentView
+    public class ChargeAmount : ContentView, IFocusableTarget
     {
         public static readonly BindableProperty ViewModelProperty = BindableProperty.Create(nameof(ViewModel), typeof(ChargeAmountViewModel), typeof(ChargeAmount), propertyChanged: (b, o, n) => ((ChargeAmount)b).OnViewModelChanged((ChargeAmountViewModel)o, (ChargeAmountViewModel)n));
         public static readonly BindableProperty IsEditProperty = BindableProperty.Create(nameof(IsEdit), typeof(bool), typeof(ChargeAmount), true, propertyChanged: (b, o, n) => ((ChargeAmount)b).input.IsReadOnly = !(bool)n);
@@ -41,6 +41,22 @@ namespace BelviLix
         /// The entry the keyboard types into.
         /// </summary>
         public Entry GetInput() => input;
+
+        /// <summary>
+        /// Focusing the amount focuses its entry; the keyed views step through it with Previous and Next.
+        /// </summary>
+        public void InvokeFocus() => input.Focus();
+
+        public event EventHandler<FocusEventArgs> OnFocus
+        {
+            add => input.Focused += value;
+            remove => input.Focused -= value;
+        }
+
+        /// <summary>
+        /// Lets go of the amount it shows.
+        /// </summary>
+        public void UnsubscribeFromViewModel() => ViewModel = null;
 
         public void SetCurrencySymbol()
         {

@@ -11,5 +11,10 @@ namespace BelviLix
 		void InvokeFocus();
 
 		event EventHandler<FocusEventArgs> OnFocus;
+
+		/// <summary>
+		/// The field got the focus (a view's own Focused).
+		/// </summary>
+		event EventHandler<FocusEventArgs> Focused;
 	}
 }
