@@ -41,6 +41,11 @@ namespace BelviLix
         /// <summary>
         /// The account and key the SDK's swipe and manual forms are kept for; none is named here, so they stay closed.
         /// </summary>
+        /// <summary>
+        /// Check mode (the keyed view taking checks only) is not on in this app.
+        /// </summary>
+        public const bool IsCheckModeEnabled = false;
+
         public static class Teldelix
         {
             public const string Email = "";

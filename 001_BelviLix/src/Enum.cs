@@ -232,7 +232,18 @@ namespace BelviLix
 		AccountName,
 		RoutingNumber,
 		AccountNumber,
-		ReceiptAddress
+		ReceiptAddress,
+		// the keyed view's other fields and stops
+		CardNumber = Cardnumber,
+		Pin,
+		CompanyName,
+		FirstName,
+		LastName,
+		Address2,
+		Notes,
+		Subtotal,
+		AmountButton,
+		Default
 	}
 
 	/// <summary>

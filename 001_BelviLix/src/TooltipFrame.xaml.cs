@@ -34,6 +34,13 @@ namespace BelviLix
         /// </summary>
         public Label TooltipMessage { get; set; }
 
+        /// <summary>
+        /// Whether the tooltip's message is to show on the next tap; showing it turns that off.
+        /// </summary>
+        public bool ShouldShow { get; set; } = true;
+
+        public void RevealCallback() => ShouldShow = !ShouldShow;
+
         public TooltipFrame()
         {
             InitializeComponent();
