@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using BelviLix.Common;
 using CoreBluetooth;
 using ExternalAccessory;
@@ -15,10 +16,10 @@ public class iOSVP3300BluetoothScanner
     private CBCentralManager customUIBluetoothManager;
 
     /// <inheritdoc/>
-    public event Action<IBluetoothScannedDevice> OnScannedDevice;
+    public event Action<IBluetoothScannedDevice> OnDevicesScanned;
 
     /// <inheritdoc/>
-    public event Action OnBluetoothScanStarted;
+    public event Action OnScanStarted;
 
     /// <inheritdoc/>
     public event Action OnBluetoothDisabled;
@@ -65,6 +66,18 @@ public class iOSVP3300BluetoothScanner
         Logger.Log("iOSPlatformBinding", "BluetoothDelegate_OnScanStarted");
     }
 
+    /// <summary>
+    /// Scans with CoreBluetooth until StopScanning or the token: the central's delegate starts the
+    /// scan once Bluetooth is on and reports each reader it finds.
+    /// </summary>
+    public void StartScanning(CancellationToken token) {
+        BluetoothDelegate = new CustomUICustomCBCentralDelegate();
+        bluetoothDelegate.OnNewPeripheral += OnNewPeripheralHandler;
+        bluetoothDelegate.OnNewPeripheral += device => OnDevicesScanned?.Invoke(device);
+        CustomUIBluetoothManager = new CBCentralManager(bluetoothDelegate, null);
+        token.Register(StopScanning);
+    }
+
     /// <inheritdoc/>
     public void Dispose() {
         var localDelegate = bluetoothDelegate;
@@ -74,12 +87,12 @@ public class iOSVP3300BluetoothScanner
 
         customUIBluetoothManager = null;
         bluetoothDelegate = null;
-        OnScannedDevice = null;
-        OnBluetoothScanStarted = null;
+        OnDevicesScanned = null;
+        OnScanStarted = null;
     }
 
     /// <inheritdoc/>
-    public void StopScanForBluetoothDevices() {
+    public void StopScanning() {
         Logger.Log("iOSPlatformBinding", $"In iOSPlatformBinding.StopScanForBluetoothDevices");
 
         var localDelegate = customUIBluetoothManager;
@@ -93,8 +106,8 @@ public class iOSVP3300BluetoothScanner
             bluetoothDelegate = null;
             customUIBluetoothManager = null;
 
-            OnScannedDevice = null;
-            OnBluetoothScanStarted = null;
+            OnDevicesScanned = null;
+            OnScanStarted = null;
             OnBluetoothDisabled = null;
             OnBluetoothPermissionsGrantResult = null;
             OnBluetoothPermissionsNotGranted = null;
@@ -134,7 +147,7 @@ public class iOSVP3300BluetoothScanner
             matchingPeripheralDevices = peripheral.Services.Where(service => service.UUID.Equals(CBUUID.FromString("7270"))).ToList();
             bestPeripheral = BestPeripheral.GetBestPeripheral(matchingPeripheralDevices);
 
-            BluetoothScannedDevice newPeripheral = new BluetoothScannedDevice(name: bestPeripheral.Name);
+            BluetoothScannedDevice newPeripheral = new BluetoothScannedDevice(bestPeripheral.Name, bestPeripheral.Name, bestPeripheral.Identifier?.ToString());
 
             OnNewPeripheral?.Invoke(newPeripheral);
         }

@@ -22,6 +22,7 @@ namespace CoreBluetooth
 	{
 		public CBService (CBUUID uuid) { UUID = uuid; }
 		public CBUUID UUID { get; }
+		public CBPeripheral Peripheral { get; set; }
 	}
 
 	public class CBPeripheral : NSObject
