@@ -46,6 +46,7 @@ namespace BelviLix
 				case DeepLinkErrorViewModel _vm: return new DeepLinkErrorPage(_vm);
 				case BatchListViewModel _vm: return new BatchListPage(_vm);
 				case BatchDetailsViewModel _vm: return new BatchDetailsPopupPage(_vm);
+				case ScanningForBluetoothDevicesViewModel _vm: return new ScanningForBluetoothDevicesPopupPage(_vm);
 				case CloseCurrentBatchViewModel _vm: return new CloseCurrentBatchPage(_vm);
 				case DashboardViewModel _vm: return new DashboardPage(_vm);
 				case PaymentRequestViewModel _vm: return new PaymentRequestPage(_vm);
