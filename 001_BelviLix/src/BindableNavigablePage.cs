@@ -31,6 +31,13 @@ namespace BelviLix
 			return false;
 		}
 
+		/// <summary>
+		/// A page made before its view model (RecurringSettingsPage's compiled-XAML constructor).
+		/// </summary>
+		protected BindableNavigablePage() : this(null)
+		{
+		}
+
 		public BindableNavigablePage(TViewModel viewModel)
 		{
 			ViewModel = viewModel;
@@ -41,6 +48,21 @@ namespace BelviLix
 				BindingContext = ViewModel;
 			// Every page of this type gets the offline template, which supplies the
 			// "noInternetConnectionView" child used in keyboard handling.
+			ControlTemplate = new NoInternetConnectionControlTemplate();
+		}
+
+		/// <summary>
+		/// A page made without its view model takes the one the current scope resolves, unless the page
+		/// resolves its own (DisableAutoResolve).
+		/// </summary>
+		public BindableNavigablePage()
+		{
+			if (DisableAutoResolve)
+				return;
+			ViewModel = DIContainer.Instance.Resolve<ViewModelResolver>().ResolveFromCurrentScope<TViewModel>();
+			hasPresetedBindingContext = OnBindingContextPreset(ViewModel);
+			if (!hasPresetedBindingContext)
+				BindingContext = ViewModel;
 			ControlTemplate = new NoInternetConnectionControlTemplate();
 		}
 

@@ -18,6 +18,7 @@ namespace BelviLix
 		{
 			switch (vm)
 			{
+				case DeepLinkTransactionProcessedViewModel _vm: return new DeepLinkTransactionProcessedPopup(_vm);
 				case TransactionProcessedViewModel _vm: return new TransactionProcessedPopup(_vm);
 				case HomeViewModel _vm: return new HomePage(_vm);
 				case SaleViewModel _vm: return new NewTransactionPage(_vm);
@@ -55,6 +56,7 @@ namespace BelviLix
 				case TimezonePickerViewModel _vm: return new TimezonePickerPage(_vm);
 				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
+				case PaymentSiteTextViewModel _vm: return new PaymentSiteTextPopupPage(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
 				case KeysSettingsViewModel _vm: return new KeysSettingsPage(_vm);
