@@ -9,22 +9,25 @@ namespace BelviLix
 	/// <summary>
 	/// Back text and back arrow both pop the navigation stack.
 	/// </summary>
-	public class PrivacyPolicyViewModel : BaseViewModel
+	public partial class PrivacyPolicyViewModel : BaseViewModel
 	{
 		public string PersonalDataInquiryFormURL = "https://www.company.example/wp-content/uploads/2020/07/personal-data-inquiry-form.html";
 		private readonly Command _openInfoBelvilixMailCommand;
 		private readonly Command _openLegalBelvilixMailCommand;
 		private readonly Command _openPersonalDataInquiryFormUrlCommand;
 
-		public PrivacyPolicyViewModel(IViewCoordinatesFetcher viewCoordinatesFetcher)
+		public PrivacyPolicyViewModel(IViewCoordinatesFetchService viewCoordinatesFetcher)
 		{
 			Title = Resources.Text.PageTitle_PrivacyPolicy;
+			_openInfoBelvilixMailCommand = new Command(() => HandleOpenEmail(InfoBelvilixMail));
+			_openLegalBelvilixMailCommand = new Command(() => HandleOpenEmail(LegalBelvilixMail));
+			_openPersonalDataInquiryFormUrlCommand = new Command(() => HandleOpenUriInExternalBrowser(PersonalDataInquiryFormURL));
 		}
 
 		public override string LeftText => Resources.Text.Text_Back;
-		public override EventHandler LeftTextClick => (x, y) => App.NavigationService.PopAsync();
+		public override EventHandler LeftTextClick => (x, y) => GoBackAsync();
 		public override string LeftIcon => Resources.Icons.GalnelorIcon_LeftArrow;
-		public override EventHandler LeftIconClick => (x, y) => App.NavigationService.PopAsync();
+		public override EventHandler LeftIconClick => (x, y) => GoBackAsync();
 		/// <summary>
 		/// The mail addresses come from localized resources, so each culture can show its own
 		/// contact.

@@ -1,0 +1,7 @@
+namespace BelviLix
+{
+    public partial class PrivacyPolicyViewModel
+    {
+        public string Title { get; private set; }
+    }
+}
