@@ -8,9 +8,9 @@ namespace BelviLix
         public const string GenericErrorMessage = "Something went wrong. Please try again.";
 
         /// <summary>
-        /// The permission to review payment forms (its holder lands on the team performance page).
+        /// The permission to review payment forms: sending payment requests.
         /// </summary>
-        public const string ReviewFormsResource = "ReviewForms";
+        public const string ReviewFormsResource = nameof(PermissionType.SendPaymentRequest);
 
         public static class Text
         {

@@ -14,7 +14,7 @@ namespace BelviLix
     /// Handles the step-up verification screen for both Setup and Prompt flows; StepUpMFAType
     /// decides which service calls run.
     /// </summary>
-    public class StepUpMFAViewModel : BaseViewModel
+    public partial class StepUpMFAViewModel : BaseViewModel
     {
         #region Private Fields
 
@@ -87,7 +87,7 @@ namespace BelviLix
             set { _preferredMFASettings = value; RaisePropertyChanged(nameof(PreferredMFASettings)); }
         }
 
-        public bool IsResendCodeVisible => _preferredMFASettings == MFAType.SMSMFA;
+        public bool IsResendCodeVisible => _preferredMFASettings == MFAType.Sms;
 
         public Func<Task> ActionAfterConfirmedAccess
         {
@@ -162,7 +162,7 @@ namespace BelviLix
         async void SignOut()
         {
             ((App)Application.Current).BlockApplicationUI();
-            await authenticationService.SignoutAsync();
+            await authenticationService.LogoutAsync();
             ((App)Application.Current).UnBlockApplicationUI();
             await NavigationHelper.NavigateToSignInPageAsync(true);
         }
@@ -191,7 +191,7 @@ namespace BelviLix
             var changePasswordOperation = await stepUpMFAService.ConfirmGeneratedMFACode(StepUpMFAType.Setup == _stepUpMFAType, _confirmationCode);
 
             // completes operation
-            if (changePasswordOperation.SuccessfullyCompleted)
+            if (changePasswordOperation.IsSuccess)
             {
                 await authenticationService.PersistIsMFASetup(true);
                 // The code is confirmed before the token refresh, and the refresh runs before
@@ -236,7 +236,7 @@ namespace BelviLix
                 resendCodeOperation = await stepUpMFAService.ResendMFACode();
 
             //completes operation
-            if (resendCodeOperation.SuccessfullyCompleted)
+            if (resendCodeOperation.IsSuccess)
             {
                 // The trailing space is there so the Setup sentence added below reads as a second
                 // sentence.
@@ -271,7 +271,7 @@ namespace BelviLix
             // When stored settings still say NOMFA, the caller's type wins; a null
             // preferredMFAType here throws, and the delivery path passes null, so that path
             // depends on LoadMFASettings having set a real type first.
-            PreferredMFASettings = _preferredMFASettings == MFAType.NOMFA ? preferredMFAType.Value : _preferredMFASettings;
+            PreferredMFASettings = _preferredMFASettings == MFAType.None ? preferredMFAType.Value : _preferredMFASettings;
 
             if (generateMFAMessageText)
                 MFAMessageText = GeneratePromptMFAMessage(codeDeliveryDetails);
@@ -291,12 +291,12 @@ namespace BelviLix
             var loadMFASettingsServiceResult = await stepUpMFAService.LoadMFASettings();
 
             // completes operation
-            if (loadMFASettingsServiceResult.SuccessfullyCompleted)
+            if (loadMFASettingsServiceResult.IsSuccess)
             {
-                var preferredMFAType = loadMFASettingsServiceResult.Data.PreferredMFAType;
+                var preferredMFAType = loadMFASettingsServiceResult.Data.PreferredMFASettings;
                 // An already-chosen type is kept; the server's preference fills in only while the
                 // field is NOMFA.
-                PreferredMFASettings = _preferredMFASettings == MFAType.NOMFA ? preferredMFAType : _preferredMFASettings;
+                PreferredMFASettings = _preferredMFASettings == MFAType.None ? preferredMFAType : _preferredMFASettings;
             }
             else
             {
@@ -317,7 +317,7 @@ namespace BelviLix
             var generateMFACodeOperation = (stepUpMFAType == StepUpMFAType.Setup) ? await stepUpMFAService.SendSetupMFACode() : await stepUpMFAService.SendMFACode();
 
             // completes operation
-            if (generateMFACodeOperation.SuccessfullyCompleted)
+            if (generateMFACodeOperation.IsSuccess)
             {
                 // A null preferred type is passed, so this path relies on stored settings already
                 // having a non-NOMFA type.
@@ -341,11 +341,11 @@ namespace BelviLix
             var generateMFACodeOperation = await stepUpMFAService.LoadGenerateNewMFA();
 
             // completes operation
-            if (generateMFACodeOperation.SuccessfullyCompleted)
+            if (generateMFACodeOperation.IsSuccess)
             {
                 // Setup defaults to TOTP with no delivery message, because an authenticator code
                 // is not sent to a destination.
-                await InitializeMFAView(generateMFACodeOperation.Data, MFAType.TOTPMFA, false);
+                await InitializeMFAView(generateMFACodeOperation.Data, MFAType.SoftwareToken, false);
             }
             else
             {
@@ -369,12 +369,12 @@ namespace BelviLix
         /// </summary>
         public static string GeneratePromptMFAMessage(CodeDeliveryDetails codeDeliveryDetails)
         {
-            if (!string.IsNullOrEmpty(codeDeliveryDetails.DeliveryMedium) && !string.IsNullOrEmpty(codeDeliveryDetails.Destination))
-                return $"A code was sent via {codeDeliveryDetails.DeliveryMedium} to {codeDeliveryDetails.Destination}";
+            if (!string.IsNullOrEmpty(codeDeliveryDetails.DeliveryMedia) && !string.IsNullOrEmpty(codeDeliveryDetails.Destination))
+                return $"A code was sent via {codeDeliveryDetails.DeliveryMedia} to {codeDeliveryDetails.Destination}";
             else if (!string.IsNullOrEmpty(codeDeliveryDetails.Destination))
                 return $"A code was sent to {codeDeliveryDetails.Destination}";
-            else if (!string.IsNullOrEmpty(codeDeliveryDetails.DeliveryMedium))
-                return $"A code was sent via {codeDeliveryDetails.DeliveryMedium}";
+            else if (!string.IsNullOrEmpty(codeDeliveryDetails.DeliveryMedia))
+                return $"A code was sent via {codeDeliveryDetails.DeliveryMedia}";
             else
                 return "A code was sent";
         }

@@ -64,6 +64,11 @@ namespace BelviLix.Domain
         /// </summary>
         public BasicException BasicExceptionThrown { get; set; }
 
+        /// <summary>
+        /// Why a code was refused (a wrong or an expired code); None otherwise.
+        /// </summary>
+        public ServiceErrorTypes ErrorTypeValue { get; set; }
+
         public bool Ok => IsSuccess && BasicExceptionThrown == null;
 
         public ServiceError Error => BasicExceptionThrown != null ? ServiceError.FromError(BasicExceptionThrown) : ErrorMessage;

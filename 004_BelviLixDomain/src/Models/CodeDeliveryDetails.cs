@@ -21,7 +21,7 @@ namespace BelviLix.Domain.Models
         /// All three properties are write-only and stay null until set.
         /// </summary>
         public string AttributeName { [MethodImpl(MethodImplOptions.NoInlining)]set { attributeName = value; } }
-        public string DeliveryMedia { [MethodImpl(MethodImplOptions.NoInlining)]set { deliveryMedia = value; } }
-        public string Destination { [MethodImpl(MethodImplOptions.NoInlining)]set { destination = value; } }
+        public string DeliveryMedia { get => deliveryMedia; [MethodImpl(MethodImplOptions.NoInlining)]set { deliveryMedia = value; } }
+        public string Destination { get => destination; [MethodImpl(MethodImplOptions.NoInlining)]set { destination = value; } }
     }
 }

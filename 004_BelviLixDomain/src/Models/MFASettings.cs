@@ -20,7 +20,7 @@ namespace BelviLix.Domain.Models
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MFASettings() { }
 
-        public MFAType PreferredMFASettings { [MethodImpl(MethodImplOptions.NoInlining)]set { preferredMFASettings = value; } }
+        public MFAType PreferredMFASettings { get => preferredMFASettings; [MethodImpl(MethodImplOptions.NoInlining)]set { preferredMFASettings = value; } }
 
         /// <summary>
         /// Defaults to false until set, so the phone number counts as unverified.

@@ -7,6 +7,9 @@ namespace BelviLix.Domain.Models
     {
         Unknown,
         Settings,
-        CheckRefund
+        CheckRefund,
+        // the step-up screen's flows: setting MFA up, or a code asked for
+        Setup,
+        Prompt
     }
 }

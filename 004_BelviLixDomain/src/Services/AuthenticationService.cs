@@ -24,7 +24,7 @@ namespace BelviLix.Domain.Services
     /// against the key-value service and the payment gateway before any tokens are stored. A login
     /// that passes the identity check but fails key validation never leaves tokens behind.
     /// </summary>
-    public class AuthenticationService : IAuthenticationService
+    public partial class AuthenticationService : IAuthenticationService
     {
         private readonly IPlainTextHttpService plainTextHttpService;
         private readonly IHttpService jsonHttpService;

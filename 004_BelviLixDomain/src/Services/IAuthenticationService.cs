@@ -64,5 +64,10 @@ namespace BelviLix.Domain.Services
         Task<bool> IsTokensValid();
 
         Task ExtendTokens();
+
+        /// <summary>
+        /// Keeps on the device whether the user has set MFA up.
+        /// </summary>
+        Task<bool> PersistIsMFASetup(bool isMFASetup);
     }
 }

@@ -10,7 +10,7 @@ using BelviLix.Domain.Models;
 
 namespace BelviLix.Domain.Services
 {
-    public class StepUpMFAService : IStepUpMFAService
+    public partial class StepUpMFAService : IStepUpMFAService
     {
         /// <summary>
         /// Maps each step-up check type to the time it was last confirmed.

@@ -67,6 +67,28 @@ namespace Amazon.CognitoIdentityProvider
             return new VerifySoftwareTokenResponse { Status = json["Status"]?.GetValue<string>(), HttpStatusCode = HttpStatusCode.OK };
         }
 
+        public async Task<GetUserAttributeVerificationCodeResponse> GetUserAttributeVerificationCodeAsync(GetUserAttributeVerificationCodeRequest request)
+        {
+            var json = await CognitoTransport.PostAsync("GetUserAttributeVerificationCode", new { request.AccessToken, request.AttributeName });
+            var details = json["CodeDeliveryDetails"];
+            return new GetUserAttributeVerificationCodeResponse
+            {
+                CodeDeliveryDetails = new CodeDeliveryDetailsType
+                {
+                    AttributeName = details?["AttributeName"]?.GetValue<string>(),
+                    DeliveryMedium = details?["DeliveryMedium"]?.GetValue<string>(),
+                    Destination = details?["Destination"]?.GetValue<string>()
+                },
+                HttpStatusCode = HttpStatusCode.OK
+            };
+        }
+
+        public async Task<VerifyUserAttributeResponse> VerifyUserAttributeAsync(VerifyUserAttributeRequest request)
+        {
+            await CognitoTransport.PostAsync("VerifyUserAttribute", new { request.AccessToken, request.AttributeName, request.Code });
+            return new VerifyUserAttributeResponse { HttpStatusCode = HttpStatusCode.OK };
+        }
+
         public async Task<UpdateUserAttributesResponse> UpdateUserAttributesAsync(UpdateUserAttributesRequest request)
         {
             await CognitoTransport.PostAsync("UpdateUserAttributes", new { request.AccessToken, UserAttributes = ToMap(request.UserAttributes) });

@@ -108,14 +108,39 @@ namespace Amazon.CognitoIdentityProvider.Model
     {
     }
 
-    public class GetUserResponse : AmazonWebServiceResponse
+    public class GetUserAttributeVerificationCodeRequest
     {
-        public string Username { get; set; }
-        public List<AttributeType> UserAttributes { get; set; } = new List<AttributeType>();
+        public string AccessToken { get; set; }
+        public string AttributeName { get; set; }
+    }
+
+    public class CodeDeliveryDetailsType
+    {
+        public string AttributeName { get; set; }
+        public string DeliveryMedium { get; set; }
+        public string Destination { get; set; }
     }
 
     public class GetUserAttributeVerificationCodeResponse : AmazonWebServiceResponse
     {
+        public CodeDeliveryDetailsType CodeDeliveryDetails { get; set; }
+    }
+
+    public class VerifyUserAttributeRequest
+    {
+        public string AccessToken { get; set; }
+        public string AttributeName { get; set; }
+        public string Code { get; set; }
+    }
+
+    public class VerifyUserAttributeResponse : AmazonWebServiceResponse
+    {
+    }
+
+    public class GetUserResponse : AmazonWebServiceResponse
+    {
+        public string Username { get; set; }
+        public List<AttributeType> UserAttributes { get; set; } = new List<AttributeType>();
     }
 
     public class AmazonCognitoIdentityProviderException : AmazonServiceException

@@ -1,0 +1,34 @@
+using System.Threading.Tasks;
+using Autofac;
+
+namespace BelviLix
+{
+    /// <summary>
+    /// Navigation for screens that change where the app stands: the sign-in page (the landing page
+    /// of a signed-out app) or the root screen (the main page; the app has no separate team
+    /// performance page, so its holders land there too).
+    /// </summary>
+    public static class NavigationHelper
+    {
+        static IEntryScreenUser App => DIContainer.Instance.Resolve<IEntryScreenUser>();
+
+        /// <summary>
+        /// The sign-in page; the app keeps no stack under it, so clearing is always the case.
+        /// </summary>
+        public static Task NavigateToSignInPageAsync(bool clearStack)
+        {
+            App.UseLoginScreen();
+            return Task.CompletedTask;
+        }
+
+        public static Task NavigateToLandingPageAsync() => NavigateToSignInPageAsync(true);
+
+        public static Task NavigateToMainPage()
+        {
+            App.UseRootScreen();
+            return Task.CompletedTask;
+        }
+
+        public static Task NavigateToTeamPerformancePageAsync() => NavigateToMainPage();
+    }
+}
