@@ -1,4 +1,3 @@
-using Microsoft.Maui.Controls;
 namespace BelviLix
 {
 	public class ClickableLabelBindableItem : BaseViewModel
