@@ -296,6 +296,13 @@ namespace BelviLix
             }
         }
 
+        protected Task DisplayAlert(string title, string message) => DisplayAlert(title, message, "Ok");
+
+        /// <summary>
+        /// The message of a failed result, or of the error it carries.
+        /// </summary>
+        protected string GetErrorMessage(BelviLix.Domain.ServiceResult result) => result.ErrorMessage?.Message ?? result.Exception?.Message;
+
         protected async Task<bool> DisplayAlert(string title, string message, string okText, string cancelText)
         {
             var lastPage = GetLastPageForThisViewModel();

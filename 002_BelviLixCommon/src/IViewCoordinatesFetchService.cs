@@ -1,9 +1,6 @@
 namespace BelviLix.Common
 {
-    /// <summary>
-    /// The platform's service that finds where a view is on the screen (005's
-    /// iOSViewCoordinatesFetcher on iOS); its callers call no member of it yet.
-    /// </summary>
+    /// <summary>The platform's service that finds where a view lies on screen (the iOS one, iOSViewCoordinatesFetcher, has no members yet).</summary>
     public interface IViewCoordinatesFetchService
     {
     }
