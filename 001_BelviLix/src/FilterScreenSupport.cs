@@ -21,15 +21,6 @@ namespace BelviLix
             Application.Current.MainPage.DisplayAlert(title, message, Labels.OkLabel);
     }
 
-    /// <summary>
-    /// Whether the nav bar's back may leave the screen; the custom date filter holds it while a
-    /// picker is open.
-    /// </summary>
-    public static class NavigationHelper
-    {
-        public static bool IsBackEnable { get; set; } = true;
-    }
-
     public static class Labels
     {
         public const string CancelLabel = "Cancel";

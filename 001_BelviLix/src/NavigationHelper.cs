@@ -12,6 +12,9 @@ namespace BelviLix
     {
         static IEntryScreenUser App => DIContainer.Instance.Resolve<IEntryScreenUser>();
 
+        /// <summary>Whether the nav bar's back may leave the screen; the custom date filter holds it while a picker is open.</summary>
+        public static bool IsBackEnable { get; set; } = true;
+
         /// <summary>
         /// The sign-in page; the app keeps no stack under it, so clearing is always the case.
         /// </summary>
