@@ -9,8 +9,8 @@ using Xamarin.Forms.Platform.iOS;
 
 /// <summary>
 /// The other half of BelvilixSDKUI: the SDK's start for its own user interface, the out-of-scope requests it makes and shows
-/// (through BelvilixSDK, which presents and dismisses the page), and its lifecycle: the host going to the background and
-/// terminating reach ISDKOutOfScopeUILifecycle.
+/// (through BelvilixSDK, which presents the page), and its lifecycle: the host going to the background and terminating
+/// reach ISDKOutOfScopeUILifecycle, whose SDK exit dismisses the page shown.
 /// </summary>
 public partial class BelvilixSDKUI
 {
@@ -20,8 +20,7 @@ public partial class BelvilixSDKUI
     {
         BelvilixSDK.Init(xSoftwareName, xSoftwareVersion, xVersion);
         lifecycle = DIContainer.Instance.Resolve<ISDKOutOfScopeUILifecycle>();
-        lifecycle.SetExitEvents(() => { BelvilixSDK.SDKLifecycle_OnExternalExitEvent(); topViewController = null; },
-                                () => { BelvilixSDK.SDKLifecycle_OnSDKExitEvent(); topViewController = null; });
+        lifecycle.SetExitEvents(() => Logger.Instance.LogMessage("BelvilixSDKUI - the host app exits"), CloseShownInterface);
         didEnterBackgroundObserver = NSNotificationCenter.DefaultCenter.AddObserver(UIApplication.DidEnterBackgroundNotification, _ => lifecycle.OnSleep());
         willTerminateObserver = NSNotificationCenter.DefaultCenter.AddObserver(UIApplication.WillTerminateNotification, _ => lifecycle.OnExternalExit());
     }
@@ -36,6 +35,14 @@ public partial class BelvilixSDKUI
     {
         BelvilixSDK.Show(sdkRootViewController);
         clientTopViewController = BelvilixSDK.clientTopViewController;
+    }
+
+    /// <summary>Dismisses the page this interface shows and lets BelvilixSDK show another.</summary>
+    private void CloseShownInterface()
+    {
+        topViewController?.DismissViewController(animated: true, completionHandler: null);
+        topViewController = null;
+        BelvilixSDK.CleanupExternalReferences();
     }
 
     /// <summary>Stops observing the host app and ends the interface's lifecycle.</summary>

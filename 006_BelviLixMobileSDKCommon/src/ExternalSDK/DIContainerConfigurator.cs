@@ -14,6 +14,8 @@ namespace BelviLix.Mobile.SDK.Common.ExternalSDK
         {
             // SingleInstance means a single shared object for the container's lifetime.
             builder.RegisterType<SDKLifecycle>().As<ISDKLifecycle>().SingleInstance();
+            // The lifecycle of the SDK's own interface (BelvilixSDKUI).
+            UI.ExternalSDK.DIContainerConfigurator.InitializeDependencyInjectionContainer(builder);
             // The custom UI over the card reader; the facade gives each its scan callback.
             builder.RegisterType<BelviLix.SDK.Common.CustomUI.CustomUIManager>().As<ICustomUIManageriOS>();
         }

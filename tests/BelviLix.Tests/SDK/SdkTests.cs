@@ -198,5 +198,44 @@ namespace BelviLix.Tests.SDK
                 PaymentEngine.Exchange.Terminal = null;
             }
         }
+
+        [Fact]
+        public async System.Threading.Tasks.Task UISplit_VisualSaleThroughBelvilixSDKUI_ReachesTheVendor_AndTheHostsTerminationClosesIt()
+        {
+            var host = new UIViewController();
+            new UIWindow { RootViewController = host }.MakeKeyAndVisible();
+            var reader = new VP3300Reader.VP3300ReaderStandIn(); // the platform's reader services, as iOS registers them
+            Xamarin.Forms.DependencyService.RegisterSingleton<IVP3300BluetoothDirectService>(reader);
+            Xamarin.Forms.DependencyService.RegisterSingleton<IVP3300BluetoothScanner>(reader);
+            var ui = new BelvilixSDKUI("SdkTests", "1.0.0", "5.0.0");
+            SDKLifecycle.Instance().OnExternalExit(); // an interface an earlier visual sale left shown
+            BelvilixSDK.SetPrincipalKey("seedkey_1");
+            BelvilixSDKUI.EnableKeyedEntry = true;
+            PaymentTransactionResponse outcome = null;
+            var observer = Foundation.NSNotificationCenter.DefaultCenter.AddObserver(new Foundation.NSString(PaymentTransactionRequest.ResultCallbackTag),
+                n => outcome = PaymentTransactionResponse.EventArgsFromNSNotification(n));
+            try
+            {
+                ui.CreateRequest("cc:sale", Card(6.5)).ProcessOutOfScope();
+                var shown = (Xamarin.Forms.Platform.iOS.PageRenderer)host.PresentedViewController;
+                var viewModel = Assert.IsType<SaleViewModel>(((Xamarin.Forms.NavigationPage)shown.Element).CurrentPage.BindingContext);
+                viewModel.CardNumber = "4111111111111111";
+                viewModel.ExpirationDate = new DateTime(2030, 12, 1);
+                viewModel.ProcessTransactionCommand.Execute(null);
+                for (var i = 0; i < 100 && outcome == null; i++)
+                    await System.Threading.Tasks.Task.Delay(50);
+
+                Assert.True(outcome?.IsSuccess, outcome?.ErrorMessage);
+                Assert.Equal("A", outcome.xResult);
+
+                Foundation.NSNotificationCenter.DefaultCenter.PostNotificationName("UIApplicationWillTerminateNotification", null, null);
+                Assert.Null(host.PresentedViewController);
+            }
+            finally
+            {
+                observer.Dispose();
+                ui.Destroy();
+            }
+        }
     }
 }
