@@ -10,18 +10,18 @@ namespace BelviLix.Mobile.iOS.SDK.Application
 		public static void Create() 
 		{
 			IOSAppDependencies.InitializeDependencyInjectionContainer(
-				deviceInfoProvider: () => new DeviceInfo(),
+				deviceInfoProvider: () => new iOSAppDeviceInforProvider(),
 				externalRegistration: builder =>
 				{
-					builder.Register<IIDTechMaybeStopTransactionOnEmvData>(context => new IDTechMaybeStopTransactionOnEmvData())
+					builder.Register<IIDTechMaybeStopTransactionOnEmvData>(context => new DeepLinkFastVP3300StopTransactionOnEmvData())
 						.As<IIDTechMaybeStopTransactionOnEmvData>()
 						.SingleInstance();
 
-					builder.Register<IIDTechMaybeStopTransactionOnMSRData>(context => new IDTechMaybeStopTransactionOnMSRData())
+					builder.Register<IIDTechMaybeStopTransactionOnMSRData>(context => new DeepLinkFastVP3300StopTransactionOnMSRData())
 						.As<IIDTechMaybeStopTransactionOnMSRData>()
 						.SingleInstance();
 
-					builder.Register<IIDTechMaybeStopTransactionOnDisconnect>(context => new IDTechMaybeStopTransactionOnDisconnect())
+					builder.Register<IIDTechMaybeStopTransactionOnDisconnect>(context => new DeepLinkFastVP3300StopTransactionInDisconnect())
 						.As<IIDTechMaybeStopTransactionOnDisconnect>()
 						.SingleInstance();
 

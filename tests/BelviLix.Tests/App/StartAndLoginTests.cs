@@ -88,5 +88,16 @@ namespace BelviLix.Tests.App
             login.LoginCommand.Execute(null);
             Assert.Same(login, ShownLogin(app));
         }
+
+        [Fact]
+        public void TheDefaultProviderBuildsTheAppsContainer_OnThePlatformsDeviceInfo_AndItsLoginScreenResolves()
+        {
+            _ = ServerStandIn.Url;
+            DefaultBelvilixApplicationProvider.Create();
+
+            Assert.IsType<BelviLix.Mobile.iOS.SDK.iOSAppDeviceInforProvider>(DIContainer.Instance.Resolve<BelviLix.Common.IDeviceInfoProvider>());
+            Assert.True(DIContainer.Instance.Resolve<BelviLix.Common.IIDTechMaybeStopTransactionOnEmvData>().StopTransactionOnEmvData);
+            Assert.IsType<LoginPage>(DIContainer.Instance.Resolve<IEntryScreenResolver>().ResolveLoginScreen());
+        }
     }
 }
