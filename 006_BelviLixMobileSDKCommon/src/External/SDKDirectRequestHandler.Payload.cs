@@ -16,8 +16,6 @@ namespace BelviLix.Mobile.SDK.Common.External
         public static SDKDirectRequestHandler Create(ITransactionService transactionService, ISDKBaseRequest request, ILogger logger)
             => new SDKDirectRequestHandler(transactionService, request, logger);
 
-        public ITransaction? ProcessInScope() => (Request as ISDKDirectRequest)?.ProcessInScope();
-
         public VP3300Payload PayloadAction => new VP3300Payload(Request.transactionArgs);
     }
 }

@@ -2,20 +2,20 @@ using Foundation;
 
 namespace IxnoVo
 {
-    /// <summary>
-    /// The object a custom-UI or card-reader notification carries (NSNotification.Object): the
-    /// posted payload under UserInfo.
-    /// </summary>
+    /// <summary>The object of a notification the SDK posts to the host app: its payload in UserInfo.</summary>
     public class NotificationEventArgs : NSObject
     {
         public ProcessedNotificationEventArgs UserInfo { get; set; }
     }
 
-    /// <summary>The payload of a notification: the scanned device, the scan's devices, or the reader callback.</summary>
+    /// <summary>A notification's payload: the response or callback event delivered.</summary>
     public class ProcessedNotificationEventArgs : NSObject
     {
-        public ProcessedNotificationEventArgs(NSObject payload) => Payload = payload;
+        public ProcessedNotificationEventArgs(object value)
+        {
+            Value = value;
+        }
 
-        public NSObject Payload { get; }
+        public object Value { get; }
     }
 }

@@ -58,7 +58,7 @@ namespace BelviLix.Tests.SDK
             BelvilixSDK.SetPrincipalKey("seedkey_1");
             var found = new List<string>();
             using var observer = NSNotificationCenter.DefaultCenter.AddObserver(new NSString(BelvilixSDKCustomUI.ScannedDeviceCallbackTag),
-                n => found.Add(((BelvilixSDKCustomUIScannedDevice)((NotificationEventArgs)n.Object).UserInfo.Payload).Name));
+                n => found.Add(((BelvilixSDKCustomUIScannedDevice)((NotificationEventArgs)n.Object).UserInfo.Value).Name));
             var ui = BelvilixSDK.CustomUI();
 
             ui.StartScanning(300);

@@ -178,7 +178,7 @@ namespace BelviLix.Tests.SDK
             };
             var outcome = new System.Threading.Tasks.TaskCompletionSource<PaymentTransactionResponse>();
             var observer = Foundation.NSNotificationCenter.DefaultCenter.AddObserver(new Foundation.NSString("TransactionCallbackHandler_Notification_Key"),
-                n => outcome.TrySetResult((PaymentTransactionResponse)((NotificationEventArgs)n.Object).UserInfo.Payload));
+                n => outcome.TrySetResult((PaymentTransactionResponse)((NotificationEventArgs)n.Object).UserInfo.Value));
             try
             {
                 var sdk = new BelvilixPaymentEngineSDK();
