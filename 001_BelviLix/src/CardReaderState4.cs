@@ -11,5 +11,18 @@ namespace BelviLix
         SDK_SearchingFor,
         SDK_Connecting,
         SDK_Connected,
+        // The states the reader's popup and its view models show (AbstractCardReadingViewModel4,
+        // the fast link's DeepLinkFastCardReadingViewModel4).
+        Disconected,
+        Scanning,
+        Searching,
+        LookingForDevices,
+        DeviceFound,
+        Connecting,
+        Reconnecting,
+        Connected,
+        ConnectedView,
+        True_Disconnected,
+        True_Paired_Ready_To_Read_Card,
     }
 }

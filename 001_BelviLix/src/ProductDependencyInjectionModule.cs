@@ -26,6 +26,8 @@ namespace BelviLix
 			builder.RegisterType<VP3300LibTypeProvider>().As<IVP3300LibTypeProvider>().SingleInstance();
 			builder.Register(c => new VP3300Manager(c.Resolve<ILogger>(), c.Resolve<IVP3300BluetoothDirectService>(), c.Resolve<IVP3300BluetoothScanner>()))
 				.As<IVP3300Manager>().SingleInstance();
+			// The reader as the swipe screens drive it, one for the app as its manager is.
+			builder.RegisterType<CardReader>().AsSelf().SingleInstance();
 
 			builder.RegisterType<SDKUIRootPageProvider>().As<ISDKUIRootPageProvider>().SingleInstance();
 			// The Lazy wraps an instance that has already been resolved, so it does not delay
