@@ -14,6 +14,14 @@ namespace BelviLix
         /// operations.
         /// </summary>
         bool HasAccessTo(PermissionType type);
+
+        /// <summary>
+        /// The device permissions a check transaction needs (camera and location), and asking for them. A set of
+        /// user rights asks for none of them: none is granted.
+        /// </summary>
+        bool LocationAndCameraPermissionsGranted => false;
+        bool ShouldSendNoCheckUnlessCancel { get => false; set { } }
+        System.Threading.Tasks.Task CheckAndRequestPermssion(Plugin.Permissions.Abstractions.Permission permission) => System.Threading.Tasks.Task.CompletedTask;
         bool IsHigherUserRole();
         event Action OnPermissionChanged;
 
