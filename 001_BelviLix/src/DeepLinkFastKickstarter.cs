@@ -11,7 +11,7 @@ namespace BelviLix
     /// to the card reader named in the deep-link arguments, then reporting each step through the
     /// ToUI callbacks.
     /// </summary>
-    public class DeepLinkFastKickstarter : IDeepLinkFastKickstarter, IKickstarterLocker, IKickstarterDeepLinkArgsProvider, IDisposable
+    public partial class DeepLinkFastKickstarter : IDeepLinkFastKickstarter, IKickstarterLocker, IKickstarterDeepLinkArgsProvider, IDisposable
     {
         const string LocationOffMessage = "Location services are turned off.\nCan not connect.";
         Action<DeepLinkFastParameters> newDeepLinkParameters;
@@ -201,7 +201,7 @@ namespace BelviLix
 
             // When discovery ends, first-device bonding is unlocked so a later bond attempt can
             // proceed.
-            bool discoveryStopped = message == VP3300ManagerMessage.DiscoveryStop.message;
+            bool discoveryStopped = message == VP3300ManagerMessage.DiscoveryStop;
             if (discoveryStopped)
             {
                 FirstBondService.UnlockFirstDeviceBonding();
@@ -365,7 +365,7 @@ namespace BelviLix
             // DeepLinkArgs is unset, since CurrentDeviceName is then null.
             if (CurrentDeviceName == null) return;
 
-            bool isBusy = message == VP3300ManagerMessage.RequestBusy.message;
+            bool isBusy = message == VP3300ManagerMessage.RequestBusy;
             if(!isBusy) return;
 
             // A null connected device also counts as a different device, because null never equals
@@ -384,7 +384,7 @@ namespace BelviLix
 
         void FirstDeviceFinder_OnBluetoothPermissionsGrantResult(OnRequestPermissionArg e)
         {
-            if (e.IsGranted == false)
+            if (e.AllGranted == false)
             {
                 newDeepLinkParameters?.Invoke(DeepLinkParameters);
             }
@@ -460,7 +460,7 @@ namespace BelviLix
         {
             if (CurrentDeviceName == null) return;
 
-            bool isBusy = message == VP3300ManagerMessage.RequestBusy.message;
+            bool isBusy = message == VP3300ManagerMessage.RequestBusy;
             if (!isBusy) return;
 
             // Listening is stopped and awaited before it restarts, so that the reader leaves the

@@ -27,6 +27,17 @@ public partial class DeepLinkFastParseResult
     /// <summary>The whole link 008's parser was given.</summary>
     public string ActionString { get; set; }
 
+    // The link's parameters the kickstarter reads, by their query keys.
+    public string layoutInfo => Query(nameof(layoutInfo));
+    public string tcpEndpoint => Query(nameof(tcpEndpoint));
+    public string apiKey => Query(nameof(apiKey));
+    public string fastSearchKey => Query(nameof(fastSearchKey));
+    public string bluetoothName => Query(nameof(bluetoothName));
+    public string triggerType => Query(nameof(triggerType));
+    public DeviceFinderTypes deviceType => Enum.TryParse(Query(nameof(deviceType)), true, out DeviceFinderTypes type) ? type : DeviceFinderTypes.None;
+
+    private string Query(string key) => QueryParams.TryGetValue(key, out var value) ? value : null;
+
     public static DeepLinkFastParseResult CreateOnSuccess() => new DeepLinkFastParseResult { ValidateResult = ValidateResultType.Success };
 
     public static DeepLinkFastParseResult CreateOnFail() => new DeepLinkFastParseResult { ValidateResult = ValidateResultType.DeepLinkCountError };

@@ -13,4 +13,6 @@ public interface IBluetoothScannedDevice
     // The identifier under the names the custom UI reads it by: the reader's address (Android), its UUID (iOS).
     string Address => Identifier;
     string UUID => Identifier;
+    // The advertised name under the name the fast link's kickstarter reads it by.
+    string PunchDeviceName => Name;
 }
