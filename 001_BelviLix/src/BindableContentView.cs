@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// View bound to a typed screen model; forwards appearing and disappearing to the model.
     /// </summary>
-    public class BindableContentView<TViewModel> : BindableContentView where TViewModel : BaseViewModel
+    public partial class BindableContentView<TViewModel> : BindableContentView where TViewModel : BaseViewModel
     {
         public static readonly BindableProperty ViewModelProperty = BindableProperty.Create(
                   nameof(ViewModel),
@@ -33,6 +33,15 @@ namespace BelviLix
         {
             get => (TViewModel)GetValue(ViewModelProperty);
             set => SetValue(ViewModelProperty, value);
+        }
+
+        /// <summary>
+        /// Makes the view model this view's ViewModel and binding context.
+        /// </summary>
+        protected void SetViewModelAndDataContext(TViewModel viewModel)
+        {
+            ViewModel = viewModel;
+            BindingContext = viewModel;
         }
 
         private bool hasPresetedBindingContext;

@@ -1,7 +1,10 @@
 namespace BelviLix
 {
-    public static class Constants
+    public static partial class Constants
     {
+        // How long a filter page waits before it goes back (BaseFilterViewModel).
+        public const int FILTER_VM_DELAY = 300;
+
         /// <summary>
         /// The token the payment engine's searches go with: the signed-in merchant's key.
         /// </summary>
@@ -26,5 +29,15 @@ namespace BelviLix
         /// The key of the app's string resources among the application resources.
         /// </summary>
         public const string DICTIONARY_STRING_RESOURCES = "Strings";
+
+        /// <summary>
+        /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
+        /// </summary>
+        public static class Ui
+        {
+            public const double LeftFrameXPosition = 2;
+            public const double LeftFrameYPosition = 1;
+            public const double DefaultTooltipLeft = 40;
+        }
     }
 }

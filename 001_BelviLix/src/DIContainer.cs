@@ -129,10 +129,14 @@ namespace BelviLix
             builder.RegisterType<RecentSearchService>().As<IRecentSearchService>().SingleInstance();
             builder.RegisterType<FeedbackService>().As<IFeedbackService>().SingleInstance();
             builder.RegisterType<PaymentRequestService>().As<IPaymentRequestService>().SingleInstance();
-            builder.RegisterType<SettingService>().As<ISettingService>().SingleInstance();
+            builder.RegisterType<SettingService>().As<ISettingService>().As<ISettingLoaderService>().SingleInstance();
             builder.RegisterType<TimezoneLocalizationService>().As<ITimezoneLocalizationService>().SingleInstance();
             builder.RegisterType<OptionsFactory>().As<IOptionsFactory>().SingleInstance();
             builder.RegisterType<SendEmailService>().As<ISendEmailService>().SingleInstance();
+            builder.RegisterType<SendSMSService>().As<ISendSMSService>().SingleInstance();
+            builder.RegisterType<Rapid7LoggerService>().As<IHttpLoggerService>().SingleInstance();
+            builder.RegisterType<Rapid7AddingToTemporaryStorageService>().As<IRapid7AddingToTemporaryStorageService>().SingleInstance();
+            builder.RegisterType<UserPermissionService>().As<IUserPermissionService>().SingleInstance();
             builder.RegisterType<FirstScreenService>().As<IFirstPageService>().SingleInstance();
             builder.RegisterType<NotificationService>().As<INotificationService>().SingleInstance();
             builder.RegisterType<MerchantService>().As<IMerchantService>().SingleInstance();

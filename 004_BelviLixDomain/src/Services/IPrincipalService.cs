@@ -35,5 +35,10 @@ namespace BelviLix.Domain.Services
         PrincipalSimple PrincipalDetails { get; }
 
         Task<bool> DeletePrincipalAsync();
+
+        /// <summary>
+        /// The request fields a remote log must not show (Rapid7LoggerService masks them).
+        /// </summary>
+        Task<List<string>> GetSensitiveFieldsList();
     }
 }
