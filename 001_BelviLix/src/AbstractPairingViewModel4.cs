@@ -10,7 +10,7 @@ namespace BelviLix
     /// Base pairing view model: subclasses handle the bond-service events and cancellation, and
     /// callers inject the UI callbacks through the delegate setters.
     /// </summary>
-    public abstract class AbstractPairingViewModel4 : BaseViewModel
+    public abstract partial class AbstractPairingViewModel4 : BaseViewModel
     {
         /// <summary>
         /// Readonly, so it can be assigned only in the constructor.
@@ -34,7 +34,7 @@ namespace BelviLix
 
         protected abstract void FirstDeviceFinder_OnBluetoothScanStarted();
         protected abstract void FirstDeviceFinder_OnBluetoothPermissionsNotGranted();
-        protected abstract void FirstDeviceFinder_OnBondStarted(IBluetoothScannedDevice deviceToBond);
+        protected virtual void FirstDeviceFinder_OnBondStarted(IBluetoothScannedDevice deviceToBond) { }
         protected abstract void FirstDeviceFinder_OnBluetoothDisabled();
         protected abstract void FirstDeviceFinder_OnBluetoothUnauthorized();
         protected abstract void FirstDeviceFinder_OnPairedDevice(IBluetoothScannedDevice pairedDevice);
@@ -43,7 +43,7 @@ namespace BelviLix
         /// <summary>
         /// Public entry point that starts the search-and-bond flow in subclasses.
         /// </summary>
-        public abstract void StartSearchAndBond();
+        public virtual void StartSearchAndBond() => StartSearch();
 
         public DeviceFoundAndPairedDelegate DevicePairedDelegate
         {
@@ -72,6 +72,7 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AbstractPairingViewModel4(IFirstDeviceBondService bondService)
         {
+            FirstDeviceFinder = bondService;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -18,7 +18,7 @@ namespace BelviLix
     /// Contains all flow transactional information directly derived from the user interaction
     /// Must be linked and consumed by an AbstractNewTransactionViewModel
     /// </summary>
-    public abstract class AbstractNewTransactionFlow : BaseViewModel
+    public abstract partial class AbstractNewTransactionFlow : BaseViewModel
     {
         #region Main
 

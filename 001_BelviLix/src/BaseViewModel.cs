@@ -24,6 +24,7 @@ namespace BelviLix
         public virtual bool OnBackButtonClick() => false;
 
         private bool disposedValue = false;
+        protected bool IsDisposed => disposedValue;
         protected async void Handle_CancelClick(object sender, EventArgs a)
         {
             OnBeforeHandleCancelClick();

@@ -19,3 +19,11 @@ namespace EXP.Domain.Interfaces.Repositories { }
 namespace EXP.Domain.Views { }
 namespace BelviLix.Common.ViewModelBases { }
 namespace Rg.Plugins.Popup.Pages { }
+namespace BelviLix.Data.Remote { }
+namespace BelviLix.Mobile.SDK.Common.UI.ExternalSDK { }
+namespace BelviLix.Card.Services.VP3300 { }
+namespace BelviLix.Mobile.Common.Models { }
+namespace BelviLix.Redpot.Models { }
+namespace BelviLix.Redpot.Services { }
+namespace BelviLix.Domain.Repositories { }
+namespace XamarinForms.AwesomeInput { }

@@ -2,6 +2,7 @@ using System;
 using BelviLix.Card.Models;
 using BelviLix.Card.Services.VP3300;
 using BelviLix.Common;
+using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using BelviLix.Mobile.Common.Models;

@@ -8,7 +8,7 @@ using System.Reactive.Linq;
 
 namespace BelviLix
 {
-    public class DeepLinkFastNewTransactionFlowViewModel : AbstractNewTransactionFlow
+    public partial class DeepLinkFastNewTransactionFlowViewModel : AbstractNewTransactionFlow
     {
         readonly IDeepLinkFastKickstarter Kickstarter;
         readonly IKickstarterDeepLinkArgsProvider DeepLinkArgsProvider;

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace BelviLix
 {
-    public class DeepLinkFastPairingViewModel4 : AbstractPairingViewModel4
+    public partial class DeepLinkFastPairingViewModel4 : AbstractPairingViewModel4
     {
         readonly IDeepLinkFastKickstarter Kickstarter;
 

@@ -5,7 +5,7 @@ using BelviLix.Common;
 
 namespace BelviLix
 {
-    public class DeepLinkFastTransactionProcessedViewModel : TransactionProcessedViewModel
+    public partial class DeepLinkFastTransactionProcessedViewModel : TransactionProcessedViewModel
     {
         Uri redirectUri;
         public override bool IsBrandIconClickEnabled { get{ return false; } }

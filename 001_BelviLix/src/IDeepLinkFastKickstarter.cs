@@ -1,5 +1,6 @@
 using System;
 using BelviLix.Common;
+using BelviLix.Mobile.Data.Remote;
 
 namespace BelviLix
 {
@@ -10,5 +11,22 @@ namespace BelviLix
     public interface IDeepLinkFastKickstarter
     {
         event Action<DeepLinkFastParameters> OnNewDeepLinkParameters;
+
+        // What DeepLinkFastApp hands over and reads back: the link, its check, the kick's results.
+        DeepLinkFastParseResult DeepLinkArgs { set; }
+        bool IsPerformingDeepLinkFastIKickstarter { get; set; }
+        DeepLinkFast.ErrorParametrsValidator.ValideDeepLinkFastResult _DeepLinkFastResultIKickstarter { get; set; }
+        KickstarterResults _KickstarterResults { get; }
+        KickstarterResults.Results _DeepLinkFastHashGatewayServiceResult { get; }
+        Exception _DeepLinkFastHashGatewayServiceResultException { get; }
+        IDeepLinkFastKickstarter InstanceIKickstarter { get; }
+        Action<string> LogMetric { set; }
+        KickstarterResults.Results Kick();
+
+        // What the fast link's screens read and hear.
+        DeepLinkFastParameters DeepLinkFastParameters { get; }
+        UrlSchemeModel UrlSchemeModel { get; }
+        event Action<string> OnPairingErrorMessage;
+        void ShowAlertWithTitle(string title, string message, Action onOk = null);
     }
 }

@@ -1,3 +1,5 @@
+using BelviLix.Domain.Args;
+
 namespace BelviLix
 {
     /// <summary>
@@ -6,5 +8,10 @@ namespace BelviLix
     /// </summary>
     public interface IKickstarterDeepLinkArgsProvider
     {
+        /// <summary>The link asks for no transaction: its screens go to the manual form.</summary>
+        bool ShouldSkipTransactions { get; }
+
+        /// <summary>The link's transaction arguments; false when no link is being performed.</summary>
+        bool TryToProvideArgs(out IBaseTransactionArgs args);
     }
 }

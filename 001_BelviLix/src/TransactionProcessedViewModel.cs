@@ -11,7 +11,7 @@ namespace BelviLix
     /// View model for the modal that reports a finished transaction and can hand off to signature
     /// capture; call Present before any bound property is read, because they all dereference Model.
     /// </summary>
-    public class TransactionProcessedViewModel : BaseViewModel
+    public partial class TransactionProcessedViewModel : BaseViewModel
     {
         /// <summary>
         /// Returning true marks the back press as handled here, so closing goes through

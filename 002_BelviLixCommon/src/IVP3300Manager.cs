@@ -10,7 +10,7 @@ namespace BelviLix.Common
     /// The VP3300 card reader as the app and the SDK see it: connect to a reader by name or
     /// identifier, start and stop a transaction, and hear the card data and the reader's messages.
     /// </summary>
-    public interface IVP3300Manager : IVP3300ManagerBase, IDisposable
+    public partial interface IVP3300Manager : IVP3300ManagerBase, IDisposable
     {
         event Action<EmvCardReaderEventArgs> OnEmvData;
         event Action<MsrCardReaderEventArgs> OnMsrData;

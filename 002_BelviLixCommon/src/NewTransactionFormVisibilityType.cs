@@ -7,11 +7,17 @@ namespace BelviLix.Common
         None,                    // When formular should NOT be opened
         ManualFormOnly,
         CardReaderFormOnly,
-        BothManualAndCardReader
+        BothManualAndCardReader,
+        // The fast link's flow (DeepLinkFastNewTransactionFlowViewModel): the form keyed by hand, or locked on the card.
+        True_Manually_Editable,
+        False_Card_Locked
     }
 
     public static class NewTransactionFormVisibilityTypeExstension
     {
+        public static bool IsManualPaymentOnly(this NewTransactionFormVisibilityType type)
+            => type == NewTransactionFormVisibilityType.ManualFormOnly || type == NewTransactionFormVisibilityType.True_Manually_Editable;
+
         /// <summary>
         /// When both flags are false the result is still ManualFormOnly, so None is never returned.
         /// </summary>

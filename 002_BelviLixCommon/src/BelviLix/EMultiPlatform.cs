@@ -9,6 +9,9 @@ namespace BelviLix
         public bool AllGranted { get; }
 
         public OnRequestPermissionArg(bool allGranted) => AllGranted = allGranted;
+
+        /// <summary>The platform's answers, as the fast link's reader view models read them.</summary>
+        public Xamarin.Essentials.PermissionStatus[] OriginalGrantResults => new[] { AllGranted ? Xamarin.Essentials.PermissionStatus.Granted : Xamarin.Essentials.PermissionStatus.Denied };
     }
 
     public class CardReaderEventArgsBase : System.EventArgs
