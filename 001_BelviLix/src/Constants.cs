@@ -5,6 +5,11 @@ namespace BelviLix
         // How long a filter page waits before it goes back (BaseFilterViewModel).
         public const int FILTER_VM_DELAY = 300;
 
+        // The colors of the custom date filter's frames, as hex text (CustomDateTimeFilter).
+        public static readonly string DarkGrayColor = Colors.TextGray1.ToHex();
+        public static readonly string LightGrayColor = Colors.Gray11.ToHex();
+        public static readonly string BlueColor = Colors.DefaultBlue.ToHex();
+
         /// <summary>
         /// The token the payment engine's searches go with: the signed-in merchant's key.
         /// </summary>

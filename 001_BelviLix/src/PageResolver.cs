@@ -47,6 +47,7 @@ namespace BelviLix
 				case DeepLinkErrorViewModel _vm: return new DeepLinkErrorPage(_vm);
 				case BatchListViewModel _vm: return new BatchListPage(_vm);
 				case BatchDetailsViewModel _vm: return new BatchDetailsPopupPage(_vm);
+				case ScanningForBluetoothDevicesViewModel _vm: return new ScanningForBluetoothDevicesPopupPage(_vm);
 				case CloseCurrentBatchViewModel _vm: return new CloseCurrentBatchPage(_vm);
 				case DashboardViewModel _vm: return new DashboardPage(_vm);
 				case PaymentRequestViewModel _vm: return new PaymentRequestPage(_vm);
@@ -56,6 +57,7 @@ namespace BelviLix
 				case SendPaymentRequestTestEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteEmailViewModel _vm: return new PaymentSiteEmailPage(_vm);
 				case PaymentSiteTextViewModel _vm: return new PaymentSiteTextPopupPage(_vm);
+				case CustomDateTimeFilterViewModel _vm: return new CustomDateTimeFilter(_vm);
 				case TransactionSettingsViewModel _vm: return new TransactionSettingsPage(_vm);
 				case RecurringSettingsViewModel _vm: return new RecurringSettingsPage(_vm);
 				case KeysSettingsViewModel _vm: return new KeysSettingsPage(_vm);
