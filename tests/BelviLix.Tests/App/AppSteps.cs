@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Diagnostics.Metrics;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using BelviLix.Mobile.iOS.SDK.Application;
 using BelviLix.Tests.Core;
@@ -25,12 +27,43 @@ namespace BelviLix.Tests.App
         public static BelvilixApplication StartApp()
         {
             _ = ServerStandIn.Url;
+            WaitUntilSettled();
             SecureStorage.FilePath = Path.Combine(Path.GetTempPath(), "belvilix-app-test-" + Guid.NewGuid() + ".json");
             foreach (var field in typeof(_SideMenuDIResolver).GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
                 field.SetValue(null, null);
             var app = BelvilixApplicationProvider.Create();
             Forms.LoadApplication(app);
             return app;
+        }
+
+        /// <summary>
+        /// One process holds every test's app: a new start waits until the last one has settled (no
+        /// HTTP request in flight, no queued work), so none of its screens' work lands on the new app;
+        /// a step waits so for a screen's own loading, as a user waits for the screen.
+        /// </summary>
+        public static void WaitUntilSettled()
+        {
+            for (int quiet = 0, i = 0; quiet < 4 && i < 400; i++)
+            {
+                Thread.Sleep(25);
+                quiet = Interlocked.Read(ref activeRequests) == 0 && ThreadPool.PendingWorkItemCount == 0 ? quiet + 1 : 0;
+            }
+        }
+
+        private static long activeRequests;
+        private static readonly MeterListener requests = ListenToRequests();
+
+        private static MeterListener ListenToRequests()
+        {
+            var listener = new MeterListener();
+            listener.InstrumentPublished = (instrument, l) =>
+            {
+                if (instrument.Meter.Name == "System.Net.Http" && instrument.Name == "http.client.active_requests")
+                    l.EnableMeasurementEvents(instrument);
+            };
+            listener.SetMeasurementEventCallback<long>((_, value, _, _) => Interlocked.Add(ref activeRequests, value));
+            listener.Start();
+            return listener;
         }
 
         public static LoginViewModel ShownLogin(Application app) => Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage).ViewModel;

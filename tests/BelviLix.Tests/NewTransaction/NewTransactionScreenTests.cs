@@ -29,6 +29,7 @@ namespace BelviLix.Tests.NewTransaction
             resolver.ResetScope();
             resolver.ResolveStartViewModel(out HomeViewModel home);
             app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(home));
+            WaitUntilSettled(); // the screen's user settings (its default type) have loaded
             home.SelectedProcessType = type;
             home.ChargeAmountModel.AmountNumeric = amount;
             home.ContinueToTransactionFormCommand.Execute(null);

@@ -202,6 +202,7 @@ namespace BelviLix.Tests.SDK
         [Fact]
         public async System.Threading.Tasks.Task UISplit_VisualSaleThroughBelvilixSDKUI_ReachesTheVendor_AndTheHostsTerminationClosesIt()
         {
+            BelviLix.Tests.App.AppSteps.WaitUntilSettled(); // an earlier test's app work ends first
             var host = new UIViewController();
             new UIWindow { RootViewController = host }.MakeKeyAndVisible();
             var reader = new VP3300Reader.VP3300ReaderStandIn(); // the platform's reader services, as iOS registers them

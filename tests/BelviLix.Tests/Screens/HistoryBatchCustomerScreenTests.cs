@@ -266,6 +266,7 @@ namespace BelviLix.Tests.Screens
             details.RightPageCommand.Execute(null);
             var methods = details.PaymentMethodViewModel;
             Assert.True(await WaitFor(() => details.CurrentSection == CustomerDetailsSections.PaymentMethod && !methods.IsLoading));
+            await Task.Delay(300); // a user's next tab shift (after the charge) comes after the arrows' 300 ms pause
             methods.AddCardCommand.Execute(null);
             ((BindableCardPaymentMethod)methods.PaymentMethods[0]).CardNumber = "5555555555554444";
             methods.SaveCommand.Execute(null);
