@@ -40,12 +40,14 @@ namespace BelviLix
         protected virtual void OnTotalAmountChanged() { }
 
         protected virtual bool ShowTabbar { get => true; }
-        protected abstract void BeforeClose_TransactionProcessedPopup_Cleanup();
+        protected virtual void BeforeClose_TransactionProcessedPopup_Cleanup() { }
         #endregion
 
         [DoNotNotify]
         public IChargeAmountViewModel ChargeAmountModel
         {
+            // A screen made without a charge model (AbstractVP3300ViewModel) gets the plain amount entry.
+            get => chargeAmountModel ?? (ChargeAmountModel = new ChargeAmountViewModel());
             // Also notifies ProcessPaymentText, which depends on the charge model.
             set
             {

@@ -2,18 +2,15 @@ using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using BelviLix.Common;
-using CBA.Core.CBA.Core.Common;
 using Autofac;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static BelviLix.Common.ConstantManager;
-using static BelviLix.Data.ApiManager;
 using AbsoluteLayout = Xamarin.Forms.AbsoluteLayout;
 using CommonTooltip = CBA.Core.Common.CommonTooltip;
 using ConstantManager = BelviLix.Common.ConstantManager;
 using Image = Xamarin.Forms.Image;
-using Keyboard = BelviLix.Common.Keyboard;
 using LabelXam = Xamarin.Forms.Label;
 using PermissionStatus = Xamarin.Essentials.PermissionStatus;
 using Picker = Xamarin.Forms.Picker;
@@ -57,7 +54,7 @@ namespace BelviLix
                             }
                             else
                             {
-                                ViewModel.OpenVP3300SettingsCommand.RaiseCanExecuteChanged();
+                                ViewModel.OpenVP3300SettingsCommand.ChangeCanExecute();
                                 DependencyService.Get<IMissingDrawableService>().OnOpenSettings();
                             }
                         }

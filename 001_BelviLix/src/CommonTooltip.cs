@@ -47,5 +47,13 @@ namespace BelviLix
     public static class LocalizationManager
     {
         public const string SimpleSMSSupportMessage = "Text-message receipts go to the phone number entered, in the US only. Message and data rates may apply.";
+
+        // The reader popup's location permission prompt (CardReaderConnectPopup4, Android).
+        public const string LocationPermissionRuntimeBeforMessage = "The card reader is found over Bluetooth, which needs the location permission. Open Settings to allow it.";
+        public const string LocationPermissionRuntimeBeforRationaleMessage = "The card reader is found over Bluetooth, which needs the location permission. Allow it now?";
+        public const string LocationPermissionRuntimeBeforRequestButton = "Allow";
+        public const string LocationPermissionRuntimeGrantedButton = "Settings";
+        public const string LocationPermissionRuntimeBeforCancelButton = "Not now";
+        public const string ConfirmationSoftwareKeyboardCancelButtonLabel = "Cancel";
     }
 }

@@ -35,6 +35,10 @@ namespace BelviLix
         /// </summary>
         public const string DICTIONARY_STRING_RESOURCES = "Strings";
 
+        // The swipe screen's nav-bar reader icon (AbstractVP3300ViewModel): a connected reader, none.
+        public const string ICON_CC_BLUE = "card_reader_connected.png";
+        public const string ICON_TIMES_GRAY = "clear_24.png";
+
         /// <summary>
         /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
         /// </summary>

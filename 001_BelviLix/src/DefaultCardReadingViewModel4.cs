@@ -16,7 +16,7 @@ namespace BelviLix
     /// Card-reading view model that retries the Bluetooth connection up to a fixed number of
     /// attempts.
     /// </summary>
-    public class DefaultCardReadingViewModel4 : AbstractCardReadingViewModel4
+    public partial class DefaultCardReadingViewModel4 : AbstractCardReadingViewModel4
     {
         private IBluetoothScannedDevice _currentDevice;
         /// <summary>
@@ -24,6 +24,7 @@ namespace BelviLix
         /// </summary>
         public override IBluetoothScannedDevice CurrentDevice
         {
+            get => _currentDevice;
             set
             {
                 _currentDevice = value;

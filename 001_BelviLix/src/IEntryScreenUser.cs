@@ -11,5 +11,8 @@ namespace BelviLix
         void UseRootScreen(Page pageToUse = null, bool usePageAsIs = false);
 
         AppState AppState { get; }
+
+        /// <summary>The app's container (the swipe screens resolve the reader from it).</summary>
+        DIContainer Container => DIContainer.Instance;
     }
 }

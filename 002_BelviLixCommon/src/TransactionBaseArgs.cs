@@ -378,5 +378,9 @@ namespace BelviLix.Common
         public double ConvenienceFeeTaxRate { get; set; }
         public bool IncludeTax { get; set; }
         public bool IncludeCardConvenienceFee { get; set; }
+
+        /// <summary>Whether the transaction's signature is kept, and its lines (the swipe screens set them).</summary>
+        public bool Saved { get; set; }
+        public TransactionItem[] TransactionItems { get; set; }
     }
 }

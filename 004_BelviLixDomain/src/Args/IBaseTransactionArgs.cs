@@ -13,6 +13,9 @@ namespace BelviLix.Domain.Args
         string PaymentSiteName => null;
         Models.CardholderPresentCode CardholderPresentType { get; set; }
         string Entry { get; set; }
+        // What the swipe screens set on a card reader's transaction (AbstractVP3300ViewModel).
+        bool Saved { get; set; }
+        TransactionItem[] TransactionItems { get; set; }
 
         /// <summary>
         /// Card or check, the charge's fees and whether the tax and the fee are in the amount entered.
@@ -30,5 +33,12 @@ namespace BelviLix.Domain.Args
     {
         Card,
         Check
+    }
+
+    /// <summary>A line of a transaction: what it is and the data it carries.</summary>
+    public class TransactionItem
+    {
+        public string Description { get; set; }
+        public string ExtData { get; set; }
     }
 }

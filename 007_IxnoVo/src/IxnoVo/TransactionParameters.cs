@@ -220,5 +220,9 @@ namespace IxnoVo
         public double ConvenienceFeeTaxRate { get; set; }
         public bool IncludeTax { get; set; }
         public bool IncludeCardConvenienceFee { get; set; }
+
+        // Set by the app's swipe screens only; not exported to Objective-C.
+        public bool Saved { get; set; }
+        public TransactionItem[] TransactionItems { get; set; }
     }
 }
