@@ -188,6 +188,15 @@ namespace BelviLix
 
         public void ErrorMessage(string title, string message) => Acr.UserDialogs.UserDialogs.Instance.Alert(message, title);
 
+        /// <summary>Restarts the reader: its link is dropped and the reader connected again.</summary>
+        public async void HandleUltSystemReboot()
+        {
+            var name = _manager.CurrentBLEDevice;
+            await _manager.DisconnectNow();
+            if (name != null)
+                await _manager.Connect(name);
+        }
+
         /// <summary>Back: the popup shown closes.</summary>
         public async void HandleBackButtonPressed() => await DIContainer.Instance.Resolve<INavigationPage>().PopProviderModalAsync(true);
     }

@@ -51,6 +51,16 @@ namespace BelviLix
 
         protected Task CloseThisAsync() => NavPage.PopProviderAsync();
 
+        /// <summary>How long the reader waits for a card, in seconds, when the screen says nothing else.</summary>
+        protected const int Default_TransactionTimeoutSeconds = 60;
+
+        /// <summary>The reader starts the screen's transaction (its command and amount) and waits for a card.</summary>
+        protected Task Default_StartTransactionFlowAsync()
+        {
+            CardReaderManager.StartTransaction(CheckCommandFromIcon(CommandType.Sale), BelviLixApp.Amount, ComputeTransactionTimeout());
+            return Task.CompletedTask;
+        }
+
         private void ConstructCardReaderMessage_(string text) => CardReaderMessage = text;
 
         /// <summary>The command of the screen's payment icon; the fallback when the screen has no flow.</summary>

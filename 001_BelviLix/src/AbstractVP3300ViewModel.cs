@@ -29,13 +29,13 @@ namespace BelviLix
         protected string IsScanning_NavBarText;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected abstract string CardReaderManager_OnTransactionCancelled_DisplayMessage();
+        protected virtual string CardReaderManager_OnTransactionCancelled_DisplayMessage() => Default_CardReaderManager_OnTransactionCancelled_DisplayMessage;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected abstract Task StartTransactionFlowAsync();
+        protected virtual Task StartTransactionFlowAsync() => Default_StartTransactionFlowAsync();
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected abstract void HandleOpenManualForm();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected abstract int ComputeTransactionTimeout();
+        protected virtual int ComputeTransactionTimeout() => Default_TransactionTimeoutSeconds;
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected abstract void OnAppearing_Message();
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,13 +5,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelviLix.Common;
 using BelviLix.Domain;
-using BelviLix.Domain.Accessors;
+using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using Xamarin.Essentials;
 
 namespace BelviLix
 {
-	class SwipeSDKViewModel : AbstractVP3300ViewModel
+	partial class SwipeSDKViewModel : AbstractVP3300ViewModel
 	{
 		SDKFlow Flow;
 

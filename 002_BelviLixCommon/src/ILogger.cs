@@ -14,5 +14,10 @@ namespace BelviLix.Common
 
         void LogMessage(string message, [CallerMemberName] string methodName = null,
             [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber);
+
+        // The levels the SDK's swipe screen logs at (SwipeSDKViewModel): both are log lines.
+        void Info(string message, [CallerMemberName] string methodName = null) => LogMessage(message, methodName);
+
+        void Error(string message, [CallerMemberName] string methodName = null) => LogMessage("Error: " + message, methodName);
     }
 }
