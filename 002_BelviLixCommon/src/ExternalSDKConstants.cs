@@ -99,6 +99,21 @@ namespace BelviLix.Common
                 public static EventCode WaitingForDeviceResponse { [MethodImpl(MethodImplOptions.NoInlining)] get; } = new(11, "waitingForDeviceResponse");
                 public static EventCode ScanStop { [MethodImpl(MethodImplOptions.NoInlining)] get; } = new(16, ScanStopIOS);
                 public static EventCode ScanStart { [MethodImpl(MethodImplOptions.NoInlining)] get; } = new(17, ScanStartIOS);
+
+                // The same codes under the names 007's card-reader callback adapter raises them by.
+                public static EventCode ON_CARD_READER_CONNECTED => Connected;
+                public static EventCode ON_CARD_READER_CONNECTING => Connecting;
+                public static EventCode ON_CARD_READER_DISCONNECTED => Disconnected;
+                public static EventCode ON_CARD_READER_TRANSACTION_STARTED => TransactionStarted;
+                public static EventCode ON_CARD_READER_TRANSACTION_CANCELLED => TransactionCancelled;
+                public static EventCode ON_CARD_READER_TRANSACTION_STARTING => TransactionStarting;
+                public static EventCode ON_CARD_READER_TRANSACTION_START_ERROR_DEVICE_DISCONNECTED => TransactionStartError_DeviceDisconnected;
+                public static EventCode ON_CARD_READER_TRANSACTION_START_ERROR_TIMEOUT => TransactionStartError_TimeOut;
+                public static EventCode ON_WAITING_FOR_DEVICE_BLUETOOTH_RESPONSE => WaitingForDeviceResponse;
+                public static EventCode ON_ERROR => Error;
+                public static EventCode ON_SCAN_STOP => ScanStop;
+                public static EventCode ON_SCAN_START => ScanStart;
+                public static EventCode ON_BLUETOOTH_DISABLED_ERROR => BluetoothDisabled;
                 #endregion
 
             }

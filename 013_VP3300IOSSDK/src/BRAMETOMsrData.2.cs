@@ -7,7 +7,7 @@ namespace VP3300IOSSDK
 	// @class BRAMETOMsrData
 	// @interface BRAMETOMsrData : NSObject
 	[BaseType (typeof(NSObject))]
-	interface BRAMETOMsrData {
+	public interface BRAMETOMsrData {
 		/// <summary>
 		/// Enum values use assign semantics because they are copied by value and not retained.
 		/// </summary>

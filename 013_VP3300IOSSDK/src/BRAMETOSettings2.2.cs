@@ -7,7 +7,7 @@ namespace VP3300IOSSDK
 {
 	// @class BRAMETOSettings2
 	[BaseType(typeof(NSObject))]
-	interface BRAMETOSettings2 {
+	public interface BRAMETOSettings2 {
 		/// <summary>
 		/// These three flags choose when a running transaction is stopped automatically: on
 		/// disconnect, on EMV data, or on MSR data.

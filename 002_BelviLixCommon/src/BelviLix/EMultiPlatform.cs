@@ -10,8 +10,21 @@ namespace BelviLix
 
         public OnRequestPermissionArg(bool allGranted) => AllGranted = allGranted;
 
+        /// <summary>The platform's answer with no refusal in it (iOS: Bluetooth's state changed; an unauthorized state is told apart).</summary>
+        public OnRequestPermissionArg() : this(true)
+        {
+        }
+
+        /// <summary>The kind of reader the answer is for (iOSFirstDeviceBondService).</summary>
+        public DeviceBestPeripheralEnum DeviceBestPeripheral { get; set; }
+
         /// <summary>The platform's answers, as the fast link's reader view models read them.</summary>
         public Xamarin.Essentials.PermissionStatus[] OriginalGrantResults => new[] { AllGranted ? Xamarin.Essentials.PermissionStatus.Granted : Xamarin.Essentials.PermissionStatus.Denied };
+    }
+
+    public enum DeviceBestPeripheralEnum
+    {
+        CTI
     }
 
     public class CardReaderEventArgsBase : System.EventArgs

@@ -8,10 +8,10 @@ namespace IxnoVo
     /// BelvilixCardReaderCallbackType.
     /// </summary>
     [Register("BelvilixCardReaderCallback")]
-    public class BelvilixCardReaderCallback : NSObject
+    public partial class BelvilixCardReaderCallback : NSObject
     {
         [Export("code")]
-        public int Code { get; }
+        public int Code { get; private set; }
 
         /// <summary>
         /// Returns an invalid callback with code -1 instead of null when userInfo is missing or

@@ -7,7 +7,7 @@ namespace IxnoVo
     /// <summary>
     /// Maps each reader callback one-to-one to an event code; only OnError carries a message.
     /// </summary>
-    internal class CardReaderCallback : ISDKCardReaderCallback
+    internal partial class CardReaderCallback : ISDKCardReaderCallback
     {
         /// <summary>
         /// NoInlining keeps each callback as its own method, as on every other callback here.

@@ -1,5 +1,5 @@
 using BelviLix.Common;
-using BelviLix.Common.ExternalSDKConstants;
+using static BelviLix.Common.ExternalSDKConstants;
 using BelviLix.Mobile.SDK.Common;
 using Foundation;
 using Newtonsoft.Json;
