@@ -280,6 +280,9 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !methods.IsLoading && methods.PaymentMethods.Count == 1 && methods.PaymentMethods[0] != stored));
             Assert.Equal(("06/31", "4444"), (((BindableCardPaymentMethod)methods.PaymentMethods[0]).FormattedExpirationDate, ((BindableCardPaymentMethod)methods.PaymentMethods[0]).MaskedCardNumber));
 
+            // The tabs ignore a shift for 300 ms after one (RightPageCommand above), the shift to the
+            // history after the charge too: a charge back sooner leaves the schedules tab named.
+            await Task.Delay(300);
             details.RightIconClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerNewTransactionPage));
             var charge = ((CustomerNewTransactionPage)Detail(app).CurrentPage).ViewModel;
