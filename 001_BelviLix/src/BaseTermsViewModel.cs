@@ -8,7 +8,7 @@ namespace BelviLix
 	/// <summary>
 	/// Subclasses supply the button text and what accept, decline and close do.
 	/// </summary>
-	public abstract class BaseTermsViewModel : BaseViewModel
+	public abstract partial class BaseTermsViewModel : BaseViewModel
 	{
 		private bool _isAccepting;
 		private Command _acceptCommand;

@@ -33,5 +33,10 @@ namespace BelviLix
         }
 
         public static Task NavigateToTeamPerformancePageAsync() => NavigateToMainPage();
+
+        /// <summary>
+        /// Onward from a renewed session: the main page while the user is signed in, else the sign-in page.
+        /// </summary>
+        public static Task HandleAsync(bool signedIn, bool clearStack) => signedIn ? NavigateToMainPage() : NavigateToSignInPageAsync(clearStack);
     }
 }

@@ -22,6 +22,11 @@ namespace BelviLix
             public const string Text_Button_Cancel = "Cancel";
             public const string Text_Terms_Skip_Alert_Statement = "You have not accepted the new Terms of Service. Skip them for now?";
             public const string Text_Terms_Skip_Button_Stay = "Stay";
+
+            /// <summary>
+            /// A terms document as RetrieveTermsAndConditions gives it.
+            /// </summary>
+            public static TermsInfo ParseTermsJsonResponse(string json) => Newtonsoft.Json.JsonConvert.DeserializeObject<TermsInfo>(json);
         }
 
         public static class Icons

@@ -7,7 +7,7 @@ using Xamarin.Forms;
 
 namespace BelviLix
 {
-	public class TermsViewModel : BaseTermsViewModel
+	public partial class TermsViewModel : BaseTermsViewModel
 	{
 		private readonly ISettingService SettingLoader;
 		private readonly ISettingLoaderService SettingLoaderService;
@@ -33,18 +33,18 @@ namespace BelviLix
 				// even after an early return.
 				IsAccepting = true;
 
-                var getResult = await SettingLoaderService.GetUserSettings();
+                var getResult = await SettingLoaderService.LoadUserSettings();
 				// Terms are only written back onto freshly loaded settings; on a failed load
 				// nothing is saved.
-				if (getResult.IsSuccessful == false)
+				if (getResult.IsSuccess == false)
 				{
-					HttpLoggerService.LogError(getResult.Message);
-					await Page.AlertAsync(getResult.Message, "Unable to Sync");
+					HttpLoggerService.LogError(getResult.ErrorMessage?.Message);
+					await Page.AlertAsync(getResult.ErrorMessage?.Message, "Unable to Sync");
 					return;
 				}
 
-				var setResult = await SettingLoaderService.UpsertTermsAndConditions(getResult.Value);
-				switch (setResult.IsSuccessful)
+				var setResult = await SettingLoaderService.UpsertTermsAndConditions(getResult.Data);
+				switch (setResult.IsSuccess)
 				{
 					case true:
 						// Cleared only after the server accepted the upsert, so a failed sync asks
@@ -54,10 +54,9 @@ namespace BelviLix
 						// of just closing the modal.
 						if (ShowFinishedInitializing)
 						{
-							var authService = IoC.Get<BelviLix.Domain.Services.IAuthenticationService>();
+							var authService = DIContainer.Instance.Resolve<BelviLix.Domain.Services.IAuthenticationService>();
 							var response = await authService.GetAsync();
-							var navigationHandler = IoC.Get<NavigationHandler>();
-							await navigationHandler.HandleAsync(response, true);
+							await NavigationHelper.HandleAsync(response, true);
 							// The handler is removed before returning so the finished auth
 							// response does not also dismiss the terms.
 							authService.AuthResponseRetrieved -= DismissTerms;
@@ -67,8 +66,8 @@ namespace BelviLix
 							DismissModal();
 						break;
 					case false:
-						HttpLoggerService.LogError(setResult.Message);
-						await Page.AlertAsync(setResult.Message, "Unable to Sync");
+						HttpLoggerService.LogError(setResult.ErrorMessage?.Message);
+						await Page.AlertAsync(setResult.ErrorMessage?.Message, "Unable to Sync");
 						break;
 				}
 			}
@@ -80,7 +79,7 @@ namespace BelviLix
 			}
 			catch (Exception e)
 			{
-				App.Logger?.HandleBelviLixException(new TermsAcceptFailureException(e.Message));
+				LogError(new TermsAcceptFailureException(e.Message));
 				await Page.AlertAsync(e.Message);
 
 			}

@@ -33,9 +33,9 @@ namespace BelviLix
 				var getResult = await AuthenticationService.RetrieveTermsAndConditions();
 				// An empty successful result is treated like a failure and only logged; the first
 				// entry is the one shown.
-				if (getResult.IsSuccessful && getResult.Value.Count() > 0)
+				if (getResult.IsSuccess && getResult.Data.Count() > 0)
 				{
-					var parsed = Text.ParseTermsJsonResponse(getResult.Value.First());
+					var parsed = Resources.Text.ParseTermsJsonResponse(getResult.Data.First());
 
 					// Opens the acceptance screen preloaded with the parsed terms so it need not
 					// fetch them again.
@@ -46,7 +46,7 @@ namespace BelviLix
 						t.TermsInfo = parsed;
 					}));
 				}
-				else HttpLoggerService.LogError(getResult.Message);
+				else HttpLoggerService.LogError(getResult.ErrorMessage?.Message);
 			}
 			catch (WebException ex)
 			{
@@ -78,10 +78,10 @@ namespace BelviLix
 
 			// Skipping is recorded before re-authenticating, so the loader that follows does not
 			// bring the terms back.
-			IoC.Get<ISettingService>().SkipTerms();
+			DIContainer.Instance.Resolve<ISettingService>().SkipTerms();
 
 			await AuthenticationService.GetAsync();
-			await NavigationHandler.NavigateTo<NavMenu_Loader>();
+			await NavigationHelper.NavigateToMainPage();
 		}
 	}
 }

@@ -11,6 +11,9 @@ namespace BelviLix.Domain
     {
         Task LogApiCall(string url, object request, object response);
         Task LogError(string url, object payload, System.Exception ex);
+
+        /// <summary>A failure told by its message alone.</summary>
+        Task LogError(string message) => LogError(null, message, null);
         /// <summary>
         /// Each string is one metric event already serialised.
         /// </summary>

@@ -28,5 +28,10 @@ namespace BelviLix.Domain
         Task<ServiceResult<LoadTransactionRequiredFieldsData>> LoadTransactionRequiredFields();
         Task<ServiceResult<LoadTransactionCustomLabelsData>> LoadTransactionCustomLabels();
         Task<ServiceResult<GalnelorRecurringReportDefaultValuesRecordData>> LoadRecurringReportDefaultValues();
+
+        /// <summary>
+        /// Saves the user's record with the current terms marked accepted.
+        /// </summary>
+        Task<ServiceResult<GalnelorUserSettingsRecordResponse>> UpsertTermsAndConditions(GalnelorUserSettingRecordData userSettings);
     }
 }

@@ -66,5 +66,12 @@ namespace BelviLix.Domain
         Task<ServiceResult<GalnelorSalesTaxRecordResponse>> SaveSalesTax(GalnelorSalesTaxRecordData recordData);
 
         Task<ServiceResult<GalnelorTipRecordResponse>> SaveTipSettingAsync(GalnelorTipRecordData recordData);
+
+        /// <summary>
+        /// Whether the user is still to accept the current terms; accepting or skipping them clears it.
+        /// </summary>
+        bool RequireUpdatedTerms { get; set; }
+
+        void SkipTerms();
     }
 }

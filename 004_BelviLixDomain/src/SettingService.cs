@@ -11,7 +11,7 @@ namespace BelviLix.Domain
     /// principal id, and per-user records (user, dashboard, notifications, MFA) by the persisted
     /// user email.
     /// </summary>
-    public class SettingService : ISettingService, ISettingLoaderService
+    public partial class SettingService : ISettingService, ISettingLoaderService
     {
         private readonly ITimezoneService timezoneService;
         private readonly IGalnelorService galnelorService;

@@ -24,6 +24,11 @@ namespace BelviLix.Domain.Services
         public bool SendReceiptByDefault { get; set; }
 
         /// <summary>
+        /// When the user accepted the current terms (TermsAndConditionsDto.CurrentKey); null until then.
+        /// </summary>
+        public string TermsAndConditions { get; set; }
+
+        /// <summary>
         /// Who sees a section of the new-transaction settings: "Show" (everyone), "Authenticate" (admins).
         /// </summary>
         public string IsTransactionTypeVisible { get; set; }
@@ -77,6 +82,7 @@ namespace BelviLix.Domain.Services
                 settingsData.DefaultTransactionType = dataDto.Default_txn_type_on_new_txn;
                 settingsData.HideSkipSabbath = dataDto.Hide_skip_sabbath;
                 settingsData.SendReceiptByDefault = dataDto.Send_receipt_by_default;
+                settingsData.TermsAndConditions = dataDto.TermsAndConditions;
             }
             return settingsData;
         }
@@ -120,6 +126,8 @@ namespace BelviLix.Domain.Services
             if (SendReceiptByDefault)
                 values.Add(nameof(GalnelorUserSettingsRecordDataDto.Send_receipt_by_default).ToLowerInvariant(),
                     SendReceiptByDefault.ToString().ToLowerInvariant());
+            if (!string.IsNullOrEmpty(TermsAndConditions))
+                values.Add(BelviLix.Mobile.Data.TermsAndConditionsDto.CurrentKey, TermsAndConditions);
 
             return values;
         }

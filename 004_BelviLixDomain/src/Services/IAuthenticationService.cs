@@ -69,5 +69,17 @@ namespace BelviLix.Domain.Services
         /// Keeps on the device whether the user has set MFA up.
         /// </summary>
         Task<bool> PersistIsMFASetup(bool isMFASetup);
+
+        /// <summary>
+        /// The terms the user is asked to accept, each a JSON document naming its version ("SPA").
+        /// </summary>
+        Task<ServiceResult<System.Collections.Generic.List<string>>> RetrieveTermsAndConditions();
+
+        /// <summary>
+        /// Renews the session's tokens; true while the user stays signed in. AuthResponseRetrieved follows.
+        /// </summary>
+        Task<bool> GetAsync();
+
+        event System.EventHandler AuthResponseRetrieved;
     }
 }

@@ -19,5 +19,7 @@ namespace BelviLix.Mobile.Data.Dto.HttpRequest
         /// </summary>
         public bool Hide_skip_sabbath { get; set; }
         public bool Send_receipt_by_default { get; set; }
+        [Newtonsoft.Json.JsonProperty(TermsAndConditionsDto.CurrentKey)]
+        public string TermsAndConditions { get; set; }
     }
 }
