@@ -10,7 +10,7 @@ using BelviLix.Data;
 
 namespace BelviLix
 {
-    public class CustomerDetailsViewModel : BaseViewModel
+    public partial class CustomerDetailsViewModel : BaseViewModel
     {
         public readonly ICustomerService customerService;
         private readonly IMapper mapper;

@@ -78,7 +78,7 @@ namespace BelviLix
 			}
 			catch (Exception ex)
 			{
-				Logger.LogError(ex.Message, ex);
+				Logger.LogError(ex);
 			}
 		}
 		#endregion

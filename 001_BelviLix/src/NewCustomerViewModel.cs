@@ -89,6 +89,29 @@ namespace BelviLix
 
         public Command SaveCommand { get; }
 
+        #region The form view (NewCustomerContentView)
+
+        /// <summary>
+        /// What the form's controls bind to: this screen's fields.
+        /// </summary>
+        public NewCustomerViewModel ActionState => this;
+
+        /// <summary>
+        /// Commands of the form's controls by control name.
+        /// </summary>
+        public Dictionary<string, System.Windows.Input.ICommand> ControlsCommends { get; } = new Dictionary<string, System.Windows.Input.ICommand>();
+
+        public NewCustomerViewModel ViewState => this;
+
+        /// <summary>
+        /// Raised when the form's notices (its tooltips) are to be hidden.
+        /// </summary>
+        public event Action AllNotificationsHidden;
+
+        public void HideAllNotification() => AllNotificationsHidden?.Invoke();
+
+        #endregion
+
         public override string LeftIcon => Images.ArrowLeft;
         public override Color LeftIconColor => Colors.NavigationBackButtonImageTint;
         public override string LeftText => "Cancel";

@@ -13,5 +13,14 @@ namespace BelviLix
 
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(Command), typeof(TooltipMessageFrame), null,
             propertyChanged: (b, o, n) => ((TooltipMessageFrame)b).Command = (Command)n);
+
+        /// <summary>
+        /// A tooltip with the message, placed under the field it tells of (NewCustomerContentView).
+        /// </summary>
+        public TooltipMessageFrame(View field, string message) : this()
+        {
+            Text = message;
+            TranslationY = field.Y + field.Height;
+        }
     }
 }
