@@ -18,7 +18,7 @@ namespace BelviLix
     /// Contains all flow transactional information directly derived from the user interaction
     /// Must be linked and consumed by an AbstractNewTransactionViewModel
     /// </summary>
-    public abstract class AbstractNewTransactionFlow : BaseViewModel
+    public abstract partial class AbstractNewTransactionFlow : BaseViewModel
     {
         #region Main
 
@@ -28,8 +28,8 @@ namespace BelviLix
         /// </summary>
         public virtual Task<Principal> Principal() => DIContainer.Instance.Resolve<IPrincipalService>().GetPrincipalAsync();
 
-        public abstract bool CanOpenSwipe { get; }
-        public abstract bool CanOpenManual { get; }
+        public virtual bool CanOpenSwipe => false;
+        public virtual bool CanOpenManual => false;
 
         public BelviLix.Domain.LoadTransactionRequiredFieldsData RequiredFields { get; private set; }
         public BelviLix.Domain.LoadTransactionCustomLabelsData CustomLabels { get; private set; }

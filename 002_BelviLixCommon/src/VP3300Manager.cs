@@ -25,6 +25,9 @@ namespace BelviLix.Common
         public event Action OnDisconnected;
         public event Action<VP3300ManagerMessage> OnMessage;
         public event Action OnBluetoothOnAndReady;
+        public event Action OnTransactionCompleted;
+
+        public void OnDispose() => StopTransaction();
 
         public string CurrentBLEDevice => CardReaderService.CurrentBLEDevice;
 
@@ -220,6 +223,7 @@ namespace BelviLix.Common
         {
             Log("EMV data received");
             OnEmvData?.Invoke(args);
+            OnTransactionCompleted?.Invoke();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,6 +231,7 @@ namespace BelviLix.Common
         {
             Log("MSR data received");
             OnMsrData?.Invoke(args);
+            OnTransactionCompleted?.Invoke();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
