@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BelviLix.Domain.Models;
 
 namespace BelviLix
@@ -32,6 +33,7 @@ namespace BelviLix
                 RaisePropertyChanged(nameof(Credit));
                 RaisePropertyChanged(nameof(Void));
                 RaisePropertyChanged(nameof(Total));
+                RaisePropertyChanged(nameof(ChartItems));
             }
         }
 
@@ -47,5 +49,15 @@ namespace BelviLix
         public string Credit => Batch.StringFormat(TotalBatch?.Credit?.Amount, TotalBatch?.Credit?.Count);
         public string Void => Batch.StringFormat(TotalBatch?.Void?.Amount, TotalBatch?.Void?.Count);
         public string Total => Batch.StringFormat(TotalBatch?.Total?.Amount, TotalBatch?.Total?.Count);
+
+        /// <summary>
+        /// The sale, credit and void amounts as the slices of the batch list's donut chart.
+        /// </summary>
+        public List<ChartItem> ChartItems => ChartItem.AddColorsToChartItems(new List<ChartItem>
+        {
+            new ChartItem("Sale", TotalBatch?.Sale?.Amount ?? 0d),
+            new ChartItem("Credit", TotalBatch?.Credit?.Amount ?? 0d),
+            new ChartItem("Void", TotalBatch?.Void?.Amount ?? 0d),
+        }, Colors.DarkDefaultPurple, Colors.DefaultPurple);
     }
 }

@@ -5,7 +5,6 @@ using BelviLix.Domain;
 
 namespace BelviLix
 {
-    [XamlFilePath("Modules/Batch/List/BatchListView.xaml")]
     public partial class BatchListView : BindableContentView
     {
         public BatchListView() {
