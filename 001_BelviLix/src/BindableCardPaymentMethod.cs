@@ -15,7 +15,7 @@ namespace BelviLix
     /// <summary>
     /// Represent a radio button group option
     /// </summary>
-    public class BindableCardPaymentMethod : BaseViewModel, IBindablePaymentMethod
+    public partial class BindableCardPaymentMethod : BaseViewModel, IBindablePaymentMethod
     {
         private readonly IPaymentMethodService paymentMethodService;
 

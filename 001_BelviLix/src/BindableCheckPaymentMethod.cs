@@ -7,7 +7,7 @@ namespace BelviLix
     /// <summary>
     /// This is payment method model but with serparated properties to easily bind on the UI
     /// </summary>
-    public class BindableCheckPaymentMethod : AbstractBindablePaymentMethod
+    public partial class BindableCheckPaymentMethod : AbstractBindablePaymentMethod
     {
         #region Check
         /// <summary>
@@ -16,7 +16,7 @@ namespace BelviLix
         /// </summary>
         public string MaskedCardNumber
         {
-            set => PaymentMethodDto.MaskedCardNumber = value;
+            set => PaymentMethodDto.MaskedNumber = value;
         }
 
         public string AccountName
@@ -50,7 +50,7 @@ namespace BelviLix
         /// </summary>
         protected override void InitNewOriginPaymentMethod()
         {
-            OriginPaymentMethod = new PaymentMethod() { PaymentMethodType = PaymentMethodType.ECheck };
+            originPaymentMethod = new PaymentMethod() { TokenType = TokenType.Check };
         }
 
         public override void SetOriginPaymentMethod(PaymentMethod paymentMethod)

@@ -6,7 +6,7 @@ namespace BelviLix
     /// <summary>
     /// A payment method as bound in the UI, with editing state and persistence operations.
     /// </summary>
-    public interface IBindablePaymentMethod
+    public partial interface IBindablePaymentMethod
     {
         bool IsPopupOpen { get; set; }
         bool IsNew { get; set; }

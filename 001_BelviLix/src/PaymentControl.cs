@@ -16,7 +16,7 @@ namespace BelviLix
 	/// Members a payment method row binds to, so the list can expand, rename and set a default
 	/// without knowing the concrete type.
 	/// </summary>
-	public interface IBindablePaymentMethod
+	public partial interface IBindablePaymentMethod
 	{
 		public IconState IconState { get; }
 
@@ -34,8 +34,6 @@ namespace BelviLix
 
 		public string Postcode { set; }
 
-		public bool SetAsDefault { set; }
-
 		public bool IsDataChanged { get; }
 
 		public Color EllipsisIconColor { set; }
@@ -44,7 +42,7 @@ namespace BelviLix
 	/// Shared state for one saved payment method row. It compares the edited fields with the origin
 	/// method to decide whether anything changed.
 	/// </summary>
-	public abstract class AbstractBindablePaymentMethod : BaseViewModel, IBindablePaymentMethod
+	public abstract partial class AbstractBindablePaymentMethod : BaseViewModel, IBindablePaymentMethod
 	{
 		internal readonly IPaymentMethodService paymentMethodService;
 		internal readonly ITransactionService transactionService;
@@ -70,7 +68,7 @@ namespace BelviLix
 		public abstract Dictionary<string, Func<ValidControl>> ValidationState { get; }
 
 		protected abstract void InitNewOriginPaymentMethod();
-		public abstract void SetOriginPaymentMethod(PaymentMethod paymentMethod);
+		public virtual void SetOriginPaymentMethod(PaymentMethod paymentMethod) => SetOriginFields(paymentMethod);
 		internal abstract Task<ServiceResult<BelviLix.Mobile.Data.Dto.HttpRequest.BaseResponse>> UpdatePaymentMethodChanges();
 		internal abstract Task<ServiceResult<BelviLix.Mobile.Data.Dto.HttpRequest.BaseResponse>> CreateNewPaymentMethod();
 
@@ -140,8 +138,8 @@ namespace BelviLix
 
 		public IconState IconState =>
 			_isExpanded
-			? IconState.Up
-			: IconState.Down;
+			? IconState.Expanded
+			: IconState.CollapsedAndNotSet;
 
 		public bool IsExpanded
 		{
@@ -220,11 +218,11 @@ namespace BelviLix
 				// counts as changed when any field differs from its origin.
 				if (_isNew)
 				{
-					return ValidationState.All(field => field.Value().IsValid);
+					return ValidationState.All(@field => @field.Value().IsValid);
 				}
 				else
 				{
-					return DataEqualityState.Any(field => !field.Value);
+					return DataEqualityState.Any(@field => !@field.Value);
 				}
 			}
 		}
@@ -239,6 +237,7 @@ namespace BelviLix
 
 		public PaymentMethod originPaymentMethod
 		{
+			get => _originPaymentMethod;
 			internal set
 			{
 				_originPaymentMethod = value;
@@ -295,28 +294,28 @@ namespace BelviLix
 			switch (e.PropertyName)
 			{
 				case nameof(PaymentName):
-					if (_paymentName != _originPaymentMethod.PaymentMethodName)
+					if (_paymentName != _originPaymentMethod.TokenAlias)
 					{
 						NotifyDataChanged();
 					}
 
 					break;
 				case nameof(CardholderName):
-					if (_cardholderName != _originPaymentMethod.PaymentMethodCardholderName)
+					if (_cardholderName != _originPaymentMethod.Name)
 					{
 						NotifyDataChanged();
 					}
 
 					break;
 				case nameof(Address):
-					if (_address != _originPaymentMethod.PaymentMethodAddress)
+					if (_address != _originPaymentMethod.Street)
 					{
 						NotifyDataChanged();
 					}
 
 					break;
 				case nameof(Postcode):
-					if (_postcode != _originPaymentMethod.PaymentMethodZip)
+					if (_postcode != _originPaymentMethod.Zip)
 					{
 						NotifyDataChanged();
 					}

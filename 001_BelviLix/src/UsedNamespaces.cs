@@ -5,6 +5,8 @@ namespace BelviLix.Common.Api { }
 namespace BelviLix.Controls { }
 namespace BelviLix.Helpers { }
 namespace BelviLix.Interfaces { }
+namespace BelviLix.Mobile.View { }
+namespace BelviLix.Mobile.ViewModel { }
 namespace BelviLix.Components.Grid { }
 namespace Plugin.Fingerprint { }
 namespace Plugin.Fingerprint.Abstractions { }

@@ -9,7 +9,7 @@ namespace BelviLix
     /// Holds a validation result; the private constructor means instances come only from members of
     /// this class.
     /// </summary>
-    public class ValidControl
+    public partial class ValidControl
     {
         private bool _isValid;
         private string _errorMessage;

@@ -12,7 +12,7 @@ namespace BelviLix.Domain
     /// or be saved by the recurring service.
     /// </remarks>
 
-    public class PaymentMethod : IPaymentMethod
+    public partial class PaymentMethod : IPaymentMethod
     {
         public string PaymentMethodId { get; set; }
         public int Revision { get; set; }

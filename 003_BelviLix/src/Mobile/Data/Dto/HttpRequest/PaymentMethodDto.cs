@@ -26,6 +26,15 @@ namespace BelviLix.Mobile.Data.Dto.HttpRequest
         public bool SetAsDefault { get; set; }
         public string CardType { get; set; }
         public string CustomerId { get; set; }
+
+        /// <summary>
+        /// A check's account, as a check payment method is entered (BindableCheckPaymentMethod).
+        /// </summary>
+        public string AccountName { get; set; }
+        public string RoutingNumber { get; set; }
+        public string MaskedRoutingNumber { get; set; }
+        public string AccountNumber { get; set; }
+        public string MaskedAccountNumber { get; set; }
         /// <summary>
         /// Readonly fields are read once from ApplicationSettings when the object is built;
         /// Newtonsoft.Json still writes them out, so every request carries the software name and
