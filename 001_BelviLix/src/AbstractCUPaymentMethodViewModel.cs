@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace BelviLix
 {
-    public abstract class AbstractCUPaymentMethodViewModel : BaseViewModel
+    public abstract partial class AbstractCUPaymentMethodViewModel : BaseViewModel
     {
         protected ITransactionService transactionService;
 
@@ -25,7 +25,7 @@ namespace BelviLix
         public bool IsCreditCard { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public AbstractCUPaymentMethodViewModel(ITransactionService transactionService, IPaymentMethodService paymentMethodService, string customerId, bool isCreditCard, CardType defaultCardType = CardType.NA)
+        public AbstractCUPaymentMethodViewModel(ITransactionService transactionService, IPaymentMethodService paymentMethodService, string customerId, bool isCreditCard, CardType defaultCardType = CardType.Unknown)
         {
             this.transactionService = transactionService;
             this.paymentMethodService = paymentMethodService;
@@ -35,13 +35,13 @@ namespace BelviLix
 
             if (IsCreditCard)
             {
-                SelectedAccountType = AccountType.CHECKING;
+                SelectedAccountType = AccountType.Checking;
                 CardType = defaultCardType;
             }
             else
             {
-                SelectedAccountType = AccountType.WEB;
-                CardType = CardType.NA;
+                SelectedAccountType = AccountType.Web;
+                CardType = CardType.Unknown;
             }
 
             _toggleDefaultPaymentMethodCommand = new Command(HandleToggleDefaultPaymentMethod);
@@ -49,12 +49,12 @@ namespace BelviLix
             _saveCommad = new Command(SaveCommand_Handler);
         }
 
-        public override string? LeftIcon => MaterialIcons.arrow_back;
+        public override string? LeftIcon => Images.ArrowLeft;
 
-        public override EventHandler LeftItemClick => BackClick_Handler;
+        public override EventHandler LeftIconClick => BackClick_Handler;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private async void BackClick_Handler(object? sender, EventArgs e) => await NavigationMessanger.PopModal();
+        private async void BackClick_Handler(object? sender, EventArgs e) => await NavigationHelper.PopModal();
 
         public string CustomerID { [MethodImpl(MethodImplOptions.NoInlining)] get; }
 
@@ -97,7 +97,7 @@ namespace BelviLix
         private string? _accountNameErrorText;
         public string? AccountNameErrorText { [MethodImpl(MethodImplOptions.NoInlining)] set => RaiseAndUpdate(ref _accountNameErrorText, value); }
 
-        public Dictionary<object, string> AccountTypeValues { [MethodImpl(MethodImplOptions.NoInlining)] get => EnumUtils.EnumToLocalDictionary(AccountType.WEB, AccountType.CORPORATECHECKING, AccountType.CORPORATESAVINGS, AccountType.CHECKING, AccountType.SAVINGS); }
+        public Dictionary<object, string> AccountTypeValues { [MethodImpl(MethodImplOptions.NoInlining)] get => EnumUtils.EnumToLocalDictionary(AccountType.Web, AccountType.CorporateChecking, AccountType.CorporateSavings, AccountType.Checking, AccountType.Savings); }
 
         private AccountType _selectedAccountType;
         public AccountType SelectedAccountType { [MethodImpl(MethodImplOptions.NoInlining)] set => RaiseAndUpdate(ref _selectedAccountType, value); }
@@ -145,14 +145,14 @@ namespace BelviLix
         {
             var slOptionsViewModel = new SLOptionsViewModel((new List<AccountType>()
             {
-                AccountType.WEB,
-                AccountType.CORPORATECHECKING,
-                AccountType.CORPORATESAVINGS,
-                AccountType.CHECKING,
-                AccountType.SAVINGS,
+                AccountType.Web,
+                AccountType.CorporateChecking,
+                AccountType.CorporateSavings,
+                AccountType.Checking,
+                AccountType.Savings,
             }).Select(transactionType => new SelectionOption(transactionType.ToString(), EnumUtils.ToDescriptionString(transactionType))).ToList());
 
-            await NavigationMessanger.GoToModal(ViewName.SLOptionsView, new Dictionary<string, object>()
+            await NavigationHelper.GoToModal(ViewName.SLOptionsView, new Dictionary<string, object>()
             {
                 { Constants.NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY, slOptionsViewModel },
             });
@@ -161,7 +161,7 @@ namespace BelviLix
 
             SelectedAccountType = selectedOptionValue switch
             {
-                CancellationSelection => AccountType.REJECT,
+                CancellationSelection => AccountType.Reject,
                 _ => (AccountType)slOptionsViewModel.SelectedOption.Value
             };
         }

@@ -78,7 +78,8 @@ public enum DataLoadMediatorType
 public enum CheckerType
 {
     CheckboxButton,
-    RadioButton
+    RadioButton,
+    Date
 }
 
 [Flags]

@@ -9,7 +9,7 @@ using BelviLix.Modules.Home;
 
 namespace BelviLix
 {
-    public class CreatePaymentMethodViewModel : AbstractCUPaymentMethodViewModel
+    public partial class CreatePaymentMethodViewModel : AbstractCUPaymentMethodViewModel
     {
         public override bool IsNew => true;
         public override Task<ServiceResult<CreatePaymentMethodResponse>> OnCreateAsync(PaymentMethod paymentMethod)

@@ -2,13 +2,12 @@ using Autofac;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
-using BelviLix.Mobile.Domain.Services;
 using BelviLix.Mobile.Common;
-using CommunityToolkit.Maui.Converters;
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 using System.Linq.Expressions;
 namespace BelviLix;
 
-public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
+public partial class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
 {
     private PaymentMethod ExistingPaymentMethod;
     private CustomerDetailsPermissionElements customerDetailsPermission;
@@ -17,16 +16,16 @@ public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
     {
 
 
-         var result =  await DisplayAlertService.DisplayAlert("Delete", "Are you sure you want to delete this PaymentMethod?");
+         var result =  await DialogService.DisplayConfirmAsync("Delete", "Are you sure you want to delete this PaymentMethod?", "Delete", "Cancel");
 
         if (!result) return;
-        DisplayAlertService.DisplayLoading();
+        UserDialogService.ShowLoading();
         var r = await CustomerService.DeletePaymentMethod(new DeletePaymentMethodRequest()
         {
-            PaymentMethodID = ExistingPaymentMethod!.PaymentMethodID,
+            PaymentMethodID = ExistingPaymentMethod!.PaymentMethodId,
 
         });
-        DisplayAlertService.HideLoading();
+        UserDialogService.HideLoading();
         if (!r.IsSuccess() || r.ResponseObject == null)
         {
             await HandleServiceError(r);
@@ -47,8 +46,8 @@ public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
         PhoneNumber = ExistingPaymentMethod!.CustomerPhone;
         Email = ExistingPaymentMethod!.CustomerEmail;
         CompanyName = ExistingPaymentMethod!.CompanyName;
-        AvsStreet = ExistingPaymentMethod!.AvsStreet;
-        AvsZip = ExistingPaymentMethod!.AvsZip;
+        Street = ExistingPaymentMethod!.Street;
+        Zip = ExistingPaymentMethod!.Zip;
         AccUpdaterEnabled = ExistingPaymentMethod!.AccUpdaterEnabled;
 
     }
@@ -73,7 +72,7 @@ public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
     {
         get
         {
-            if (customerDetailsPermission.PaymentMethodsRemove)
+            if (customerDetailsPermission.HasFlag(CustomerDetailsPermissionElements.CanUserRemovePaymentMethod))
             {
                 return null;
             }
@@ -86,7 +85,7 @@ public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
         }
     }
 
-    public override EventHandler RightItemClick
+    public override EventHandler RightIconClick
     {
         get
         {
@@ -94,7 +93,7 @@ public class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewModel
             {
                 return TryDeletePaymentMethod;
             }
-            return base.RightItemClick;
+            return base.RightIconClick;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
 
@@ -37,6 +38,19 @@ namespace BelviLix
         /// <summary>
         /// Onward from a renewed session: the main page while the user is signed in, else the sign-in page.
         /// </summary>
+        static INavigationPage NavPage => DIContainer.Instance.Resolve<INavigationPage>();
+
+        /// <summary>
+        /// Closes the screen shown modally on top.
+        /// </summary>
+        public static Task PopModal() => NavPage.PopProviderModalAsync();
+
+        /// <summary>
+        /// Shows a view modally: the view model given under NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY, on the page the app shows it with.
+        /// </summary>
+        public static Task GoToModal(ViewName view, IDictionary<string, object> parameters) =>
+            NavPage.PushProviderModalAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve((BaseViewModel)parameters[Constants.NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY]));
+
         public static Task HandleAsync(bool signedIn, bool clearStack) => signedIn ? NavigateToMainPage() : NavigateToSignInPageAsync(clearStack);
     }
 }

@@ -1,6 +1,9 @@
+using BelviLix.Domain.Models;
+using Xamarin.Essentials;
+
 namespace BelviLix;
 
-public class OptionsFilterViewModel : SLOptionsViewModel
+public partial class OptionsFilterViewModel : SLOptionsViewModel
 {
     #region PRIVATE FIELDS
     private readonly FilterType _type;
@@ -16,7 +19,7 @@ public class OptionsFilterViewModel : SLOptionsViewModel
             hasError = false,
             filterType = FilterType
         };
-        var appliedFilters = Options.Where(x => x.IsSelected);
+        var appliedFilters = ItemsSource.Where(x => x.IsSelected);
         foreach (var item in appliedFilters)
         {
             if (item.IsSelected && item.CheckerType == CheckerType.Date)
@@ -26,9 +29,9 @@ public class OptionsFilterViewModel : SLOptionsViewModel
                 {
                     dateFilter = new DateFilter(date);
                 }
-                else if (item.Value is CustomDateTimeFilterResult customDate)
+                else if (item.Value is CustomDateFiltePayloadForPreviousPage customDate)
                 {
-                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.BeginDate.Date, customDate.EndDate.Date);
+                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.StartDateTime.Date, customDate.EndDateTime.Date);
                 }
 
                 filterResult.historyDateFilterResult = dateFilter;
@@ -47,9 +50,9 @@ public class OptionsFilterViewModel : SLOptionsViewModel
             var historyDate = appliedFilters.ToList().First().Value as HistoryDate?;
             if (historyDate is null)
             {
-                if (appliedFilters.ToList().First().Value is CustomDateTimeFilterResult customDate)
+                if (appliedFilters.ToList().First().Value is CustomDateFiltePayloadForPreviousPage customDate)
                 {
-                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.BeginDate.Date, customDate.EndDate.Date);
+                    dateFilter = new DateFilter(HistoryDate.CustomDate, customDate.StartDateTime.Date, customDate.EndDateTime.Date);
                 }
             }
             else
@@ -75,7 +78,7 @@ public class OptionsFilterViewModel : SLOptionsViewModel
 
         await SecureStorage.SetAsync(FilterType.ToString(), filterResult.filterValue ?? filterResult.historyDateFilterResult?.DateType.ToString());
         WeakReferenceMessenger.Default.Send(filterResult);
-        await Shell.Current.GoToAsync("..");
+        await GoBackAsync();
     }
     #endregion
 }

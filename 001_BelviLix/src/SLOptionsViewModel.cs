@@ -1,6 +1,3 @@
-using CommunityToolkit.Maui.Converters;
-using Microsoft.Maui.Layouts;
-using BelviLix.Mobile.Domain.Enums;
 
 namespace BelviLix;
 
@@ -23,7 +20,7 @@ public partial class SLOptionsViewModel : BaseViewModel
 
 
     Command _closePopupCommand;
-    public Command ClosePopupCommand => _closePopupCommand ??= new Command(async () => await PopupNavigation.Instance.PopAllAsync());
+    public Command ClosePopupCommand => _closePopupCommand ??= new Command(async () => await NavPage.PopProviderModalAsync());
 
     Command<OptionsBindableItem> _itemClickCommand;
     public Command<OptionsBindableItem> ItemClickCommand => _itemClickCommand ??= new Command<OptionsBindableItem>(async i =>
@@ -61,23 +58,23 @@ public partial class SLOptionsViewModel : BaseViewModel
 
     private async Task ApplySelection()
     {
-        if (IsBusy)
+        if (Busy)
             return;
 
         try
         {
-            IsBusy = true;
+            Busy = true;
 
             if (CustomApplySelection != null)
                 await CustomApplySelection(GetSelectedItems());
         }
         catch (Exception ex)
         {
-            CommonControls.ExceptionHandler(ex, "SLOptionsViewModel.ApplySelection");
+            LogError(ex);
         }
         finally
         {
-            IsBusy = false;
+            Busy = false;
         }
     }
 

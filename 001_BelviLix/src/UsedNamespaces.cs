@@ -7,6 +7,7 @@ namespace BelviLix.Helpers { }
 namespace BelviLix.Interfaces { }
 namespace BelviLix.Mobile.View { }
 namespace BelviLix.Mobile.ViewModel { }
+namespace BelviLix.Domain.Handlers { }
 namespace BelviLix.Components.Grid { }
 namespace Plugin.Fingerprint { }
 namespace Plugin.Fingerprint.Abstractions { }

@@ -18,5 +18,11 @@ namespace BelviLix.Domain
         Task<ServiceResult<CreatePaymentMethodResponse>> UpdatePaymentMethod(PaymentMethod paymentMethod, bool setAsDefault);
 
         Task<ServiceResult> DeletePaymentMethod(string paymentMethodId);
+
+        /// <summary>
+        /// Adds the method to the customer the arguments name.
+        /// </summary>
+        Task<ServiceResult<CreatePaymentMethodResponse>> CreateNonVaultOrAddAsync(Args.CreatePaymentMethodArgs args)
+            => CreatePaymentMethod(args.PaymentMethod, args.CustomerId.ToString(), args.PaymentMethod.Default);
     }
 }

@@ -7,6 +7,10 @@ namespace BelviLix.Domain.Models
     {
         Checking,
         Savings,
-        NotApplicable
+        NotApplicable,
+        Web,
+        CorporateChecking,
+        CorporateSavings,
+        Reject
     }
 }

@@ -7,7 +7,7 @@ namespace BelviLix.Domain.Models
 	/// For description, see interface <see cref="T:BelviLix.Domain.Models.ICustomer" />.
 	/// </summary>
 	/// <seealso cref="T:BelviLix.Domain.Models.ICustomer" />
-	public class Customer : ICustomer
+	public partial class Customer : ICustomer
 	{
 		/// <inheritdoc />
 		/// <summary>

@@ -19,6 +19,7 @@ namespace BelviLix.Domain.Models
         Last60Days,
         Last90Days,
         LastHour,
-        ThisWeek
+        ThisWeek,
+        CustomDate
     }
 }

@@ -1,0 +1,10 @@
+namespace BelviLix.Domain.Models
+{
+	public partial class Customer
+	{
+		/// <summary>
+		/// The customer's id as a number; null when it is not one.
+		/// </summary>
+		public int? Id => int.TryParse(CustomerId, out var id) ? id : (int?)null;
+	}
+}
