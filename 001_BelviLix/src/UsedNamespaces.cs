@@ -5,6 +5,9 @@ namespace BelviLix.Common.Api { }
 namespace BelviLix.Controls { }
 namespace BelviLix.Helpers { }
 namespace BelviLix.Interfaces { }
+namespace BelviLix.Mobile.View { }
+namespace BelviLix.Mobile.ViewModel { }
+namespace BelviLix.Domain.Handlers { }
 namespace BelviLix.Components.Grid { }
 namespace Plugin.Fingerprint { }
 namespace Plugin.Fingerprint.Abstractions { }
