@@ -40,12 +40,13 @@ namespace BelviLix
         protected virtual void OnTotalAmountChanged() { }
 
         protected virtual bool ShowTabbar { get => true; }
-        protected abstract void BeforeClose_TransactionProcessedPopup_Cleanup();
+        protected virtual void BeforeClose_TransactionProcessedPopup_Cleanup() { }
         #endregion
 
         [DoNotNotify]
         public IChargeAmountViewModel ChargeAmountModel
         {
+            get => chargeAmountModel;
             // Also notifies ProcessPaymentText, which depends on the charge model.
             set
             {

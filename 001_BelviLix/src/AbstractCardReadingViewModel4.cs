@@ -87,8 +87,8 @@ namespace BelviLix
 			OnPropertyChangedThreadSafe(nameof(SearchingForMessage));
 		}
 
-		public abstract IBluetoothScannedDevice CurrentDevice { get; set; }
-		abstract protected void OnManagedDisposeEnd();
+		public virtual IBluetoothScannedDevice CurrentDevice { get; set; }
+		virtual protected void OnManagedDisposeEnd() { }
 		abstract protected Type ParentPopupType();
 		abstract protected Type ChildPopupType();
 		abstract protected void TryHandleConnect(string maybeDeviceName);
@@ -165,7 +165,7 @@ namespace BelviLix
 		}
 		private void CardReaderManager_OnMessage(VP3300ManagerMessage msg)
 		{
-			switch (msg)
+			switch (msg.message)
 			{
 				case VP3300ManagerMessage.BluetoothOff:
 					ShowRequirementNotMet(RES.Phone_Status_BluetoothOff2);
@@ -224,7 +224,7 @@ namespace BelviLix
 		public Command MoreDeviceOptionsCommand => _moreDeviceOptions ?? (_moreDeviceOptions = new Command(HandleMoreOptions));
 		public Command ConnectCommand => _connectCommand ?? (_connectCommand = new Command(InternalTryHandleConnect));
 		public Command SelectCommand => _selectCommand ?? (_selectCommand = new Command(HandleSelect));
-		public CancellationTokenSource StopScanningSource { set => _stopScanningSource = value; }
+		public CancellationTokenSource StopScanningSource { get => _stopScanningSource; set => _stopScanningSource = value; }
 		public ObservableCollection<IBluetoothScannedDevice> CurrentDevices { set => _currentDevices = value; }
 		public Command DisconnectCommand => _disconnectCommand ?? (_disconnectCommand = new Command(HandleDisconnect));
 		public Command SearchingForCancelCommand => _searchingForCancelCommand ?? (_searchingForCancelCommand = new Command(BecomSearchingFor));
@@ -389,7 +389,7 @@ namespace BelviLix
 			else
 			{
 				var device = _currentDevices.First(da => da.Name == newDevice.Name);
-				device.Name = newDevice.Name;
+				device.DisplayName = newDevice.DisplayName;
 			}
 		}
 		async void PhysicalDeviceDeviceLooking()

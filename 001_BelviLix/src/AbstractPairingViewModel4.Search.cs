@@ -17,7 +17,19 @@ namespace BelviLix
 
         protected async void StartSearch() => await FirstDeviceFinder.HandleStartScanningForDevices();
 
-        protected void DeviceChosen(IBluetoothScannedDevice device) => _devicePairedDelegate?.Invoke(device);
+        /// <summary>A reader was paired (the card-reading popup takes it as its device).</summary>
+        public event System.Action<IBluetoothScannedDevice> OnDeviceConnectedAction;
+
+        protected void DeviceChosen(IBluetoothScannedDevice device)
+        {
+            _devicePairedDelegate?.Invoke(device);
+            OnDeviceConnectedAction?.Invoke(device);
+        }
+
+        public void StartScanning() => StartSearch();
+
+        /// <summary>The name of the reader used before, to connect with; null when there is none.</summary>
+        public string PrevSavedDeviceConnectWith() => _currentDeviceSupplierDlgt?.Invoke()?.Name;
 
         protected Task BondAsync(string deviceName) => FirstDeviceFinder.ConnectToDeviceByName(deviceName);
 

@@ -1,5 +1,6 @@
 using BelviLix.Common;
 using BelviLix.Domain;
+using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 using System;
@@ -7,15 +8,15 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Device = Xamarin.Essentials.DeviceInfo;
 
-using static BelviLix.Common.Constants;
 using System.Runtime.CompilerServices;
+using static BelviLix.Constants;
 using static BelviLix.Common.LoggerHelper;
 using Autofac;
 using System.ComponentModel;
 
 namespace BelviLix
 {
-    public abstract class AbstractVP3300ViewModel : AbstractNewTransactionViewModel
+    public abstract partial class AbstractVP3300ViewModel : AbstractNewTransactionViewModel
     {
         protected readonly IVP3300Manager CardReaderManager;
         protected readonly ITransactionService TransactionService;
@@ -82,7 +83,7 @@ namespace BelviLix
 
                 #region Update CardReaderMessage
 
-                switch (message) {
+                switch (message.message) {
                     case VP3300ManagerMessage.TransactionCancelled:
                         // The cancel text comes from the subclass, so each screen can word the
                         // cancellation its own way.
@@ -170,7 +171,7 @@ namespace BelviLix
                 // action button and runs only when that action is invoked. The nav bar icon is
                 // hidden before the busy indicator starts.
                 await TransactionProcessedPopup.ActionButtonArgs(async () => {
-                    BelviLix.NavBarHideIcon = true; NavBarIsBusy(async () => {
+                    BelviLixApp.NavBarHideIcon = true; NavBarIsBusy(async () => {
                         await FireTransactionBase(args, async () => {
                             return await serviceMethodToExecute.Invoke(args, msrArgs);
                         }, amountProducer, commandType);
@@ -315,7 +316,7 @@ namespace BelviLix
             async Task FireTransactionNew<T, TArgs>(TArgs args, Func<TArgs, IEmvTransactionArgs, Task<ServiceResult<T>>> serviceMethodToExecute, IEmvTransactionArgs emvArgs, Func<T, Amount> amountProducer, CommandType commandType) where T : Transaction where TArgs : IBaseTransactionArgs
             {
                 await TransactionProcessedPopup.ActionButtonArgs(async () => {
-                    BelviLix.NavBarHideIcon = true; NavBarIsBusy(async () => {
+                    BelviLixApp.NavBarHideIcon = true; NavBarIsBusy(async () => {
                         await FireTransactionBase(args, async () => {
                             return await serviceMethodToExecute.Invoke(args, emvArgs);
                         }, amountProducer, commandType);
@@ -453,13 +454,13 @@ namespace BelviLix
             #region initialization
 
             // CONSTRUCTOR GUARD VALIDATING instance must be set to false.
-            if (BelviLix.Instance == true)
+            if (BelviLixApp.Instance == true)
             {
                 throw new InvalidOperationException("Instance already `BelviLix.Instance == true`. `BelviLix.Instance == false` before is mandatory.");
             }
             // The flag is set before the resolves below. If a resolve throws, the flag stays true
             // and later constructions fail.
-            BelviLix.Instance = true;
+            BelviLixApp.Instance = true;
 
             // The services must be resolved before CardReaderManagerSubscription, because that
             // call dereferences CardReaderManager.
@@ -561,7 +562,7 @@ namespace BelviLix
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ChargeAmountModel_AmountNumericChanged(object sender, double newAmount) => BelviLix.Amount = newAmount;
+        private void ChargeAmountModel_AmountNumericChanged(object sender, double newAmount) => BelviLixApp.Amount = newAmount;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnSelectedCommandChange() => CardReaderMessage = string.Empty;
@@ -696,6 +697,7 @@ namespace BelviLix
 
         public bool CardReaderMessageLoaderVisible
         {
+            get => _cardReaderMessageLoaderVisible;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -710,6 +712,7 @@ namespace BelviLix
 
         public string CardReaderMessage
         {
+            get => _cardReaderMessage;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -750,9 +753,9 @@ namespace BelviLix
                 // the loader can be hidden.
                 bool returnValue = cardReadingViewModel4 != null && cardReadingViewModel4.CurrentDevice == null;
 
-                LogAsDebug("public override bool LeftButton_CleanPasswordIsVisible" + Environment.NewLine
-                    + $"LeftButton_CleanPasswordIsVisible: {returnValue} -> " + Environment.NewLine
-                    + "cardReadingViewModel4.CurrentDevice == null" + Environment.NewLine
+                LogAsDebug("public override bool LeftButton_CleanPasswordIsVisible" + System.Environment.NewLine
+                    + $"LeftButton_CleanPasswordIsVisible: {returnValue} -> " + System.Environment.NewLine
+                    + "cardReadingViewModel4.CurrentDevice == null" + System.Environment.NewLine
                     + $"{cardReadingViewModel4?.CurrentDevice} == null ==> {cardReadingViewModel4?.CurrentDevice == null}"
                     );
 

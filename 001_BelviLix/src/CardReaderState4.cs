@@ -11,5 +11,17 @@ namespace BelviLix
         SDK_SearchingFor,
         SDK_Connecting,
         SDK_Connected,
+        // The card-reading popup's states (AbstractCardReadingViewModel4 and its fast-link form).
+        Scanning,
+        Searching,
+        LookingForDevices,
+        DeviceFound,
+        Connecting,
+        Reconnecting,
+        Connected,
+        ConnectedView,
+        Disconected,
+        True_Disconnected,
+        True_Paired_Ready_To_Read_Card,
     }
 }

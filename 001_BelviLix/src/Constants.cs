@@ -2,6 +2,10 @@ namespace BelviLix
 {
     public static partial class Constants
     {
+        // The reader icon of the VP3300 screens' nav bar (AbstractVP3300ViewModel): connected, or not.
+        public const string ICON_CC_BLUE = Images.CardReaderConnected;
+        public const string ICON_TIMES_GRAY = Images.CardReader20;
+
         // How long a filter page waits before it goes back (BaseFilterViewModel).
         public const int FILTER_VM_DELAY = 300;
 

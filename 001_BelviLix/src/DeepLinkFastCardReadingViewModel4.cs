@@ -16,7 +16,7 @@ using BelviLix.Mobile.Common.Services;
 
 namespace BelviLix
 {
-    public class DeepLinkFastCardReadingViewModel4 : AbstractCardReadingViewModel4
+    public partial class DeepLinkFastCardReadingViewModel4 : AbstractCardReadingViewModel4
     {
         readonly IDeepLinkFastKickstarter Kickstarter;
 

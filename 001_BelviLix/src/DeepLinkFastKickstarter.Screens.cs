@@ -33,6 +33,10 @@ namespace BelviLix
             }
         };
 
+        public event Action<IBaseTransactionArgs> OnManualToCardReader;
+
+        public event Action<IBaseTransactionArgs> OnTransactionFlowToCardReader;
+
         public bool ShouldSkipTransactions => _deepLinkArgs != null && DeepLinkFastParameters.ShouldSkipTransactions;
 
         public bool TryToProvideArgs(out IBaseTransactionArgs args)

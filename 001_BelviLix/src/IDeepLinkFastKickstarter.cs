@@ -28,5 +28,8 @@ namespace BelviLix
         UrlSchemeModel UrlSchemeModel { get; }
         event Action<string> OnPairingErrorMessage;
         void ShowAlertWithTitle(string title, string message, Action onOk = null);
+        // The manual form and the flow hand the link's transaction to the card reader.
+        event Action<BelviLix.Domain.Args.IBaseTransactionArgs> OnManualToCardReader;
+        event Action<BelviLix.Domain.Args.IBaseTransactionArgs> OnTransactionFlowToCardReader;
     }
 }

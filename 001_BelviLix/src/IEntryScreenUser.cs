@@ -11,5 +11,8 @@ namespace BelviLix
         void UseRootScreen(Page pageToUse = null, bool usePageAsIs = false);
 
         AppState AppState { get; }
+
+        /// <summary>The app's services (the VP3300 screens resolve theirs here).</summary>
+        DIContainer Container => DIContainer.Instance;
     }
 }

@@ -81,7 +81,13 @@ namespace BelviLix.Common
 
     public interface IMaybeVP3300SDKConnectTimeout { }
 
-    public interface IMaybeVP3300SDKStopTransactionOnDisconnect { bool StopTransactionOnDisconnect { get; } }
+    public interface IMaybeVP3300SDKStopTransactionOnDisconnect
+    {
+        bool StopTransactionOnDisconnect { get; }
+        // The fast link's card-reading popup: a connect to another reader is tried, the SDK dropped the reader.
+        void FromTryHandleConnect();
+        void WhenSDKDisconnected();
+    }
 
     public interface IMaybeVP3300SDKStopTransactionOnEmvData { }
 

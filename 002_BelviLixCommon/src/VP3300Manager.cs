@@ -200,7 +200,7 @@ namespace BelviLix.Common
                     OnDisconnected?.Invoke();
                     RaiseOnMessage(VP3300ManagerMessage.Disconnected);
 
-                    if (_connectRequest != null)
+                    if (_connectRequest != null && !DisabledDisconnectLogic)
                     {
                         _ = ConnectCommandAsyncCore();
                     }

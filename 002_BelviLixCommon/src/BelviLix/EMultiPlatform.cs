@@ -24,7 +24,7 @@ namespace BelviLix
         }
     }
 
-    public class MsrCardReaderEventArgs : CardReaderEventArgsBase, IMsrTransactionArgs
+    public partial class MsrCardReaderEventArgs : CardReaderEventArgsBase, IMsrTransactionArgs
     {
         private string magstripeArgument;
         private bool iccPresent;
@@ -57,7 +57,7 @@ namespace BelviLix
         }
     }
 
-    public class EmvCardReaderEventArgs : CardReaderEventArgsBase, IEmvTransactionArgs
+    public partial class EmvCardReaderEventArgs : CardReaderEventArgsBase, IEmvTransactionArgs
     {
         private int errorCode;
         private string cardType;

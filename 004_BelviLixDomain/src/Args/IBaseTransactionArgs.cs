@@ -4,7 +4,7 @@ namespace BelviLix.Domain.Args
     /// The fields every transaction carries: details, main fields, billing, shipping, custom fields
     /// and customer. TransactionBaseArgs implements it.
     /// </summary>
-    public interface IBaseTransactionArgs : ITransactionDetailsArgs, ITransactionMainArgs, IBillingArgs, IShippingArgs, ICustomFieldsArg, ICustomerArgs
+    public partial interface IBaseTransactionArgs : ITransactionDetailsArgs, ITransactionMainArgs, IBillingArgs, IShippingArgs, ICustomFieldsArg, ICustomerArgs
     {
         // What SendSMSService's receipt text reads of a transaction's arguments; TransactionBaseArgs
         // carries them, other arguments give none.

@@ -3,7 +3,7 @@ namespace BelviLix.Domain.Models
     /// <summary>
     /// Represent Transaction model
     /// </summary>
-    public class Transaction : TransactionBase {   
+    public partial class Transaction : TransactionBase {   
         public Transaction() { }
 
         public Transaction(PaymentMethodType paymentMethodType) : base(paymentMethodType) { }
