@@ -7,7 +7,11 @@ namespace BelviLix
     public enum AppFlow
     {
         NewCardTransactionInTransactionsTab,
-        NewCardTransactionInQuickCharge
+        NewCardTransactionInQuickCharge,
+        // the keyed form's other openings: from nowhere named, and the token and check follow-ups it makes
+        Unspecified,
+        TokenTransaction,
+        CheckTransaction
     }
 
     /// <summary>

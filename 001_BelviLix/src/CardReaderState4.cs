@@ -11,7 +11,9 @@ namespace BelviLix
         SDK_SearchingFor,
         SDK_Connecting,
         SDK_Connected,
-        // The card-reading popup's states (AbstractCardReadingViewModel4 and its fast-link form).
+        // The states the reader's popup and its view models show (AbstractCardReadingViewModel4,
+        // the fast link's DeepLinkFastCardReadingViewModel4).
+        Disconected,
         Scanning,
         Searching,
         LookingForDevices,
@@ -20,7 +22,6 @@ namespace BelviLix
         Reconnecting,
         Connected,
         ConnectedView,
-        Disconected,
         True_Disconnected,
         True_Paired_Ready_To_Read_Card,
     }

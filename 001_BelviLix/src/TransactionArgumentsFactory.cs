@@ -34,6 +34,11 @@ namespace BelviLix
     {
         public static IBaseTransactionArgs Construct(AppFlow flow)
         {
+            // the keyed form's follow-ups: a token or a check transaction
+            if (flow == AppFlow.TokenTransaction)
+                return new TokenTransactionArgs();
+            if (flow == AppFlow.CheckTransaction)
+                return new CheckTransactionArgs();
             var args = new CreditCardTransactionArgs();
             return args;
         }
