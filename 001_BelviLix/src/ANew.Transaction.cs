@@ -22,7 +22,7 @@ namespace BelviLix
         private bool processingTransaction;
         private IChargeAmountViewModel chargeAmountModel;
         private readonly AbstractNewTransactionFlow flow;
-        private readonly TransactionProcessedViewModel _processedViewModel;
+        private TransactionProcessedViewModel _processedViewModel;
 
         #region Abstract
 
@@ -65,7 +65,10 @@ namespace BelviLix
 
         public string ChargeAmountTitle { get; }
 
-        protected TransactionProcessedViewModel ProcessedViewModel => _processedViewModel;
+        /// <summary>
+        /// Set by a screen made without a flow (the VP3300 screens) once its constructor has it.
+        /// </summary>
+        protected TransactionProcessedViewModel ProcessedViewModel { get => _processedViewModel; set => _processedViewModel = value; }
 
         #region Init
 

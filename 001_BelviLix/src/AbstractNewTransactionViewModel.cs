@@ -14,11 +14,13 @@ namespace BelviLix
     public abstract partial class AbstractNewTransactionViewModel
     {
         /// <summary>
-        /// For screens made without a flow; they have no charge model and no processed view model.
+        /// For screens made without a flow; their amount is a plain amount entry (the VP3300 screens
+        /// hear its changes from their constructor on) and they set their processed view model.
         /// </summary>
         protected AbstractNewTransactionViewModel()
         {
             ChargeAmountTitle = Localization.Charge;
+            ChargeAmountModel = new ChargeAmountViewModel();
         }
 
         public string ProcessPaymentText => ChargeAmountTitle;

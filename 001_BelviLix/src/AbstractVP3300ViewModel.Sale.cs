@@ -20,6 +20,11 @@ namespace BelviLix
     {
         public delegate void TransactionArgumentsHandler(ref IBaseTransactionArgs bucket);
 
+        /// <summary>The app's VP3300 reader as the swipe screens drive it, and its session.</summary>
+        protected CardReader CardReader => DIContainer.Instance.Resolve<CardReader>();
+
+        protected Session Session => CardReader.Session;
+
         /// <summary>Raised with a card sale's arguments before it runs.</summary>
         protected event TransactionArgumentsHandler OnSplashUIArguments;
 
@@ -40,7 +45,7 @@ namespace BelviLix
         private VP3300Sales BelviLixService => new VP3300Sales(this);
 
         /// <summary>The command the screen shows; the fallback while it shows none.</summary>
-        protected CommandType CheckCommandFromIcon(CommandType fallback) => Type == CommandType.None ? fallback : Type;
+        protected CommandType CheckCommandFromIcon(CommandType fallback) => (Flow?.SelectedProcessType ?? CommandType.None) == CommandType.None ? fallback : Flow.SelectedProcessType;
 
         /// <summary>A read card's data is there to run a transaction with.</summary>
         protected Task<bool> TransactionIsExistsAsync(string cardData) => Task.FromResult(!string.IsNullOrEmpty(cardData));

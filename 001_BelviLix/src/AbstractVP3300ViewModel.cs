@@ -39,9 +39,9 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected abstract void OnAppearing_Message();
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected abstract void OnMSRTransactionProvideDefaultArguments(ref IBaseTransactionArgs bucket);
+        protected virtual void OnMSRTransactionProvideDefaultArguments(ref IBaseTransactionArgs bucket) { }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected abstract void OnEMVTransactionProvideDefaultArguments(ref IBaseTransactionArgs bucket);
+        protected virtual void OnEMVTransactionProvideDefaultArguments(ref IBaseTransactionArgs bucket) { }
 
         #region Virtual Methods
 

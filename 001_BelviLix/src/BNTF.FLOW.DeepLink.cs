@@ -11,6 +11,11 @@ namespace BelviLix
     /// </summary>
     public abstract partial class AbstractNewTransactionFlow
     {
+        /// <summary>How the flow's transaction stands, and its error, for the screens that read the card.</summary>
+        public UIFlowState State { get; protected set; }
+
+        public string ErrorText { get; protected set; }
+
         /// <summary>The command the link's arguments ask for.</summary>
         protected CommandType transactionType;
 

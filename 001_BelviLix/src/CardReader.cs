@@ -45,6 +45,9 @@ namespace BelviLix
         /// <summary>The reader the SDK connects to: the one found last, else the one connected.</summary>
         public string PairedDeviceNameGivenToSDK => _pairedDeviceNameGivenToSDK ?? Manager.CurrentBLEDevice;
 
+        /// <summary>The reader connected now (null when none is).</summary>
+        public string PairedDeviceName2 => Manager.CurrentBLEDevice;
+
         /// <summary>Whether listening connects only the reader given to the SDK, or the one connected last.</summary>
         private bool OnlyThisDevice { get; set; }
 

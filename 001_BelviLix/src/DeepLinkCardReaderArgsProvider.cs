@@ -22,5 +22,7 @@ namespace BelviLix
         public bool ShouldSkipTransactions => Kickstarter.ShouldSkipTransactions;
 
         public bool TryToProvideArgs(out IBaseTransactionArgs args) => Kickstarter.TryToProvideArgs(out args);
+
+        public IBaseTransactionArgs GetArgs(DeepLinkArgsTarget target) => Kickstarter.GetArgs(target);
     }
 }

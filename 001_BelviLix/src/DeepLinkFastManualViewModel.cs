@@ -12,7 +12,7 @@ using XamarinForms.AwesomeInput;
 
 namespace BelviLix
 {
-   public class DeepLinkFastManualViewModel : AbstractManualViewModel
+   public partial class DeepLinkFastManualViewModel : AbstractManualViewModel
     {
         readonly IKickstarterDeepLinkArgsProvider DeepLinkArgsProvider;
         readonly IDeepLinkFastKickstarter Kickstarter;
@@ -35,7 +35,7 @@ namespace BelviLix
                 args = converted;
                 return;
             }
-            args = new BaseTransactionArgs();
+            args = new TransactionBaseArgs();
         }
 
         public override bool IsCheckEditable => false;

@@ -1,4 +1,5 @@
 using BelviLix.Common;
+using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Mobile;
 using System;

@@ -5,7 +5,7 @@ using System.Reactive.Linq;
 
 namespace BelviLix
 {
-    public class DeepLinkFastTotalAmountViewModel : TotalAmountViewModel
+    public partial class DeepLinkFastTotalAmountViewModel : TotalAmountViewModel
     {
         readonly IDeepLinkFastKickstarter Kickstarter;
 

@@ -31,5 +31,14 @@ namespace BelviLix
         // The manual form and the flow hand the link's transaction to the card reader.
         event Action<BelviLix.Domain.Args.IBaseTransactionArgs> OnManualToCardReader;
         event Action<BelviLix.Domain.Args.IBaseTransactionArgs> OnTransactionFlowToCardReader;
+
+        // The fast swipe screen: it listens for the kickstart's steps, starts the kickstart, and
+        // counts back the transactions the link started.
+        void ListenForMessages(KickstartCallbackFast callbacks);
+        System.Threading.Tasks.Task RemoveListeners();
+        System.Threading.Tasks.Task BeginKickstart();
+        System.Threading.Tasks.Task DecrementTransactionCount(int byAmount);
+        System.Threading.Tasks.Task<bool> AllTransactionsCompleted_AlsoCallJustBefore();
+        System.Threading.Tasks.Task DisposeAsync();
     }
 }

@@ -14,5 +14,8 @@ namespace BelviLix
 
         /// <summary>The app's services (the VP3300 screens resolve theirs here).</summary>
         DIContainer Container => DIContainer.Instance;
+
+        /// <summary>The app's build settings.</summary>
+        AppSettings Settings => new AppSettings();
     }
 }

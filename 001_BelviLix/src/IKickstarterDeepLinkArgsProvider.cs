@@ -13,5 +13,8 @@ namespace BelviLix
 
         /// <summary>The link's transaction arguments; false when no link is being performed.</summary>
         bool TryToProvideArgs(out IBaseTransactionArgs args);
+
+        /// <summary>The link's transaction arguments for the screens that read the card (its base fields).</summary>
+        IBaseTransactionArgs GetArgs(DeepLinkArgsTarget target);
     }
 }

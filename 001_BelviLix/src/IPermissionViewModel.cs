@@ -22,6 +22,15 @@ namespace BelviLix
         bool LocationAndCameraPermissionsGranted => false;
         bool ShouldSendNoCheckUnlessCancel { get => false; set { } }
         System.Threading.Tasks.Task CheckAndRequestPermssion(Plugin.Permissions.Abstractions.Permission permission) => System.Threading.Tasks.Task.CompletedTask;
+
+        /// <summary>
+        /// The reader's permission screens (the swipe screens' PermissionViewModelFirstTime): the one
+        /// shown, its loading hidden, and asking for the reader's permissions; a set of user rights shows
+        /// none and is granted none.
+        /// </summary>
+        Permissioning CurrentPage { get => Permissioning.None; set { } }
+        void HideLoading() { }
+        System.Threading.Tasks.Task<bool> CheckAndRequestPermissionAsync() => System.Threading.Tasks.Task.FromResult(false);
         bool IsHigherUserRole();
         event Action OnPermissionChanged;
 

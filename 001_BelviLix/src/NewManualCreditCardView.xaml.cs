@@ -1,4 +1,3 @@
-using BelviLix.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using BelviLix.Resources;
 using BelviLix.Security;
 using Xamarin.Essentials;
 using Xamarin.Forms;

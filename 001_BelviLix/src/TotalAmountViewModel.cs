@@ -2,7 +2,6 @@ using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Args;
 using BelviLix.Domain.Services;
-using BelviLix.Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

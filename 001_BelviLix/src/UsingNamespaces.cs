@@ -7,7 +7,6 @@ namespace BelviLix.Xam.Common.Constants { }
 namespace BelviLix.Helpers { }
 namespace BelviLix.Data.DTO { }
 namespace BelviLix.Data.DTO.Filters { }
-namespace BelviLix.Resources { }
 namespace BelviLixDevices { }
 namespace BelviLix.Security { }
 namespace BelviLix.Data.DataProvider { }

@@ -2,7 +2,7 @@ using System;
 
 namespace BelviLix.Common;
 
-internal class DeepLinkFastTimeoutProvider : IDeepLinkFastTimeoutProvider
+public partial class DeepLinkFastTimeoutProvider : IDeepLinkFastTimeoutProvider
 {
     public int Timeout { get; } = (int)TimeSpan.FromSeconds(15).TotalMilliseconds;
 }

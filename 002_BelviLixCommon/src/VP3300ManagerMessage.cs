@@ -5,7 +5,7 @@ namespace BelviLix.Common
     /// and transaction states and its errors, by name; the fast link also reads the reader
     /// library's own texts (message.message, new VP3300ManagerMessage("connected")).
     /// </summary>
-    public class VP3300ManagerMessage
+    public partial class VP3300ManagerMessage
     {
         public const string Scanning = nameof(Scanning);
         public const string DiscoveryStop = nameof(DiscoveryStop);

@@ -54,10 +54,15 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// A fast link's transaction: the deep link's fields and the command it runs.
+    /// A fast link's transaction: the deep link's fields and the command it runs; its card is read
+    /// by the reader (the stripe read is its magstripe argument).
     /// </summary>
-    public class DeepLinkFastTransactionArgs : DeepLinkCardNumberTransactionArgs
+    public class DeepLinkFastTransactionArgs : DeepLinkCardNumberTransactionArgs, IMsrTransactionArgs
     {
         public CommandType TransactionType { get; set; }
+
+        public string xMagstripeArgument { get; set; }
+
+        public bool ICCPresent { get; set; }
     }
 }
