@@ -46,7 +46,8 @@ namespace BelviLix
         [DoNotNotify]
         public IChargeAmountViewModel ChargeAmountModel
         {
-            get => chargeAmountModel;
+            // A screen made without a charge model (AbstractVP3300ViewModel) gets the plain amount entry.
+            get => chargeAmountModel ?? (ChargeAmountModel = new ChargeAmountViewModel());
             // Also notifies ProcessPaymentText, which depends on the charge model.
             set
             {
@@ -66,7 +67,7 @@ namespace BelviLix
         public string ChargeAmountTitle { get; }
 
         /// <summary>
-        /// Set by a screen made without a flow (the VP3300 screens) once its constructor has it.
+        /// Set by a screen made without a flow (the fast link's swipe screen) once its constructor has it.
         /// </summary>
         protected TransactionProcessedViewModel ProcessedViewModel { get => _processedViewModel; set => _processedViewModel = value; }
 

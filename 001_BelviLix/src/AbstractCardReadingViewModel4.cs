@@ -89,8 +89,6 @@ namespace BelviLix
 
 		public virtual IBluetoothScannedDevice CurrentDevice { get; set; }
 		virtual protected void OnManagedDisposeEnd() { }
-		abstract protected Type ParentPopupType();
-		abstract protected Type ChildPopupType();
 		abstract protected void TryHandleConnect(string maybeDeviceName);
 		abstract protected void BluetoothScanner_OnBluetoothPermissionsGrantResult(OnRequestPermissionArg e);
 		void InternalTryHandleConnect()

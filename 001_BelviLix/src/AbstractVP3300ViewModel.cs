@@ -1,15 +1,15 @@
 using BelviLix.Common;
 using BelviLix.Domain;
-using BelviLix.Domain.Args;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
+using BelviLix.Domain.Args;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Device = Xamarin.Essentials.DeviceInfo;
 
-using System.Runtime.CompilerServices;
 using static BelviLix.Constants;
+using System.Runtime.CompilerServices;
 using static BelviLix.Common.LoggerHelper;
 using Autofac;
 using System.ComponentModel;
@@ -73,7 +73,7 @@ namespace BelviLix
                 // If the root page is a CardReadingViewModel4, the update waits until its scanning
                 // control finishes, so a scanning animation cannot overwrite the new text. For any
                 // other root type there is no wait.
-                if (CardReadingViewModel is CardReadingViewModel4 cardReadingViewModel4) {
+                if (CardReadingViewModel is DefaultCardReadingViewModel4 cardReadingViewModel4) {
                     await cardReadingViewModel4.ScanningControl.WaitForScanningFinishedAsync();
                 }
 
@@ -697,7 +697,6 @@ namespace BelviLix
 
         public bool CardReaderMessageLoaderVisible
         {
-            get => _cardReaderMessageLoaderVisible;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -712,7 +711,6 @@ namespace BelviLix
 
         public string CardReaderMessage
         {
-            get => _cardReaderMessage;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -748,7 +746,7 @@ namespace BelviLix
             const bool cancel_if_toggle_logic_not_match = false;
             bool if_currentdevice_in_cardreader_is_null()
             {
-                var cardReadingViewModel4 = CardReadingViewModel as CardReadingViewModel4;
+                var cardReadingViewModel4 = CardReadingViewModel as DefaultCardReadingViewModel4;
                 // This is false when the root page is not a CardReadingViewModel4, so in that case
                 // the loader can be hidden.
                 bool returnValue = cardReadingViewModel4 != null && cardReadingViewModel4.CurrentDevice == null;

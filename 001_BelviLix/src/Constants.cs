@@ -2,10 +2,6 @@ namespace BelviLix
 {
     public static partial class Constants
     {
-        // The reader icon of the VP3300 screens' nav bar (AbstractVP3300ViewModel): connected, or not.
-        public const string ICON_CC_BLUE = Images.CardReaderConnected;
-        public const string ICON_TIMES_GRAY = Images.CardReader20;
-
         // How long a filter page waits before it goes back (BaseFilterViewModel).
         public const int FILTER_VM_DELAY = 300;
 
@@ -38,6 +34,10 @@ namespace BelviLix
         /// The key of the app's string resources among the application resources.
         /// </summary>
         public const string DICTIONARY_STRING_RESOURCES = "Strings";
+
+        // The swipe screen's nav-bar reader icon (AbstractVP3300ViewModel): a connected reader, none.
+        public const string ICON_CC_BLUE = "card_reader_connected.png";
+        public const string ICON_TIMES_GRAY = "clear_24.png";
 
         /// <summary>
         /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.

@@ -32,6 +32,32 @@ namespace BelviLix
 
         void OpenThisPopupFromNewTransactionFlow(IBaseTransactionArgs args) => TryHandleConnect(PairedDeviceNameProvider.ProvideDeviceToConnectName(CardReaderManager.CurrentDevice));
 
+        protected VP3300InitParams InitParams { get; } = new VP3300InitParams();
+
+        /// <summary>Names the popups this view model opens.</summary>
+        protected string ID { get; } = Guid.NewGuid().ToString();
+
+        protected CardReaderState4 CurrentState => State ?? CardReaderState4.True_Disconnected;
+
+        /// <summary>The popups open, and how one closes: what the popups this view model opens are given.</summary>
+        protected System.Collections.Generic.List<Page> ListPopupInterface => PopupService.PopupNavigation.PopupStack;
+
+        protected Func<System.Threading.Tasks.Task> ClosePopupInterface => HandleClosePopup;
+
+        /// <summary>The readers chosen in the reader settings; none here.</summary>
+        protected CardReaderConfiguration _card_reader_configuration { get; } = new CardReaderConfiguration();
+
+        protected void EnsureCardReaderIsDisconnected() => CardReaderManager.DisconnectIfConnected();
+
+        /// <summary>Connects the reader of this name; without a name, the readers nearby are looked for.</summary>
+        protected void Base_TryHandleConnect(string maybeDeviceName)
+        {
+            if (maybeDeviceName == null)
+                PairingViewModel.StartScanning();
+            else
+                _ = CardReaderManager.Connect(maybeDeviceName);
+        }
+
         /// <summary>The link's gateway key.</summary>
         public string PrincipalKey => Kickstarter.DeepLinkFastParameters.ApiKey;
 
@@ -47,5 +73,21 @@ namespace BelviLix
             get => canOpenManual;
             set => SetProperty(ref canOpenManual, value);
         }
+    }
+
+    /// <summary>
+    /// The readers chosen in the reader settings, by name, with their identifiers.
+    /// </summary>
+    public class CardReaderConfiguration
+    {
+        public System.Collections.Generic.Dictionary<string, string> BluetoothSelectedDevices { get; set; }
+    }
+
+    /// <summary>
+    /// The name a reader is connected by.
+    /// </summary>
+    public static class PairedDeviceNameProvider
+    {
+        public static string ProvideDeviceToConnectName(IBluetoothScannedDevice device) => device?.Name;
     }
 }

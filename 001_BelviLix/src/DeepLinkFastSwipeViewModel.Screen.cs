@@ -35,7 +35,15 @@ namespace BelviLix
             ChargeAmountModel.AmountNumeric = (double)kickstarter.DeepLinkFastParameters.amount_token;
             processedViewModel.RedirectUri = RedirectUrl;
             ProcessedViewModel = processedViewModel;
+            OnSplashUIArguments += ProvideLinkTransactionArguments;
             FirstDeviceBondServiceSubscriptions(true);
+        }
+
+        /// <summary>A card read's transaction charges the link's amount, with the screen's arguments.</summary>
+        private void ProvideLinkTransactionArguments(ref IBaseTransactionArgs args)
+        {
+            args.ChargeAmount = ChargeAmountModel.AmountNumeric;
+            OnMSRTransactionProvideDefaultArguments(ref args);
         }
 
         /// <summary>The reader the screen connects, as it shows it.</summary>

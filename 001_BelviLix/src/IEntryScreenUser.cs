@@ -12,7 +12,7 @@ namespace BelviLix
 
         AppState AppState { get; }
 
-        /// <summary>The app's services (the VP3300 screens resolve theirs here).</summary>
+        /// <summary>The app's container (the swipe screens resolve the reader from it).</summary>
         DIContainer Container => DIContainer.Instance;
 
         /// <summary>The app's build settings.</summary>

@@ -1,31 +1,24 @@
-using Xamarin.Forms;
-
 namespace BelviLix.Common
 {
     /// <summary>
-    /// What the reader's popups read unqualified (using static): the texts they show (RES) and the
-    /// platform they run on (OSUtils).
+    /// The reader's messages as the swipe screens show them (AbstractVP3300ViewModel's card-reader
+    /// message): a message name (VP3300ManagerMessage's constants) to the text shown.
     /// </summary>
     public static class VP3300Extension
     {
-        public static class RES
+        public static string VP3300ManagerMessage_To_String(this string message)
         {
-            public const string Message = "Message";
-            public const string Connected_to = "Connected to";
-            public const string Connecting_to = "Connecting to";
-            public const string Phone_Status_BluetoothOff2 = "Bluetooth is off. Turn it on to connect the card reader.";
-            public const string ID_is_invalid = "The card reader's ID is invalid.";
-            public const string Phone_Status_Searching3 = "Searching for card readers...";
-            public const string Phone_Status_Idle = "Not connected";
-            public const string Searching3 = "Searching...";
-            public const string Moving_to_Connecting_View = "Connecting...";
-            public const string BluetoothDevices = "Bluetooth devices";
-        }
-
-        public static class OSUtils
-        {
-            public static bool IsPlatformAndroid() => Device.RuntimePlatform == Device.Android;
-            public static bool IsPlatformUWP() => Device.RuntimePlatform == Device.UWP;
+            switch (message)
+            {
+                case VP3300ManagerMessage.TransactionCancelled: return "Transaction cancelled";
+                case VP3300ManagerMessage.PermissionsForeverDenied: return "Bluetooth permission denied. Allow it in Settings to use the card reader";
+                case VP3300ManagerMessage.SearchBluetoothTapTimeout: return "No card reader found. Tap to search again";
+                case VP3300ManagerMessage.MustNearDevice: return "Keep the phone near the card reader";
+                case VP3300ManagerMessage.SwipeCard: return "Swipe or insert card";
+                case VP3300ManagerMessage.TimeOut: return "Timed out";
+                case VP3300ManagerMessage.Done: return "Done";
+                default: return message;
+            }
         }
     }
 }

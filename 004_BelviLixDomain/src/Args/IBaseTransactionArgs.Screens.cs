@@ -3,26 +3,13 @@ using System.Runtime.CompilerServices;
 namespace BelviLix.Domain.Args
 {
     /// <summary>
-    /// What the VP3300 screens set on and read of a card transaction's arguments before it runs
-    /// (AbstractVP3300ViewModel, the fast link's swipe screen): whether the signature is saved, the
-    /// transaction's items, how the card is read and the options logged, the fields the screen
-    /// fills (key, postback URL, EMV tags) and what it says of the app's software and device. The
-    /// values are kept beside the arguments they were set on.
+    /// What the fast link's swipe screen sets on and reads of a card transaction's arguments before
+    /// it runs: how the card is read and the options logged, the fields the screen fills (key,
+    /// postback URL, EMV tags) and what it says of the app's software and device. The values are
+    /// kept beside the arguments they were set on.
     /// </summary>
     public partial interface IBaseTransactionArgs
     {
-        bool Saved
-        {
-            get => TransactionArgsScreenValues.Of(this).Saved;
-            set => TransactionArgsScreenValues.Of(this).Saved = value;
-        }
-
-        TransactionItem[] TransactionItems
-        {
-            get => TransactionArgsScreenValues.Of(this).TransactionItems;
-            set => TransactionArgsScreenValues.Of(this).TransactionItems = value;
-        }
-
         TransactionMethodType Method
         {
             get => TransactionArgsScreenValues.Of(this).Method;
@@ -46,8 +33,6 @@ namespace BelviLix.Domain.Args
 
         public static TransactionArgsScreenValues Of(IBaseTransactionArgs args) => values.GetValue(args, _ => new TransactionArgsScreenValues());
 
-        public bool Saved { get; set; }
-        public TransactionItem[] TransactionItems { get; set; }
         public TransactionMethodType Method { get; set; } = TransactionMethodType.BluetoothDevice;
         public string Options { get; set; }
         public TransactionFields Fields { get; } = new TransactionFields();
@@ -98,14 +83,5 @@ namespace BelviLix.Domain.Args
     public static class TransactionFieldText
     {
         public static string ValueOrEmptyString(this string value) => value ?? string.Empty;
-    }
-
-    /// <summary>
-    /// An item of a transaction: its description and extra data.
-    /// </summary>
-    public class TransactionItem
-    {
-        public string Description { get; set; }
-        public string ExtData { get; set; }
     }
 }
