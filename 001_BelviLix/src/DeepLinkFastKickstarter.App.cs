@@ -1,4 +1,5 @@
 using System;
+using BelviLix.Common;
 using BelviLix.Mobile.Data.Remote;
 using BelviLix.Mobile.SDK.Common;
 
@@ -27,8 +28,10 @@ namespace BelviLix
         public Action<string> LogMetric { private get; set; }
 
         /// <summary>
-        /// Starts performing the link set as DeepLinkArgs: the screens listening hear its
-        /// parameters. A link that can't be read into parameters fails the kick, with why.
+        /// Starts performing the link set as DeepLinkArgs: its gateway key becomes the key the
+        /// app's transactions run under (the SDK's, as the app runs with no sign-in), and the
+        /// screens listening hear its parameters. A link that can't be read into parameters fails
+        /// the kick, with why.
         /// </summary>
         public KickstarterResults.Results Kick()
         {
@@ -40,6 +43,7 @@ namespace BelviLix
                 IsPerformingDeepLinkFastIKickstarter = true;
                 InstanceIKickstarter = this;
                 LogMetric?.Invoke("DeepLinkFastKickstarter: kick " + parameters.BluetoothName);
+                SDKConfiguration.Instance.SetPrincipal(parameters.ApiKey);
                 newDeepLinkParameters?.Invoke(parameters);
                 _DeepLinkFastHashGatewayServiceResult = KickstarterResults.Results.Success;
                 return KickstarterResults.Results.Success;

@@ -6,8 +6,9 @@ namespace BelviLix
 {
     /// <summary>
     /// The kickstarter's half the fast swipe screen drives: its steps go to the screen's callbacks
-    /// (ListenForMessages, which starts the reader's kickstart), the link's arguments for the card
-    /// read, and the transactions counted back.
+    /// (ListenForMessages, which starts the reader's kickstart; the screen's callbacks the kickstart
+    /// has no step for stay unheard), the link's arguments for the card read, and the transactions
+    /// counted back.
     /// </summary>
     public partial class DeepLinkFastKickstarter
     {
@@ -17,7 +18,9 @@ namespace BelviLix
         public void ListenForMessages(KickstartCallbackFast callbacks)
         {
             this.callbacks = callbacks;
-            ToUI_OnKickstarter_ScanStarted = callbacks.OnScanStarted;
+            // The kickstart's scan texts ("Searching card reader: ...", "Connecting (...) reader") are
+            // messages to show: the screen's swipe message.
+            ToUI_OnKickstarter_ScanStarted = callbacks.OnSwipeMessage;
             ToUI_OnKickstarter_ConnectingToDevice = callbacks.OnAttachConnecting;
             ToUI_OnKickstarter_ConnectedToDevice = callbacks.OnAttachConnected;
             ToUI_OnKickstarterConnectedDevice_StartTransaction = callbacks.OnDettachConnecting;

@@ -5,12 +5,13 @@ namespace BelviLix
 {
     /// <summary>
     /// The fast link's flow, made by its module (DeepLinkFastModule): a sale until the link says
-    /// otherwise, over the app's field caches, the kickstarter and its arguments, and the reader.
+    /// otherwise, with no required fields or custom labels loaded (the domain's empty caches), over
+    /// the kickstarter and its arguments, and the reader.
     /// </summary>
     public partial class DeepLinkFastNewTransactionFlowViewModel
     {
         public DeepLinkFastNewTransactionFlowViewModel()
-            : base(CommandType.CCSale, DIContainer.Instance.Resolve<ITransactionRequiredFieldsCache>(), DIContainer.Instance.Resolve<ITransactionCustomLabelsCache>())
+            : base(CommandType.CCSale, new NothingRequiredCache(), new NoCustomLabelsCache())
         {
             Kickstarter = DIContainer.Instance.Resolve<IDeepLinkFastKickstarter>();
             DeepLinkArgsProvider = DIContainer.Instance.Resolve<IKickstarterDeepLinkArgsProvider>();

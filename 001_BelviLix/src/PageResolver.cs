@@ -23,6 +23,7 @@ namespace BelviLix
 				case HomeViewModel _vm: return new HomePage(_vm);
 				case SaleViewModel _vm: return new NewTransactionPage(_vm);
 				case AppPESwipeViewModel _vm: return new PESwipeNewTransactionPage(_vm);
+				case DeepLinkFastSwipeViewModel _vm: return new NewSwipePage(_vm);
 				case SignatureViewModel _vm: return new SignaturePage(_vm);
 				case DeepLinkNewTransactionViewModel _vm: return new NewTransactionPage(_vm);
 				case CustomerAdvancedOptionViewModel _vm: return new AdvancedOptionsPage(_vm);

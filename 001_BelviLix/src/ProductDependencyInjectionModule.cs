@@ -29,6 +29,10 @@ namespace BelviLix
 			// The reader as the swipe screens drive it, one for the app as its manager is.
 			builder.RegisterType<CardReader>().AsSelf().SingleInstance();
 
+			// The fast deep link's reader kickstart (it is the link's argument provider too) and its watchdog.
+			builder.RegisterType<DeepLinkFastKickstarter>().As<IDeepLinkFastKickstarter>().As<IKickstarterDeepLinkArgsProvider>().SingleInstance();
+			builder.RegisterType<DeepLinkFastTimeoutProvider>().As<IDeepLinkFastTimeoutProvider>().SingleInstance();
+
 			builder.RegisterType<SDKUIRootPageProvider>().As<ISDKUIRootPageProvider>().SingleInstance();
 			// The Lazy wraps an instance that has already been resolved, so it does not delay
 			// creation. It only hands that same singleton to consumers that ask for a Lazy.

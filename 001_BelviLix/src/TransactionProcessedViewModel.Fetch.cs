@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Web;
 using BelviLix.Data;
+using BelviLix.Domain.Models;
 using Xamarin.Forms;
 
 namespace BelviLix
@@ -12,11 +16,11 @@ namespace BelviLix
     /// </summary>
     public partial class TransactionProcessedViewModel
     {
-        private readonly DeepLinkFastTransactionFetch fetch = new DeepLinkFastTransactionFetch();
+        private DeepLinkFastTransactionFetch fetch;
 
-        protected DeepLinkFastTransactionFetch bT => fetch;
+        protected DeepLinkFastTransactionFetch bT => fetch ?? (fetch = new DeepLinkFastTransactionFetch(this));
 
-        protected DeepLinkFastTransactionFetch HM => fetch;
+        protected DeepLinkFastTransactionFetch HM => bT;
 
         protected EndpointSettingsSource aX { get; } = new EndpointSettingsSource();
 
@@ -42,11 +46,16 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// The fast link's fetch: the endpoint kept before it, and the transaction handed back to the
-    /// link's redirect URL.
+    /// The fast link's fetch: the endpoint kept before it, and the screen's transaction handed back
+    /// to the link's redirect URL: the gateway's answer a deep-link transaction keeps, else the
+    /// transaction's result, reference number, amounts and card.
     /// </summary>
     public class DeepLinkFastTransactionFetch
     {
+        private readonly TransactionProcessedViewModel screen;
+
+        public DeepLinkFastTransactionFetch(TransactionProcessedViewModel screen) => this.screen = screen;
+
         public EndpointSettings Endpoint { get; private set; }
 
         public Task NetCore_DoTransactionPreProcessing(EndpointSettings settings)
@@ -58,7 +67,26 @@ namespace BelviLix
         public Task NetCore_DoFastDeepLinkTransactionFetch(Uri redirectUri, EndpointSettings settings)
         {
             Endpoint = settings;
-            return DeepLinkHelper.SendDeepLinkInBrowser(redirectUri);
+            var transaction = screen.ShownTransaction;
+            var payload = (transaction as DeepLinkTransaction)?.RedirectUrlKeyValuePairsPayload ?? Payload(transaction);
+            return DeepLinkHelper.SendDeepLinkInBrowser(DeepLinkHelper.TryCreateRedirectUrlWithPayload(redirectUri.ToString(), payload, out var withPayload) ? withPayload : redirectUri);
+        }
+
+        private static string Payload(Transaction transaction)
+        {
+            if (transaction == null)
+                return null;
+            var fields = new Dictionary<string, string>
+            {
+                ["xResult"] = transaction.Result,
+                ["xStatus"] = transaction.Status,
+                ["xRefNum"] = transaction.ReferenceNumber,
+                ["xAuthCode"] = transaction.AuthenticationCode,
+                ["xAuthAmount"] = transaction.AuthorizedAmount,
+                ["xMaskedCardNumber"] = transaction.MaskedCardNumber,
+                ["xError"] = transaction.Error
+            };
+            return string.Join("&", fields.Where(field => field.Value != null).Select(field => HttpUtility.UrlEncode(field.Key) + "=" + HttpUtility.UrlEncode(field.Value)));
         }
 
         /// <summary>Drops the endpoint kept for the fetch.</summary>

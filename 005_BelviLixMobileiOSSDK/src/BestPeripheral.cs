@@ -10,6 +10,6 @@ namespace BelviLix.Mobile.iOS.SDK
     /// </summary>
     internal static class BestPeripheral
     {
-        public static CBPeripheral GetBestPeripheral(List<CBService> services) => services.FirstOrDefault()?.Peripheral;
+        public static CBPeripheral GetBestPeripheral(IEnumerable<CBService> services) => services.FirstOrDefault()?.Peripheral;
     }
 }

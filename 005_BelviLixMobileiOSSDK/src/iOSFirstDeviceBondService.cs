@@ -11,7 +11,7 @@ namespace BelviLix.Mobile.iOS.SDK
 {
 
 
-	public class iOSFirstDeviceBondService
+	public partial class iOSFirstDeviceBondService
 		: IFirstDeviceBondService
 	{
 		private readonly ILogger logger;

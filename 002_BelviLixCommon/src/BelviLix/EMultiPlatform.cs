@@ -10,8 +10,21 @@ namespace BelviLix
 
         public OnRequestPermissionArg(bool allGranted) => AllGranted = allGranted;
 
+        /// <summary>The Bluetooth state's report of the bond service (iOSFirstDeviceBondService): no grant, the reader type it looks for.</summary>
+        public OnRequestPermissionArg()
+        {
+        }
+
+        public DeviceBestPeripheralEnum DeviceBestPeripheral { get; set; }
+
         /// <summary>The platform's answers, as the fast link's reader view models read them.</summary>
         public Xamarin.Essentials.PermissionStatus[] OriginalGrantResults => new[] { AllGranted ? Xamarin.Essentials.PermissionStatus.Granted : Xamarin.Essentials.PermissionStatus.Denied };
+    }
+
+    /// <summary>The reader type a bond service looks for (the VP3300 readers' CTI service).</summary>
+    public enum DeviceBestPeripheralEnum
+    {
+        CTI
     }
 
     public class CardReaderEventArgsBase : System.EventArgs

@@ -10,7 +10,11 @@ namespace BelviLix.Mobile.iOS.SDK.Application
 {
     public static class DIContainerConfigurator
     {
-        public static void InitializeDependencyInjectionContainer()
+        /// <summary>
+        /// The iOS app's container; a host's own registrations (externalRegistration: the app a link
+        /// opens, DeepLinkFastApp) come last and win.
+        /// </summary>
+        public static void InitializeDependencyInjectionContainer(Action<ContainerBuilder> externalRegistration = null)
         {
             DIContainer.Initialize((builder) => {
                 // This logger is later overridden by the AppLogger registration at the end, which
@@ -65,6 +69,11 @@ namespace BelviLix.Mobile.iOS.SDK.Application
                 // INavigationEventProvider when resolved.
                 builder.Register<INavigationEventProvider>((c) => (INavigationEventProvider)Xamarin.Forms.Application.Current.MainPage).As<INavigationEventProvider>();
                 builder.RegisterType<AppLogger>().As<ILogger>().SingleInstance();
+
+                // The platform's Bluetooth bonding with the reader (the fast link's kickstarter, the pairing view models).
+                builder.RegisterType<iOSFirstDeviceBondService>().As<IFirstDeviceBondService>().SingleInstance();
+
+                externalRegistration?.Invoke(builder);
 
             });
         }    

@@ -118,11 +118,12 @@ namespace BelviLix.Mobile.SDK.Common.UI
             set
             {
                 _deepLinkArgs = value;
+                _kickstarter.DeepLinkArgs = value;
 
                 if (_kickstarter.IsPerformingDeepLinkFastIKickstarter)
                     _kickstarter.IsPerformingDeepLinkFastIKickstarter = false;
 
-                _kickstarter._DeepLinkFastResultIKickstarter = DeepLinkFastErrorParametersValidator.Validate(value);
+                _kickstarter._DeepLinkFastResultIKickstarter = DeepLinkFast.ErrorParametrsValidator.Validate(value);
 
                 if (_kickstarter._DeepLinkFastResultIKickstarter == DeepLinkFast.ErrorParametrsValidator.ValideDeepLinkFastResult.All_parameters_are_correct)
                 {
@@ -135,7 +136,7 @@ namespace BelviLix.Mobile.SDK.Common.UI
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                     {
                         var error = DeeplinkErrorToString.Process(_kickstarter._DeepLinkFastResultIKickstarter);
-                        MainPage = new DeepLinkErrorScreen(error);
+                        MainPage = DeepLinkHelper.ResolveDeepLinkErrorScreen(error, PageResolver);
                     });
                 }
             }
@@ -176,14 +177,14 @@ namespace BelviLix.Mobile.SDK.Common.UI
         [MethodImpl(MethodImplOptions.NoInlining)]
         void ShowDeepLinkErrorScreen(string message)
         {
-            var errorPage = new DeepLinkErrorScreen(message);
+            var errorPage = DeepLinkHelper.ResolveDeepLinkErrorScreen(message, PageResolver);
             MainPage = new NavigationPage(errorPage);
         }
 
         public void UseLoginScreen()
         {
             this.MainPage = new NavigationPage(
-                new ErrorScreen("Not Possible to Successfully"));
+                DeepLinkHelper.ResolveDeepLinkErrorScreen("Not Possible to Successfully", PageResolver));
         }
 
         // Used if resolver provides a nav page rather than a page
