@@ -22,7 +22,7 @@ namespace BelviLix
         private bool processingTransaction;
         private IChargeAmountViewModel chargeAmountModel;
         private readonly AbstractNewTransactionFlow flow;
-        private readonly TransactionProcessedViewModel _processedViewModel;
+        private TransactionProcessedViewModel _processedViewModel;
 
         #region Abstract
 
@@ -66,7 +66,10 @@ namespace BelviLix
 
         public string ChargeAmountTitle { get; }
 
-        protected TransactionProcessedViewModel ProcessedViewModel => _processedViewModel;
+        /// <summary>
+        /// Set by a screen made without a flow (the fast link's swipe screen) once its constructor has it.
+        /// </summary>
+        protected TransactionProcessedViewModel ProcessedViewModel { get => _processedViewModel; set => _processedViewModel = value; }
 
         #region Init
 

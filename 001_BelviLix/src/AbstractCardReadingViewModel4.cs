@@ -88,7 +88,7 @@ namespace BelviLix
 		}
 
 		public virtual IBluetoothScannedDevice CurrentDevice { get; set; }
-		abstract protected void OnManagedDisposeEnd();
+		virtual protected void OnManagedDisposeEnd() { }
 		abstract protected void TryHandleConnect(string maybeDeviceName);
 		abstract protected void BluetoothScanner_OnBluetoothPermissionsGrantResult(OnRequestPermissionArg e);
 		void InternalTryHandleConnect()

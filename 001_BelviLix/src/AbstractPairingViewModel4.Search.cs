@@ -17,7 +17,11 @@ namespace BelviLix
 
         protected async void StartSearch() => await FirstDeviceFinder.HandleStartScanningForDevices();
 
-        protected void DeviceChosen(IBluetoothScannedDevice device) => _devicePairedDelegate?.Invoke(device);
+        protected void DeviceChosen(IBluetoothScannedDevice device)
+        {
+            _devicePairedDelegate?.Invoke(device);
+        }
+
 
         protected Task BondAsync(string deviceName) => FirstDeviceFinder.ConnectToDeviceByName(deviceName);
 

@@ -14,5 +14,8 @@ namespace BelviLix
 
         /// <summary>The app's container (the swipe screens resolve the reader from it).</summary>
         DIContainer Container => DIContainer.Instance;
+
+        /// <summary>The app's build settings.</summary>
+        AppSettings Settings => new AppSettings();
     }
 }
