@@ -84,7 +84,7 @@ namespace BelviLix
         Long
     }
 
-    public static class ToastHelper
+    public static partial class ToastHelper
     {
         public static void ShowErrorMessage(string message, ToastDuration duration) =>
             UserDialogs.Instance.Toast(new ToastConfig(message) { Duration = TimeSpan.FromSeconds(duration == ToastDuration.Long ? 5 : 2), BackgroundColor = Colors.DefaultRed });

@@ -23,8 +23,7 @@ namespace BelviLix
 			// library's types.
 			builder.Register(c => DependencyService.Get<IVP3300BluetoothDirectService>()).As<IVP3300BluetoothDirectService>();
 			builder.Register(c => DependencyService.Get<IVP3300BluetoothScanner>()).As<IVP3300BluetoothScanner>();
-			// The platform's Bluetooth bond and state (iOSFirstDeviceBondService, IOSBluetoothServices), which the reader popups take.
-			builder.Register(c => DependencyService.Get<IFirstDeviceBondService>()).As<IFirstDeviceBondService>();
+			// The platform's Bluetooth state (IOSBluetoothServices), which the reader popups take; its bond service the platform registers (005 DIContainerConfigurator).
 			builder.Register(c => DependencyService.Get<IBluetoothServices>()).As<IBluetoothServices>();
 			builder.RegisterType<VP3300LibTypeProvider>().As<IVP3300LibTypeProvider>().SingleInstance();
 			builder.Register(c => new VP3300Manager(c.Resolve<ILogger>(), c.Resolve<IVP3300BluetoothDirectService>(), c.Resolve<IVP3300BluetoothScanner>()))

@@ -317,7 +317,7 @@ namespace BelviLix
         public static string ToPlainText(string text) => text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", string.Empty);
     }
 
-    public static class ToastHelper
+    public static partial class ToastHelper
     {
         public static void ShowError_Disconnected_General(ScreenDialogService dialogService)
         {
