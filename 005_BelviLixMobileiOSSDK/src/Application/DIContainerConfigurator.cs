@@ -72,6 +72,8 @@ namespace BelviLix.Mobile.iOS.SDK.Application
 
                 // The platform's Bluetooth bonding with the reader (the fast link's kickstarter, the pairing view models).
                 builder.RegisterType<iOSFirstDeviceBondService>().As<IFirstDeviceBondService>().SingleInstance();
+                // Whether Bluetooth is on (the reader popup's connect).
+                builder.RegisterType<IOSBluetoothServices>().As<IBluetoothServices>().SingleInstance();
 
                 externalRegistration?.Invoke(builder);
 
