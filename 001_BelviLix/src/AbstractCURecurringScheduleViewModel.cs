@@ -5,7 +5,6 @@ using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using CommunityToolkit.Maui.Core.Extensions;
 
 namespace BelviLix
 {
@@ -15,7 +14,7 @@ namespace BelviLix
 
         public AbstractCURecurringScheduleViewModel(IDataLoadMediator dataLoadMediator, ISettingLoaderService settingLoaderService, IPrincipalService principalService,
                                             IPaymentMethodService paymentMethodService, IRecurringSheduleService recurringSheduleService, CURecurringScheduleTotalViewModel totalAmountViewModel,
-                                            Customer customer) : base(dataLoadMediator)
+                                            Customer customer) : base()
         {
             this.dataLoadMediator = dataLoadMediator;
             this.settingLoaderService = settingLoaderService;
@@ -31,9 +30,9 @@ namespace BelviLix
             TotalAmountViewModel = totalAmountViewModel;
         }
 
-        public override string LeftIcon { get => IconsB.Back; }
+        public override string LeftIcon { get => Images.ArrowLeft; }
 
-        public override EventHandler LeftItemClick => BackClick_Handler;
+        public override EventHandler LeftIconClick => BackClick_Handler;
 
         private async void BackClick_Handler(object sender, EventArgs e)
         {
@@ -62,7 +61,7 @@ namespace BelviLix
 
         public string PageTitle => IsNew ? GetString("New Recurring Schedule") : GetString("Editing Recurring Schedule");
 
-        public string CustomerID => customer.ID;
+        public string CustomerID => customer.CustomerId;
 
         private BadgeStatus _activeStatus;
         public BadgeStatus ActiveStatus
@@ -330,9 +329,9 @@ namespace BelviLix
 
         public string SelectedEndTypeDisplayValue => RecurringScheduleEndTypeValues[_selectedEndType];
 
-        public bool IsSelectedEndTypeAEndDate => _selectedEndType == RecurringScheduleEndType.endDate;
+        public bool IsSelectedEndTypeAEndDate => _selectedEndType == RecurringScheduleEndType.Date;
 
-        public bool IsSelectedEndTypeANumberOfPayment => _selectedEndType == RecurringScheduleEndType.numberOfPayment;
+        public bool IsSelectedEndTypeANumberOfPayment => _selectedEndType == RecurringScheduleEndType.NumberOfPayments;
 
         private string _numberOfPayment;
         public string NumberOfPayments
@@ -589,7 +588,7 @@ namespace BelviLix
                 }
 
                 if (await CheckConnection() == false) return;
-                IsBusy = true;
+                Busy = true;
 
                 recurringSettings = await settingLoaderService.LoadGalnelorRecurringSchedulesSettingAsync(new Core.Galnelor.GalnelorFilter() { CustomerId = NumberUtility.ParseNullOrInt(CustomerID) });
                 userSettings = await settingLoaderService.LoadGalnelorUserSettingAsync();

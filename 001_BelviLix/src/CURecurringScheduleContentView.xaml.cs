@@ -10,7 +10,7 @@ public partial class CURecurringScheduleContentView : BindableContentView<Abstra
 	}
 	public void InitViewModel(AbstractCURecurringScheduleViewModel vm)
 	{
-		Model = vm;
+		ViewModel = vm;
 	}
 
 	public TooltipMessageFrame TooltipMessageFrame

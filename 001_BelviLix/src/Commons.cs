@@ -188,7 +188,7 @@ public interface IDBAChangedHandler
     Task OnDBAChanged();
 }
 
-public interface IDataLoadMediator
+public partial interface IDataLoadMediator
 {
     bool ShouldDataLoad(DataLoadMediatorType type);
     void RemoveFromSet(DataLoadMediatorType type);

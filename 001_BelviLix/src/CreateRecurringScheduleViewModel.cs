@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace BelviLix
 {
-    public class CreateRecurringScheduleViewModel : AbstractCURecurringScheduleViewModel
+    public partial class CreateRecurringScheduleViewModel : AbstractCURecurringScheduleViewModel
     {
         public override bool IsNew
         {
@@ -29,21 +29,21 @@ namespace BelviLix
 
             var recurringSchedule = new RecurringSchedule()
             {
-                FrequencyType = _frequencyType ?? FrequencyType.Daily,
+                IntervalType = _frequencyType ?? IntervalType.Day,
                 UntilType = _untilType,
-                LastBillDate = _lastBillDate,
-                OccurrenceCount = OccurrenceCount,
-                Amount = Convert.ToDecimal(Amount),
+                EndDate = _lastBillDate,
+                TotalPayments = OccurrenceCount,
+                Amount = Convert.ToDouble(Amount),
             };
 
-            var response = await _recurringScheduleService.Create(CustomerID, new() { RecurringSchedule = recurringSchedule, PaymentMethodInfo = PaymentMethodInfo });
+            var response = await recurringSheduleService.Create(CustomerID, new() { RecurringSchedule = recurringSchedule, PaymentMethodInfo = PaymentMethodInfo });
 
             Loading = false;
 
             await HandleApiResponse(response.ToBaseResponse(),
                 onSuccess: () =>
                 {
-                    return NavigationMessanger.PopModal();
+                    return NavigationHelper.PopModal();
                 }
             );
         }

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace BelviLix
 {
-    public class EditRecurringScheduleViewModel : AbstractCURecurringScheduleViewModel
+    public partial class EditRecurringScheduleViewModel : AbstractCURecurringScheduleViewModel
     {
         private RecurringSchedule ExistingRecurringSchedule;
 
@@ -32,16 +32,16 @@ namespace BelviLix
 
             var recurringSchedule = new RecurringSchedule()
             {
-                RecurringSchedulePaymentMethodID = ExistingRecurringSchedule.RecurringSchedulePaymentMethodID,
+                ScheduleId = ExistingRecurringSchedule.ScheduleId,
                 Revision = ExistingRecurringSchedule.Revision,
-                FrequencyType = _frequencyType ?? FrequencyType.Daily,
+                IntervalType = _frequencyType ?? IntervalType.Day,
                 UntilType = _untilType,
-                LastBillDate = _lastBillDate,
-                OccurrenceCount = OccurrenceCount,
-                Amount = Convert.ToDecimal(Amount),
+                EndDate = _lastBillDate,
+                TotalPayments = OccurrenceCount,
+                Amount = Convert.ToDouble(Amount),
             };
 
-            var (editResponse, fetchSchedule) = await _recurringScheduleService.Edit(CustomerID, new() { RecurringSchedule = recurringSchedule, PaymentMethodInfo = PaymentMethodInfo });
+            var (editResponse, fetchSchedule) = await recurringSheduleService.Edit(CustomerID, new() { RecurringSchedule = recurringSchedule, PaymentMethodInfo = PaymentMethodInfo });
 
             var schedule = await fetchSchedule();
 
@@ -67,11 +67,11 @@ namespace BelviLix
                                     var navigationParameters = new Dictionary<string, object>
                                     {
                                         { Constants.RECURRING_SCHEDULE_CUST_NUM_KEY, CustomerID },
-                                        { Constants.RECURRING_SCHEDULE_NUM_KEY, ExistingRecurringSchedule.RecurringSchedulePaymentMethodID },
+                                        { Constants.RECURRING_SCHEDULE_NUM_KEY, ExistingRecurringSchedule.ScheduleId },
                                         { Constants.TRANSACTION_REVISION_KEY, ExistingRecurringSchedule.Revision },
                                     };
 
-                                    await NavigationMessanger.GoToTopModal(ViewName.RecurringScheduleView, navigationParameters);
+                                    await NavigationHelper.GoToTopModal(ViewName.RecurringScheduleView, navigationParameters);
                                 }
                             }
                         );
@@ -82,12 +82,12 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async Task PopulateView()
         {
-            var recurringScheduleResponse = await _recurringScheduleService.Get(CustomerID, NavigationParameters.RecurringScheduleNum);
+            var recurringScheduleResponse = await recurringSheduleService.Get(CustomerID, NavigationParameters.RecurringScheduleNum);
 
             await HandleApiResponse(recurringScheduleResponse,
                 onSuccess: async (_recurringSchedule) =>
                 {
-                    _recurringSchedule.RecurringSchedulePaymentMethodID = NavigationParameters.RecurringScheduleNum;
+                    _recurringSchedule.ScheduleId = NavigationParameters.RecurringScheduleNum;
                     _recurringSchedule.Revision = NavigationParameters.Revision;
                     ExistingRecurringSchedule = _recurringSchedule;
                     FillFields();
@@ -104,10 +104,10 @@ namespace BelviLix
             Amount = ExistingRecurringSchedule.Amount.ToString("f2");
             IsPaymentMethodFRONTSuccessfullyLoaded = true;
             _paymentMethodInfo = new(ExistingRecurringSchedule.PaymentMethodProfile);
-            _lastBillDate = ExistingRecurringSchedule.LastBillDate;
-            _frequencyType = ExistingRecurringSchedule.FrequencyType;
+            _lastBillDate = ExistingRecurringSchedule.EndDate;
+            _frequencyType = ExistingRecurringSchedule.IntervalType;
             _untilType = ExistingRecurringSchedule.UntilType;
-            _occurrenceCount = ExistingRecurringSchedule.OccurrenceCount;
+            _occurrenceCount = ExistingRecurringSchedule.TotalPayments;
         }
 
         public override void OnAppearing(object? sender = null, EventArgs? args = null)
@@ -117,7 +117,7 @@ namespace BelviLix
 
         public override void SubscribeToMessanger()
         {
-            NavigationMessanger.RegisterOnPopModal(OnPopModal);
+            NavigationHelper.RegisterOnPopModal(OnPopModal);
         }
     }
 }

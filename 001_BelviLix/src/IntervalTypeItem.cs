@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// Picker entry for one IntervalType; ToString gives the text the picker displays.
     /// </summary>
-    public class IntervalTypeItem
+    public partial class IntervalTypeItem
     {
         public IntervalTypeItem(IntervalType type)
         {

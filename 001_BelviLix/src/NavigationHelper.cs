@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
@@ -43,13 +44,35 @@ namespace BelviLix
         /// <summary>
         /// Closes the screen shown modally on top.
         /// </summary>
-        public static Task PopModal() => NavPage.PopProviderModalAsync();
+        public static async Task PopModal()
+        {
+            await NavPage.PopProviderModalAsync();
+            ModalPopped?.Invoke();
+        }
 
         /// <summary>
         /// Shows a view modally: the view model given under NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY, on the page the app shows it with.
         /// </summary>
         public static Task GoToModal(ViewName view, IDictionary<string, object> parameters) =>
             NavPage.PushProviderModalAsync(DIContainer.Instance.Resolve<IPageResolver>().Resolve((BaseViewModel)parameters[Constants.NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY]));
+
+        static event Action ModalPopped;
+
+        /// <summary>
+        /// Runs the action each time PopModal closes a modal screen.
+        /// </summary>
+        public static void RegisterOnPopModal(Action onPopModal) => ModalPopped += onPopModal;
+
+        /// <summary>
+        /// Closes the modal screen on top and shows the view in its place: the view model the
+        /// parameters give, else the screen under it.
+        /// </summary>
+        public static async Task GoToTopModal(ViewName view, IDictionary<string, object> parameters)
+        {
+            await NavPage.PopProviderModalAsync();
+            if (parameters.ContainsKey(Constants.NAVIGATIONPARAMETERS_DATABINDING_CONTEXT_KEY))
+                await GoToModal(view, parameters);
+        }
 
         public static Task HandleAsync(bool signedIn, bool clearStack) => signedIn ? NavigateToMainPage() : NavigateToSignInPageAsync(clearStack);
     }

@@ -8,6 +8,7 @@ namespace BelviLix.Interfaces { }
 namespace BelviLix.Mobile.View { }
 namespace BelviLix.Mobile.ViewModel { }
 namespace BelviLix.Domain.Handlers { }
+namespace BelviLix.Mobile.EventArguments { }
 namespace BelviLix.Components.Grid { }
 namespace Plugin.Fingerprint { }
 namespace Plugin.Fingerprint.Abstractions { }

@@ -8,7 +8,7 @@ namespace BelviLix.Domain
     /// Loads each stored settings record; each call returns a ServiceResult, so a failure does not
     /// throw.
     /// </summary>
-    public interface ISettingLoaderService
+    public partial interface ISettingLoaderService
     {
         Task<ServiceResult<GalnelorUserSettingRecordData>> LoadUserSettings();
         Task<ServiceResult<GalnelorPaymentSiteSettingRecordData>> LoadPaymentSiteSettings();

@@ -21,5 +21,15 @@ namespace BelviLix.Domain
         /// Whether the card's details are kept up to date by the card networks' account updater.
         /// </summary>
         public bool AccUpdaterEnabled { get; set; }
+
+        /// <summary>
+        /// The card's last four digits.
+        /// </summary>
+        public string Last4 => MaskedNumber?.Length >= 4 ? MaskedNumber.Substring(MaskedNumber.Length - 4) : MaskedNumber;
+
+        /// <summary>
+        /// The customer's card on file, as a schedule's payment method.
+        /// </summary>
+        public static PaymentMethod CARD_ON_FILE { get; } = new PaymentMethod { TokenType = TokenType.CC };
     }
 }

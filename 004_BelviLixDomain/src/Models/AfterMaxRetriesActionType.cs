@@ -6,6 +6,10 @@ namespace BelviLix.Domain.Models
     public enum AfterMaxRetriesActionType
     {
         ContinueNextInterval,
-        Disable
+        Disable,
+        CancelSchedule,
+        SuspendPerSchedule,
+        NotifyCustomerAndFail,
+        MarkScheduleInGoodStanding
     }
 }

@@ -9,7 +9,7 @@ namespace BelviLix.Domain.Models
     /// <summary>
     /// Model, that represents recurring schedule
     /// </summary>
-    public class RecurringSchedule 
+    public partial class RecurringSchedule 
     {        
         /// <summary>
         /// Gets the revision number of the schedule. A value greater than 0 mean the schedule was modified. Value will be zero if schedule was not modifeid

@@ -8,7 +8,7 @@ namespace BelviLix.Domain.Services
     /// <summary>
     /// Create, list, change and toggle recurring billing schedules.
     /// </summary>
-    public interface IRecurringSheduleService
+    public partial interface IRecurringSheduleService
     {
         Task<ServiceResult<RecurringScheduleCreateResponse>> CreateRecurringSchedule(RecurringSchedule recurringSchedule);
 
