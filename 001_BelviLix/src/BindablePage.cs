@@ -13,7 +13,7 @@ namespace BelviLix
 	/// a keyboard scroller, observers and handlers. Subclasses choose those targets by overriding
 	/// the hooks that return null by default.
 	/// </summary>
-	public abstract class BindablePage : ContentPage, ILifecycleAwareContentProvider
+	public abstract partial class BindablePage : ContentPage, ILifecycleAwareContentProvider
 	{
 		private bool keyboardScrolledEnsured;
 

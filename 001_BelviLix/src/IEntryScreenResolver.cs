@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace BelviLix
@@ -10,5 +11,18 @@ namespace BelviLix
     {
         Page ResolveLoginScreen();
         Page ResolveRootScreen();
+
+        /// <summary>The name of the screen a user signs in on.</summary>
+        Task<string> getEntryScreenName() => Task.FromResult(nameof(LoginPage));
+
+        /// <summary>
+        /// Shows the named screen, the log-in screen or else the root screen, as the running
+        /// application's page, in a navigation page of its own.
+        /// </summary>
+        Task ResolveAsincFrom(string screenName)
+        {
+            Application.Current.MainPage = CKNavigationPage.Create(screenName == nameof(LoginPage) ? ResolveLoginScreen() : ResolveRootScreen());
+            return Task.CompletedTask;
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace BelviLix.Mobile.SDK.Common
     /// Application shell that loads saved settings, styles and US currency formatting at
     /// construction, and logs receipt and payment analytics as pages are pushed and popped.
     /// </summary>
-    public class DefaultApp : Application, IApp, IEntryScreenUser
+    public partial class DefaultApp : Application, IApp, IEntryScreenUser
     {
         private readonly ILogger _logger;
         private readonly IPageResolver _pageResolver;
@@ -69,7 +69,7 @@ namespace BelviLix.Mobile.SDK.Common
             try
             {
                 var user = DependencyService.Get<BelviLix.Domain.IUserService>();
-                var defaultGateway = DependencyService.Get<BelviLix.Data.CKDataGateway>();
+                var defaultGateway = DependencyService.Get<BelviLix.Domain.ISettingLoaderService>();
                 var authenticationService = DependencyService.Get<BelviLix.Domain.Services.IAuthenticationService>();
 
                 await BelviLix.TryInitLocalSettings.ForDefaultApp(user, defaultGateway, authenticationService);
@@ -78,7 +78,7 @@ namespace BelviLix.Mobile.SDK.Common
             {
                 _logger.Log(ex);
                 // The message is appended directly after "Error Loading User" with no separator.
-                BelviLix.CKApp.PageService.DisplayAlert("Error", "Error Loading User" + ex.Message, "OK");
+                BelviLix.BelviLixApp.PageService.DisplayAlert("Error", "Error Loading User" + ex.Message, "OK");
                 return;
             }
         }
@@ -91,7 +91,7 @@ namespace BelviLix.Mobile.SDK.Common
                 // On desktop the existing Resources object is kept and only its merged
                 // dictionaries are emptied; elsewhere it is replaced outright, which drops any
                 // resources defined directly on it.
-                if (BelviLix.CKApp.IsDesktop)
+                if (BelviLix.BelviLixApp.IsDesktop)
                 {
                     Application.Current.Resources.MergedDictionaries.Clear();
                 }
@@ -134,7 +134,7 @@ namespace BelviLix.Mobile.SDK.Common
         /// </summary>
         private async void Nav_Pushed(object sender, NavigationEventArgs e)
         {
-            if (CKApp.IsDesktop)
+            if (BelviLixApp.IsDesktop)
                 return;
 
             try
@@ -154,7 +154,7 @@ namespace BelviLix.Mobile.SDK.Common
                 {
                     case ReceiptScreen e2:
                         {
-                            var userSettings = await CKApp.UserService.getUserSettings();
+                            var userSettings = await BelviLixApp.UserService.LoadGalnelorUserSettingAsync();
                             // Maps the default e-receipt type to a label: cash or cheque gives
                             // "Cash/Check", barcode gives "Bar Code", custom label gives the
                             // user's own label text, and anything else gives "Invoice Number".
@@ -183,9 +183,9 @@ namespace BelviLix.Mobile.SDK.Common
                 ci.NumberFormat.CurrencyDecimalSeparator = ".";
 
                 // Only the constructing thread's culture changes; other threads use the copy kept
-                // on CKApp.usCulture.
+                // on BelviLixApp.usCulture.
                 Thread.CurrentThread.CurrentCulture = ci;
-                BelviLix.CKApp.usCulture = ci;
+                BelviLix.BelviLixApp.usCulture = ci;
             }
             catch (Exception ex)
             {
@@ -199,7 +199,7 @@ namespace BelviLix.Mobile.SDK.Common
         /// </summary>
         private async void Nav_Popped(object sender, NavigationEventArgs e)
         {
-            if (CKApp.IsDesktop)
+            if (BelviLixApp.IsDesktop)
                 return;
 
             try
@@ -244,7 +244,7 @@ namespace BelviLix.Mobile.SDK.Common
                         p.TrackPageEvent("Receipt", "Invoice Number"); break;
                     case InvoiceScanScreen _:
                         {
-                            var userSettings = await CKApp.UserService.getUserSettings();
+                            var userSettings = await BelviLixApp.UserService.LoadGalnelorUserSettingAsync();
                             // Everything that is not a barcode is reported as "Custom Field",
                             // including the cash or cheque setting.
                             var eReceiptType = BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : "Custom Field";
@@ -259,7 +259,7 @@ namespace BelviLix.Mobile.SDK.Common
                         {
                             if (!e2.ValidTransaction)
                             {
-                                var userSettings = await CKApp.UserService.getUserSettings();
+                                var userSettings = await BelviLixApp.UserService.LoadGalnelorUserSettingAsync();
                                 var btn = BarcodeType.CASH_OR_CHEQUE.Equals(userSettings.eReceiptAllowDefault) ? "Cash/Check" : (BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : (BarcodeType.CUSTOM_LABEL.Equals(userSettings.eReceiptAllowDefault) ? userSettings.eReceiptLabelType : "Invoice Number"));
                                 p.TrackPageEvent("Receipt", btn);
                             }
@@ -280,7 +280,7 @@ namespace BelviLix.Mobile.SDK.Common
             // Resolving on the thread pool and then blocking on Result keeps the resolver's
             // continuations off the UI context, so this thread does not wait on itself; any error
             // is rethrown wrapped in an AggregateException.
-            var initial = Task.Run(() => PageResolver.ResolveAsync());
+            var initial = Task.Run(() => EntryScreenResolver.Value.ResolveRootScreen());
 
             var p = initial.Result;
             this.MainPage = p;

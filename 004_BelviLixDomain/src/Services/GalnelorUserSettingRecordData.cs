@@ -24,6 +24,13 @@ namespace BelviLix.Domain.Services
         public bool SendReceiptByDefault { get; set; }
 
         /// <summary>
+        /// What the e-receipt asks for by default (null: an invoice number), and the label of the
+        /// user's own field.
+        /// </summary>
+        public BarcodeType? eReceiptAllowDefault { get; set; }
+        public string eReceiptLabelType { get; set; }
+
+        /// <summary>
         /// When the user accepted the current terms (TermsAndConditionsDto.CurrentKey); null until then.
         /// </summary>
         public string TermsAndConditions { get; set; }
@@ -83,6 +90,8 @@ namespace BelviLix.Domain.Services
                 settingsData.HideSkipSabbath = dataDto.Hide_skip_sabbath;
                 settingsData.SendReceiptByDefault = dataDto.Send_receipt_by_default;
                 settingsData.TermsAndConditions = dataDto.TermsAndConditions;
+                settingsData.eReceiptAllowDefault = System.Enum.TryParse(dataDto.Ereceipt_allow_default, true, out BarcodeType eReceiptDefault) ? eReceiptDefault : (BarcodeType?)null;
+                settingsData.eReceiptLabelType = dataDto.Ereceipt_label_type;
             }
             return settingsData;
         }
@@ -128,6 +137,10 @@ namespace BelviLix.Domain.Services
                     SendReceiptByDefault.ToString().ToLowerInvariant());
             if (!string.IsNullOrEmpty(TermsAndConditions))
                 values.Add(BelviLix.Mobile.Data.TermsAndConditionsDto.CurrentKey, TermsAndConditions);
+            if (eReceiptAllowDefault != null)
+                values.Add(nameof(GalnelorUserSettingsRecordDataDto.Ereceipt_allow_default).ToLowerInvariant(), eReceiptAllowDefault.ToString());
+            if (!string.IsNullOrEmpty(eReceiptLabelType))
+                values.Add(nameof(GalnelorUserSettingsRecordDataDto.Ereceipt_label_type).ToLowerInvariant(), eReceiptLabelType);
 
             return values;
         }

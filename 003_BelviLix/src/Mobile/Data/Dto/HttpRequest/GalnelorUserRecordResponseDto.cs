@@ -19,6 +19,8 @@ namespace BelviLix.Mobile.Data.Dto.HttpRequest
         /// </summary>
         public bool Hide_skip_sabbath { get; set; }
         public bool Send_receipt_by_default { get; set; }
+        public string Ereceipt_allow_default { get; set; }
+        public string Ereceipt_label_type { get; set; }
         [Newtonsoft.Json.JsonProperty(TermsAndConditionsDto.CurrentKey)]
         public string TermsAndConditions { get; set; }
     }
