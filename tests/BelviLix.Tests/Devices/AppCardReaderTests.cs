@@ -12,7 +12,7 @@ using static BelviLix.Tests.App.AppSteps;
 namespace BelviLix.Tests.Devices
 {
     /// <summary>
-    /// The card reader as the app reaches it: the new-transaction screen's nav-bar reader icon,
+    /// The card reader as the app reaches it: the home screen's nav-bar reader icon,
     /// CardReaderManager over the platform's ICardReaderService (the stand-in in stubs/CardReader,
     /// registered as the host registers it), the reader form of the new-transaction page.
     /// </summary>
