@@ -66,6 +66,9 @@ namespace BelviLix.Common
         event Action<OnRequestPermissionArg> BluetoothPersmissionGrantResult { add => OnBluetoothPermissionsGrantResult += value; remove => OnBluetoothPermissionsGrantResult -= value; }
     }
 
+    /// <summary>A platform's card reader service (005's VP3300DirectService); no member of it is called.</summary>
+    public interface IBaseCardReaderService { }
+
     public enum BluetoothDirectConnectionState { Connected, Disconnected }
 
     public enum ConnectErrorCode { DeviceNotFound, Timeout, Other }

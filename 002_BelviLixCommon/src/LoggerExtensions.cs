@@ -28,6 +28,14 @@ namespace BelviLix.Common
             logger.LogMessage($"{category} {level}: {message}", callingMethod);
         }
 
+        /// <summary>
+        /// A message at a level (005's VP3300DirectService) is logged as a message with its level.
+        /// </summary>
+        public static void Log(this ILogger logger, string message, xCore.LogLevel level, [CallerMemberName] string methodName = null)
+        {
+            logger.LogMessage($"{level}: {message}", methodName);
+        }
+
         public static void Log(this ILogger logger, Exception ex, [CallerMemberName] string methodName = null,
             [CallerLineNumber] int lineNumber = LoggerConfig.InvalidLineNumber)
         {

@@ -45,62 +45,62 @@ namespace BelviLix.Mobile.iOS.SDK
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOConnect_OnAttachDeviceName(string deviceName)
+        public void BRAMETOConnect_OnAttachDeviceName(string deviceName)
         {
             // Keeps the name so the current device is known until detach clears it.
             this.connectedDeviceName = deviceName;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOConnect_OnDetachDeviceName()
+        public void BRAMETOConnect_OnDetachDeviceName()
         {
             this.connectedDeviceName = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOConnect_OnBluetoothReady()
+        public void BRAMETOConnect_OnBluetoothReady()
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETODevice_ConnectError(ResponseCodes2 code)
+        public void BRAMETODevice_ConnectError(ResponseCodes2 code)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETODevice_OnConnectionResponse2(BRAMETOConnectionState2 state)
+        public void BRAMETODevice_OnConnectionResponse2(BRAMETOConnectionState2 state)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_didEmvCardRead(BRAMETOEmvData data)
+        public void BRAMETOTransaction_didEmvCardRead(BRAMETOEmvData data)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_didMsrCardRead(BRAMETOMsrData data)
+        public void BRAMETOTransaction_didMsrCardRead(BRAMETOMsrData data)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_didTransactionStart2()
+        public void BRAMETOTransaction_didTransactionStart2()
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_OnTransactionStartError(ResponseCodes2 responseCode)
-
-        {
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_OnTransactionStop()
+        public void BRAMETOTransaction_OnTransactionStartError(ResponseCodes2 responseCode)
 
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public override void BRAMETOTransaction_OnTransactionStopError(ResponseCodes2 responseCode)
+        public void BRAMETOTransaction_OnTransactionStop()
+
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void BRAMETOTransaction_OnTransactionStopError(ResponseCodes2 responseCode)
         {
         }
     }

@@ -1,3 +1,5 @@
+extern alias core;
+using System;
 using System.Diagnostics;
 using Ardalis.GuardClauses;
 using BelviLix.Common;
@@ -7,8 +9,11 @@ using Foundation;
 using VP3300IOSSDK;
 using BelviLix.Mobile.Common.Services;
 using VP3300INTERFACE.VP3300SDK.Devices;
+using SDKSDKDemo;
 
 namespace BelviLix.Mobile.iOS.SDK;
+
+using RequestPermissionHandler = core::BelviLix.RequestPermissionHandler;
 
 public class IOSIDTechBluetoothService : IOSIDTechService, IIDTechBluetoothService, IDisposable
 {

@@ -1,4 +1,6 @@
 using System;
+using BelviLix.Mobile.Common.Services;
+using VP3300INTERFACE.VP3300SDK.Devices;
 using VP3300IOSSDK;
 
 namespace BelviLix.Mobile.iOS.SDK
@@ -23,6 +25,12 @@ namespace BelviLix.Mobile.iOS.SDK
 		protected abstract void ExecuteDisconnect();
 
 		protected abstract void ExecuteDestroy();
+
+		/// <summary>The reader's connect settings (its name or address, its kind).</summary>
+		protected readonly ApiSettings apiSettings = new ApiSettings();
+
+		/// <summary>Runs the service's later steps (the scan after setup).</summary>
+		protected readonly AppDispatcher appDispatcher = new AppDispatcher();
 
 		/// <summary>Bluetooth is ready for the reader.</summary>
 		public event Action OnBluetoothReady;

@@ -1,3 +1,4 @@
+extern alias core;
 using System;
 using System.Runtime.CompilerServices;
 using BelviLix.Common;
@@ -7,11 +8,17 @@ using VP3300IOSSDK;
 
 namespace BelviLix.Mobile.iOS.SDK
 {
+    using EmvCardReadHandler = core::BelviLix.EmvCardReadHandler;
+    using ErrorEventHandler = core::BelviLix.ErrorEventHandler;
+    using MsrCardReadHandler = core::BelviLix.MsrCardReadHandler;
+    using RequestPermissionHandler = core::BelviLix.RequestPermissionHandler;
+    using LogLevel = xCore.LogLevel;
+
     /// <summary>
     /// Card reader service that holds the app's callbacks as write-only properties and passes
     /// reader events back through them.
     /// </summary>
-    public class VP3300DirectService : IVP3300BluetoothDirectService, IBaseCardReaderService, IDisposable
+    public partial class VP3300DirectService : IVP3300BluetoothDirectService, IBaseCardReaderService, IDisposable
     {
         /// <summary>
         /// Each handler field keeps only the last value assigned through its setter, so a new
@@ -84,7 +91,7 @@ namespace BelviLix.Mobile.iOS.SDK
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RequestPermissions()
         {
-            this._RequestPermissionEvent?.Invoke();
+            this._RequestPermissionEvent?.Invoke(this, new OnRequestPermissionArg());
         }
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace CoreBluetooth
 	public class CBCentralManager : NSObject
 	{
 		public CBCentralManager () { }
+		public CBCentralManager (CoreFoundation.DispatchQueue queue) { }
 		public CBCentralManager (CBCentralManagerDelegate centralDelegate, CoreFoundation.DispatchQueue queue) { Delegate = centralDelegate; }
 		public CBCentralManagerDelegate Delegate { get; set; }
 		public CBManagerState State { get; } = CBManagerState.PoweredOff;

@@ -136,7 +136,12 @@ namespace Foundation
 
 	public class NSData : NSObject { }
 
-	public class NSUuid : NSObject { }
+	public class NSUuid : NSObject
+	{
+		// a new NSUUID is a new random identifier
+		readonly string value = Guid.NewGuid ().ToString ().ToUpperInvariant ();
+		public string AsString () => value;
+	}
 
 	public class NSDate : NSObject
 	{
