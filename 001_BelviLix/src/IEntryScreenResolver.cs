@@ -1,3 +1,4 @@
+using Autofac;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -17,10 +18,12 @@ namespace BelviLix
 
         /// <summary>
         /// Shows the named screen, the log-in screen or else the root screen, as the running
-        /// application's page, in a navigation page of its own.
+        /// application's page, in a navigation page of its own, over a new view model scope (as
+        /// the app does for its entry screens).
         /// </summary>
         Task ResolveAsincFrom(string screenName)
         {
+            DIContainer.Instance.Resolve<ViewModelResolver>().ResetScope();
             Application.Current.MainPage = CKNavigationPage.Create(screenName == nameof(LoginPage) ? ResolveLoginScreen() : ResolveRootScreen());
             return Task.CompletedTask;
         }
