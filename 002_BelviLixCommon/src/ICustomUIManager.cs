@@ -21,4 +21,17 @@ namespace BelviLix.Common
     public interface ICustomUIManagerAndroid : ICustomUIManager { }
 
     public interface ICustomUIManageriOS : ICustomUIManager, IDisposable { }
+
+    /// <summary>The custom UI over a Bluetooth reader (007 BelvilixSDKCustomUIBLE); 006 CustomUIManager is it.</summary>
+    public interface ICustomUIManagerBLEiOS : ICustomUIManageriOS { }
+
+    /// <summary>The custom UI over a USB reader (007 BelvilixSDKCustomUIUSB).</summary>
+    public interface ICustomUIManagerUSBiOS : ICustomUIManageriOS { }
+
+    /// <summary>The names the BLE custom UI's scan notifications are posted under (007's scan handlers).</summary>
+    public static class CustomUIManagerBLEiOS
+    {
+        public static string ScannedDeviceCallbackTag { get; } = "customUI_scannedDevice_Subscription_NSNotificationCenterName";
+        public static string ScanCompletedCallbackTag { get; } = "customUI_scanCompleted_Subscription_NSNotificationCenterName";
+    }
 }

@@ -21,6 +21,15 @@ public class BelvilixSDKCustomUI : NSObject
     }
 
     /// <summary>
+    /// For the BLE and USB wrappers, which native code creates itself: the manager comes from the bridge.
+    /// </summary>
+    protected BelvilixSDKCustomUI() : this(BelvilixSDK.CustomUIManager())
+    {
+    }
+
+    protected ICustomUIManageriOS CustomUIManagerBase => CustomUIManager;
+
+    /// <summary>
     /// Exported so native apps can read the notification name to observe; the property value must
     /// stay equal to the export selector.
     /// </summary>

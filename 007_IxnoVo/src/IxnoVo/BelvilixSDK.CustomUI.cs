@@ -15,8 +15,13 @@ namespace IxnoVo
         [Export("customUI")]
         public static BelvilixSDKCustomUI CustomUI()
         {
+            return new BelvilixSDKCustomUI(CustomUIManager());
+        }
+
+        internal static ICustomUIManageriOS CustomUIManager()
+        {
             var scanCallback = new TypedParameter(typeof(ISDKBluetoothScanCallback), new BluetoothScanCallback());
-            return new BelvilixSDKCustomUI(DIContainer.Instance.Resolve<ICustomUIManageriOS>(scanCallback));
+            return DIContainer.Instance.Resolve<ICustomUIManageriOS>(scanCallback);
         }
     }
 }

@@ -23,9 +23,9 @@ namespace IxnoVo
         [Export("stopScanning")]
         public void StopScanning() => CustomUIManager?.StopScanning();
 
-        /// <inheritdoc cref="ICustomUIManagerBLEiOS.ConnectWith(string)"/>
+        /// <inheritdoc cref="ICustomUIManager.ConnectWithName(string)"/>
         [Export("connectWithName:")]
-        public void ConnectWithName(string name) => CustomUIManager?.ConnectWith(name);
+        public void ConnectWithName(string name) => CustomUIManager?.ConnectWithName(name);
 
         /// <inheritdoc cref="ICustomUIManagerBLEiOS.ConnectWithUUID(string)"/>
         [Export("connectWithUUID:")]
@@ -58,7 +58,7 @@ namespace IxnoVo
     public class BelvilixSDKCustomUIBLEScanCompleted : NSObject
     {
         private NSArray scannedDevices;
-        public NSArray ScannedDevices { internal set => scannedDevices = value; }
+        internal NSArray ScannedDevices { set => scannedDevices = value; }
     }
 
     /// <summary>
@@ -77,8 +77,8 @@ namespace IxnoVo
             this.identifier = identifier;
         }
 
-        public string DisplayName { set => displayName = value; }
-        public string Name { set => name = value; }
-        public string Identifier { set => identifier = value; }
+        public string DisplayName { get => displayName; set => displayName = value; }
+        public string Name { get => name; set => name = value; }
+        public string Identifier { get => identifier; set => identifier = value; }
     }
 }

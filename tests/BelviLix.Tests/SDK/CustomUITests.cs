@@ -94,5 +94,29 @@ namespace BelviLix.Tests.SDK
             Assert.False(reader.IsConnected);
             ui.Destroy();
         }
+
+        [Fact]
+        public async Task VendorsBLEWrapperScansAndConnectsThroughTheCustomUI()
+        {
+            var reader = new VP3300ReaderStandIn();
+            reader.Place("VP3300 BT-5002");
+            DependencyService.RegisterSingleton<IVP3300BluetoothDirectService>(reader);
+            DependencyService.RegisterSingleton<IVP3300BluetoothScanner>(reader);
+            var readerEvents = new VendorCardReaderCallback();
+            Configurator.Init("CustomUITests", "1.0.0", "5.0.0", () => new VendorImageProvider(), () => new SdkTests.VendorCallback(), () => readerEvents);
+            var found = new List<string>();
+            using var observer = NSNotificationCenter.DefaultCenter.AddObserver(new NSString(BelvilixSDKCustomUIBLE.ScannedDeviceCallbackTag),
+                n => found.Add(((BelvilixSDKCustomUIScannedDevice)((NotificationEventArgs)n.Object).UserInfo.Value).Name));
+            var ble = new BelvilixSDKCustomUIBLE();
+
+            ble.StartScanning(300);
+            Assert.True(await WaitFor(() => found.Contains("VP3300 BT-5002")));
+            ble.ConnectWithName("VP3300 BT-5002");
+            Assert.True(await WaitFor(() => readerEvents.Heard("connected")));
+            Assert.True(reader.IsConnected);
+            ble.DisconnectFromCurrentDevice();
+            Assert.True(await WaitFor(() => readerEvents.Heard("disconnected")));
+            ble.Destroy();
+        }
     }
 }

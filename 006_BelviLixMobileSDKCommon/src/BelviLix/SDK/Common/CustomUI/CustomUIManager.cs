@@ -20,7 +20,7 @@ namespace BelviLix.SDK.Common.CustomUI
     /// Bridges the card reader manager's events to the SDK scan, card-reader and transaction
     /// callbacks, and drives scanning, connecting and transactions for a custom UI.
     /// </summary>
-    public class CustomUIManager : ICustomUIManager, ICustomUIManagerAndroid, ICustomUIManageriOS, IDisposable
+    public class CustomUIManager : ICustomUIManager, ICustomUIManagerAndroid, ICustomUIManageriOS, ICustomUIManagerBLEiOS, IDisposable
     {
         #region [--Readonly Fields--]
         readonly IVP3300Manager cardReaderManager;
