@@ -22,8 +22,21 @@ namespace BelviLix.Common
     /// <summary>How a transaction reads the card (IDTechManager.StartTransaction).</summary>
     public interface IIDTechStartTransactionMethod { }
 
-    /// <summary>What an IDTech manager tells its listeners (OnMessage).</summary>
-    public class IDTechManagerMessage { }
+    /// <summary>
+    /// What an IDTech manager tells its listeners (OnMessage): a reader's message, as the VP3300 manager's are; the messages
+    /// its readers compare with (SDKBLEFlow: a card inserted; the custom UI: connecting, timeouts, a transaction started).
+    /// </summary>
+    public class IDTechManagerMessage : VP3300ManagerMessage
+    {
+        public static readonly IDTechManagerMessage CardInsertedIdending = new IDTechManagerMessage(nameof(CardInsertedIdending));
+        public static readonly IDTechManagerMessage CardInsertedIdle = new IDTechManagerMessage(nameof(CardInsertedIdle));
+        public static readonly IDTechManagerMessage ConnectingMessage = new IDTechManagerMessage(nameof(ConnectingMessage));
+        public static readonly IDTechManagerMessage ConnectionTimeoutMessage = new IDTechManagerMessage(nameof(ConnectionTimeoutMessage));
+        public static readonly IDTechManagerMessage ConnectedTimeoutMessage = new IDTechManagerMessage(nameof(ConnectedTimeoutMessage));
+        public static readonly IDTechManagerMessage StartTransactionMessage = new IDTechManagerMessage(nameof(StartTransactionMessage));
+
+        public IDTechManagerMessage(string message) : base(message) { }
+    }
 
     /// <summary>Optional settings a host gives an IDTech manager; none when not given.</summary>
     public interface IIDTechMaybeBluetoothConnectTimeout { int BluetoothTimeoutSeconds { get; } }

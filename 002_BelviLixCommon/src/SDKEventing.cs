@@ -1,18 +1,5 @@
 using BelviLix.SDK;
-using BelviLix.SDK.Implementation;
 using System.Runtime.CompilerServices;
-using xCore.Utilities;
-
-
-#if MONOANDROID
-
-using BelviLix.SDK.Android;
-
-#else
-
-using BelviLix.SDK.iOS;
-
-#endif
 
 namespace BelviLix.Common;
 
