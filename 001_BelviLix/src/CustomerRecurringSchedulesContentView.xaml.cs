@@ -17,7 +17,7 @@ namespace BelviLix
         {
             // Off iOS the new schedule is handled at once; on iOS it waits 500 ms on the main
             // thread before the scroll attempt.
-            if (!Common.IsIosPlatform)
+            if (Device.RuntimePlatform != Device.iOS)
             {
                 TryScrollToNewRecurringSchedule(e.Element);
             }

@@ -17,6 +17,7 @@ namespace BelviLix
 
         public ExpandableTabTitleContentView()
         {
+            InitializeComponent();
         }
 
         void HandleExpandingCollapsing(object obj)
