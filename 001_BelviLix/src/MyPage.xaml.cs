@@ -14,12 +14,12 @@ namespace BelviLix
 
         private void OpenAdvancedOptions(object sender, System.EventArgs e)
         {
-            NavigationService.PresentModallyAsync<OptionsView>(new OptionsViewModel());
+            NavigationService.PresentModallyAsync<OptionsView>(new OptionsViewModel("Advanced options", false, new ObservableCollectionFast<BindableOptionsViewItem>()));
         }
 
         private void OpenNewTransaction(object sender, System.EventArgs e)
         {
-            var hi = new NewTransactionViewModel();
+            var hi = Container.Resolve<SaleViewModel>();
 
             NavigationService.PresentModallyAsync<NewTransactionPage>(hi);
         }
@@ -28,33 +28,34 @@ namespace BelviLix
         {
             // Resolved through the container so its dependencies are injected, unlike the directly
             // constructed view models above.
-            var viewModel = Container.Resolve<AddCustomerViewModel>();
-            NavigationService.PresentModallyAsync<AddCustomerPage>(viewModel);
+            var viewModel = Container.Resolve<NewCustomerViewModel>();
+            NavigationService.PresentModallyAsync<NewCustomerPage>(viewModel);
         }
 
         private void OpenNewFollowUpTransaction(object sender, System.EventArgs e)
         {
-            var viewModel = Container.Resolve<FollowUpViewModel>();
-            NavigationService.PresentModallyAsync<FollowUpTransPage>(viewModel);
+            var viewModel = Container.Resolve<HomeViewModel>();
+            NavigationService.PresentModallyAsync<HomePage>(viewModel);
         }
 
         private void OpenDeviceConfiguration(object sender, System.EventArgs e)
         {
             var s = new BelviLix.DeviceInfoModel();
 
-            // The freshly created model is replaced at once; the configuration page gets the
-            // settings manager's current device info.
+            // The freshly created model is replaced at once by the settings manager's current
+            // device info.
             s = BelviLix.Helpers.SettingsManager.Instance.CurrentDeviceInfo;
-            var viewModel = new DeviceConfigurationViewModel(s);
-            NavigationService.PresentModallyAsync<DeviceConfigurationPage>(viewModel);
+            var viewModel = Container.Resolve<DeviceConfigurationSettingsViewModel>();
+            NavigationService.PresentModallyAsync<DeviceConfigurationSettingsPage>(viewModel);
         }
 
         private void Button_Clicked(object sender, System.EventArgs e)
         {
             // This variant supplies a back action that navigates back on the main thread, which
             // the plain new-transaction entry does not.
-            NavigationService.PresentModallyAsync<NewTransactionPage>(
-                new NewTransactionViewModel { BackFunctionality = () => Device.InvokeOnMainThreadAsync(() => NavigationService.NavigateBackAsync()) });
+            var viewModel = Container.Resolve<SaleViewModel>();
+            viewModel.BackFunctionality = () => Device.InvokeOnMainThreadAsync(() => NavigationService.PopAsync());
+            NavigationService.PresentModallyAsync<NewTransactionPage>(viewModel);
         }
 
         private void ResetLegacyBehaviourEnableBluetoothAndMakeDefaultIfSwiped(object sender, System.EventArgs e)
@@ -67,8 +68,7 @@ namespace BelviLix
 
         private void OpenPESwipe(object sender, System.EventArgs e)
         {
-            // Presented without a view model argument, unlike the other entries on this page.
-            NavigationService.PresentModallyAsync<PESwipe>();
+            NavigationService.PresentModallyAsync<PESwipeNewTransactionPage>(Container.Resolve<AppPESwipeViewModel>());
         }
     }
 }

@@ -22,6 +22,12 @@ namespace BelviLix
         /// </summary>
         public static Task PopAsync() => DIContainer.Instance.Resolve<INavigationPage>().PopProviderAsync();
 
+        /// <summary>
+        /// Shows a page of the given type modally, made with the view model.
+        /// </summary>
+        public static Task PresentModallyAsync<TPage>(BaseViewModel viewModel) where TPage : Page =>
+            DIContainer.Instance.Resolve<INavigationPage>().PushProviderModalAsync((Page)System.Activator.CreateInstance(typeof(TPage), viewModel));
+
         public Task<BindablePage> GetCurrentBindablePageAsync()
         {
             var mainPage = Application.Current?.MainPage;

@@ -50,6 +50,19 @@ namespace BelviLix
             this.sdkCallback = sdkCallback;
         }
 
+        /// <summary>
+        /// A back action the opener gives, run on the back button in place of the default.
+        /// </summary>
+        public Func<Task> BackFunctionality { get; set; }
+
+        public override bool OnBackButtonClick()
+        {
+            if (BackFunctionality == null)
+                return base.OnBackButtonClick();
+            BackFunctionality();
+            return true;
+        }
+
         internal override string ProcessTransactionText
         {
             get
