@@ -27,7 +27,7 @@ namespace BelviLix
         private void OpenNewTransactionCustomer(object sender, System.EventArgs e)
         {
             // Resolved through the container so its dependencies are injected, unlike the directly
-            // constructed view models above.
+            // constructed options view model above.
             var viewModel = Container.Resolve<NewCustomerViewModel>();
             NavigationService.PresentModallyAsync<NewCustomerPage>(viewModel);
         }
