@@ -8,6 +8,7 @@ using Security;
 
 namespace NativeLibrary
 {
+#if NATIVELIBRARY_REPEATED_DEFINITIONS // other enums under the names BRAMETONativeLibrary.cs and Structs.cs define (with the values 013 has): one per compile
 	/// <summary>
 	/// Values are passed across to the native library as unsigned 32-bit integers, so each member's
 	/// number must match the native declaration; inserting or reordering members shifts every later
@@ -65,6 +66,7 @@ namespace NativeLibrary
 		SWIPE_FUNCTION_NOT_AVAIABLE,
 		SWIPE_UNDEFINED,
 	}
+#endif
 
 	[BaseType (typeof(NSObject))]
 	public partial interface BRAMETOMsrData

@@ -110,6 +110,7 @@ namespace NativeLibrary {
 		}
 	}
 
+#if NATIVELIBRARY_GENERATED_PROTOCOLS // generated model class and wrapper of a protocol whose definition (ObjCApi.cs) is built: one of the two per compile
 	internal sealed class BRAMETOBleMgrDelegateWrapper : BaseWrapper, ITBDBleMgrDelegate {
 		public BRAMETOBleMgrDelegateWrapper (IntPtr handle, bool owns) : base (handle, owns)
 		{
@@ -151,4 +152,5 @@ namespace NativeLibrary {
 		[Export ("didDiscoverDevice::")]
 		public abstract void DidDiscoverDevice (BRAMETOBleDevice device, int error);
 	}
+#endif
 }

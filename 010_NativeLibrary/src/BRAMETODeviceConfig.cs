@@ -351,6 +351,7 @@ namespace NativeLibrary {
 		}
 	}
 
+#if NATIVELIBRARY_GENERATED_PROTOCOLS // generated model class and wrapper of a protocol whose definition (ObjCApi.cs) is built: one of the two per compile
 	/// <summary>
 	/// Forwards the callback protocol to a native object that implements it. The owns flag is
 	/// passed on to BaseWrapper.
@@ -400,4 +401,5 @@ namespace NativeLibrary {
 		[Export ("BRAMETOConnectionCallback_didConnectionResult:")]
 		public abstract void BRAMETOConnectionCallback_didConnectionResult (BRAMETODevice device);
 	}
+#endif
 }

@@ -59,7 +59,10 @@ namespace Foundation
 
 		public NativeHandle Handle { get; protected set; }
 		public NativeHandle SuperHandle => Handle;
-		public virtual bool IsDirectBinding => GetType ().Assembly == typeof (NSObject).Assembly;
+		bool? isDirectBinding;
+		public virtual bool IsDirectBinding { get => isDirectBinding ?? GetType ().Assembly == typeof (NSObject).Assembly; protected set => isDirectBinding = value; }
+		/// <summary>The Objective-C class a generated binding class sends its class messages to; no native class here.</summary>
+		public virtual IntPtr ClassHandle => IntPtr.Zero;
 		public virtual NSObject Self => this;
 		public virtual string Description => ToString ();
 
@@ -185,6 +188,11 @@ namespace Foundation
 		public NSObject this [NSString key] => ObjectForKey (key);
 		public NSObject this [string key] => ObjectForKey (new NSString (key));
 		public nuint Count => (nuint) items.Count;
+	}
+
+	public class NSMutableString : NSString
+	{
+		public NSMutableString (string str) : base (str) { }
 	}
 
 	public class NSMutableDictionary : NSDictionary

@@ -65,10 +65,24 @@ namespace ObjCRuntime
 	public static class NativeObjectExtensions
 	{
 		public static NativeHandle GetHandle (this INativeObject self) => self is null ? NativeHandle.Zero : self.Handle;
+		public static NativeHandle GetNonNullHandle (this INativeObject self, string argumentName) => self is null ? throw new ArgumentNullException (argumentName) : self.Handle;
 	}
 
 	public static class Selector
 	{
 		public static NativeHandle GetHandle (string name) => NativeHandle.Zero;
+	}
+
+	/// <summary>Objective-C classes by name: there is no native class here, so every handle is zero.</summary>
+	public static class Class
+	{
+		public static NativeHandle GetHandle (string name) => NativeHandle.Zero;
+	}
+
+	/// <summary>The managed object for a native handle: no native object exists here, so there is none for any handle.</summary>
+	public static class Runtime
+	{
+		public static Foundation.NSObject GetNSObject (IntPtr handle) => null;
+		public static T GetNSObject<T> (IntPtr handle) where T : Foundation.NSObject => null;
 	}
 }

@@ -61,6 +61,13 @@ namespace ApiDefinition {
 		[DllImport (LIBOBJC_DYLIB, EntryPoint="objc_msgSendSuper")]
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public extern static void void_objc_msgSendSuper_NativeHandle (/* IntPtr */ nint receiver, /* IntPtr */ nint selector, /* IntPtr */ NativeHandle arg1);
+		// 010's generated classes (namespace NativeLibrary, built in the same assembly) send object arguments with these
+		[DllImport (LIBOBJC_DYLIB, EntryPoint="objc_msgSend")]
+		[MethodImpl (MethodImplOptions.NoInlining)]
+		public extern static void void_objc_msgSend_IntPtr (/* IntPtr */ nint receiver, /* IntPtr */ nint selector, /* IntPtr */ nint arg1);
+		[DllImport (LIBOBJC_DYLIB, EntryPoint="objc_msgSendSuper")]
+		[MethodImpl (MethodImplOptions.NoInlining)]
+		public extern static void void_objc_msgSendSuper_IntPtr (/* IntPtr */ nint receiver, /* IntPtr */ nint selector, /* IntPtr */ nint arg1);
 		[DllImport (LIBOBJC_DYLIB, EntryPoint="objc_msgSend")]
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		public extern static void void_objc_msgSend (/* IntPtr */ nint receiver, /* IntPtr */ nint selector);
