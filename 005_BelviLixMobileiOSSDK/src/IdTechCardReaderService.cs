@@ -1,3 +1,4 @@
+extern alias app;
 using System;
 using System.Linq;
 using BelviLix.Common;
@@ -11,6 +12,20 @@ using UIKit;
 
 namespace BelviLix.Mobile.iOS.SDK
 {
+    using BluetoothEnabledHandler = app::BelviLix.BluetoothEnabledHandler;
+    using ConnectedHandler = app::BelviLix.ConnectedHandler;
+    using ConnectingHandler = app::BelviLix.ConnectingHandler;
+    using CustomEventHandler = app::BelviLix.CustomEventHandler;
+    using DisconnectedHandler = app::BelviLix.DisconnectedHandler;
+    using EmvCardReadHandler = app::BelviLix.EmvCardReadHandler;
+    using ErrorEventHandler = app::BelviLix.ErrorEventHandler;
+    using FirmwareUpdateHandler = app::BelviLix.FirmwareUpdateHandler;
+    using MsrCardReadHandler = app::BelviLix.MsrCardReadHandler;
+    using RequestPermissionHandler = app::BelviLix.RequestPermissionHandler;
+    using SwipeOrInsertCardHandler = app::BelviLix.SwipeOrInsertCardHandler;
+    using DisconnectedEventArgs = app::BelviLix.DisconnectedEventArgs;
+    using FirmwareUpdateEventArgs = app::BelviLix.FirmwareUpdateEventArgs;
+    using OnErrorArgs = app::BelviLix.OnErrorArgs;
     /// <summary>
     /// Bridges the reader library's callbacks to the app's handlers. All handler fields and
     /// connection state are static, so every instance shares one set of subscribers and one
@@ -61,7 +76,7 @@ namespace BelviLix.Mobile.iOS.SDK
         /// </summary>
         public void InitService_2()
         {
-            _DeviceType = BRAMETODeviceTypes.eDevice_Type_Native;
+            _DeviceType = BRAMETODeviceTypes.Bluetooth;
             _IsConnected = false;
             var settings = TBDIDTDeviceController.ShareController.Settings;
             if (settings is null)
@@ -95,7 +110,7 @@ namespace BelviLix.Mobile.iOS.SDK
         {
             public override void UpdatedState(CBCentralManager central)
             {
-                CurrentBluetoothState = central.State;
+                CurrentBluetoothState = (CBCentralManagerState)central.State;
             }
         }
 
@@ -112,7 +127,7 @@ namespace BelviLix.Mobile.iOS.SDK
                 // silently.
                 if (_currentBluetoothState == CBCentralManagerState.PoweredOff)
                 {
-                    _ErrorDevicePairing?.Invoke(null, new ErrorDeviceConnectionArgs(ErrorDeviceConnectionType.BlueToothDisabled));
+                    _ErrorDevicePairing?.Invoke(null, new ErrorDeviceConnectionArgs(ErrorDeviceConnectionType.BluetoothDisabled));
                 }
             }
         }
@@ -120,7 +135,7 @@ namespace BelviLix.Mobile.iOS.SDK
         /// <summary>
         /// Throws if read before InitBluetoothManager has created the manager.
         /// </summary>
-        private bool IsBluetoothEnabled => BluetoothManager.State == CBCentralManagerState.PoweredOn;
+        private bool IsBluetoothEnabled => (CBCentralManagerState)BluetoothManager.State == CBCentralManagerState.PoweredOn;
 
         private void InitBluetoothManager()
         {
@@ -275,21 +290,21 @@ namespace BelviLix.Mobile.iOS.SDK
                 if (IsBluetoothEnabled)
                 {
                     LogMessage("Bluetooth is enabled, discovering BLE!");
-                    _DeviceType = BRAMETODeviceTypes.eDevice_Type_Native;
+                    _DeviceType = BRAMETODeviceTypes.Bluetooth;
 
                     StartBRAMETODiscoverAndConnect();
                     return true;
                 }
                 // Reports disabled Bluetooth through the pairing-error handler and returns false
                 // without starting discovery.
-                _ErrorDevicePairing?.Invoke(null, new ErrorDeviceConnectionArgs(ErrorDeviceConnectionType.BlueToothDisabled));
+                _ErrorDevicePairing?.Invoke(null, new ErrorDeviceConnectionArgs(ErrorDeviceConnectionType.BluetoothDisabled));
                 return false;
             }
 
-            if (type == ReaderConnectionType.AudioJack)
+            if (type == ReaderConnectionType.Audiojack)
             {
                 LogMessage("Discovering AUDIO JACK");
-                _DeviceType = BRAMETODeviceTypes.eDevice_Type_Audio;
+                _DeviceType = BRAMETODeviceTypes.Audio;
                 BRAMETOBaseConnectionParams param = new BRAMETOAudioConnectionParams();
                 TBDIDTDeviceController.ShareController.DiscoverAndConnect(param);
                 return true;
@@ -399,7 +414,7 @@ namespace BelviLix.Mobile.iOS.SDK
         {
             CancelPendingTransactions();
             var param = new BRAMETOStartTransactionParams();
-            param.TransType = type.ToLibType();
+            param.TransType = type.ToSDKType().ToLibType();
             param.Amount = amountNumeric;
             param.Fallback = true;
             param.TagsInHex = "829a5f2a5f249f099f1a9f1e9f339f349f359f399f419f029f039f379b9f279f369f34505f349f1e5f24849f10dfee129a";
@@ -478,7 +493,7 @@ namespace BelviLix.Mobile.iOS.SDK
             LogMessage($"IDT -> BRAMETODevice_didConfigLoaded Result={result} ErrorCode={errorCode} ErrorMsg={errorMsg}");
 
             var feventargs = new FirmwareUpdateEventArgs();
-            feventargs.Succeeded = errorCode == BRAMETOErrorCodes.eBRAMETOErrorCode_NoError;
+            feventargs.Succeeded = errorCode == BRAMETOErrorCodes.None;
             feventargs.ErrorMessage = errorMsg;
             LogMessage("IDT -> raising _FirmwareUpdateEvent");
             _FirmwareUpdateEvent?.Invoke(null, feventargs);
@@ -503,11 +518,11 @@ namespace BelviLix.Mobile.iOS.SDK
             // Results other than success or error raise no event.
             switch(result)
             {
-                case BRAMETOResult.eBRAMETOResult_Success:
+                case BRAMETOResult.Success:
                     FireSwipeOrEnterCardEvent();
                     break;
-                case BRAMETOResult.eBRAMETOResult_Error:
-                    _ErrorEventHandler?.Invoke(null, new OnErrorArgs(CardReaderError.ErrorBadReaderState, errorMsg));
+                case BRAMETOResult.Error:
+                    _ErrorEventHandler?.Invoke(null, new OnErrorArgs(CardReaderError.TransactionStartError, errorMsg));
                     break;
             }
         }
@@ -567,7 +582,7 @@ namespace BelviLix.Mobile.iOS.SDK
                 return;
             }
 
-            var cardType = (p0.CardType == BRAMETOCardType.eBRAMETOCardType_Contacted) ? "Contact" : "Contactless";
+            var cardType = (p0.CardType == BRAMETOCardType.BDCardType_CONTACT) ? "Contact" : "Contactless";
             var errorCode = p0.ErrorCode;
             var encMode = (int)p0.EncryptionMode;
             var resultCode = p0.ResultCode;
@@ -605,7 +620,7 @@ namespace BelviLix.Mobile.iOS.SDK
                 case BRAMETOEmvResultCodesV2.DecodeSuccess:
                 // Unable to go online is still passed on as card data, with advise and reversal
                 // flags for the app to act on.
-                case BRAMETOEmvResultCodesV2.UnableToGoOnline:
+                case BRAMETOEmvResultCodesV2.UnableToReachHost:
                 {
                     evargs.HasAdvise = p0.HasAdvise;
                     evargs.HasReversal = p0.HasReversal;
@@ -774,17 +789,17 @@ namespace BelviLix.Mobile.iOS.SDK
             switch (val)
             {
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeAuth:
-                    return BRAMETOTransactionTypes.eBRAMETOTransType_Auth;
+                    return BRAMETOTransactionTypes.Auth;
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeAuthWithVerfication:
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeAvsAuth:
                     return BRAMETOTransactionTypes.eBRAMETOTransType_AuthAndOriginalVoid;
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeBalance:
                     return BRAMETOTransactionTypes.eBRAMETOTransType_VBalance;
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeRefund:
-                    return BRAMETOTransactionTypes.eBRAMETOTransType_Auth;
+                    return BRAMETOTransactionTypes.Auth;
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeSplitSale:
                 case BelviLix.Mobile.SDK.Common.TransactionProcessType.TypeSplitTender:
-                    return BRAMETOTransactionTypes.eBRAMETOTransType_Auth;
+                    return BRAMETOTransactionTypes.Auth;
                 default:
                     throw new NotImplementedException($"{val} not implemented yet in ToLibType extension method");
             }

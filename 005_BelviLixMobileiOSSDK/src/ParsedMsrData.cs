@@ -102,7 +102,7 @@ namespace BelviLix.Mobile.iOS.SDK
         {
             switch (Raw.CaptureEncryptType)
             {
-                case BRAMETOCaptureEncryptType.BRAMETOCaptureEncryptType_TDES:
+                case BRAMETOCaptureEncryptType.Tdes:
                     CaptureEncryptType = "tdes";
                     break;
                 default:

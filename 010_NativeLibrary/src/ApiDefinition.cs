@@ -31,7 +31,7 @@ namespace NativeLibrary
 
 	// @interface BRAMETOEmvData : NSObject
 	[BaseType (typeof(NSObject))]
-	partial interface BRAMETOEmvData
+	public partial interface BRAMETOEmvData
 	{
 		// -(void)updateEncryptedTags:(NSDictionary *)tags;
 		[Export ("updateEncryptedTags:")]
@@ -100,6 +100,7 @@ namespace NativeLibrary
 	/// class.
 	/// </summary>
 	interface ITBDIDTDeviceCallback { }
+#if NATIVELIBRARY_DEFINITIONS_OF_GENERATED_CLASSES // their generated classes are built (BRAMETOGeneratedClasses.cs): one of the two per compile
 	/// <summary>
 	/// Protocol plus Model makes this both a conformable protocol and a base class whose members
 	/// can be overridden, so a delegate only needs to override the callbacks it handles.
@@ -159,4 +160,5 @@ namespace NativeLibrary
 		[Export ("BRAMETOTransaction_didTransactionStart:::")]
 		void BRAMETOTransaction_didTransactionStart (BRAMETOResult result, int errorCode, string errorMsg);
 	}
+#endif
 }

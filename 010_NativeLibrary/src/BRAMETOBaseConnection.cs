@@ -2,14 +2,15 @@ using System;
 
 using Foundation;
 using ObjCRuntime;
+using ApiDefinition;
 
 // What 010's definitions and generated classes name and no 010 file defines (013 defines its own, for the newer library,
 // in its namespace VP3300IOSSDK): the command and BLE-device definitions, and the base classes of the generated
-// Bluetooth connection classes, with the constructors those call.
+// Bluetooth connection classes, with the constructors those call and the stop/disconnect IdTechCardReaderService (005) sends.
 namespace NativeLibrary {
 	// @interface BRAMETOBaseCommand : NSObject
 	[BaseType (typeof(NSObject))]
-	interface BRAMETOBaseCommand {
+	public interface BRAMETOBaseCommand {
 	}
 
 	// @interface BRAMETOBleDevice : NSObject
@@ -25,6 +26,19 @@ namespace NativeLibrary {
 
 		protected internal BRAMETOBaseConnection (IntPtr handle) : base (handle)
 		{
+		}
+
+		// -(void)stopDiscovering; -(void)disconnect; (IdTechCardReaderService stops and drops a Bluetooth connection)
+		[Export ("stopDiscovering")]
+		public virtual void StopDiscovering ()
+		{
+			Messaging.void_objc_msgSend (this.Handle, Selector.GetHandle ("stopDiscovering"));
+		}
+
+		[Export ("disconnect")]
+		public virtual void Disconnect ()
+		{
+			Messaging.void_objc_msgSend (this.Handle, Selector.GetHandle ("disconnect"));
 		}
 	}
 

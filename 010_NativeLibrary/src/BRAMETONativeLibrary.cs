@@ -16,7 +16,14 @@ namespace NativeLibrary
         Raw = 4,
         JisIi = 5,
         JisI = 6,
-        ManualEntry = 7
+        ManualEntry = 7,
+        // the codes ParsedMsrData (005) maps and the native enum above has no name for: the next free values
+        CaptureEncodeType_None = 8,
+        CaptureEncodeType_ML1 = 9,
+        CaptureEncodeType_SLL = 10,
+        CaptureEncodeType_SLL2 = 11,
+        CaptureEncodeType_SLL3 = 12,
+        CaptureEncodeType_SLL4 = 13
     }
 
     // typedef NS_ENUM (uint32_t, BRAMETOCaptureEncryptType)

@@ -27,6 +27,7 @@ namespace NativeLibrary {
 		BRAMETOPowerStatus PowerStatus { get; set; }
 	}
 
+#if NATIVELIBRARY_DEFINITIONS_OF_GENERATED_CLASSES // their generated classes are built (BRAMETOGeneratedClasses.cs): one of the two per compile
 	// @interface BRAMETOSettings : NSObject
 	[BaseType (typeof(NSObject))]
 	interface BRAMETOSettings
@@ -110,6 +111,7 @@ namespace NativeLibrary {
 		[Export ("otherAmount")]
 		double OtherAmount { get; set; }
 	}
+#endif
 
 	// @interface BRAMETOUpdateDataParser : NSObject
 	[BaseType (typeof(NSObject))]

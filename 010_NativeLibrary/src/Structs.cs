@@ -76,7 +76,10 @@ namespace NativeLibrary
 		Auth = 1,
 		Completion = 2,
 		Refund = 9,
-		Void = 11
+		Void = 11,
+		// the types IdTechCardReaderService (005) names and the native enum above has no name for: the next free values
+		eBRAMETOTransType_AuthAndOriginalVoid = 12,
+		eBRAMETOTransType_VBalance = 13
 	}
 
 	/// <summary>
@@ -163,6 +166,11 @@ namespace NativeLibrary
 		CvmCodeIsNotSupported = 0x00006005,
 		CvmCondCodeIsNotSupported = 0x00006006,
 		CvmNoMore = 0x00006007,
-		PinBypassedBefore = 0x00006008
+		PinBypassedBefore = 0x00006008,
+		// the results IdTechCardReaderService (005) handles and the codes above have no name for: the next free values
+		DecodeSuccess = 0x0000EE24,
+		TransactionCancelled = 0x0000EE25,
+		StartTranResultMsr = 0x0000EE26,
+		ODCVResponseNotSent = 0x0000EE27
 	}
 }

@@ -9,6 +9,7 @@ namespace NativeLibrary
 	using global::CoreFoundation;
 	using global::SystemConfiguration;
 	
+#if NATIVELIBRARY_DEFINITIONS_OF_GENERATED_CLASSES // their generated classes are built (BRAMETOGeneratedClasses.cs): one of the two per compile
 	// @interface TBDIDTDeviceController : NSObject <BRAMETOConnectionCallback>
 	[BaseType (typeof(NSObject))]
 	interface TBDIDTDeviceController : BRAMETOConnectionCallback
@@ -85,4 +86,5 @@ namespace NativeLibrary
 		[Export ("BRAMETOConnectionCallback_didConnectionResult:")]
 		void BRAMETOConnectionCallback_didConnectionResult (BRAMETODevice device);
 	}
+#endif
 }

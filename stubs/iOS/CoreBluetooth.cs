@@ -40,11 +40,17 @@ namespace CoreBluetooth
 		public virtual void FailedToConnectPeripheral (CBCentralManager central, CBPeripheral peripheral, NSError error) { }
 	}
 
+	public class CBCentralInitOptions
+	{
+		public bool ShowPowerAlert { get; set; }
+	}
+
 	public class CBCentralManager : NSObject
 	{
 		public CBCentralManager () { }
 		public CBCentralManager (CoreFoundation.DispatchQueue queue) { }
 		public CBCentralManager (CBCentralManagerDelegate centralDelegate, CoreFoundation.DispatchQueue queue) { Delegate = centralDelegate; }
+		public CBCentralManager (CBCentralManagerDelegate centralDelegate, CoreFoundation.DispatchQueue queue, CBCentralInitOptions options) : this (centralDelegate, queue) { }
 		public CBCentralManagerDelegate Delegate { get; set; }
 		public CBManagerState State { get; } = CBManagerState.PoweredOff;
 		public bool IsScanning { get; private set; }

@@ -188,6 +188,7 @@ namespace Foundation
 		public NSObject this [NSString key] => ObjectForKey (key);
 		public NSObject this [string key] => ObjectForKey (new NSString (key));
 		public nuint Count => (nuint) items.Count;
+		public IEnumerator<KeyValuePair<NSObject, NSObject>> GetEnumerator () => items.GetEnumerator ();
 	}
 
 	public class NSMutableString : NSString

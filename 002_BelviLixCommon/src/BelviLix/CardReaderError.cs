@@ -9,5 +9,8 @@ namespace BelviLix
 		Timeout,
 		Unknown,
 		TransactionStartError,
+		// the errors IdTechCardReaderService (005) reports and no member above names
+		ErrorReaderTransactionError,
+		TransactionCancelled,
 	}
 }

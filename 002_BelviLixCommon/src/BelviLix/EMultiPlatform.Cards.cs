@@ -8,12 +8,18 @@ namespace BelviLix
         /// <summary>A swipe's args made from its card (the chip read that fell back to a swipe).</summary>
         public MsrCardReaderEventArgs(MsrCard card) : this((string)null) => xMagstripeArgument = card?.CardTrackData;
 
+        /// <summary>A swipe's args from a service that keeps no device name (iOS's IdTechCardReaderService).</summary>
+        public MsrCardReaderEventArgs() : this((string)null) { }
+
         /// <summary>The swipe's card, as the swipe screens read it.</summary>
         public MsrCard MsrCard => new MsrCard(xMagstripeArgument);
     }
 
     public partial class EmvCardReaderEventArgs
     {
+        /// <summary>A chip read's args from a service that keeps no device name (iOS's IdTechCardReaderService).</summary>
+        public EmvCardReaderEventArgs() : this((string)null) { }
+
         /// <summary>The chip read's card, as the swipe screens read it: its tags, the secured ones first.</summary>
         public EmvCard EmvCard => new EmvCard(EncryptedTags?.Count > 0 ? EncryptedTags : UnencryptedTags);
 
