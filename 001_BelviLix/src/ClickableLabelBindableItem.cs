@@ -1,12 +1,12 @@
 namespace BelviLix
 {
-	public class ClickableLabelBindableItem : BaseViewModel
+	public partial class ClickableLabelBindableItem : BaseViewModel
 	{
 		public ClickableLabelBindableItem(string title, Command clickCommand, string rightIcon = null, string leftIcon = null)
 		{
 		}
 
-		protected ClickableLabelBindableItem()
+		public ClickableLabelBindableItem()
 		{
 		}
 

@@ -1,7 +1,7 @@
 namespace BelviLix
 {
     /// <summary>
-    /// The user-facing texts the newer keyed flow reads by name (titles, progress and refusal messages, field labels).
+    /// The user-facing texts the newer keyed flow reads by name (titles, progress and refusal messages, field labels) and the controls test page reads (its username check).
     /// </summary>
     public static class Localization
     {
@@ -20,5 +20,6 @@ namespace BelviLix
         public const string CheckingRequiredFields = "Checking required fields...";
         public const string EmailAddressInvalid_Text = "Please enter a valid e-mail address";
         public const string PhoneNumberInvalid = "Please enter a valid phone number";
+        public const string UsernameErrorMessage = "Invalid Username";
     }
 }

@@ -1,8 +1,9 @@
+using Autofac;
 using BelviLix.Domain;
 
 namespace BelviLix;
 
-public class TestControlsViewModel : BaseViewModel
+public partial class TestControlsViewModel : BaseViewModel
 {
     #region Attributes
     Command _goToLoginPageCommand;
@@ -42,13 +43,13 @@ public class TestControlsViewModel : BaseViewModel
 
         ValidateEntryWithBorderCommand = new Command(() =>
         {
-            if (_entryWithBorderText.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(_entryWithBorderText))
             {
-                EntryWithBorderError = Loc.ErrorMessages.Default.RequiredField;
+                EntryWithBorderError = Constants.EntryIsRequired;
                 return;
             }
             EntryWithBorderError = _entryWithBorderText.Length < 3 ? 
-                Loc.Login.Default.UsernameErrorMessage : string.Empty;
+                Localization.UsernameErrorMessage : string.Empty;
         });
 
         EnableEntryWithBorderCommand = new Command(() => 
@@ -56,7 +57,7 @@ public class TestControlsViewModel : BaseViewModel
 
         SelectorWithBorderClickCommand = new Command(HandleSelectorWithBorderClick);
         DataOptionSelectedCommand = new Command<List<BindableOptionsViewItem>>(selectedItems => HandleDataOptionClick(selectedItems?.FirstOrDefault()));
-        ClosePicker = new Command(() => DataPickerIsShowing = false);
+        ClosePicker = new Command(async () => await NavPage.PopProviderModalAsync());
 
     }
     #endregion
@@ -68,18 +69,16 @@ public class TestControlsViewModel : BaseViewModel
         if (!_isButtonEnabled)
             return;
 
-        var result = await Common.Authentication.AuthenticationService.Current
-            .ValidateUserLoginToken() as BasicResult;
+        var result = await DIContainer.Instance.Resolve<BelviLix.Domain.Services.IAuthenticationService>().IsTokensValid();
 
-        if (result is null || !result.Success)
+        if (!result)
         {
-            new LoginViewModel(Shell.Current.CurrentPage.Navigation)
-                .ProcessTokenValidationResult(result);
+            App.UseLoginScreen();
             return;
         }
     }
     public bool IsButtonEnabled { set => SetProperty(ref _isButtonEnabled, value); }
-    async void HandeleGoToLogin() => await Shell.Current.CurrentPage.Navigation.PopAsync();
+    async void HandeleGoToLogin() => await NavPage.PopProviderAsync();
 
     #endregion
 
@@ -168,18 +167,12 @@ public class TestControlsViewModel : BaseViewModel
     public Command SelectorWithBorderClickCommand { get; }
     async void HandleSelectorWithBorderClick()
     {
-        await Shell.Current.CurrentPage.Navigation.PushAsync(new OptionsViewPage(
-            title: "SelectorWithBorder Picker",
-            viewType: OptionsViewType.PickerRadioButtons,
-            options: SelectorWithBorderValues.ListFast(),
-            selectedOption: new BindableOptionsViewItem()
-            {
-                IconData = string.Empty,
-                Id = _currentselectorWithBorder,
-                Title = _currentselectorWithBorder.ToString(),
-                Description = string.Empty,
-                DisplayValue = string.Empty
-            }));
+        SelectorWithBorderValues.FirstOrDefault(e => Equals(e.Value, _currentselectorWithBorder))?.Select();
+        await NavPage.PushProviderModalAsync(new OptionsView(new OptionsViewModel("SelectorWithBorder Picker", false, SelectorWithBorderValues)
+        {
+            OptionSelectedCommand = new Command<List<BindableOptionsViewItem>>(picked => { DataOptionSelectedCommand.Execute(picked); ClosePicker.Execute(null); }),
+            CloseOptionsCommand = ClosePicker
+        }));
     }
     public Command<List<BindableOptionsViewItem>> DataOptionSelectedCommand { get; }
     async void HandleDataOptionClick(BindableOptionsViewItem newClick)
@@ -188,7 +181,7 @@ public class TestControlsViewModel : BaseViewModel
             return;
 
         var dataValue =
-        (SelectorWithBorderTestEnum)newClick.Id;
+        (SelectorWithBorderTestEnum)newClick.Value;
 
         ChangeDataPickerSelection(dataValue);
     }
@@ -205,16 +198,9 @@ public class TestControlsViewModel : BaseViewModel
             {
                 _selectorWithBorderValues = new ObservableCollectionFast<BindableOptionsViewItem>();
 
-                foreach (SelectorWithBorderTestEnum statusData in BelviLix.Common.Helpers.EnumExtensions.EnumToList<SelectorWithBorderTestEnum>())
+                foreach (SelectorWithBorderTestEnum statusData in Enum.GetValues(typeof(SelectorWithBorderTestEnum)))
                 {
-                    _selectorWithBorderValues.Add(new()
-                    {
-                        IconData = string.Empty,
-                        Id = statusData,
-                        Title = statusData.ToString(),
-                        Description = string.Empty,
-                        DisplayValue = string.Empty
-                    });
+                    _selectorWithBorderValues.Add(BindableOptionsViewItem.AsItem(statusData.ToString(), statusData));
                 }
             }
 
@@ -250,7 +236,7 @@ public class TestControlsViewModel : BaseViewModel
                         new ClickableText
                         {
                             Text = "IS NEEDED ",
-                            NotClickableTextColor = Colors.Red,
+                            NotClickableTextColor = Color.Red,
                             IsClickable = false
                         },
                         new ClickableText
@@ -279,7 +265,7 @@ public class TestControlsViewModel : BaseViewModel
                         new ClickableText
                         {
                             Text = "not bold but blue ",
-                            ClickableTextColor = Colors.Blue,
+                            ClickableTextColor = Color.Blue,
                             ClickableTextClickCommand = new Command<string>(HandleClickableLabelClick),
                             ClickableTextParamenter = "not bold but blue was clicked."
                         },
@@ -291,7 +277,7 @@ public class TestControlsViewModel : BaseViewModel
                         new ClickableText
                         {
                             Text = "normal ",
-                            ClickableTextColor = Colors.Red,
+                            ClickableTextColor = Color.Red,
                             ClickableTextClickCommand = new Command<string>(HandleClickableLabelClick),
                             ClickableTextParamenter = "normal  was clicked."
                         },
