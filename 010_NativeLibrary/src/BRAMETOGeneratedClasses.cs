@@ -23,10 +23,6 @@ namespace NativeLibrary {
 			InitializeHandle (Messaging.IntPtr_objc_msgSend (this.Handle, Selector.GetHandle ("init")), "init");
 		}
 
-		protected internal BRAMETOSettings (IntPtr handle) : base (handle)
-		{
-		}
-
 		[Export ("autoConnect")]
 		public virtual bool AutoConnect {
 			set { Messaging.void_objc_msgSend_bool (this.Handle, Selector.GetHandle ("setAutoConnect:"), value ? (byte) 1 : (byte) 0); }
@@ -53,10 +49,6 @@ namespace NativeLibrary {
 		static readonly IntPtr class_ptr = Class.GetHandle ("BRAMETOShare");
 
 		public override IntPtr ClassHandle { get { return class_ptr; } }
-
-		protected internal BRAMETOShare (IntPtr handle) : base (handle)
-		{
-		}
 
 		[Export ("settings", ArgumentSemantic.Assign)]
 		public virtual BRAMETOSettings Settings {
@@ -118,10 +110,6 @@ namespace NativeLibrary {
 		static readonly IntPtr class_ptr = Class.GetHandle ("TBDIDTDeviceController");
 
 		public override IntPtr ClassHandle { get { return class_ptr; } }
-
-		protected internal TBDIDTDeviceController (IntPtr handle) : base (handle)
-		{
-		}
 
 		[Export ("shareController")]
 		public static TBDIDTDeviceController ShareController {

@@ -23,7 +23,7 @@ namespace Xamarin.Forms
             Device.PlatformServices = new PlatformServices();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
-            SubscribeToAlertsAndActionSheets();
+            SubscribeToAlerts();
             IsInitialized = true;
         }
 

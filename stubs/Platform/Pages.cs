@@ -4,7 +4,7 @@
 // Disappearing (IPageController.SendAppearing/SendDisappearing), when the MainPage is set or
 // replaced, a page is pushed or popped, or a page is shown and dismissed modally. A modal page
 // with a background colour is presented over the full screen, and the pages under it stay
-// shown; any other covers them. Alerts and action sheets the pages send are kept, in the order
+// shown; any other covers them. Alerts the pages send are kept, in the order
 // sent, for the caller to answer (SetResult): nothing is drawn.
 using System.Collections.Generic;
 using System.Linq;
@@ -16,14 +16,11 @@ namespace Xamarin.Forms
     {
         public static List<AlertArguments> Alerts { get; } = new List<AlertArguments>();
 
-        public static List<ActionSheetArguments> ActionSheets { get; } = new List<ActionSheetArguments>();
-
         static readonly HashSet<NavigationPage> watched = new HashSet<NavigationPage>();
 
-        static void SubscribeToAlertsAndActionSheets()
+        static void SubscribeToAlerts()
         {
             MessagingCenter.Subscribe<Page, AlertArguments>(Alerts, Page.AlertSignalName, (_, alert) => Alerts.Add(alert));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(ActionSheets, Page.ActionSheetSignalName, (_, sheet) => ActionSheets.Add(sheet));
         }
 
         /// <summary>

@@ -11,12 +11,7 @@ namespace Amazon.Extensions.CognitoAuthentication
     {
         public CognitoUserPool(string poolID, string clientID, AmazonCognitoIdentityProviderClient provider)
         {
-            PoolID = poolID;
-            ClientID = clientID;
         }
-
-        public string PoolID { get; }
-        public string ClientID { get; }
     }
 
     public class CognitoUserSession
@@ -26,15 +21,11 @@ namespace Amazon.Extensions.CognitoAuthentication
             IdToken = idToken;
             AccessToken = accessToken;
             RefreshToken = refreshToken;
-            IssuedTime = issuedTime;
-            ExpirationTime = expirationTime;
         }
 
         public string IdToken { get; }
         public string AccessToken { get; }
         public string RefreshToken { get; }
-        public DateTime IssuedTime { get; }
-        public DateTime ExpirationTime { get; }
     }
 
     public class InitiateSrpAuthRequest
@@ -66,11 +57,9 @@ namespace Amazon.Extensions.CognitoAuthentication
         public CognitoUser(string userName, string clientID, CognitoUserPool userPool, AmazonCognitoIdentityProviderClient provider)
         {
             UserID = userName;
-            ClientID = clientID;
         }
 
         public string UserID { get; }
-        public string ClientID { get; }
         public CognitoUserSession SessionTokens { get; set; }
 
         public async Task<AuthFlowResponse> StartWithSrpAuthAsync(InitiateSrpAuthRequest request)
