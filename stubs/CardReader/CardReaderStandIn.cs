@@ -16,8 +16,6 @@ namespace BelviLix.CardReaderStandIn
 
         public bool Connected { get; private set; }
         public bool TransactionRunning { get; private set; }
-        public TransactionProcessType LastType { get; private set; }
-        public double LastAmount { get; private set; }
 
         private SwipeOrInsertCardHandler swipeOrInsert;
         private MsrCardReadHandler msr;
@@ -89,8 +87,6 @@ namespace BelviLix.CardReaderStandIn
         {
             if (!Connected) return;
             TransactionRunning = true;
-            LastType = type;
-            LastAmount = amountNumeric;
         }
 
         public void CancelPendingTransactions() => TransactionRunning = false;

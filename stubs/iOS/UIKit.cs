@@ -70,9 +70,8 @@ namespace UIKit
 		public static UIImage FromBundle (string name) => null;
 		public static UIImage FromBundle (string name, NSBundle bundle, UITraitCollection traitCollection) => null;
 		public static UIImage FromBundle (string name, NSBundle bundle, UIImageConfiguration configuration) => null;
-		public UIImageRenderingMode RenderingMode { get; private set; }
 		public CGSize Size { get; set; }
-		public UIImage ImageWithRenderingMode (UIImageRenderingMode renderingMode) => new UIImage { RenderingMode = renderingMode, Size = Size };
+		public UIImage ImageWithRenderingMode (UIImageRenderingMode renderingMode) => new UIImage { Size = Size };
 	}
 
 	public class UIEvent : NSObject { }
@@ -149,12 +148,11 @@ namespace UIKit
 
 	public class NSLayoutDimension : NSObject
 	{
-		public NSLayoutConstraint ConstraintLessThanOrEqualTo (nfloat constant) => new NSLayoutConstraint { Constant = constant };
+		public NSLayoutConstraint ConstraintLessThanOrEqualTo (nfloat constant) => new NSLayoutConstraint ();
 	}
 
 	public class NSLayoutConstraint : NSObject
 	{
-		public nfloat Constant { get; set; }
 		public bool Active { get; set; }
 		public static void ActivateConstraints (NSLayoutConstraint [] constraints)
 		{
@@ -214,19 +212,15 @@ namespace UIKit
 
 	public class UIButton : UIControl
 	{
-		readonly Dictionary<UIControlState, string> titles = new Dictionary<UIControlState, string> ();
-		readonly Dictionary<UIControlState, UIColor> titleColors = new Dictionary<UIControlState, UIColor> ();
-		readonly Dictionary<UIControlState, UIImage> images = new Dictionary<UIControlState, UIImage> ();
-
 		public UIButton () { }
 		public UIButton (UIButtonType type) { }
 		public UIButton (CGRect frame) : base (frame) { }
 		public UILabel TitleLabel { get; } = new UILabel ();
 		public UIEdgeInsets ContentEdgeInsets { get; set; }
 		public UIEdgeInsets TitleEdgeInsets { get; set; }
-		public void SetTitle (string title, UIControlState forState) => titles [forState] = title;
-		public void SetTitleColor (UIColor color, UIControlState forState) => titleColors [forState] = color;
-		public void SetImage (UIImage image, UIControlState forState) => images [forState] = image;
+		public void SetTitle (string title, UIControlState forState) { }
+		public void SetTitleColor (UIColor color, UIControlState forState) { }
+		public void SetImage (UIImage image, UIControlState forState) { }
 	}
 
 	public class UIImageView : UIView
@@ -369,9 +363,8 @@ namespace UIKit
 		public UIBarButtonItem [] RightBarButtonItems { get; set; }
 		public UIBarButtonItem LeftBarButtonItem { get; set; }
 		public UIBarButtonItem RightBarButtonItem { get; set; }
-		public bool HidesBackButton { get; set; }
 		public UIView TitleView { get; set; }
-		public void SetHidesBackButton (bool hides, bool animated) => HidesBackButton = hides;
+		public void SetHidesBackButton (bool hides, bool animated) { }
 	}
 
 	public class UIViewController : UIResponder
@@ -547,8 +540,7 @@ namespace UIKit
 
 	public class UICollectionView : UIScrollView
 	{
-		public UICollectionView (CGRect frame, UICollectionViewLayout layout) : base (frame) { CollectionViewLayout = layout; }
-		public UICollectionViewLayout CollectionViewLayout { get; set; }
+		public UICollectionView (CGRect frame, UICollectionViewLayout layout) : base (frame) { }
 		public UICollectionViewCell CellForItem (NSIndexPath indexPath) => null;
 	}
 

@@ -22,13 +22,8 @@ namespace Amazon.CognitoIdentityProvider
 
         public async Task<SignUpResponse> SignUpAsync(SignUpRequest request)
         {
-            var json = await CognitoTransport.PostAsync("SignUp", new { request.Username, request.Password, UserAttributes = ToMap(request.UserAttributes) });
-            return new SignUpResponse
-            {
-                UserSub = json["UserSub"]?.GetValue<string>(),
-                UserConfirmed = json["UserConfirmed"]?.GetValue<bool>() ?? false,
-                HttpStatusCode = HttpStatusCode.OK
-            };
+            await CognitoTransport.PostAsync("SignUp", new { request.Username, request.Password, UserAttributes = ToMap(request.UserAttributes) });
+            return new SignUpResponse { HttpStatusCode = HttpStatusCode.OK };
         }
 
         public async Task<ConfirmSignUpResponse> ConfirmSignUpAsync(ConfirmSignUpRequest request)

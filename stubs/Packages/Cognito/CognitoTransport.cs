@@ -47,7 +47,6 @@ namespace Amazon.CognitoIdentityProvider
                 case nameof(LimitExceededException): return new LimitExceededException(message);
                 case nameof(InvalidParameterException): return new InvalidParameterException(message);
                 case nameof(PasswordResetRequiredException): return new PasswordResetRequiredException(message);
-                case nameof(TooManyRequestsException): return new TooManyRequestsException(message);
                 case nameof(TooManyFailedAttemptsException): return new TooManyFailedAttemptsException(message);
                 case nameof(CodeDeliveryFailureException): return new CodeDeliveryFailureException(message);
                 default: return new AmazonCognitoIdentityProviderException(message);

@@ -29,8 +29,6 @@ namespace Amazon.CognitoIdentityProvider.Model
 
     public class SignUpResponse : AmazonWebServiceResponse
     {
-        public string UserSub { get; set; }
-        public bool UserConfirmed { get; set; }
     }
 
     public class ConfirmSignUpRequest
@@ -159,7 +157,6 @@ namespace Amazon.CognitoIdentityProvider.Model
     public class LimitExceededException : AmazonCognitoIdentityProviderException { public LimitExceededException(string message) : base(message) { } }
     public class InvalidParameterException : AmazonCognitoIdentityProviderException { public InvalidParameterException(string message) : base(message) { } }
     public class PasswordResetRequiredException : AmazonCognitoIdentityProviderException { public PasswordResetRequiredException(string message) : base(message) { } }
-    public class TooManyRequestsException : AmazonCognitoIdentityProviderException { public TooManyRequestsException(string message) : base(message) { } }
     public class TooManyFailedAttemptsException : AmazonCognitoIdentityProviderException { public TooManyFailedAttemptsException(string message) : base(message) { } }
     public class CodeDeliveryFailureException : AmazonCognitoIdentityProviderException { public CodeDeliveryFailureException(string message) : base(message) { } }
 }
