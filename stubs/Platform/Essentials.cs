@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Essentials on a device (the served package only throws on net10.0):
 // the members the project calls. SecureStorage and Preferences are kept in a JSON file,
-// MainThread runs inline, Launcher/Browser/Email record what they open, Clipboard keeps its
+// MainThread runs inline, Launcher/Browser record what they open, Clipboard keeps its
 // text, permissions are granted and the network is reachable.
 using System;
 using System.Collections.Generic;
@@ -200,9 +200,7 @@ namespace Xamarin.Essentials
 
     public static class AppInfo
     {
-        public static int SettingsShown { get; private set; }
-
-        public static void ShowSettingsUI() => SettingsShown++;
+        public static void ShowSettingsUI() { }
     }
 
     public enum NetworkAccess
@@ -241,13 +239,6 @@ namespace Xamarin.Essentials
 
     public static class Email
     {
-        /// <summary>Every message the program asked to compose, in order.</summary>
-        public static List<EmailMessage> Composed { get; } = new List<EmailMessage>();
-
-        public static Task ComposeAsync(EmailMessage message)
-        {
-            Composed.Add(message);
-            return Task.CompletedTask;
-        }
+        public static Task ComposeAsync(EmailMessage message) => Task.CompletedTask;
     }
 }
