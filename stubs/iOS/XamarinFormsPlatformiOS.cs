@@ -27,7 +27,6 @@ namespace Xamarin.Forms.Platform.iOS
 		VisualElement Element { get; }
 		UIView NativeView { get; }
 		UIViewController ViewController { get; }
-		event EventHandler<VisualElementChangedEventArgs> ElementChanged;
 		void SetElement (VisualElement element);
 	}
 
@@ -55,7 +54,6 @@ namespace Xamarin.Forms.Platform.iOS
 		VisualElement IVisualElementRenderer.Element => Element;
 		public UIView NativeView => this;
 		public virtual UIViewController ViewController => null;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
 
 		public void SetElement (TElement element)
 		{
@@ -66,14 +64,9 @@ namespace Xamarin.Forms.Platform.iOS
 
 		void IVisualElementRenderer.SetElement (VisualElement element) => SetElement ((TElement) element);
 
-		protected virtual void OnElementChanged (ElementChangedEventArgs<TElement> e)
-		{
-			ElementChanged?.Invoke (this, new VisualElementChangedEventArgs (e.OldElement, e.NewElement));
-		}
+		protected virtual void OnElementChanged (ElementChangedEventArgs<TElement> e) { }
 
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
-
-		protected virtual void SetBackgroundColor (Color color) => BackgroundColor = color.ToUIColor ();
 
 		/// <summary>The native view that stands for the element: the renderer itself.</summary>
 		protected virtual UIView GetControl () => this;
@@ -177,7 +170,6 @@ namespace Xamarin.Forms.Platform.iOS
 		public VisualElement Element { get; private set; }
 		public UIView NativeView => this;
 		public UIViewController ViewController => null;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
 
 		public void SetElement (VisualElement element)
 		{
@@ -186,7 +178,7 @@ namespace Xamarin.Forms.Platform.iOS
 			OnElementChanged (new VisualElementChangedEventArgs (old, element));
 		}
 
-		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) => ElementChanged?.Invoke (this, e);
+		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) { }
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
 	}
 
@@ -195,7 +187,6 @@ namespace Xamarin.Forms.Platform.iOS
 		public VisualElement Element { get; private set; }
 		public UIView NativeView => View;
 		public UIViewController ViewController => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
 
 		public void SetElement (VisualElement element)
 		{
@@ -204,7 +195,7 @@ namespace Xamarin.Forms.Platform.iOS
 			OnElementChanged (new VisualElementChangedEventArgs (old, element));
 		}
 
-		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) => ElementChanged?.Invoke (this, e);
+		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) { }
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
 
 		public override void ViewDidAppear (bool animated) => (Element as Page)?.SendAppearing ();
@@ -216,7 +207,6 @@ namespace Xamarin.Forms.Platform.iOS
 		public VisualElement Element { get; private set; }
 		public UIView NativeView => View;
 		public UIViewController ViewController => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
 
 		public void SetElement (VisualElement element)
 		{
@@ -225,7 +215,7 @@ namespace Xamarin.Forms.Platform.iOS
 			OnElementChanged (new VisualElementChangedEventArgs (old, element));
 		}
 
-		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) => ElementChanged?.Invoke (this, e);
+		protected virtual void OnElementChanged (VisualElementChangedEventArgs e) { }
 		protected virtual void OnElementPropertyChanged (object sender, PropertyChangedEventArgs e) { }
 
 		/// <summary>Pushes the page's controller on the stack.</summary>
