@@ -4,22 +4,17 @@ using Xamarin.Forms;
 namespace BelviLix
 {
     /// <summary>
-    /// The card scanner's moments as the keyed page passes them on: before the scanner opens, after it closes,
-    /// and a camera that could not be opened (with whether to offer the settings).
+    /// The card scanner's moments on the keyed page: before the scanner opens and after it closes (nothing to do),
+    /// and a camera that could not be opened (told, with the settings offered when asked).
     /// </summary>
     public partial class NewManualPage
     {
-        public event EventHandler BeforeScannerOpened;
-        public event EventHandler AfterScannerClosed;
-        public event EventHandler<CameraOpeningErrorEventArgs> CameraOpeningError;
+        void Eyecon_BeforeScannerOpened(object sender, EventArgs e) { }
 
-        void Eyecon_BeforeScannerOpened(object sender, EventArgs e) => BeforeScannerOpened?.Invoke(sender, e);
-
-        void Eyecon_AfterScannerClosed(object sender, EventArgs e) => AfterScannerClosed?.Invoke(sender, e);
+        void Eyecon_AfterScannerClosed(object sender, EventArgs e) { }
 
         async void Eyecon_DisplayCameraOpeningError(object sender, CameraOpeningErrorEventArgs e)
         {
-            CameraOpeningError?.Invoke(sender, e);
             if (e.OfferOpenSettings)
             {
                 if (await DisplayAlert("Camera", e.ErrorMessage, "Settings", "Cancel"))

@@ -33,20 +33,10 @@ namespace BelviLix
 
         private void MoveFocus(int step)
         {
-            var entries = Descendants(gridInScroll).OfType<Entry>().Where(e => e.IsVisible && e.IsEnabled).ToList();
+            var entries = gridInScroll.Descendants().OfType<Entry>().Where(e => e.IsVisible && e.IsEnabled).ToList();
             var index = entries.FindIndex(e => e.IsFocused) + step;
             if (index >= 0 && index < entries.Count)
                 entries[index].Focus();
-        }
-
-        private static System.Collections.Generic.IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                    yield return descendant;
-            }
         }
 
         /// <summary>

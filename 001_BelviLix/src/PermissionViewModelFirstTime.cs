@@ -15,11 +15,8 @@ namespace BelviLix
 
         public PermissionViewModelFirstTime(CardReader cardReader, CardReaderModel cardReaderModel, VP3300ScreenTexts texts, ScreenPermissionService permissionService, AppSettings appSettings)
         {
-            CardReader = cardReader;
             this.permissionService = permissionService;
         }
-
-        public CardReader CardReader { get; }
 
         public Permissioning CurrentPage { get; set; }
 

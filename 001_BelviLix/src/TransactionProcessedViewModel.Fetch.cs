@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
-using BelviLix.Data;
 using BelviLix.Domain.Models;
 using Xamarin.Forms;
 
@@ -28,25 +27,22 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// The gateway endpoint a transaction is fetched from.
+    /// The gateway endpoint a transaction is fetched from (the fetch hands the screen's transaction on and reads none).
     /// </summary>
     public class EndpointSettings
     {
-        public EndpointSettings(string apiEndpoint) => ApiEndpoint = apiEndpoint;
-
-        public string ApiEndpoint { get; }
     }
 
     /// <summary>
-    /// The endpoint the app runs against (ApplicationSettings).
+    /// The endpoint the app runs against.
     /// </summary>
     public class EndpointSettingsSource
     {
-        public EndpointSettings CurrentEndpointSettings => new EndpointSettings(ApplicationSettings.ApiEndpoint);
+        public EndpointSettings CurrentEndpointSettings => new EndpointSettings();
     }
 
     /// <summary>
-    /// The fast link's fetch: the endpoint kept before it, and the screen's transaction handed back
+    /// The fast link's fetch: the screen's transaction handed back
     /// to the link's redirect URL: the gateway's answer a deep-link transaction keeps, else the
     /// transaction's result, reference number, amounts and card.
     /// </summary>
@@ -56,17 +52,10 @@ namespace BelviLix
 
         public DeepLinkFastTransactionFetch(TransactionProcessedViewModel screen) => this.screen = screen;
 
-        public EndpointSettings Endpoint { get; private set; }
-
-        public Task NetCore_DoTransactionPreProcessing(EndpointSettings settings)
-        {
-            Endpoint = settings;
-            return Task.CompletedTask;
-        }
+        public Task NetCore_DoTransactionPreProcessing(EndpointSettings settings) => Task.CompletedTask;
 
         public Task NetCore_DoFastDeepLinkTransactionFetch(Uri redirectUri, EndpointSettings settings)
         {
-            Endpoint = settings;
             var transaction = screen.ShownTransaction;
             var payload = (transaction as DeepLinkTransaction)?.RedirectUrlKeyValuePairsPayload ?? Payload(transaction);
             return DeepLinkHelper.SendDeepLinkInBrowser(DeepLinkHelper.TryCreateRedirectUrlWithPayload(redirectUri.ToString(), payload, out var withPayload) ? withPayload : redirectUri);
@@ -89,8 +78,8 @@ namespace BelviLix
             return string.Join("&", fields.Where(field => field.Value != null).Select(field => HttpUtility.UrlEncode(field.Key) + "=" + HttpUtility.UrlEncode(field.Value)));
         }
 
-        /// <summary>Drops the endpoint kept for the fetch.</summary>
-        public void DoNullMaybe() => Endpoint = null;
+        /// <summary>Nothing is kept after the fetch.</summary>
+        public void DoNullMaybe() { }
     }
 
     /// <summary>

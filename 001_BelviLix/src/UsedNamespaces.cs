@@ -3,10 +3,8 @@
 // files use are in BelviLix).
 namespace BelviLix.Common.Api { }
 namespace BelviLix.Controls { }
-namespace BelviLix.Helpers { }
 namespace BelviLix.Interfaces { }
 namespace BelviLix.Mobile.View { }
-namespace BelviLix.Mobile.ViewModel { }
 namespace BelviLix.Domain.Handlers { }
 namespace BelviLix.Mobile.EventArguments { }
 namespace BelviLix.Components.Grid { }
@@ -18,5 +16,11 @@ namespace BelviLix.Common.Localization { }
 namespace BelviLix.Common.Exceptions { }
 namespace BelviLix.Common.Helpers { }
 namespace BelviLix.Core.Controls { }
+namespace BelviLix.Domain.Utility { }
+namespace BelviLix.Common.Util { }
+namespace BelviLix.Mobile.Common.Util.Extensions { }
+namespace BelviLix.Xam.Common.Constants { }
+namespace BelviLix.Security { }
+namespace BelviLix.Data.DataProvider { }
 namespace BelviLix.Common.Extensions { public static class ExceptionExtensions { } }
 namespace CKMobileCommon.Extensions { public static class DateTimeExtensions { } }

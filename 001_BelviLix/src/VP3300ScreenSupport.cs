@@ -25,7 +25,7 @@ namespace BelviLix
         public void LogMessageFormat(string message)
         {
             logger.LogMessage(message);
-            InnerMessage?.OnNext(new CakeLogMessage(message));
+            InnerMessage?.OnNext(new CakeLogMessage());
         }
 
         public void LogFormat(string format, params object[] args) => LogMessageFormat(args.Length == 0 ? format : format + " " + string.Join(", ", args));
@@ -42,9 +42,6 @@ namespace BelviLix
     /// <summary>A message of the screens' log.</summary>
     public class CakeLogMessage
     {
-        public CakeLogMessage(string text) => Text = text;
-
-        public string Text { get; }
     }
 
     /// <summary>
@@ -192,17 +189,11 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// Whether the screen's permission checks have ended (its loading shown until then).
+    /// The end of the screen's permission checks (nothing reads it).
     /// </summary>
     public class ScreenPermissionService
     {
-        public bool LoadingComplete { get; private set; }
-
-        public Task SetLoadingComplete()
-        {
-            LoadingComplete = true;
-            return Task.CompletedTask;
-        }
+        public Task SetLoadingComplete() => Task.CompletedTask;
     }
 
     /// <summary>
