@@ -54,7 +54,11 @@ namespace BelviLix
 				}
 				else
 				{
-					await latestVersionService.ShowAppStorePage();
+					var url = latestVersionService.GetBundleUrl();
+
+					// A null bundle URL means there is nowhere to send the user, so nothing opens.
+					if (url != null)
+						await Launcher.OpenAsync(url);
 				}
 			}
 			catch (Exception e)

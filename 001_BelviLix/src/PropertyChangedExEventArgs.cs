@@ -3,17 +3,12 @@ using System.ComponentModel;
 namespace ComponentModel
 {
     /// <summary>
-    /// A property change that also carries the value before and after it.
+    /// A property change told as an extended notification (the keyed forms react to these alone).
     /// </summary>
     public class PropertyChangedExEventArgs : PropertyChangedEventArgs
     {
-        public PropertyChangedExEventArgs(string propertyName, object oldValue, object newValue) : base(propertyName)
+        public PropertyChangedExEventArgs(string propertyName) : base(propertyName)
         {
-            OldValue = oldValue;
-            NewValue = newValue;
         }
-
-        public object OldValue { get; }
-        public object NewValue { get; }
     }
 }
