@@ -104,11 +104,9 @@ namespace BelviLix
         public NewCustomerViewModel ViewState => this;
 
         /// <summary>
-        /// Raised when the form's notices (its tooltips) are to be hidden.
+        /// The form's notices (its tooltips) are to be hidden; the view model keeps none.
         /// </summary>
-        public event Action AllNotificationsHidden;
-
-        public void HideAllNotification() => AllNotificationsHidden?.Invoke();
+        public void HideAllNotification() { }
 
         #endregion
 
