@@ -36,17 +36,7 @@ namespace BelviLix.Common
 
             var response = await SendAsync(transactionId, ToEngineCommand(command), args, args.ChargeAmount, args.Tax, listenerDeviceStatus, listenerTransactionStatus);
 
-            var transaction = new PETransaction
-            {
-                Result = response?.xResult,
-                Status = response?.xStatus,
-                ReferenceNumber = response?.xRefNum,
-                AuthenticationCode = response?.xAuthCode,
-                Error = response?.xError,
-                ErrorCode = response?.xErrorCode,
-                AuthorizedAmount = args.ChargeAmount.ToString(System.Globalization.CultureInfo.InvariantCulture),
-                Date = DateTime.Now,
-            };
+            var transaction = ToTransaction(response, args.ChargeAmount);
             return response?.xResult == "A"
                 ? ServiceResult<PETransaction>.Success(transaction)
                 : ServiceResult<PETransaction>.Failure(transaction, response?.xError ?? TransactionCancelledMessaage);
@@ -99,18 +89,6 @@ namespace BelviLix.Common
                 response.TrySetResult(null);
             }
             return await response.Task;
-        }
-
-        static EnumCommandType ToEngineCommand(CommandType command)
-        {
-            switch (command)
-            {
-                case CommandType.CCSale: return EnumCommandType.CC_Sale;
-                case CommandType.CCAuthOnly: return EnumCommandType.CC_AuthOnly;
-                case CommandType.CCCredit: return EnumCommandType.CC_Credit;
-                case CommandType.CCVoid: return EnumCommandType.CC_Void;
-                default: return EnumCommandType.None;
-            }
         }
 
         /// <summary>

@@ -68,6 +68,30 @@ namespace BelviLix.Common
             }
 
         }
+
+        protected static EnumCommandType ToEngineCommand(CommandType command)
+        {
+            switch (command)
+            {
+                case CommandType.CCSale: return EnumCommandType.CC_Sale;
+                case CommandType.CCAuthOnly: return EnumCommandType.CC_AuthOnly;
+                case CommandType.CCCredit: return EnumCommandType.CC_Credit;
+                case CommandType.CCVoid: return EnumCommandType.CC_Void;
+                default: return EnumCommandType.None;
+            }
+        }
+
+        protected static Domain.Models.PETransaction ToTransaction(xTransaction.Response response, double amount) => new Domain.Models.PETransaction
+        {
+            Result = response?.xResult,
+            Status = response?.xStatus,
+            ReferenceNumber = response?.xRefNum,
+            AuthenticationCode = response?.xAuthCode,
+            Error = response?.xError,
+            ErrorCode = response?.xErrorCode,
+            AuthorizedAmount = amount.ToString(System.Globalization.CultureInfo.InvariantCulture),
+            Date = DateTime.Now,
+        };
         #endregion
 
     }

@@ -152,28 +152,4 @@ public partial class SDKPaymentEngine
         Exchange.MyListener?.AIDLDisconnect?.Invoke(Exchange.MyActivity, Exchange.ProgressDialog);
         return Task.FromResult(true);
     }
-
-    static PETransaction ToTransaction(xTransaction.Response response, double amount) => new PETransaction
-    {
-        Result = response?.xResult,
-        Status = response?.xStatus,
-        ReferenceNumber = response?.xRefNum,
-        AuthenticationCode = response?.xAuthCode,
-        Error = response?.xError,
-        ErrorCode = response?.xErrorCode,
-        AuthorizedAmount = amount.ToString(System.Globalization.CultureInfo.InvariantCulture),
-        Date = DateTime.Now,
-    };
-
-    static EnumCommandType ToEngineCommand(CommandType command)
-    {
-        switch (command)
-        {
-            case CommandType.CCSale: return EnumCommandType.CC_Sale;
-            case CommandType.CCAuthOnly: return EnumCommandType.CC_AuthOnly;
-            case CommandType.CCCredit: return EnumCommandType.CC_Credit;
-            case CommandType.CCVoid: return EnumCommandType.CC_Void;
-            default: return EnumCommandType.None;
-        }
-    }
 }

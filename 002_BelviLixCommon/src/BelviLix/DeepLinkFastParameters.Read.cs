@@ -17,21 +17,15 @@ namespace BelviLix
         {
         }
 
-        /// <summary>The kickstarter's parameters: layout, reader endpoint, key, search key, reader name and whether transactions are skipped.</summary>
+        /// <summary>The kickstarter's parameters: the key, the reader's name and whether transactions are skipped are kept.</summary>
         public DeepLinkFastParameters(bool isPhoneLayout, string tcpEndpoint, string apiKey, string fastSearchKey, string bluetoothName, bool shouldSkipTransactions)
         {
-            IsPhoneLayout = isPhoneLayout;
-            TcpEndpoint = tcpEndpoint;
             ApiKey = apiKey;
-            FastSearchKey = fastSearchKey;
             BluetoothName = bluetoothName;
             ShouldSkipTransactions = shouldSkipTransactions;
         }
 
-        public bool IsPhoneLayout { get; }
-        public string TcpEndpoint { get; }
         public string ApiKey { get; }
-        public string FastSearchKey { get; }
         public string BluetoothName { get; }
         public bool ShouldSkipTransactions { get; }
 
