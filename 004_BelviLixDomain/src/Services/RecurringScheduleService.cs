@@ -56,10 +56,6 @@ namespace BelviLix.Domain.Services
             this.principalService = principalService;
         }
 
-        /// <summary>
-        /// The principal is fetched on every call rather than cached, so each request carries the
-        /// key current at the moment it is sent.
-        /// </summary>
         public async Task<string> GetEmail(string customerId)
         {
             var headers = await GetHeaders();
@@ -67,6 +63,10 @@ namespace BelviLix.Domain.Services
             return result.IsSuccessful ? result.Data?.Email : null;
         }
 
+        /// <summary>
+        /// The principal is fetched on every call rather than cached, so each request carries the
+        /// key current at the moment it is sent.
+        /// </summary>
         private async Task<Headers[]> GetHeaders()
         {
             var principalModel = await principalService.GetPrincipalAsync();
