@@ -1,5 +1,4 @@
 using System;
-using BelviLix.Common.ProxyType;
 
 namespace BelviLix.Common;
 

@@ -48,12 +48,6 @@ namespace BelviLix.Common
     public interface IIDTechMaybeStopTransactionOnMSRData { bool StopTransactionOnMSRData { get; } }
 }
 
-namespace BelviLix.Common.ProxyType
-{
-    /// <summary>A connect request kept for a reconnect (IDTechBluetoothManager): by address or by name.</summary>
-    public class ConnectRequest<T> { }
-}
-
 namespace LocalEnums.Pax
 {
     // The IDTech reader library's codes, as IDTechManager's handlers take them.
