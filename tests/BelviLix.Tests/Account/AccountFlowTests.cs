@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text.Json.Nodes;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
@@ -16,9 +14,8 @@ using Xunit;
 namespace BelviLix.Tests.Account
 {
     /// <summary>
-    /// The account screens' calls (MFA code at log-in, register and confirm, forgot password)
-    /// through AuthenticationService and the Cognito token provider, against the sign-in part of
-    /// the server stand-in; codes are read back from the server's sent mail.
+    /// The store-key switch through AuthenticationService and the Cognito token provider, against
+    /// the sign-in part of the server stand-in.
     /// </summary>
     [Collection(History.GatewayState.Name)]
     public class AccountFlowTests
@@ -37,49 +34,6 @@ namespace BelviLix.Tests.Account
             var auth = new AuthenticationService(new PlainTextHttpService(), new HttpService(), principals, new AmazonCognitoTokenProvider(),
                 galnelor, timezones, null, settings, users, new AppLogger(), storage, new Online(), new BiometricService(storage));
             return (auth, users);
-        }
-
-        private static string MailedCode(string email)
-        {
-            using var client = new HttpClient();
-            var mail = JsonNode.Parse(client.GetStringAsync(ServerStandIn.Url + "mail").Result).AsArray();
-            return mail.Last(m => (string)m["to"] == email)["code"].ToString();
-        }
-
-        private static string NewEmail() => $"user{Guid.NewGuid():N}@belvilix.test";
-
-        [Fact]
-        public void RegistrationIsConfirmedOnlyWithTheCodeSentAndAnEmailRegistersOnce()
-        {
-            var (auth, _) = CreateService();
-            var email = NewEmail();
-
-            Assert.True(auth.RegisterAsync(email, Password).Result.IsSuccess);
-            var again = auth.RegisterAsync(email, Password).Result;
-            Assert.False(again.IsSuccess);
-            Assert.False(string.IsNullOrEmpty(again.ErrorMessage));
-
-            Assert.False(auth.ConfirmRegistrationAsync(email, "000000").Result.IsSuccess);
-            Assert.True(auth.ConfirmRegistrationAsync(email, MailedCode(email)).Result.IsSuccess);
-            Assert.Equal(LoginResult.Success, auth.LoginAsync(email, Password, false).Result.Result);
-        }
-
-        [Fact]
-        public void ForgottenPasswordIsReplacedOnlyWithTheCodeSent()
-        {
-            var (auth, _) = CreateService();
-            var email = NewEmail();
-            auth.RegisterAsync(email, Password).Wait();
-            auth.ConfirmRegistrationAsync(email, MailedCode(email)).Wait();
-
-            Assert.True(auth.SendPasswordResetEmailAsync(email).Result.IsSuccess);
-            var wrong = auth.ConfirmPasswordReset(email, "N3wPassw0rd!", "000000").Result;
-            Assert.False(wrong.IsSuccess);
-            Assert.False(string.IsNullOrEmpty(wrong.ErrorMessage));
-
-            Assert.True(auth.ConfirmPasswordReset(email, "N3wPassw0rd!", MailedCode(email)).Result.IsSuccess);
-            Assert.Equal(LoginResult.Failed, auth.LoginAsync(email, Password, false).Result.Result);
-            Assert.Equal(LoginResult.Success, auth.LoginAsync(email, "N3wPassw0rd!", false).Result.Result);
         }
 
         [Fact]

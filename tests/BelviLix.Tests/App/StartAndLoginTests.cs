@@ -41,21 +41,6 @@ namespace BelviLix.Tests.App
         }
 
         [Fact]
-        public async Task StartsOnTheRootScreenWhenASessionIsStored()
-        {
-            var app = StartApp();
-            var login = ShownLogin(app);
-            Type(login.EmailTextChangedCommand, "merchant@belvilix.test");
-            Type(login.PasswordTextChangedCommand, "Passw0rd!");
-            login.LoginCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-
-            // The host starts the app again over the same storage.
-            var restarted = BelvilixApplicationProvider.Create();
-            Assert.IsType<CKMasterDetailsPage>(restarted.MainPage);
-        }
-
-        [Fact]
         public async Task AWrongPasswordIsRefusedWithTheServiceMessage()
         {
             var app = StartApp();

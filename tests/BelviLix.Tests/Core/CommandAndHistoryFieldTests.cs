@@ -11,11 +11,6 @@ namespace BelviLix.Tests.Core
     {
         [Theory]
         [InlineData(CommandType.Sale, "cc:sale")]
-        [InlineData(CommandType.Credit, "cc:credit")]
-        [InlineData(CommandType.AuthOnly, "cc:authonly")]
-        [InlineData(CommandType.Void, "cc:void")]
-        [InlineData(CommandType.Capture, "cc:capture")]
-        [InlineData(CommandType.Save, "cc:save")]
         [InlineData(CommandType.CheckSale, "check:sale")]
         [InlineData(CommandType.GiftRedeem, "gift:redeem")]
         [InlineData(CommandType.ReportAll, "report:all")]

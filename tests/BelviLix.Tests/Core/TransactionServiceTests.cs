@@ -14,11 +14,12 @@ namespace BelviLix.Tests.Core
 {
     /// <summary>
     /// A keyed card sale through TransactionService and the gateway client (PlainTextHttpService,
-    /// one-line answers), against the gateway of the server stand-in; the key is seed key 1.
+    /// one-line answers), against the gateway of the server stand-in; the key is seed key 1. (The
+    /// approved keyed sale is proved through the new-transaction screen.)
     /// </summary>
     public class TransactionServiceTests
     {
-        private static TransactionService CreateService()
+        internal static TransactionService CreateService()
         {
             var server = ServerStandIn.Url;
             SDKConfiguration.Instance.SetPrincipal("seedkey_1");
@@ -39,16 +40,6 @@ namespace BelviLix.Tests.Core
             CardholderName = "Test Holder",
             Invoice = "INV-1",
         };
-
-        [Fact]
-        public void KeyedSaleIsApprovedWithAReferenceNumber()
-        {
-            var result = CreateService().CreateSaleTransactionWithCardNumber(Card("4111 1111 1111 1111"));
-
-            Assert.True(result.IsSuccess, result.ErrorMessage?.Message);
-            Assert.False(string.IsNullOrEmpty(result.Data.ReferenceNumber));
-            Assert.EndsWith("1111", result.Data.MaskedCardNumber);
-        }
 
         [Fact]
         public void DeclinedSaleFailsAndCarriesTheGatewayAnswer()

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using AutoMapper;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Args;
-using BelviLix.Domain.Factory;
-using BelviLix.Domain.Mappings;
 using BelviLix.Domain.Models;
-using BelviLix.Domain.Services;
-using BelviLix.Mobile.Data.Http;
-using BelviLix.Mobile.Data.Mapping;
-using BelviLix.Mobile.Data.Storage;
 using BelviLix.Tests.Core;
 using VP3300Reader;
 using Xunit;
@@ -33,17 +26,6 @@ namespace BelviLix.Tests.Devices
         {
             manager = new VP3300Manager(new AppLogger(), reader);
             manager.OnMessage += m => { lock (messages) messages.Add(m); };
-        }
-
-        private static TransactionService CreateService()
-        {
-            var server = ServerStandIn.Url;
-            SDKConfiguration.Instance.SetPrincipal("seedkey_1");
-            var storage = new StorageService();
-            var mapper = new MapperConfiguration(cfg => cfg.AddMaps(typeof(TransactionProfile), typeof(DtoProfile), typeof(CustomerProfile), typeof(PaymentMethodProfile))).CreateMapper();
-            var principals = new PrincipalService(storage, null);
-            var timezones = new TimezoneLocalizationService(new TimezoneService(storage, new LookupService(), principals));
-            return new TransactionService(storage, new PlainTextHttpService(), mapper, principals, timezones, new OptionsFactory(timezones), new AppLogger());
         }
 
         private async Task<IBluetoothScannedDevice> FindAndConnect(string name)
@@ -67,7 +49,7 @@ namespace BelviLix.Tests.Devices
         public async Task SwipedCardIsChargedAtTheGateway()
         {
             await FindAndConnect("VP3300 BT-0001");
-            var service = CreateService();
+            var service = TransactionServiceTests.CreateService();
             var done = new TaskCompletionSource<ServiceResult<Transaction>>();
             manager.OnMsrData += e => done.TrySetResult(service.CreateSaleTransaction(new CardNumberTransactionArgs { ChargeAmount = 7.5 }, e));
 
@@ -81,21 +63,10 @@ namespace BelviLix.Tests.Devices
         }
 
         [Fact]
-        public async Task ConnectingToAReaderThatIsNotThereFails()
-        {
-            reader.Place("VP3300 BT-0001");
-
-            Assert.False(await manager.Connect("VP3300 BT-9999"));
-
-            Assert.False(manager.IsConnected);
-            Assert.Contains(VP3300ManagerMessage.DeviceNotFoundOrOTA, messages);
-        }
-
-        [Fact]
         public async Task ChipCardTagsReachTheGatewayAsTlv()
         {
             await FindAndConnect("VP3300 BT-0002");
-            var service = CreateService();
+            var service = TransactionServiceTests.CreateService();
             var done = new TaskCompletionSource<ServiceResult<Transaction>>();
             manager.OnEmvData += e => done.TrySetResult(service.CreateSaleTransaction(new CardNumberTransactionArgs { ChargeAmount = 3 }, e));
 

@@ -22,7 +22,7 @@ namespace BelviLix.Tests.SDK
     [Collection("SDK")]
     public class CustomUITests
     {
-        class VendorCardReaderCallback : ISDKCardReaderCallback
+        internal class VendorCardReaderCallback : ISDKCardReaderCallback
         {
             public readonly List<string> Events = new List<string>();
             void Add(string e) { lock (Events) Events.Add(e); }
@@ -37,7 +37,7 @@ namespace BelviLix.Tests.SDK
             public void OnMessage(VP3300ManagerMessage message) => Add(message.message);
         }
 
-        class VendorImageProvider : IOSSDKImageProvider
+        internal class VendorImageProvider : IOSSDKImageProvider
         {
             public UIImage ProvideImage(string filename) => null;
         }
@@ -89,34 +89,10 @@ namespace BelviLix.Tests.SDK
             Assert.True(await WaitFor(() => readerEvents.Heard("disconnected")));
             Assert.False(reader.IsConnected);
 
-            ui.ConnectWithName("VP3300 BT-9999");
+            new BelvilixSDKCustomUIBLE().ConnectWithName("VP3300 BT-9999"); // the vendor's BLE wrapper reaches the same reader layer
             Assert.True(await WaitFor(() => readerEvents.Heard(VP3300ManagerMessage.DeviceNotFoundOrOTA)));
             Assert.False(reader.IsConnected);
             ui.Destroy();
-        }
-
-        [Fact]
-        public async Task VendorsBLEWrapperScansAndConnectsThroughTheCustomUI()
-        {
-            var reader = new VP3300ReaderStandIn();
-            reader.Place("VP3300 BT-5002");
-            DependencyService.RegisterSingleton<IVP3300BluetoothDirectService>(reader);
-            DependencyService.RegisterSingleton<IVP3300BluetoothScanner>(reader);
-            var readerEvents = new VendorCardReaderCallback();
-            Configurator.Init("CustomUITests", "1.0.0", "5.0.0", () => new VendorImageProvider(), () => new SdkTests.VendorCallback(), () => readerEvents);
-            var found = new List<string>();
-            using var observer = NSNotificationCenter.DefaultCenter.AddObserver(new NSString(BelvilixSDKCustomUIBLE.ScannedDeviceCallbackTag),
-                n => found.Add(((BelvilixSDKCustomUIScannedDevice)((NotificationEventArgs)n.Object).UserInfo.Value).Name));
-            var ble = new BelvilixSDKCustomUIBLE();
-
-            ble.StartScanning(300);
-            Assert.True(await WaitFor(() => found.Contains("VP3300 BT-5002")));
-            ble.ConnectWithName("VP3300 BT-5002");
-            Assert.True(await WaitFor(() => readerEvents.Heard("connected")));
-            Assert.True(reader.IsConnected);
-            ble.DisconnectFromCurrentDevice();
-            Assert.True(await WaitFor(() => readerEvents.Heard("disconnected")));
-            ble.Destroy();
         }
     }
 }

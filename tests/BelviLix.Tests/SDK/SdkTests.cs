@@ -28,28 +28,12 @@ namespace BelviLix.Tests.SDK
             public void OnTransactionError(string message, Exception ex) => Error = message;
         }
 
-        class VendorCardReaderCallback : ISDKCardReaderCallback
-        {
-            public void OnCardReaderConnected() { }
-            public void OnCardReaderConnecting() { }
-            public void OnCardReaderDisconnected() { }
-            public void OnCardReaderTransactionStarted() { }
-            public void OnCardReaderTransactionCancelled() { }
-            public void OnCardReaderConnectingTimeout() { }
-            public void OnCardReadError(ISDKCardReadError _event) { }
-        }
-
-        class VendorImageProvider : IOSSDKImageProvider
-        {
-            public UIImage ProvideImage(string filename) => null;
-        }
-
         internal readonly VendorCallback Callback = new VendorCallback();
 
         public SdkTests()
         {
             _ = BelviLix.Tests.Core.ServerStandIn.Url;
-            Configurator.Init("SdkTests", "1.0.0", "5.0.0", () => new VendorImageProvider(), () => Callback, () => new VendorCardReaderCallback());
+            Configurator.Init("SdkTests", "1.0.0", "5.0.0", () => new CustomUITests.VendorImageProvider(), () => Callback, () => new CustomUITests.VendorCardReaderCallback());
             SDKConfiguration.Instance.SetPrincipal("seedkey_1");
         }
 

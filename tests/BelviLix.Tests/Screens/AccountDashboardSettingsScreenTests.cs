@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using AutoMapper;
 using BelviLix.Common;
-using BelviLix.Domain.Args;
-using BelviLix.Domain.Factory;
-using BelviLix.Domain.Mappings;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
-using BelviLix.Mobile.Data.Http;
-using BelviLix.Mobile.Data.Mapping;
-using BelviLix.Mobile.Data.Storage;
 using BelviLix.Mobile.iOS.SDK.Application;
 using BelviLix.Tests.Core;
 using Xamarin.Essentials;
@@ -30,29 +23,9 @@ namespace BelviLix.Tests.Screens
     [Collection("app")]
     public class AccountDashboardSettingsScreenTests
     {
-        [Fact]
-        public async Task MfaCodeAtLogInRefusesAWrongCodeThenOpensTheDashboard()
-        {
-            var app = SignIn("mfa@belvilix.test");
-            Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
-            var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
-
-            confirm.ConfirmationCode = "";
-            confirm.ConfirmCodeCommand.Execute(null);
-            Assert.Equal("Please enter the code to verify", confirm.ConfirmCodeErrorMessage);
-
-            confirm.ConfirmationCode = "000000";
-            confirm.ConfirmCodeCommand.Execute(null);
-            Assert.True(await WaitFor(() => !confirm.Loading && confirm.IsConfirmCodeErrorMessageVisible));
-
-            confirm.ConfirmationCode = SentCode("mfa@belvilix.test");
-            confirm.ConfirmCodeCommand.Execute(null);
-            Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-            Assert.IsType<DashboardPage>(Detail(app).CurrentPage);
-        }
-
         /// <summary>
-        /// A session the server has ended (AdminUserGlobalSignOut), for a user with SMS MFA: the MFA
+        /// The MFA code at log-in: an empty or wrong code is refused, the mailed one opens the
+        /// dashboard. Then a session the server has ended (AdminUserGlobalSignOut): the MFA
         /// setup screen's secret code is refused and so is the token refresh, so SetupMFAViewModel
         /// asks for the password again; a wrong one is refused, then the password and the code sign
         /// in again and the secret code is fetched.
@@ -63,9 +36,16 @@ namespace BelviLix.Tests.Screens
             var app = SignIn("mfa@belvilix.test");
             Assert.True(await WaitFor(() => TopModal(app) is ConfirmCodePage));
             var confirm = (ConfirmCodeViewModel)TopModal(app).BindingContext;
+            confirm.ConfirmationCode = "";
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.Equal("Please enter the code to verify", confirm.ConfirmCodeErrorMessage);
+            confirm.ConfirmationCode = "000000";
+            confirm.ConfirmCodeCommand.Execute(null);
+            Assert.True(await WaitFor(() => !confirm.Loading && confirm.IsConfirmCodeErrorMessageVisible));
             confirm.ConfirmationCode = SentCode("mfa@belvilix.test");
             confirm.ConfirmCodeCommand.Execute(null);
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
+            Assert.IsType<DashboardPage>(Detail(app).CurrentPage);
             _SideMenuDIResolver.ResolveMainViewModel().OpenSettingsCommand.Execute(null);
             using (var client = new System.Net.Http.HttpClient())
                 (await client.PostAsync(ServerStandIn.Url + "cognito/AdminUserGlobalSignOut", new System.Net.Http.StringContent("{\"Username\":\"mfa@belvilix.test\"}"))).EnsureSuccessStatusCode();
@@ -95,7 +75,7 @@ namespace BelviLix.Tests.Screens
         {
             var app = SignIn("merchant@belvilix.test", rememberMe: true);
             Assert.True(await WaitFor(() => app.MainPage is CKMasterDetailsPage));
-            Sell(7.77);
+            HistoryBatchCustomerScreenTests.Sell(7.77, null);
             var dashboard = Assert.IsType<DashboardPage>(Detail(app).CurrentPage).ViewModel;
             Assert.True(await WaitFor(() => !dashboard.IsLoading));
             string SaleTotal() => ((DashboardGrossRevenueViewModel)dashboard.CurrentPage.BindingContext).SaleTotal;
@@ -121,7 +101,7 @@ namespace BelviLix.Tests.Screens
             menu.ContactUsCommand.Execute(null);
             Assert.True(await WaitFor(() => Launcher.Opened.LastOrDefault()?.Contains("Field118=Second+Store") == true));
 
-            Sell(2.5);
+            HistoryBatchCustomerScreenTests.Sell(2.5, null);
             await Show(HistoryDate.Yesterday);
             Assert.Equal(0.0.ToString("C"), SaleTotal());
             await Show(HistoryDate.Today);
@@ -312,9 +292,10 @@ namespace BelviLix.Tests.Screens
             Type(register.ConfirmPasswordTextChangedCommand, "Passw0rd!");
             register.RegisterCommand.Execute(null);
             Assert.True(await WaitFor(() => page.Content is ConfirmRegistrationView));
+            var auth = DIContainer.Instance.Resolve<IAuthenticationService>();
+            Assert.False((await auth.RegisterAsync(email, "Passw0rd!")).IsSuccess);
 
             var confirm = register.ConfirmRegistrationViewModel;
-            var auth = DIContainer.Instance.Resolve<IAuthenticationService>();
             Type(confirm.ConfirmationCodeTextChangeCommand, "000000");
             confirm.ConfirmRegistrationCommand.Execute(null);
             Assert.True(await WaitFor(() => !confirm.Busy));
@@ -343,6 +324,7 @@ namespace BelviLix.Tests.Screens
             Type(forgot.InputViewModel.EmailTextChangedCommand, email);
             forgot.InputViewModel.ResetPasswordCommand.Execute(null);
             Assert.True(await WaitFor(() => forgot.ConfirmVisible));
+            Assert.False((await auth.ConfirmPasswordReset(email, "N3wPassw0rd!", "000000")).IsSuccess);
 
             var confirm = forgot.ConfirmViewModel;
             Type(confirm.PasswordTextChangedCommand, "N3wPassw0rd!");
@@ -350,6 +332,7 @@ namespace BelviLix.Tests.Screens
             Type(confirm.CodeTextChangedCommand, SentCode(email));
             confirm.SaveNewPasswordCommand.Execute(null);
             Assert.True(await WaitFor(() => app.MainPage is CKNavigationPage navigation && navigation.CurrentPage is LoginPage shown && shown.ViewModel != login));
+            Assert.Equal(LoginResult.Failed, (await auth.LoginAsync(email, "Passw0rd!", false)).Result);
             Assert.Equal(LoginResult.Success, (await auth.LoginAsync(email, "N3wPassw0rd!", false)).Result);
         }
 
@@ -468,20 +451,6 @@ namespace BelviLix.Tests.Screens
             var hash = System.Security.Cryptography.HMACSHA1.HashData(key, counter);
             var at = hash[^1] & 0x0F;
             return (((hash[at] & 0x7F) << 24 | hash[at + 1] << 16 | hash[at + 2] << 8 | hash[at + 3]) % 1000000).ToString("D6");
-        }
-
-        /// <summary>
-        /// A keyed sale on the signed-in merchant's key, as the new-transaction screen makes it.
-        /// </summary>
-        private static void Sell(double amount)
-        {
-            var storage = new StorageService();
-            var mapper = new MapperConfiguration(cfg => cfg.AddMaps(typeof(TransactionProfile), typeof(DtoProfile), typeof(CustomerProfile), typeof(PaymentMethodProfile))).CreateMapper();
-            var principals = new PrincipalService(storage, null);
-            var timezones = new TimezoneLocalizationService(new TimezoneService(storage, new LookupService(), principals));
-            var sale = new TransactionService(storage, new PlainTextHttpService(), mapper, principals, timezones, new OptionsFactory(timezones), new AppLogger())
-                .CreateSaleTransactionWithCardNumber(new CardNumberTransactionArgs { CardNumber = "4111 1111 1111 1111", ChargeAmount = amount, ExpirationDate = DateTime.Today.AddYears(2), Cvv = "123" });
-            Assert.True(sale.IsSuccess, sale.ErrorMessage?.Message);
         }
 
         private static string SentCode(string email)

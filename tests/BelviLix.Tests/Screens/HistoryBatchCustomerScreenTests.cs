@@ -38,7 +38,7 @@ namespace BelviLix.Tests.Screens
             return (vm, page);
         }
 
-        private static Transaction Sell(double amount, string name, string card = "4111111111111111")
+        internal static Transaction Sell(double amount, string name, string card = "4111111111111111")
         {
             var service = DIContainer.Instance.Resolve<ITransactionService>();
             var args = service.CardNumberTransactionArgs;
@@ -56,9 +56,7 @@ namespace BelviLix.Tests.Screens
         {
             await SignedIn();
             var name = "Screen " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Sell(1.11, name);
-            Sell(2.22, name);
-            Sell(3.33, name);
+            var sold = new[] { Sell(1.11, name), Sell(2.22, name), Sell(3.33, name) };
 
             var (history, page) = Root<TransactionHistoryViewModel>();
             Assert.IsType<TransactionHistoryPage>(page);
@@ -68,6 +66,7 @@ namespace BelviLix.Tests.Screens
             history.RefreshCommand.Execute(null);
             Assert.True(await WaitFor(() => !history.IsRefreshing && history.Transactions.Count(t => t.IsItem) == 3));
             Assert.All(history.Transactions.Where(t => t.IsItem), t => Assert.Equal(name, t.Name));
+            Assert.All(sold, s => Assert.Contains(history.Transactions, t => t.IsItem && t.ReferenceNumber.EndsWith(s.ReferenceNumber)));
             history.OpenDatePickerCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(Application.Current) is OptionsView));
             var dates = (OptionsViewModel)TopModal(Application.Current).BindingContext;
