@@ -19,13 +19,22 @@ namespace BelviLix
 
         public CakeLog(ILogger logger) => this.logger = logger;
 
-        /// <summary>Hears each message while set (a screen shows "preparing" while the reader starts).</summary>
+        /// <summary>
+        /// Hears each message while set (a screen shows "preparing" while the reader starts); what it
+        /// logs while it hears one is not told to it again.
+        /// </summary>
         public ObservableInnerLoggerV5<CakeLogMessage> InnerMessage { get; set; }
+
+        private bool telling;
 
         public void LogMessageFormat(string message)
         {
             logger.LogMessage(message);
-            InnerMessage?.OnNext(new CakeLogMessage());
+            if (telling)
+                return;
+            telling = true;
+            try { InnerMessage?.OnNext(new CakeLogMessage()); }
+            finally { telling = false; }
         }
 
         public void LogFormat(string format, params object[] args) => LogMessageFormat(args.Length == 0 ? format : format + " " + string.Join(", ", args));
