@@ -47,26 +47,26 @@ namespace BelviLix
         public string BrandIconFileName { get => _brandIconFileName; set => _brandIconFileName = value; }
         public EventHandler BrandIconClick { get => _brandIconClick; set => _brandIconClick = value; }
         public string LeftIcon { get => _leftIcon; set => _leftIcon = value; }
-        public Color LeftIconColor { get => _leftIconColor; set => _leftIconColor = value; }
+        public Color LeftIconColor { set => _leftIconColor = value; }
         public EventHandler LeftIconClick { get => _leftIconClick; set => _leftIconClick = value; }
         public string LeftText { get => _leftText; set => _leftText = value; }
-        public Color LeftTextColor { get => _leftTextColor; set => _leftTextColor = value; }
+        public Color LeftTextColor { set => _leftTextColor = value; }
         public EventHandler LeftTextClick { get => _leftTextClick; set => _leftTextClick = value; }
         public string RightText { get => _rightText; set => _rightText = value; }
-        public Color RightTextColor { get => _rightTextColor; set => _rightTextColor = value; }
+        public Color RightTextColor { set => _rightTextColor = value; }
         public EventHandler RightTextClick { get => _rightTextClick; set => _rightTextClick = value; }
         public string RightIcon { get => _rightIcon; set => _rightIcon = value; }
-        public Color RightIconColor { get => _rightIconColor; set => _rightIconColor = value; }
+        public Color RightIconColor { set => _rightIconColor = value; }
         public EventHandler RightIconClick { get => _rightIconClick; set => _rightIconClick = value; }
         public IOneDigitIndicator RightIconIndicator { get => _rightIconIndicator; set => _rightIconIndicator = value; }
         public string RightIcon_2 { get => _rightIcon_2; set => _rightIcon_2 = value; }
-        public Color RightIconColor_2 { get => _rightIconColor_2; set => _rightIconColor_2 = value; }
+        public Color RightIconColor_2 { set => _rightIconColor_2 = value; }
         public EventHandler RightIconClick_2 { get => _rightIconClick_2; set => _rightIconClick_2 = value; }
         public string RightIcon_3 { get => _rightIcon_3; set => _rightIcon_3 = value; }
-        public Color RightIconColor_3 { get => _rightIconColor_3; set => _rightIconColor_3 = value; }
+        public Color RightIconColor_3 { set => _rightIconColor_3 = value; }
         public EventHandler RightIconClick_3 { get => _rightIconClick_3; set => _rightIconClick_3 = value; }
         public string RightIconWithLeftText { get => _rightIconWithLeftText; set => _rightIconWithLeftText = value; }
-        public Color RightIconWithLeftTextColor { get => _rightIconWithLeftTextColor; set => _rightIconWithLeftTextColor = value; }
+        public Color RightIconWithLeftTextColor { set => _rightIconWithLeftTextColor = value; }
         public EventHandler RightIconWithLeftTextClick { get => _rightIconWithLeftTextClick; set => _rightIconWithLeftTextClick = value; }
     }
 }
