@@ -19,13 +19,22 @@ namespace BelviLix
 
         public CakeLog(ILogger logger) => this.logger = logger;
 
-        /// <summary>Hears each message while set (a screen shows "preparing" while the reader starts).</summary>
+        /// <summary>
+        /// Hears each message while set (a screen shows "preparing" while the reader starts); what it
+        /// logs while it hears one is not told to it again.
+        /// </summary>
         public ObservableInnerLoggerV5<CakeLogMessage> InnerMessage { get; set; }
+
+        private bool telling;
 
         public void LogMessageFormat(string message)
         {
             logger.LogMessage(message);
-            InnerMessage?.OnNext(new CakeLogMessage(message));
+            if (telling)
+                return;
+            telling = true;
+            try { InnerMessage?.OnNext(new CakeLogMessage()); }
+            finally { telling = false; }
         }
 
         public void LogFormat(string format, params object[] args) => LogMessageFormat(args.Length == 0 ? format : format + " " + string.Join(", ", args));
@@ -42,9 +51,6 @@ namespace BelviLix
     /// <summary>A message of the screens' log.</summary>
     public class CakeLogMessage
     {
-        public CakeLogMessage(string text) => Text = text;
-
-        public string Text { get; }
     }
 
     /// <summary>
@@ -192,17 +198,11 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// Whether the screen's permission checks have ended (its loading shown until then).
+    /// The end of the screen's permission checks (nothing reads it).
     /// </summary>
     public class ScreenPermissionService
     {
-        public bool LoadingComplete { get; private set; }
-
-        public Task SetLoadingComplete()
-        {
-            LoadingComplete = true;
-            return Task.CompletedTask;
-        }
+        public Task SetLoadingComplete() => Task.CompletedTask;
     }
 
     /// <summary>
