@@ -45,10 +45,6 @@ namespace BelviLix
         /// <summary>The parent's reader state when the device options opened.</summary>
         protected CardReaderState4? ConnectionState { get => _connectionState; set => _connectionState = value; }
 
-        protected virtual Type ParentPopupType() => typeof(CardReaderConnectPopup4);
-
-        protected virtual Type ChildPopupType() => typeof(ScanningForBluetoothDevicesPopupPage);
-
         protected void OnPropertyChangedThreadSafe([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
             => Device.BeginInvokeOnMainThread(() => OnPropertyChanged(propertyName));
 

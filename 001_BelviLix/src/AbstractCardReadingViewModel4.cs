@@ -89,6 +89,8 @@ namespace BelviLix
 
 		public virtual IBluetoothScannedDevice CurrentDevice { get; set; }
 		virtual protected void OnManagedDisposeEnd() { }
+		virtual protected Type ParentPopupType() => typeof(CardReaderConnectPopup4);
+		virtual protected Type ChildPopupType() => typeof(ScanningForBluetoothDevicesPopupPage);
 		abstract protected void TryHandleConnect(string maybeDeviceName);
 		abstract protected void BluetoothScanner_OnBluetoothPermissionsGrantResult(OnRequestPermissionArg e);
 		void InternalTryHandleConnect()

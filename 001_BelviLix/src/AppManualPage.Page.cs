@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Acr.UserDialogs;
 
 namespace BelviLix
 {
@@ -32,15 +31,13 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// Tells its subscribers that something happened (with a value, for Publisher&lt;T&gt;).
+    /// Keeps the page's subscribers to something the form tells (with a value, for Publisher&lt;T&gt;).
     /// </summary>
     public class Publisher
     {
         private readonly List<Action> subscribers = new List<Action>();
 
         public void Subscribe(Action action) => subscribers.Add(action);
-
-        public void Publish() => subscribers.ForEach(a => a());
     }
 
     public class Publisher<T>
@@ -48,8 +45,6 @@ namespace BelviLix
         private readonly List<Action<T>> subscribers = new List<Action<T>>();
 
         public void Subscribe(Action<T> action) => subscribers.Add(action);
-
-        public void Publish(T value) => subscribers.ForEach(a => a(value));
     }
 
     public abstract partial class AbstractManualViewModel
@@ -87,7 +82,7 @@ namespace BelviLix
     public static partial class ToastHelper
     {
         public static void ShowErrorMessage(string message, ToastDuration duration) =>
-            UserDialogs.Instance.Toast(new ToastConfig(message) { Duration = TimeSpan.FromSeconds(duration == ToastDuration.Long ? 5 : 2), BackgroundColor = Colors.DefaultRed });
+            DIContainer.Instance.Resolve<IToastProvider>().ShowToast(message, Colors.DefaultRed);
     }
 
     /// <summary>
