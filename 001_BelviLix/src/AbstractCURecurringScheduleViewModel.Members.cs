@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using BelviLix.Domain;
 using BelviLix.Domain.Models;
-using Xamarin.Essentials;
 
 namespace BelviLix
 {
@@ -160,7 +159,7 @@ namespace BelviLix
         /// </summary>
         async Task<bool> CheckConnection()
         {
-            if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+            if (DIContainer.Instance.Resolve<BelviLix.Mobile.Data.IInternetConnectivityService>().HasInternetConnection)
                 return true;
 
             await DisplayAlert(GetString("No connection"), GetString("Please check your network connection."));

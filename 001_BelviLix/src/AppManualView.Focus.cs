@@ -10,8 +10,7 @@ namespace BelviLix
     /// </summary>
     public partial class AppManualView
     {
-        public List<KeyValuePair<IFocusableTarget, Func<bool>>> ElementsForKeyboardNextAndPreviousFeature =>
-            this.ForAllFocusableTargets().Select(t => new KeyValuePair<IFocusableTarget, Func<bool>>(t, () => ((VisualElement)t).IsVisible)).ToList();
+        public List<KeyValuePair<IFocusableTarget, Func<bool>>> ElementsForKeyboardNextAndPreviousFeature => this.FocusableTargetsWithVisibility();
 
         private IDeviceInfo DeviceInfo => KeyboardDeviceInfo.Current;
 
@@ -23,12 +22,7 @@ namespace BelviLix
             return element as Page;
         }
 
-        private IFocusableTarget FocusFollowingElement(IFocusableTarget currentFocused, bool doForward)
-        {
-            var shown = ElementsForKeyboardNextAndPreviousFeature.Where(e => e.Value()).Select(e => e.Key).ToList();
-            var next = shown.IndexOf(currentFocused) + (doForward ? 1 : -1);
-            return next >= 0 && next < shown.Count ? shown[next] : null;
-        }
+        private IFocusableTarget FocusFollowingElement(IFocusableTarget currentFocused, bool doForward) => this.FollowingFocusableTarget(currentFocused, doForward);
 
         public void Clear() => ViewModel?.CleanForm();
 
@@ -111,6 +105,22 @@ namespace BelviLix
     public static class FocusableTargetExtensions
     {
         public static IEnumerable<IFocusableTarget> ForAllFocusableTargets(this Element element) => element.Descendants().OfType<IFocusableTarget>();
+
+        /// <summary>
+        /// The view's focusable fields in order, each with whether it shows (the next/previous feature's list).
+        /// </summary>
+        public static List<KeyValuePair<IFocusableTarget, Func<bool>>> FocusableTargetsWithVisibility(this Element element) =>
+            element.ForAllFocusableTargets().Select(t => new KeyValuePair<IFocusableTarget, Func<bool>>(t, () => ((VisualElement)t).IsVisible)).ToList();
+
+        /// <summary>
+        /// The shown field after (or before) the one focused; null at either end.
+        /// </summary>
+        public static IFocusableTarget FollowingFocusableTarget(this INextPreviousElementRegistration view, IFocusableTarget currentFocused, bool doForward)
+        {
+            var shown = view.ElementsForKeyboardNextAndPreviousFeature.Where(e => e.Value()).Select(e => e.Key).ToList();
+            var next = shown.IndexOf(currentFocused) + (doForward ? 1 : -1);
+            return next >= 0 && next < shown.Count ? shown[next] : null;
+        }
 
         public static void ForAllFocusableTargets(this Element element, Action<IFocusableTarget> action)
         {

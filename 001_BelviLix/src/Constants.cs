@@ -40,22 +40,22 @@ namespace BelviLix
         public const string ICON_TIMES_GRAY = "clear_24.png";
 
         /// <summary>
-        /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
-        /// </summary>
-        /// <summary>
-        /// The account and key the SDK's swipe and manual forms are kept for; none is named here, so they stay closed.
-        /// </summary>
-        /// <summary>
         /// Check mode (the keyed view taking checks only) is not on in this app.
         /// </summary>
         public const bool IsCheckModeEnabled = false;
 
+        /// <summary>
+        /// The account and key the SDK's swipe and manual forms are kept for; none is named here, so they stay closed.
+        /// </summary>
         public static class Teldelix
         {
             public const string Email = "";
             public const string PostingVirtualKey = "";
         }
 
+        /// <summary>
+        /// Where a tooltip's message is placed: under the middle of its icon, its left edge this far left of it.
+        /// </summary>
         public static class Ui
         {
             public const double LeftFrameXPosition = 2;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Xamarin.Forms;
 
 namespace BelviLix
@@ -11,10 +10,7 @@ namespace BelviLix
     /// </summary>
     public partial class CustomerNewTransactionContentView
     {
-        public List<KeyValuePair<IFocusableTarget, Func<bool>>> ElementsForKeyboardNextAndPreviousFeature =>
-            this.Descendants().OfType<IFocusableTarget>()
-                .Select(t => new KeyValuePair<IFocusableTarget, Func<bool>>(t, () => ((VisualElement)t).IsVisible))
-                .ToList();
+        public List<KeyValuePair<IFocusableTarget, Func<bool>>> ElementsForKeyboardNextAndPreviousFeature => this.FocusableTargetsWithVisibility();
 
         public void AttachFocusedAndUnfocusedEventsToControlsForKeyboardNextAndPreviousFeature()
         {
@@ -27,12 +23,6 @@ namespace BelviLix
             CurrentlyFocused = sender as IFocusableTarget;
         }
 
-        public void TryFocusFollowingElement(IFocusableTarget currentFocused, bool doForward)
-        {
-            var shown = ElementsForKeyboardNextAndPreviousFeature.Where(e => e.Value()).Select(e => e.Key).ToList();
-            var next = shown.IndexOf(currentFocused) + (doForward ? 1 : -1);
-            if (next >= 0 && next < shown.Count)
-                ((VisualElement)shown[next]).Focus();
-        }
+        public void TryFocusFollowingElement(IFocusableTarget currentFocused, bool doForward) => (this.FollowingFocusableTarget(currentFocused, doForward) as VisualElement)?.Focus();
     }
 }
