@@ -156,7 +156,7 @@ namespace BelviLix
         /// Shared path for every charge or refund request. It raises ProcessingTransaction, runs
         /// the call behind an internet check, then handles the result.
         /// </summary>
-        private async Task ProcessTransactionRequest<U>(
+        protected async Task ProcessTransactionRequest<U>(
                 CommandType commandType,
                 Func<U, Amount> amountProducer,
                 Func<Task<ServiceResult<U>>> serviceMethodToExecute,

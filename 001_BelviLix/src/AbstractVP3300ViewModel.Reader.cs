@@ -91,7 +91,7 @@ namespace BelviLix
         protected Task FireTransactionBase<T>(IBaseTransactionArgs args, Func<Task<ServiceResult<T>>> serviceMethodToExecute, Func<T, Amount> amountProducer, CommandType commandType) where T : Transaction
         {
             OnSplashUIArguments?.Invoke(ref args);
-            return ProcessTransaction(commandType, amountProducer, serviceMethodToExecute);
+            return ProcessTransactionRequest(commandType, amountProducer, serviceMethodToExecute);
         }
     }
 

@@ -49,7 +49,7 @@ namespace BelviLix
 
     public abstract partial class AbstractManualViewModel
     {
-        public ManualPageType PageType { get; set; }
+        public ManualPageType Type { get; set; }
 
         /// <summary>
         /// What the page shows when the form asks: the form cleared, the looked-up fields cleared, the swap

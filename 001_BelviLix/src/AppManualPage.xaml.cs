@@ -6,7 +6,7 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
 {
     private void ContentGrid_ChildAdded(object sender, ElementEventArgs e)
     {
-        bool shouldCreateGridContent = ViewModel.PageType == ManualPageType.WithBackground || ViewModel.PageType == ManualPageType.WithBackgroundAndSideMenu;
+        bool shouldCreateGridContent = ViewModel.Type == ManualPageType.WithBackground || ViewModel.Type == ManualPageType.WithBackgroundAndSideMenu;
         if(shouldCreateGridContent)
         {
             CreateGridContent();
@@ -24,11 +24,11 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
     private void CreateGridContent()
     {
 
-        if (ViewModel.PageType == ManualPageType.WithBackground)
+        if (ViewModel.Type == ManualPageType.WithBackground)
         {
             background.BindingContext = ImageSource.FromFile(NewTransactionPageExtender.BackgroundFile);
         }
-        else if (ViewModel.PageType == ManualPageType.WithBackgroundAndSideMenu)
+        else if (ViewModel.Type == ManualPageType.WithBackgroundAndSideMenu)
         {
             background.BindingContext = ImageSource.FromFile(NewTransactionPageExtender.BackgroundFile);
             var view = new AppManualView { ViewModel = ViewModel };
