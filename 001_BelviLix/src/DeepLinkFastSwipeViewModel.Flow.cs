@@ -7,8 +7,6 @@ namespace BelviLix
     /// </summary>
     public partial class DeepLinkFastSwipeViewModel
     {
-        protected override string CardReaderManager_OnTransactionCancelled_DisplayMessage() => Default_CardReaderManager_OnTransactionCancelled_DisplayMessage;
-
         /// <summary>
         /// The start button: the transaction on the reader connected, once the reader has reported
         /// in; until then it kickstarts the reader.
