@@ -13,8 +13,10 @@ namespace BelviLix.Mobile.Common.Infrastructure.Resources { }
 namespace BelviLix.Domain.Infrastructure.Configuration { }
 namespace BelviLix.Common.Infrastructure.Resources { }
 namespace BelviLix.Domain.Enums.PaymentEngine { }
+namespace BelviLix.Data.DTO.Filters { }
 namespace BelviLix.Mobile.Common.Entities { }
 namespace BelviLix.Mobile.Framework { }
+namespace BelviLix.Mobile.ViewModel { }
 namespace BelviLix.Utility { }
 namespace BelviLix.Card.Models { }
 namespace BelviLix.Authentication { }
