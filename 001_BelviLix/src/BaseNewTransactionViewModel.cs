@@ -82,6 +82,7 @@ namespace BelviLix
             StartCardTransactionFlowCommand = new Command(StartCardTransactionFlow);
             OpenExpirationDatePicker = new Command(() => OnExpirationDatePickerClick?.Invoke());
             CloseTooltipsCommand = new Command(() => IsTooltipMessageFrameVisible = false);
+            OpenCountryPickerCommand = new Command(async () => await CountryPickerMediator.ShowPicker(this, ChosenCountry));
 
             ChargeAmountModel.PropertyChanged += ChargeAmountModel_PropertyChanged;
             if (CardReaderViewModel != null)
@@ -132,6 +133,10 @@ namespace BelviLix
                 if (mainArgs.ExpirationDate != default) ExpirationDate = mainArgs.ExpirationDate;
             }
         }
+
+        public override string LeftText => "Cancel";
+        public override Color LeftTextColor => Colors.DefaultRed;
+        public override EventHandler LeftTextClick => Handle_CancelClick;
 
         public override void OnAppearing()
         {
@@ -251,7 +256,7 @@ namespace BelviLix
         public bool CardholderNameVisible => FieldVisibility.CardholderNameVisible && !FieldVisibility.ReferenceNumberOnly;
         public bool AddressVisible => FieldVisibility.AddressVisible && !FieldVisibility.ReferenceNumberOnly;
         public bool ZipCodeVisible => FieldVisibility.ZipCodeVisible && !FieldVisibility.ReferenceNumberOnly;
-        public bool CountryVisible => false;
+        public bool CountryVisible => FieldVisibility.CountryVisible && !FieldVisibility.ReferenceNumberOnly;
         public bool SendEmailReceiptVisible => FieldVisibility.SendEmailReceiptVisible;
         public bool AllowDuplicateVisible => FieldVisibility.AllowDuplicateVisible;
         public bool AdvancedOptionsLinkVisible => FieldVisibility.AdvancedOptionsLinkVisible;
@@ -304,7 +309,7 @@ namespace BelviLix
         {
             foreach (var name in new[] { nameof(Type), nameof(ChargeAmountTitle), nameof(ShowMinus), nameof(ChargeAmountVisible), nameof(CardNumberVisible),
                 nameof(ReferenceNumberVisible), nameof(CVVVisible), nameof(ExpDateVisible), nameof(CardholderNameVisible), nameof(AddressVisible),
-                nameof(ZipCodeVisible), nameof(RequiredCardNumber), nameof(RequiredExpirationDate), nameof(RequiredReferenceNumber),
+                nameof(ZipCodeVisible), nameof(CountryVisible), nameof(RequiredCardNumber), nameof(RequiredExpirationDate), nameof(RequiredReferenceNumber),
                 nameof(CardOrCheckSelectorVisible), nameof(IsCheckFormVisible), nameof(IsCheckNotAllowedFormVisible), nameof(ProcessTransactionButtonText) })
                 RaisePropertyChanged(name);
             RefreshProcessTransactionEnabled();
@@ -451,6 +456,7 @@ namespace BelviLix
         public Command OpenManualFormCommand { get; }
         public Command StartCardTransactionFlowCommand { get; }
         public Command CloseTooltipsCommand { get; }
+        public Command OpenCountryPickerCommand { get; }
 
         #endregion
 
@@ -661,7 +667,8 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// The amount, the keyed card fields, the common fields and the advanced options.
+        /// The amount, the keyed card fields, the common fields and the advanced options; a country
+        /// picked on the form is the billing country.
         /// </summary>
         protected virtual void FillArgs(IBaseTransactionArgs args)
         {
@@ -678,6 +685,7 @@ namespace BelviLix
                 main.AllowDuplicate = ShouldAllowDuplicate;
             }
             AdvancedOptionsViewModel?.Provide(args);
+            if (CountryVisible && !string.IsNullOrEmpty(ChosenCountry)) args.BillingCountry = ChosenCountry;
         }
 
         private async Task RunTransaction<T>(Func<ServiceResult<T>> serviceCall, Func<T, Amount> amountProducer) where T : Transaction
@@ -797,7 +805,7 @@ namespace BelviLix
         {
             ChargeAmountModel.CleanForm();
             AdvancedOptionsViewModel?.CleanForm();
-            CardNumber = CVV = CardHolderName = Address = ZipCode = ReferenceNumber = ReceiptEmailAddress = "";
+            CardNumber = CVV = CardHolderName = Address = ZipCode = ReferenceNumber = ReceiptEmailAddress = ChosenCountry = "";
             AccountName = RoutingNumber = AccountNumber = "";
             ExpirationDate = null;
             ShouldSendEmailReceipt = ShouldAllowDuplicate = false;

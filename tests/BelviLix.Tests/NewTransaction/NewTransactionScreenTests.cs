@@ -80,7 +80,7 @@ namespace BelviLix.Tests.NewTransaction
         }
 
         [Fact]
-        public async Task AnEmptyAmountOrABadCardIsRefusedWithItsOwnMessage()
+        public async Task AnEmptyAmountOrABadCardIsRefusedWithItsOwnMessageAndCancelGoesBackToTheAmount()
         {
             var app = await SignedIn();
             var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
@@ -93,6 +93,8 @@ namespace BelviLix.Tests.NewTransaction
             sale.ProcessTransactionCommand.Execute(null);
             Assert.Equal(NewTransaction_ValidationMessages.CardNumber, sale.CardNumberError);
             Assert.Null(TopModal(app));
+            sale.LeftTextClick(null, EventArgs.Empty);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is HomePage));
         }
 
         [Fact]
@@ -148,7 +150,7 @@ namespace BelviLix.Tests.NewTransaction
         }
 
         [Fact]
-        public async Task ASaleWithADescriptionIsSignedAndBothReachTheGateway()
+        public async Task ASaleWithADescriptionAndACountryIsSignedAndAllReachTheGateway()
         {
             var app = await SignedIn();
             var sale = await OpenForm(app, TransactionProcessType.Charge, 7.5);
@@ -157,6 +159,10 @@ namespace BelviLix.Tests.NewTransaction
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is AdvancedOptionsPage));
             sale.AdvancedOptionsViewModel.TransactionDetails.Description = "Table 4";
             sale.AdvancedOptionsViewModel.DoneCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
+            sale.OpenCountryPickerCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CountryPickerPage));
+            ((CountryPickerViewModel)Detail(app).CurrentPage.BindingContext).Filtered.First(c => c.Name == "Canada").ItemClickedCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
 
             sale.ProcessTransactionCommand.Execute(null);
@@ -175,6 +181,7 @@ namespace BelviLix.Tests.NewTransaction
             var report = await client.GetStringAsync(ServerStandIn.Url + "x1.payments.example/gateway?xCommand=report:transaction&xKey=seedkey_1&xRefNum=" + processed.ReferenceNumber);
             Assert.Contains("AQID", report);
             Assert.Contains("Table", report);
+            Assert.Contains("xBillCountry%22%3A%22Canada%22", report);
         }
 
         [Fact]

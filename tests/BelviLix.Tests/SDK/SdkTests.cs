@@ -184,7 +184,7 @@ namespace BelviLix.Tests.SDK
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task UISplit_VisualSaleThroughBelvilixSDKUI_ReachesTheVendor_AndTheHostsTerminationClosesIt()
+        public async System.Threading.Tasks.Task UISplit_VisualSaleThroughBelvilixSDKUI_ReachesTheVendor_AndCancelOrTheHostsTerminationClosesIt()
         {
             BelviLix.Tests.App.AppSteps.WaitUntilSettled(); // an earlier test's app work ends first
             var host = new UIViewController();
@@ -212,7 +212,11 @@ namespace BelviLix.Tests.SDK
 
                 Assert.True(outcome?.IsSuccess, outcome?.ErrorMessage);
                 Assert.Equal("A", outcome.xResult);
+                viewModel.LeftTextClick(null, EventArgs.Empty);
+                Assert.Null(host.PresentedViewController);
 
+                ui.CreateRequest("cc:sale", Card(1)).ProcessOutOfScope();
+                Assert.NotNull(host.PresentedViewController);
                 Foundation.NSNotificationCenter.DefaultCenter.PostNotificationName("UIApplicationWillTerminateNotification", null, null);
                 Assert.Null(host.PresentedViewController);
             }
