@@ -149,10 +149,6 @@ namespace BelviLix
             builder.RegisterType<BiometricService>().As<IBiometricService>().SingleInstance();
             builder.RegisterType<ApplicationGatewayMetadataService>().As<IGatewayMetadataService>().SingleInstance();
             builder.RegisterType<ApplicationPaymentEngine>().As<IPaymentEngine>().SingleInstance();
-            builder.RegisterType<DeviceConfigurationStorageService>().As<IDeviceConfigurationStorageService>().SingleInstance();
-            builder.RegisterType<IPDeviceStorageService>().As<IIPDeviceStorageService>().UsingConstructor(typeof(IStorageService)).SingleInstance();
-            builder.RegisterType<BluetoothDeviceStorageService>().As<IBluetoothDeviceStorageService>().SingleInstance();
-            builder.RegisterType<TapToPhoneService>().As<ITapToPhoneService>().SingleInstance();
 
             // Module registrations come after the services above and can override them.
             DIModuleProvider.RegisterModules(builder);

@@ -131,9 +131,6 @@ namespace BelviLix
 
         private async void HandleContinueToTransactionForm()
         {
-            if (await OpenPaymentEngineTerminalAsync())
-                return;
-
             // The reader view model and the selected type are passed as DI parameters so the sale
             // view model resolves in the current scope with the same reader.
             var saleViewModel = ViewModelResolver.ResolveFromCurrentScope<SaleViewModel>(CardReadingViewModel.ToDIParameter(), SelectedProcessType.ToDIParameter());
@@ -144,25 +141,6 @@ namespace BelviLix
             var salePage = PageResolver.Resolve<SaleViewModel>(saleViewModel);
 
             await NavPage.PushProviderAsync(salePage);
-        }
-
-        /// <summary>
-        /// A charge goes to the network terminal when the device configuration makes the IP
-        /// device the default transaction method and a terminal is selected.
-        /// </summary>
-        private async Task<bool> OpenPaymentEngineTerminalAsync()
-        {
-            if (SelectedProcessType != TransactionProcessType.Charge
-                || DIContainer.Instance.Resolve<IDeviceConfigurationStorageService>().GetDefaultTransactionMethod() != TransactionMethodType.IPDevice)
-                return false;
-            var device = DIContainer.Instance.Resolve<IIPDeviceStorageService>().LoadSelectedDevice();
-            if (device == null)
-                return false;
-
-            var terminalViewModel = ViewModelResolver.ResolveFromCurrentScope<AppPESwipeViewModel>(new TypedParameter(typeof(Domain.Models.PaymentEngine.PEDevice), device),
-                AppFlow.NewCardTransactionInTransactionsTab.ToDIParameter(), ChargeAmountModel.ToDIParameter());
-            await NavPage.PushProviderAsync(PageResolver.Resolve(terminalViewModel));
-            return true;
         }
 
         private bool CanExecuteContinueToTransactionForm()

@@ -8,20 +8,18 @@ using static BelviLix.Tests.App.AppSteps;
 namespace BelviLix.Tests.Devices
 {
     /// <summary>
-    /// The payment-engine terminal as the app reaches it: with the IP device the device
-    /// configuration's default transaction method and a terminal selected, the home screen's
-    /// charge opens the terminal screen, whose sale goes through ApplicationPaymentEngine and the
-    /// PaymentEngine library (the stand-in, with the test's terminal attached).
+    /// The payment-engine terminal screen: nothing in the app opens it, so its view model is
+    /// resolved in the new-transaction scope as the app would; its sale goes through
+    /// ApplicationPaymentEngine and the PaymentEngine library (the stand-in, with the test's
+    /// terminal attached).
     /// </summary>
     [Collection("app")]
     public class PaymentEngineTerminalTests
     {
         [Fact]
-        public async Task ChargeGoesToTheSelectedTerminalAndItsApprovalIsShown()
+        public async Task TerminalSaleIsSentAndItsApprovalIsShown()
         {
             var app = await SignedIn();
-            var configuration = DIContainer.Instance.Resolve<IDeviceConfigurationStorageService>();
-            var devices = DIContainer.Instance.Resolve<IIPDeviceStorageService>();
             xTransaction.Request received = null;
             Exchange.Terminal = request =>
             {
@@ -30,18 +28,16 @@ namespace BelviLix.Tests.Devices
             };
             try
             {
-                Assert.True(await devices.UpsertDevice(new PEDevice(IPAddress.Parse("127.0.0.1"), 10009, "Counter") { IsSelected = true }));
-                await configuration.UpsertetDefaultTransactionMethod(TransactionMethodType.IPDevice);
-
-                DIContainer.Instance.Resolve<ViewModelResolver>().ResolveStartViewModel(out HomeViewModel home);
+                var resolver = DIContainer.Instance.Resolve<ViewModelResolver>();
+                resolver.ResetScope();
+                resolver.ResolveStartViewModel(out HomeViewModel home);
                 app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(home));
-                home.SelectedProcessType = TransactionProcessType.Charge;
                 home.ChargeAmountModel.AmountNumeric = 12.34;
-                home.ContinueToTransactionFormCommand.Execute(null);
-                var detail = Detail(app);
-                Assert.True(await WaitFor(() => detail.CurrentPage is PESwipeNewTransactionPage));
+                resolver.ResolveViewModel(home, out AppPESwipeViewModel terminal, null,
+                    new PEDevice(IPAddress.Parse("127.0.0.1"), 10009, "Counter").ToDIParameter(), AppFlow.NewCardTransactionInTransactionsTab.ToDIParameter());
+                Assert.IsType<PESwipeNewTransactionPage>(DIContainer.Instance.Resolve<IPageResolver>().Resolve(terminal));
 
-                ((PESwipeNewTransactionPage)detail.CurrentPage).ViewModel.StartCardTransactionFlowCommand.Execute(null);
+                terminal.StartCardTransactionFlowCommand.Execute(null);
                 Assert.True(await WaitFor(() => TopModal(app) is ResultPopupPage));
                 var result = (ResultPopupViewModel)TopModal(app).BindingContext;
                 Assert.True(result.IsSuccessfull);
@@ -53,8 +49,6 @@ namespace BelviLix.Tests.Devices
             finally
             {
                 Exchange.Terminal = null;
-                await configuration.UpsertetDefaultTransactionMethod(null);
-                await devices.RemoveIPDevice("Counter");
             }
         }
     }

@@ -28,7 +28,6 @@ namespace BelviLix.Domain.Models.PaymentEngine
         public DeviceBrand Brand { get; set; }
         public DeviceModel Model { get; set; }
         public DeviceSuffix Suffix { get; set; }
-        [Newtonsoft.Json.JsonConverter(typeof(IPAddressJsonConverter))]
         public IPAddress IPAddress { get; set; }
         /// <summary>
         /// The port is kept as text, as given, not as a number.
