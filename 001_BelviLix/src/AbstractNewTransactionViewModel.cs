@@ -14,13 +14,20 @@ namespace BelviLix
     public abstract partial class AbstractNewTransactionViewModel
     {
         /// <summary>
-        /// For screens made without a flow; their amount is a plain amount entry (the VP3300 screens
-        /// hear its changes from their constructor on) and they set their processed view model.
+        /// For screens made without a flow: they get a sale flow of their own, which their dispose
+        /// unhooks; their amount is a plain amount entry (the VP3300 screens hear its changes from
+        /// their constructor on) and they set their processed view model.
         /// </summary>
         protected AbstractNewTransactionViewModel()
         {
+            flow = new SaleFlow();
             ChargeAmountTitle = Localization.Charge;
             ChargeAmountModel = new ChargeAmountViewModel();
+        }
+
+        private class SaleFlow : AbstractNewTransactionFlow
+        {
+            public SaleFlow() : base(Common.CommandType.Sale, new Domain.Services.NothingRequiredCache(), new Domain.Services.NoCustomLabelsCache()) { }
         }
 
         public string ProcessPaymentText => ChargeAmountTitle;

@@ -558,6 +558,9 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void OnManagedDispose()
         {
+            // The screen is gone: the next one may be made, and finds its own reader.
+            BelviLixApp.Instance = false;
+            CardReader.FoundPeripheral(null);
             base.OnManagedDispose();
         }
 

@@ -311,6 +311,8 @@ namespace BelviLix.Common
         public void Dispose()
         {
             Log("Dispose called");
+            // The next connect hears the reader again (Subscribe).
+            subscribed = false;
 
             MessagingCenter.Unsubscribe<IVP3300Manager>(this, VP3300MessageType.RequestPermissions);
             MessagingCenter.Unsubscribe<IVP3300Manager>(this, VP3300MessageType.InsertCard);

@@ -44,24 +44,40 @@ namespace BelviLix.Tests.DeepLink
 
         static Page Shown(Application app) => (app.MainPage as NavigationPage)?.CurrentPage ?? app.MainPage;
 
+        /// <summary>On the link's screen, with its reader connected, a Visa swiped and its result closed: the reference number.</summary>
+        static async Task<string> SwipeAndClose(DeepLinkFastApp app, VP3300ReaderStandIn reader, string readerName, string amount, string successUrl)
+        {
+            Assert.True(await WaitFor(() => Shown(app) is NewSwipePage && reader.CurrentBLEDevice == readerName && DIContainer.Instance.Resolve<CardReader>().Session.IsBusy));
+            var alerts = Forms.Alerts.Count;
+            reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
+            Assert.True(await WaitFor(() => Forms.Alerts.Count > alerts));
+            Forms.Alerts.Last().SetResult(true);
+            Assert.True(await WaitFor(() => app.MainPage.Navigation.ModalStack.LastOrDefault() is TransactionProcessedPopup));
+            var processed = Assert.IsType<DeepLinkFastTransactionProcessedViewModel>(app.MainPage.Navigation.ModalStack.Last().BindingContext);
+            Assert.Equal(amount, processed.AuthorizedAmount);
+            processed.CloseTransactionProcessedPopup.Execute(null);
+            Assert.True(await WaitFor(() => Launcher.Opened.Any(u => u.StartsWith(successUrl) && u.Contains(processed.ReferenceNumber))));
+            return processed.ReferenceNumber;
+        }
+
         [Fact]
-        public async Task AFastLinkChargesASwipeOnItsReaderAndReturnsTheResultToItsRedirectUrl()
+        public async Task FastLinksOneAfterTheOtherAreEachChargedOnTheirReaderUnderTheirKeyAndReturnToTheirRedirectUrl()
         {
             var reader = new VP3300ReaderStandIn();
             reader.Place(Reader);
             var app = OpenFastLink($"belvilix://transaction?apiKey=seedkey_1&amount_token=6.40&success_url=https://caller.example/paid&bluetoothName={Reader}&deviceType=VP3300&triggerType=START-TRANSACTION", reader);
+            var first = await SwipeAndClose(app, reader, Reader, "$6.40", "https://caller.example/paid");
 
-            Assert.True(await WaitFor(() => Shown(app) is NewSwipePage));
-            Assert.True(await WaitFor(() => reader.IsConnected && DIContainer.Instance.Resolve<CardReader>().Session.IsBusy));
-            reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
-            Assert.True(await WaitFor(() => Forms.Alerts.Any()));
-            Forms.Alerts.Last().SetResult(true);
-            Assert.True(await WaitFor(() => app.MainPage.Navigation.ModalStack.LastOrDefault() is TransactionProcessedPopup));
-            var processed = Assert.IsType<DeepLinkFastTransactionProcessedViewModel>(app.MainPage.Navigation.ModalStack.Last().BindingContext);
-            Assert.Equal("$6.40", processed.AuthorizedAmount);
-            Assert.False(string.IsNullOrEmpty(processed.ReferenceNumber));
-            processed.CloseTransactionProcessedPopup.Execute(null);
-            Assert.True(await WaitFor(() => Launcher.Opened.Any(u => u.StartsWith("https://caller.example/paid") && u.Contains(processed.ReferenceNumber))));
+            // The running app is handed the next link, for another reader; the first one is gone.
+            reader.Remove(Reader);
+            reader.Place("IDTECH-VP3300-0042");
+            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?apiKey=seedkey_2&amount_token=73.05&success_url=https://till.example/second&bluetoothName=IDTECH-VP3300-0042&deviceType=VP3300&triggerType=START-TRANSACTION"));
+            var second = await SwipeAndClose(app, reader, "IDTECH-VP3300-0042", "$73.05", "https://till.example/second");
+
+            using var client = new System.Net.Http.HttpClient();
+            string Report(string key, string refNum) => client.GetStringAsync(ServerStandIn.Url + "x1.payments.example/gateway?xCommand=report:transaction&xKey=" + key + "&xRefNum=" + refNum).Result;
+            Assert.Contains("6.40", Report("seedkey_1", first));
+            Assert.Contains("73.05", Report("seedkey_2", second));
         }
 
         [Fact]
