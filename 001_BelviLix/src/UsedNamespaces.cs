@@ -1,6 +1,11 @@
 // Namespaces that files name in their using lines but take nothing from (the types they use are in
 // BelviLix; Rg.Plugins.Popup.Pages is the popup library's, and the popups that name it derive from the
 // app's own BindablePopupPage), and the two classes using static lines name; declared here so those lines resolve.
+#if BELVILIX_CORE // BelviLix.Core compiles this file too, for the three namespaces 002's SDKPaymentEngine.Android.cs names
+namespace BelviLix.Domain.Helpers { }
+namespace BelviLix.SDK.Currency { }
+namespace BelviLix.SDK.ExtensionMethods { }
+#else
 namespace BelviLix.Mobile.Common.Enums { }
 namespace BelviLix.Mobile.Common.Messaging { }
 namespace BelviLix.Mobile.Common.Services.DeviceConfigurationStorage { }
@@ -62,3 +67,4 @@ namespace BelviLix.Security { }
 namespace BelviLix.Data.DataProvider { }
 namespace BelviLix.Common.Extensions { public static class ExceptionExtensions { } }
 namespace CKMobileCommon.Extensions { public static class DateTimeExtensions { } }
+#endif

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Microsoft.Maui.Controls;
+using BelviLix.Domain.Args;
+using Xamarin.Forms;
 #if __IOS__
 using UIKit;
 #endif

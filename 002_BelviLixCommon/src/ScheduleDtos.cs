@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 
 namespace BelviLix.Common;
 
@@ -93,6 +94,7 @@ public class RecurringScheduleResult : BaseResponse, IRecurringScheduleDto
     public bool UseDefaultPaymentMethodOnly { set; private get; }
 }
 
+#if COMMON_REPEATED_DEFINITIONS // the three classes again, as in 003's UpcomingPaymentDatesResult.cs and ScheduleReportSettingDto.cs (built): one copy
 public class UpcomingPaymentDatesResult : BaseResponse
 {
     public IEnumerable<string> UpcomingPaymentDates { set; private get; }
@@ -118,6 +120,7 @@ public class ScheduleReportSettingDto
 
     public List<string> EmailAddresses { set; private get; }
 }
+#endif
 
 public class ScheduleRuleDto
 {

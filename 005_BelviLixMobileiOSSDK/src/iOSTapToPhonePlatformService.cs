@@ -1,6 +1,6 @@
 using System;
 using BelviLix.Common;
-using Microsoft.Maui.ApplicationModel;
+using Xamarin.Essentials;
 
 namespace BelviLix.Mobile.iOS.SDK
 {
@@ -25,5 +25,8 @@ namespace BelviLix.Mobile.iOS.SDK
 		/// <inheritdoc/>
 		public void OpenTapToPhoneStore() {
 		}
+
+		/// <inheritdoc/>
+		public void OpenPlayStore() => OpenTapToPhoneStore();
 	}
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 
 namespace BelviLix.Mobile.Common.SDK
 {
+#if MOBILECOMMONSDK_REPEATED_DEFINITIONS // the class again, as in 012's ExternalSDKVisualRequestProvider.cs (built): one copy
     public static class ScreenVisibility
     {
         static bool _enableKeyedEntry = true;
@@ -31,6 +32,7 @@ namespace BelviLix.Mobile.Common.SDK
             }
         }
     }
+#endif
 
     public static class SDKUIOptions
     {

@@ -1,8 +1,7 @@
 using Autofac;
 using BelviLix.Common;
 using BelviLix.Mobile.Common.SDK;
-using Microsoft.Maui.Controls;
-using Microsoft.Maui.Graphics;
+using Xamarin.Forms;
 
 namespace BelviLix.Mobile.iOS.SDK.Product
 {
