@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Microsoft.Maui.Controls;
+using Xamarin.Forms;
 
 namespace BelviLix
 {

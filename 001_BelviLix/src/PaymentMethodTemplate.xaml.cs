@@ -1,8 +1,7 @@
 using BelviLix.Domain.Services;
-using Microsoft.Maui.Controls.PlatformConfiguration;
-using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using System.Reactive.Disposables;
-using CommunityToolkit.Maui.Core.Extensions;
 using BelviLix.Domain;
 namespace BelviLix;
 

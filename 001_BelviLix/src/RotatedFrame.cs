@@ -4,7 +4,7 @@
 
 namespace BelviLix
 {
-  public class RotatedFrame : global::Microsoft.Maui.Controls.Frame
+  public class RotatedFrame : global::Xamarin.Forms.Frame
   {
     public RotatedFrame()
     {
