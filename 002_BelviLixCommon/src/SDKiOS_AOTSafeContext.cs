@@ -1,9 +1,14 @@
 using BelviLix.Common;
 using BelviLix.Mobile.Data;
 using BelviLix.Mobile.Data.Model;
-using Microsoft.Maui.Graphics;
+using Xamarin.Forms;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
+using BelviLix.Domain;
+using BelviLix.Domain.Args;
+using BelviLix.Domain.Models;
+using BelviLix.Mobile.Data.Dto;
+using BelviLix.Mobile.Data.Dto.HttpRequest;
 
 namespace BelviLix.Common
 {

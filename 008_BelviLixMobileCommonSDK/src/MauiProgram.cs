@@ -1,9 +1,5 @@
-using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Views;
 using Microsoft.Extensions.Logging;
 using System.Runtime.CompilerServices;
-using Microsoft.Maui.Handlers;
-using CommunityToolkit.Maui.Core.Hosting;
 
 namespace BelviLix.Mobile.Common.SDK
 {
