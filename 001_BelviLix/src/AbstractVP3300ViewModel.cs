@@ -558,7 +558,10 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void OnManagedDispose()
         {
-            // The screen is gone: the next one may be made, and finds its own reader.
+            // The screen is gone: it takes no more cards, the next one may be made, and finds its own reader.
+            CardReaderManager.OnCardInserted -= Utility_CardReaderManager_OnCardInserted;
+            CardReaderManager.OnMsrData -= Utility_CardReaderManager_OnMsrData;
+            CardReaderManager.OnEmvData -= Utility_CardReaderManager_OnEmvData;
             BelviLixApp.Instance = false;
             CardReader.FoundPeripheral(null);
             base.OnManagedDispose();

@@ -44,13 +44,15 @@ namespace BelviLix.Tests.DeepLink
 
         static Page Shown(Application app) => (app.MainPage as NavigationPage)?.CurrentPage ?? app.MainPage;
 
-        /// <summary>On the link's screen, with its reader connected, a Visa swiped and its result closed: the reference number.</summary>
+        /// <summary>On the link's screen, with its reader connected, a Visa swiped, its one prompt answered and its result closed: the reference number.</summary>
         static async Task<string> SwipeAndClose(DeepLinkFastApp app, VP3300ReaderStandIn reader, string readerName, string amount, string successUrl)
         {
             Assert.True(await WaitFor(() => Shown(app) is NewSwipePage && reader.CurrentBLEDevice == readerName && DIContainer.Instance.Resolve<CardReader>().Session.IsBusy));
             var alerts = Forms.Alerts.Count;
             reader.Swipe("%B4111111111111111^HOLDER/TEST^3012101?;4111111111111111=3012101?");
             Assert.True(await WaitFor(() => Forms.Alerts.Count > alerts));
+            await Task.Delay(500);
+            Assert.Equal(alerts + 1, Forms.Alerts.Count); // one prompt: a screen that is gone takes no card
             Forms.Alerts.Last().SetResult(true);
             Assert.True(await WaitFor(() => app.MainPage.Navigation.ModalStack.LastOrDefault() is TransactionProcessedPopup));
             var processed = Assert.IsType<DeepLinkFastTransactionProcessedViewModel>(app.MainPage.Navigation.ModalStack.Last().BindingContext);
