@@ -42,7 +42,7 @@ namespace BelviLix
 
         #region Visibility
 
-        public bool IsTooltipMessageFrameVisible { set => _isTooltipMessageFrameVisible = value; }
+        public bool IsTooltipMessageFrameVisible { get => _isTooltipMessageFrameVisible; set => SetProperty(ref _isTooltipMessageFrameVisible, value); }
 
         #endregion
         #region Commands
@@ -157,11 +157,11 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// This sets the field directly, so no change notification is raised.
+        /// This goes through the property setter, so a change notification is raised.
         /// </summary>
         public void CloseTooltips()
         {
-            _isTooltipMessageFrameVisible = false;
+            IsTooltipMessageFrameVisible = false;
         }
 
         /// <summary>
