@@ -108,6 +108,7 @@ namespace BelviLix
             BeforeClose_TransactionProcessedPopup_Cleanup();
 
             TransactionProcessedPopup.OnBeforeClose -= TransactionProcessedPopup_OnBeforeClose;
+            TransactionProcessedPopup.OnAfterClose -= TransactionProcessedPopup_OnAfterClose;
 
             flow.PropertyChanged -= Flow_PropertyChanged;
         }
@@ -227,8 +228,8 @@ namespace BelviLix
 
                     await ProcessedViewModel.IsPOST_Async(tr);
                     await TransactionProcessedPopup.Setup(commandType, _processedViewModel);
-                    // This subscribes again on every successful transaction handled by this
-                    // instance.
+                    // The handler is detached first so that this instance stays subscribed only once.
+                    TransactionProcessedPopup.OnAfterClose -= TransactionProcessedPopup_OnAfterClose;
                     TransactionProcessedPopup.OnAfterClose += TransactionProcessedPopup_OnAfterClose;
 
                     // Void results show the popup but are not saved locally.
