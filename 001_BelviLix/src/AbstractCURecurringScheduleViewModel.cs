@@ -614,6 +614,10 @@ namespace BelviLix
             {
                 await dataLoadMediator.HandleErrorAsync(e, null);
             }
+            finally
+            {
+                Busy = false;
+            }
         });
 
         protected abstract Task HandleSaveRecurringSchedule();
