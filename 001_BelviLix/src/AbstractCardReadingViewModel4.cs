@@ -58,13 +58,16 @@ namespace BelviLix
 		}
 		/// <summary>
 		/// The subclass cleanup runs before the manager is disposed. The disconnect is started
-		/// without awaiting it, so disposal does not wait for the reader to drop.
+		/// without awaiting it, and the manager is disposed once the disconnect finishes.
 		/// </summary>
 		public override void OnManagedDispose()
 		{
 			OnManagedDisposeEnd();
-			CardReaderManager.Dispose();
-			_ = CardReaderManager.DisconnectNow();
+			_ = CardReaderManager.DisconnectNow().ContinueWith(t =>
+			{
+				_ = t.Exception;
+				CardReaderManager.Dispose();
+			});
 		}
 
 		public virtual void SetState(CardReaderState4 newState)
@@ -101,7 +104,7 @@ namespace BelviLix
 			{
 				var connectWithString = PairingViewModel.PrevSavedDeviceConnectWith();
 				if (connectWithString == null)
-					ShowMoreOptions(true);
+					Device.BeginInvokeOnMainThread(() => ShowMoreOptions(true));
 				else
 					TryHandleConnect(connectWithString);
 			});
@@ -304,9 +307,11 @@ namespace BelviLix
 		}
 		async void HandleSelect()
 		{
-			// With nothing picked, the first listed device is used; First throws if the list is
-			// empty.
-			_pickerSelectedDevice = _pickerSelectedDevice != null ? _pickerSelectedDevice : _currentDevices.First();
+			// With nothing picked, the first listed device is used; with an empty list nothing
+			// happens.
+			_pickerSelectedDevice = _pickerSelectedDevice != null ? _pickerSelectedDevice : _currentDevices.FirstOrDefault();
+			if (_pickerSelectedDevice == null)
+				return;
 			ChildPopupViewModel.StopScanningSource.Cancel();
 			while (Connecting) await Task.Delay(150);
 			InternalTryHandleConnect();
