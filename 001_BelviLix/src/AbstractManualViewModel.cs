@@ -885,9 +885,9 @@ namespace BelviLix
 
         void CleanForm_Card()
         {
-            cardNumber = "";
-            cardHolderName = "";
-            cvv = "";
+            CardNumber = "";
+            CardHolderName = "";
+            CVV = "";
             _tempAccountNumber = null;
             _tempAccountName = null;
             _tempCardNumber = null;
