@@ -1,3 +1,4 @@
+using System;
 using BelviLix.Common;
 using BelviLix.Domain;
 using BelviLix.Domain.Services;
@@ -38,6 +39,10 @@ namespace BelviLix
             this.tapToPhonePlatformService = tapToPhonePlatformService;
             this.transactionService = transactionService;
             this.tapToPhoneService = tapToPhoneService;
+            UnderstandCommand = new Command(HandleUnderstandAndDontShowAgain);
+            DontShowAgainCommand = new Command(HandleUnderstandAndDontShowAgain);
+            OpenPlayStoreCommand = new Command(HandleOpenPlayStore);
+            Open = new Command(OnOpenAction);
         }
         #endregion
 
@@ -78,6 +83,8 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         private async void HandleUnderstandAndDontShowAgain()
         {
+            try
+            {
             //Check if want to save
             var dontShowAgain = await TransactionService.GetDontShowTapToPhoneAgain();
 
@@ -100,6 +107,10 @@ namespace BelviLix
             // Runs after both awaits, so the popup stays open until local and remote updates
             // finish; an exception in either skips the close.
             ClosePopup();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         /// <summary>
