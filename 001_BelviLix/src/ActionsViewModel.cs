@@ -152,6 +152,8 @@ namespace BelviLix
 				PopActionsPopupPageAsync();
 				await Task.Delay(500);
 
+				await action();
+
 				if (closePopup)
 				    await SL.Current.PopPopupPageAsync(true);
 			}
