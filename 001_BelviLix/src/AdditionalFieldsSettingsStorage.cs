@@ -27,22 +27,34 @@ namespace BelviLix
 
 		private void TrySyncDiskDataWithCurrentData(ref Dictionary<AdditionalFieldsSettingsType, bool> disk)
 		{
-			// Only a missing stored dictionary is replaced: every known field starts off (false)
-			// and the defaults are written back at once, so later reads find them.
+			// A missing stored dictionary is created and any known field missing from it starts off (false);
+			// the defaults are written back at once, so later reads find them.
+			int countBefore = disk == null ? -1 : disk.Count;
 			if (disk == null)
 			{
 				disk = new Dictionary<AdditionalFieldsSettingsType, bool>();
-				disk[AdditionalFieldsSettingsType.Amount] = false;
-				disk[AdditionalFieldsSettingsType.Comment] = false;
-				disk[AdditionalFieldsSettingsType.Model] = false;
-				disk[AdditionalFieldsSettingsType.PO] = false;
-				disk[AdditionalFieldsSettingsType.Serial] = false;
-				disk[AdditionalFieldsSettingsType.State] = false;
-				disk[AdditionalFieldsSettingsType.Tax] = false;
-				disk[AdditionalFieldsSettingsType.FollowUp] = false;
-				disk[AdditionalFieldsSettingsType.StreetNumber] = false;
-				disk[AdditionalFieldsSettingsType.ZipCode] = false;
+			}
+			AddMissing(disk, AdditionalFieldsSettingsType.Amount);
+			AddMissing(disk, AdditionalFieldsSettingsType.Comment);
+			AddMissing(disk, AdditionalFieldsSettingsType.Model);
+			AddMissing(disk, AdditionalFieldsSettingsType.PO);
+			AddMissing(disk, AdditionalFieldsSettingsType.Serial);
+			AddMissing(disk, AdditionalFieldsSettingsType.State);
+			AddMissing(disk, AdditionalFieldsSettingsType.Tax);
+			AddMissing(disk, AdditionalFieldsSettingsType.FollowUp);
+			AddMissing(disk, AdditionalFieldsSettingsType.StreetNumber);
+			AddMissing(disk, AdditionalFieldsSettingsType.ZipCode);
+			if (countBefore != disk.Count)
+			{
 				StorageService.PutObject<Dictionary<AdditionalFieldsSettingsType, bool>>(disk, StorageKey);
+			}
+		}
+
+		private static void AddMissing(Dictionary<AdditionalFieldsSettingsType, bool> disk, AdditionalFieldsSettingsType type)
+		{
+			if (!disk.ContainsKey(type))
+			{
+				disk[type] = false;
 			}
 		}
 
@@ -50,8 +62,8 @@ namespace BelviLix
 		{
 			lock (LockObject)
 			{
-				// Throws KeyNotFoundException for a type missing from the stored dictionary; only
-				// a null read is filled with defaults.
+				// Every known type is found: a type missing from the stored dictionary is filled
+				// with a default when storage is read.
 				return memory[type];
 			}
 		}
