@@ -47,16 +47,19 @@ namespace BelviLix
         private BindableTogglableOption _invoiceOptions;
         public BindableTogglableOption InvoiceOptions
         {
+            get { return _invoiceOptions; }
             set { _invoiceOptions = value; OnPropertyChanged(nameof(InvoiceOptions)); }
         }
         private BindableTogglableOption _emailOptions;
         public BindableTogglableOption EmailOptions
         {
+            get { return _emailOptions; }
             set { _emailOptions = value; OnPropertyChanged(nameof(EmailOptions)); }
         }
         private BindableTogglableOption _phoneOptions;
         public BindableTogglableOption PhoneOptions
         {
+            get { return _phoneOptions; }
             set { _phoneOptions = value; OnPropertyChanged(nameof(PhoneOptions)); }
         }
     }
