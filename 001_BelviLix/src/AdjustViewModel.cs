@@ -75,6 +75,7 @@ namespace BelviLix
             }
             catch (Exception ex)
             {
+                this.ToastProvider.ShowFailureToast(ex.Message);
             }
             finally
             {
