@@ -7,7 +7,7 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
     private void ContentGrid_ChildAdded(object sender, ElementEventArgs e)
     {
         bool shouldCreateGridContent = ViewModel.Type == ManualPageType.WithBackground || ViewModel.Type == ManualPageType.WithBackgroundAndSideMenu;
-        if(shouldCreateGridContent)
+        if(shouldCreateGridContent && e.Element is not AppManualView)
         {
             CreateGridContent();
         }
