@@ -120,7 +120,7 @@ public partial class ApplyingFilterViewModel : BaseViewModel
         {
             hasError = false,
             historyDateFilterResult = null,
-            filterType = FilterType.HistoryGlobalFilter,
+            filterType = FilterType,
             filterValue = Value
         });
 
