@@ -24,9 +24,10 @@ namespace BelviLix
     {
       InitializeComponent();
 
-      // The popup starts hidden, so Opacity 1 alone doesn't mean visible; show checks Opacity, not
+      // The popup starts hidden and fully transparent, since show and close check Opacity, not
       // IsVisible.
       this.optionsPopup.IsVisible = false;
+      this.optionsPopup.Opacity = 0;
     }
 
     protected override void SubscribeToViewModel()

@@ -202,6 +202,8 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => !batches.IsRefreshing && batches.OpenBatches.Any()));
             var open = Assert.Single(batches.OpenBatches).originBatch;
             Assert.Equal($"{amex.Batch} {5.55:C}(1) {2.25:C}(1)", $"{open.BatchId} {open.Amex.Sale} {open.Discover.Sale}");
+            batches.RightIconClick(null, EventArgs.Empty); // the options popup: breakdown by card, close the batch
+            Assert.True(await WaitFor(() => page.FindByName<View>("optionsPopup").IsVisible));
             batches.OpenSummaryBreakdownByCardCommand.Execute(null);
             Assert.True(await WaitFor(() => TopModal(app) is SummayrBreakdownByCardPopupPage));
             var byCard = ((SummaryBreakdownByCardViewModel)TopModal(app).BindingContext).BreakdownByCardViewModel;
