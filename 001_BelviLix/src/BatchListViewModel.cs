@@ -977,10 +977,20 @@ namespace BelviLix
         /// </summary>
         private async void ConvertTransactionToBatches(LastHistoryRequest transactions, IEnumerable<Batch> batches)
         {
-            var openBatches = await transactions.Items.CalculateBatchesFromTransaction(batches);
-            var bindableOpenBatches = Map(openBatches);
-            OpenBatches.ReplaceWith(bindableOpenBatches);
-            RaisePropertyChanged(nameof(OpenBatches));
+            try
+            {
+                var openBatches = await transactions.Items.CalculateBatchesFromTransaction(batches);
+                var bindableOpenBatches = Map(openBatches);
+                OpenBatches.ReplaceWith(bindableOpenBatches);
+                RaisePropertyChanged(nameof(OpenBatches));
+                RaisePropertyChanged(nameof(NoData));
+                OpenSummaryBreakdownByCardCommand?.ChangeCanExecute();
+            }
+            catch (Exception ex)
+            {
+                this.LogMessage($"Error - {ex.GetType().FullName}, {ex.Message}, {ex.StackTrace}");
+                await DisplayAlert("Batches", "An error occurred while fetching batches.", "Ok");
+            }
         }
 
         private async void HandleCloseDatePicker()
