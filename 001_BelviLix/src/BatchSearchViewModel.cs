@@ -39,8 +39,8 @@ namespace BelviLix
 			PropertyChanged += BatchSearchViewModel_PropertyChanged;
 
 			// LoadRecentSearch is async void and returns before the stored searches arrive, so
-			// Searches is filled from a still-empty RecentSearches here; it only refreshes on the
-			// next CurrentSearch change.
+			// Searches is filled from a still-empty RecentSearches here; it is refreshed once the
+			// load completes.
 			LoadRecentSearch();
 
 			Searches.Clear();
@@ -116,6 +116,7 @@ namespace BelviLix
 
 			RecentSearches.Clear();
 			RecentSearches.AddRange(bindableSearches);
+			FilteringSearches();
 		}
 
 		private List<BindableBatchSearch> MapToBindableBatchSearch(IEnumerable<string> strings)
