@@ -11,36 +11,42 @@ namespace BelviLix
     {
         #region Check
         /// <summary>
-        /// These setters write straight through to PaymentMethodDto and have no getters, so
-        /// bindings can only push values into the model.
+        /// These properties read and write straight through to PaymentMethodDto, so
+        /// bindings can both show values from and push values into the model.
         /// </summary>
         public string MaskedCardNumber
         {
+            get => PaymentMethodDto.MaskedNumber;
             set => PaymentMethodDto.MaskedNumber = value;
         }
 
         public string AccountName
         {
+            get => PaymentMethodDto.AccountName;
             set => PaymentMethodDto.AccountName = value;
         }
 
         public string RoutingNumber
         {
+            get => PaymentMethodDto.RoutingNumber;
             set => PaymentMethodDto.RoutingNumber = value;
         }
 
         public string MaskedRoutingNumber
         {
+            get => PaymentMethodDto.MaskedRoutingNumber;
             set => PaymentMethodDto.MaskedRoutingNumber = value;
         }
 
         public string AccountNumber
         {
+            get => PaymentMethodDto.AccountNumber;
             set => PaymentMethodDto.AccountNumber = value;
         }
 
         public string MaskedAccountNumber
         {
+            get => PaymentMethodDto.MaskedAccountNumber;
             set => PaymentMethodDto.MaskedAccountNumber= value;
         }
         #endregion
