@@ -92,8 +92,8 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// Runs the action when the check holds; otherwise it posts itself to the main thread and
-        /// checks again there. If the check never holds, it posts again forever.
+        /// Runs the action when the check holds; otherwise it posts the action to the main thread
+        /// and runs it there.
         /// </summary>
         private void InvokeOnMainThread(Func<bool> predicate, Action action)
         {
@@ -105,14 +105,14 @@ namespace BelviLix
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {
-                    InvokeOnMainThread(predicate, action);
+                    action.Invoke();
                 });
             }
         }
 
         /// <summary>
         /// The check is "not Android", so on other platforms the action runs at once. On Android it
-        /// only keeps reposting to the main thread and never runs.
+        /// is posted to the main thread and runs there.
         /// </summary>
         public void Android_InvokeOnMainThread(Action action)
         {
@@ -122,8 +122,8 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// As with the Android method: on iOS the check never holds, so the action keeps reposting
-        /// and never runs; elsewhere it runs directly.
+        /// As with the Android method: on iOS the action is posted to the main thread and runs
+        /// there; elsewhere it runs directly.
         /// </summary>
         public void iOS_InvokeOnMainThread(Action action)
         {
