@@ -8,6 +8,8 @@ namespace BelviLix
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
+
             if (BindingContext is TViewModel viewModel)
             {
                 ViewModel = viewModel;
