@@ -191,6 +191,7 @@ namespace BelviLix {
             theCustomer.BillState = !string.IsNullOrWhiteSpace(BillState) ? BillState.Trim() : null;
             theCustomer.BillStreet = !string.IsNullOrWhiteSpace(BillStreet) ? BillStreet.Trim() : null;
             theCustomer.BillZip = !string.IsNullOrWhiteSpace(BillZip) ? BillZip.Trim() : null;
+            theCustomer.CustomerCustom01 = !string.IsNullOrWhiteSpace(CustomerCustom01) ? CustomerCustom01.Trim() : null;
             theCustomer.CustomerCustom02 = !string.IsNullOrWhiteSpace(CustomerCustom02) ? CustomerCustom02.Trim() : null;
             theCustomer.CustomerCustom03 = !string.IsNullOrWhiteSpace(CustomerCustom03) ? CustomerCustom03.Trim() : null;
             theCustomer.CustomerNumber = !string.IsNullOrWhiteSpace(CustomerNumber) ? CustomerNumber.Trim() : null;

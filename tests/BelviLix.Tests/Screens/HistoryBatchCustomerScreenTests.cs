@@ -261,8 +261,10 @@ namespace BelviLix.Tests.Screens
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
             var details = ((CustomerDetailsPage)Detail(app).CurrentPage).ViewModel;
             details.GeneralInformationViewModel.Customer.BillCompany = "Bob Co";
+            details.GeneralInformationViewModel.Customer.CustomerCustom01 = "Gate 2";
             details.GeneralInformationViewModel.SaveCommand.Execute(null);
             Assert.True(await WaitFor(() => !details.Loading && details.Customer.BillCompany == "Bob Co"));
+            Assert.Equal("Gate 2", (await DIContainer.Instance.Resolve<ICustomerService>().GetCustomerAsync(details.Customer.CustomerId)).Data.CustomerCustom01);
 
             details.RightPageCommand.Execute(null);
             var methods = details.PaymentMethodViewModel;
