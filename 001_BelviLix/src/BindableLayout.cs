@@ -156,9 +156,9 @@ namespace BelviLix
                 {
                     if (CurrentValue != null && DropdownValues != null && DropdownValues.Any())
                     {
-                        // Matching uses reference equality on object, so a boxed value only
-                        // matches the same instance held in the options.
-                        var asd =  DropdownValues.FirstOrDefault(e => e.Value == CurrentValue);
+                        // Matching uses Equals, so a boxed value matches an equal value held in
+                        // the options.
+                        var asd =  DropdownValues.FirstOrDefault(e => Equals(e.Value, CurrentValue));
 
                         if (asd != null)
                         {
@@ -209,7 +209,7 @@ namespace BelviLix
 
                     if(CurrentValue != null)
                     {
-                        var AlreadySelected = dropdown.FirstOrDefault(e => e.Value == CurrentValue);
+                        var AlreadySelected = dropdown.FirstOrDefault(e => Equals(e.Value, CurrentValue));
                         if(AlreadySelected != null)
                         AlreadySelected.Select();
                     }
