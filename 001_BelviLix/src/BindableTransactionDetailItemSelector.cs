@@ -15,32 +15,36 @@ public class BindableTransactionDetailItem : BaseViewModel
 
     #region Properties
     public TransactionDetailItemType ItemType => _itemType;
-    public string ItemName { set => SetProperty(ref _itemName, value); }
-    public string ItemValue { set => SetProperty(ref _itemValue, value); }
+    public string ItemName { get => _itemName; set => SetProperty(ref _itemName, value); }
+    public string ItemValue { get => _itemValue; set => SetProperty(ref _itemValue, value); }
     #endregion
 }
 public class BindableCardNumberTransactionDetailItem : BindableTransactionDetailItem
 {
     BelviLix.Domain.CardType _cardType;
-    public BelviLix.Domain.CardType CardType { set => SetProperty(ref _cardType, value); }
+    public BelviLix.Domain.CardType CardType { get => _cardType; set => SetProperty(ref _cardType, value); }
 }
 public class BindableAmountTransactionDetailItem : BindableTransactionDetailItem
 {
     BadgeStatus _badgeStatus;
     string _badgeText;
-    public BadgeStatus BadgeStatus { set => SetProperty(ref _badgeStatus, value); }
-    public string BadgeText { set => SetProperty(ref _badgeText, value); }
+    public BadgeStatus BadgeStatus { get => _badgeStatus; set => SetProperty(ref _badgeStatus, value); }
+    public string BadgeText { get => _badgeText; set => SetProperty(ref _badgeText, value); }
 }
 
 public class BindableTransactionDetailItemSelector : DataTemplateSelector
 {
+    readonly DataTemplate _cardNumberTemplate = new CardNumberTransactionDetailItemDataTemplate();
+    readonly DataTemplate _amountTemplate = new AmountTransactionDetailItemDataTemplate();
+    readonly DataTemplate _defaultTemplate = new DefaultTransactionDetailItemDataTemplate();
+
     protected override DataTemplate OnSelectTemplate(
         object item,
         BindableObject container) =>
         item switch
         {
-            BindableCardNumberTransactionDetailItem => new CardNumberTransactionDetailItemDataTemplate(),
-            BindableAmountTransactionDetailItem => new AmountTransactionDetailItemDataTemplate(),
-            _ => new DefaultTransactionDetailItemDataTemplate()
+            BindableCardNumberTransactionDetailItem => _cardNumberTemplate,
+            BindableAmountTransactionDetailItem => _amountTemplate,
+            _ => _defaultTemplate
         };
 }
