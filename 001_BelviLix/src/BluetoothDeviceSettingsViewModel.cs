@@ -174,9 +174,10 @@ namespace BelviLix
                 // rows from it.
                 devices = await GetConnectedDevices();
 
-                // The field is replaced rather than raised as changed, so bindings only see the
-                // new list if they read ConnectedDevices again.
+                // The field is replaced and raised as changed, so bindings read the new list.
                 _connectedDevices = new ObservableCollectionFast<BindableConnectedBluetoothDevice>(await GetBindedDevices());
+
+                OnPropertyChanged(nameof(ConnectedDevices));
             });
         }
 
@@ -205,9 +206,9 @@ namespace BelviLix
             if (devices.Count == 0)
                 return devices;
 
-            await EnableBluetoothDevice(devices[0]);
-
             devices[0].IsEnabled = true;
+
+            await EnableBluetoothDevice(devices[0]);
             
             return devices;
         }
@@ -286,6 +287,8 @@ namespace BelviLix
 
             await bluetoothDeviceStorageService.DeleteConnectedDevice(device);
 
+            devices.Remove(device);
+
             if (device.IsDefault)
                 TryResetDefaultTransactionMethod();
         }
@@ -304,6 +307,8 @@ namespace BelviLix
             device.IsEnabled = false;
 
             await bluetoothDeviceStorageService.DeleteConnectedDevice(device);
+
+            devices.Remove(device);
 
             // Removes a new wrapper instance, so an entry is only removed if the wrapper's
             // equality matches it; no delegates are needed for that comparison.
@@ -410,8 +415,12 @@ namespace BelviLix
             if (!userChoice)
                 return false;
 
-            // Adding only saves the device; the in-memory devices list is left unchanged.
+            // Adding saves the device and adds it to the in-memory devices list and rows.
             await EnableBluetoothDevice(device);
+
+            devices.Add(device);
+
+            ConnectedDevices.Add(new BindableConnectedBluetoothDevice(device, DisconnectDevice, DeleteDevice, SelectDevice));
 
             return true;
         }
