@@ -36,6 +36,7 @@ namespace BelviLix
             // this device.
             if (string.IsNullOrEmpty(deviceString))
             {
+                device.IsSelected = true;
                 devices = new List<BluetoothSettingsDevice>{ device };
                 return await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(devices));
             }
