@@ -26,9 +26,9 @@ namespace BelviLix
         /// Declared as bindable so ValidString and InvalidString can be set from XAML bindings as
         /// well as literal values.
         /// </summary>
-        public static readonly BindableProperty ValidStringProperty = BindableProperty.Create("ValidString", typeof(string), typeof(BooleanToStringConverter), defaultBindingMode: BindingMode.OneWayToSource, propertyChanged: null);
+        public static readonly BindableProperty ValidStringProperty = BindableProperty.Create("ValidString", typeof(string), typeof(BooleanToStringConverter), defaultBindingMode: BindingMode.OneWay, propertyChanged: null);
 
-        public static readonly BindableProperty InvalidStringProperty = BindableProperty.Create("InvalidString", typeof(string), typeof(BooleanToStringConverter), defaultBindingMode: BindingMode.OneWayToSource, propertyChanged: null);
+        public static readonly BindableProperty InvalidStringProperty = BindableProperty.Create("InvalidString", typeof(string), typeof(BooleanToStringConverter), defaultBindingMode: BindingMode.OneWay, propertyChanged: null);
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
