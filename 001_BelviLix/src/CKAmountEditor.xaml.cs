@@ -3,8 +3,11 @@ public class CKAmountEditor : Editor
 {
     public Color CursorColor
     {
+        get;
         set
         {
+            field = value;
+
             var oldControlHandler = Handler;
 
             Handler = null;
