@@ -153,10 +153,10 @@ namespace BelviLix
             var columnWidth = Convert.ToInt32(Math.Floor((double)Width / 7));
             for (int i = 0; i < numOfRows; ++i)
             {
-                // A width that is not a multiple of 7 widens every column by one pixel, and does
-                // so again on each loop pass. The loop runs once per row but also adds a column
+                // A width that is not a multiple of 7 widens every column by one pixel, once, on
+                // the first loop pass. The loop runs once per row but also adds a column
                 // each time, so seven columns result only because numOfRows is 7.
-                if (Width - (columnWidth * 7) != 0)
+                if (i == 0 && Width - (columnWidth * 7) != 0)
                     columnWidth += 1;
 
                 LayoutRoot.ColumnDefinitions.Add(new ColumnDefinition { Width = columnWidth });
