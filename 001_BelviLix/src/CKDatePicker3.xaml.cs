@@ -12,7 +12,7 @@ namespace BelviLix
         /// Changing either the source or the template re-runs ShowItems, so setting both in any
         /// order ends in the same state.
         /// </summary>
-        public readonly BindableProperty ItemSourceProperty = BindableProperty.Create(nameof(ItemSource), typeof(object), typeof(CKMultiColumnListView), null, BindingMode.TwoWay, propertyChanged: (bindableElement, newValue, oldValue) =>
+        public static readonly BindableProperty ItemSourceProperty = BindableProperty.Create(nameof(ItemSource), typeof(object), typeof(CKMultiColumnListView), null, BindingMode.TwoWay, propertyChanged: (bindableElement, newValue, oldValue) =>
         {
             var view = bindableElement as CKMultiColumnListView;
             if (view != null)
@@ -26,7 +26,7 @@ namespace BelviLix
             get { return GetValue(ItemSourceProperty); }
         }
 
-        public readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CKMultiColumnListView), null, BindingMode.TwoWay, propertyChanged: (bindableElement, newValue, oldValue) =>
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CKMultiColumnListView), null, BindingMode.TwoWay, propertyChanged: (bindableElement, newValue, oldValue) =>
         {
             var view = bindableElement as CKMultiColumnListView;
             if (view != null)
