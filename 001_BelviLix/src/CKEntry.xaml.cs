@@ -100,8 +100,11 @@ public class CKEntry : Entry
 
     public Color CursorColor
     {
+        get;
         set
         {
+            field = value;
+
             var oldControlHandler = Handler;
 
             Handler = null;
@@ -212,6 +215,7 @@ public class CKEntry : Entry
 
             OnPropertyChanging();
             field = value;
+            base.ReturnType = value;
             OnPropertyChanged();
         }
     }
