@@ -12,7 +12,7 @@ namespace BelviLix
     }
 
     /// <summary>
-    /// The field's form state, bindable; any change to it marks the field edited.
+    /// The field's form state, bindable; a change of the picked date marks the field edited.
     /// </summary>
     public partial class CKFloatingExpDate
     {

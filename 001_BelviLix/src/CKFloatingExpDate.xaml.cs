@@ -45,15 +45,15 @@ namespace BelviLix
             datePicker.MinimumDate = DateTime.Now.Date;
             datePicker.Focused += Handle_Focused;
             datePicker.Unfocused += Handle_Unfocused;
-            this.PropertyChanged += CKFloatingExpDate_PropertyChanged;
+            datePicker.PropertyChanged += CKFloatingExpDate_PropertyChanged;
         }
 
         /// <summary>
-        /// Whenever FormState changes, it is set to Edited.
+        /// Whenever the picker's date changes, FormState is set to Edited.
         /// </summary>
         void CKFloatingExpDate_PropertyChanged(object sender, PropertyChangedEventArgs e) 
         {
-            if (e.PropertyName == "FormState")
+            if (e.PropertyName == DatePicker.DateProperty.PropertyName)
             {
                 FormState = FormFieldState.Edited;
             }
