@@ -170,11 +170,11 @@ namespace BelviLix
                         if (thisIsViewModelPage) {
                             if (WillPop) {
                                 // The icon flips before the awaited pop so the bar reacts at once.
-                                // The value after the await then holds until the pop handlers
-                                // recompute it.
+                                // After the await it follows WillPop, which the pop handlers
+                                // recompute.
                                 BrandIconFileName = "ck_brand_menu"; // Sets to Menu IMMEDIATELY, not waiting until it's actually popped
                                 await PopAsync();
-                                BrandIconFileName = "ck_brand_back"; // Sets to Back IMMEDIATELY, not waiting until it's actually pushed
+                                BrandIconFileName = WillPop ? "ck_brand_back" : "ck_brand_menu"; // Follows the current pop state
                             } else {
                                 // When the menu is about to close, the current bindable page is
                                 // re-applied first so the bar matches it again.
@@ -325,6 +325,7 @@ namespace BelviLix
         public async void SetStateAndNotifyRenderer(INavigableViewModel viewModel) {
             if (viewModel != null) {
                 await Task.Delay(200);
+                _beganUpdate = 0;
                 InternalSetState(viewModel);
                 Device.BeginInvokeOnMainThread(() => InternalEndUpdate(true));
             } else
