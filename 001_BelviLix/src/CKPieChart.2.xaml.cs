@@ -6,26 +6,33 @@ namespace BelviLix
 {
     public partial class CKPieChart : CKGrid
     {
+        private List<ChartItem> items;
+
         /// <summary>
-        /// Each assignment adds a new SizeChanged handler, so the chart is only built on the next
-        /// resize, and after several assignments every list set so far is applied in turn, the last
-        /// one added winning.
+        /// Each assignment stores the list and builds the chart at once if the control is laid out;
+        /// the chart is rebuilt from the latest list on every resize.
         /// </summary>
         public List<ChartItem> Items
         {
             set
             {
-                this.SizeChanged += delegate
-                {
-                    PieChartView.Items = value;
-                    PieChartView.GenerateChart(this.Width, this.Height);
-                };
+                items = value;
+                BuildChart();
             }
         }
 
         public CKPieChart()
         {
             InitializeComponent();
+            this.SizeChanged += delegate { BuildChart(); };
+        }
+
+        private void BuildChart()
+        {
+            if (items == null || this.Width <= 0 || this.Height <= 0)
+                return;
+            PieChartView.Items = items;
+            PieChartView.GenerateChart(this.Width, this.Height);
         }
 
         /// <summary>
