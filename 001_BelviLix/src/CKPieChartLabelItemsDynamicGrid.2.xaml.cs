@@ -16,19 +16,20 @@ namespace BelviLix
             set => ControlItemsSourceView.ItemColumnSpacing = value;
         }
 
+        private IList _dynamicItems;
+
         /// <summary>
-        /// Like the chart items, the list is only pushed and the grid generated on a later size
-        /// change, and each assignment adds another handler.
+        /// Like the chart items, the list is pushed and the grid generated when assigned (once sized)
+        /// and again on each size change.
         /// </summary>
         public IList DynamicItems
         {
             set
             {
-                this.SizeChanged += delegate
-                {
-                    ControlItemsSourceView.DynamicItems = value;
+                _dynamicItems = value;
+                ControlItemsSourceView.DynamicItems = value;
+                if (this.Width > 0 && this.Height > 0)
                     ControlItemsSourceView.GenerateItemsSource(this.Width, this.Height);
-                };
             }
         }
 
@@ -39,6 +40,13 @@ namespace BelviLix
         public CKPieChartLabelItemsDynamicGrid()
         {
             InitializeComponent();
+            this.SizeChanged += delegate
+            {
+                if (_dynamicItems == null)
+                    return;
+                ControlItemsSourceView.DynamicItems = _dynamicItems;
+                ControlItemsSourceView.GenerateItemsSource(this.Width, this.Height);
+            };
         }
     }
 }
