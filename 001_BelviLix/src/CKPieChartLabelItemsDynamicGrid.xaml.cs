@@ -32,10 +32,15 @@ namespace BelviLix
             if (!(newValue is IList<ChartItem> list))
                 return;
 
-            // A null, non-ChartItem or empty value returns before anything is cleared, so the
-            // previous legend stays on screen.
+            // A null or non-ChartItem value returns before anything is cleared, so the
+            // previous legend stays on screen. An empty list clears the legend.
             if (list == null || !list.Any())
+            {
+                control.Children.Clear();
+                control.RowDefinitions?.Clear();
+                control.ColumnDefinitions?.Clear();
                 return;
+            }
 
             // Sorts a copy, largest value first, and leaves the caller's list order unchanged.
             list = list.OrderByDescending(e => e.ItemValue).ToList();
