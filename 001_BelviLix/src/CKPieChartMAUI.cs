@@ -34,20 +34,22 @@ namespace BelviLix
 				CalculationTokenSource = new CancellationTokenSource();
 				 
 				var chart = new PieChartElement(value, ChartLabelFont, ChartLabelFontSize);
+				var token = CalculationTokenSource.Token;
 				Task.Run(function: async () =>
 				{
-					var newElement = await chart.Calculate(CancellationToken.None);
-
 					try
 					{
+						var newElement = await chart.Calculate(token);
+
 						if (newElement is null)
 							return;
 
-						await Task.Delay(20, CalculationTokenSource.Token);
+						await Task.Delay(20, token);
 
 						Dispatcher.Dispatch(() =>
 						{
-							ChartElements = newElement;
+							if (!token.IsCancellationRequested)
+								ChartElements = newElement;
 						});
 					}
 					catch (Exception ex)
@@ -106,7 +108,7 @@ namespace BelviLix
 		 
 		public void Draw(ICanvas canvas, RectF dirtyRect)
 		{
-			if (this.WidthRequest < 0 || this.HeightRequest < 0)
+			if (this.Width < 0 || this.Height < 0)
 				return;
 
 			try
