@@ -26,11 +26,13 @@ namespace BelviLix
         /// </value>
         public CKScrollView BindedScrollView { set
             {
-                // Subscribes before storing the view, and never unsubscribes the previous one
-                // here, so binding the same view twice adds a second Scrolled handler.
+                OnPropertyChanging(nameof(BindedScrollView));
+                // Subscribes before storing the view; the previous view's Scrolled handler is
+                // detached in OnPropertyChanging.
                 value.Scrolled += BindedScrollView_Scrolled;
                 _bindedScrollView = value;
                 _bindedScrollView.PropertyChanged += ElementPropertyChanged;
+                OnPropertyChanged(nameof(BindedScrollView));
             }
         }
 
@@ -160,7 +162,7 @@ namespace BelviLix
         {
             // Detaches the scroll handler before the old view is replaced; this runs only if a
             // view was already bound, as _bindedScrollView is dereferenced.
-            if (propertyName == "BindedScrollView")
+            if (propertyName == "BindedScrollView" && _bindedScrollView != null)
                 _bindedScrollView.Scrolled -= BindedScrollView_Scrolled;
             base.OnPropertyChanging(propertyName);
         }
