@@ -83,7 +83,7 @@ public partial class CKScrollBar : CKFrame
             var nestedHeight = bindedScrollView.ContentSize.Height;
 
             if (nestedHeight > mainHeight)
-                this.scrollThumbRatio = (mainHeight / nestedHeight) * 0.09;
+                this.scrollThumbRatio = mainHeight / nestedHeight;
             else
                 this.scrollThumbRatio = 0;
         }
