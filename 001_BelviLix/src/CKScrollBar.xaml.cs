@@ -100,6 +100,9 @@ namespace BelviLix
                     }
                 }
                 break;
+            case nameof (ThumbColor):
+                ChangedThumbColor ();
+                break;
             }
         }
 
@@ -127,7 +130,8 @@ namespace BelviLix
                 var content = BindedScrollView.Content;
                 // Share of content in view; a view 300 wide over content 900 wide gives 1/3, so
                 // the thumb is a third of the track.
-                ratio = BindedScrollView.Width / content.Width;
+                if (content != null)
+                    ratio = BindedScrollView.Width / content.Width;
 
             }
             IsVisible = true;
