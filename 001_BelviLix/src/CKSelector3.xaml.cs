@@ -4,7 +4,7 @@ namespace BelviLix;
 
 public partial class CKSelector3 : ContentView
 {
-	public string Text { set => this.lbl_text.Text = value; }
+	public string Text { set { this.lbl_text.Text = value; OnPropertyChanged(); } }
 	public string Placeholder { set => this.lbl_placeholder.Text = value; }
 	public string Icon
 	{
