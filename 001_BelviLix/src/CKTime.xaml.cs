@@ -66,16 +66,10 @@ namespace BelviLix
         #region BindableProperties
 
         /// <summary>
-        /// Whenever the hour or minute picker sits at index 1, the same as the last AM/PM index, PM
-        /// is forced.
+        /// Whenever the hour or minute picker changes, the AM/PM choice is kept.
         /// </summary>
         private void TimePickers_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            var lastIndex = AmPmPicker.Items.Count - 1;
-            if ((HoursPicker.SelectedIndex == lastIndex) || (MinutesPicker.SelectedIndex == lastIndex))
-            {
-                AmPmPicker.SelectedIndex = lastIndex;
-            }
         }
 
         /// <summary>
