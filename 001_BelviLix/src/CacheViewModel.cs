@@ -180,6 +180,7 @@ namespace BelviLix
                     // The caller gets a fresh wrapper even when the same data was just cached.
                     return new ServiceResult<OpenBatchCacheResponse>()
                     {
+                        Error = histroryResult?.Error,
                         Result = new OpenBatchCacheResponse()
                         {
                             LastHistoryRequest = lastHistoryRequestResult?.Result,
