@@ -121,7 +121,7 @@ namespace BelviLix
             }
         }
 
-        public bool Capturing { get => _capturing; set => SetProperty(ref _capturing, value); }
+        public bool Capturing { get => _capturing; set { SetProperty(ref _capturing, value); CaptureCommand?.ChangeCanExecute(); } }
 
 
         private CancellationTokenSource TokenSource { get; set; }
@@ -140,6 +140,7 @@ namespace BelviLix
                 result &= ChargeAmountModel.AmountNumeric > 0;
                 result &= TipValue >= 0;
                 result &= ChargeAmountModel.AmountNumeric >= TipValue;
+                result &= !Capturing;
 
                 return result;
             }
@@ -180,6 +181,8 @@ namespace BelviLix
 
         private async void HandleCapture()
         {
+            if (Capturing) return;
+
             try
             {
                 Capturing = true;

@@ -139,7 +139,9 @@ namespace BelviLix.Tests.NewTransaction
             Assert.True(await WaitFor(() => !details.IsLoading && details.CanCapture));
             details.CaptureCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is CapturePage));
-            ((CaptureViewModel)Detail(app).CurrentPage.BindingContext).CaptureCommand.Execute(null);
+            var capture = (CaptureViewModel)Detail(app).CurrentPage.BindingContext;
+            capture.CaptureCommand.Execute(null);
+            Assert.False(capture.CaptureCommand.CanExecute(null)); // no second capture while the first runs
             Assert.True(await WaitFor(() => TopModal(app) is ResultPopupPage));
             var result = (ResultPopupViewModel)TopModal(app).BindingContext;
             Assert.Equal("Transaction Captured", result.Message);
