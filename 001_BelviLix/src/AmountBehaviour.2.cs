@@ -8,7 +8,7 @@ namespace BelviLix
     {
         public static void Setup(CKEntry entry)
         {
-            entry.TextChanged += (sender, e) => ((CKEntry)sender).CursorPosition = e.NewTextValue.Length;
+            entry.TextChanged += (sender, e) => ((CKEntry)sender).CursorPosition = e.NewTextValue?.Length ?? 0;
         }
 
         protected override void OnAttachedTo(VisualElement bindable)

@@ -35,7 +35,7 @@ namespace BelviLix
         {
             var entry = (CKEntry)sender;
 
-            await Device.InvokeOnMainThreadAsync(() => entry.CursorPosition = args.NewTextValue.Length);
+            await Device.InvokeOnMainThreadAsync(() => entry.CursorPosition = args.NewTextValue?.Length ?? 0);
         }
 
         protected void OnInput(object sender, TextChangedEventArgs args)
