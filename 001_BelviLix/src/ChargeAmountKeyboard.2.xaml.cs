@@ -90,6 +90,8 @@ namespace BelviLix
             // One element means there is no decimal separator yet, so the key extends the integer
             // part; two elements mean a fraction is being typed.
             string[] keyboardLabelStringArray = bindableChargeAmount.FormattedAmount.Split(AppResource.DecimalSeparator).ToArray();
+            if (value == "." && keyboardLabelStringArray.Length > 1)
+                return;
 
             decimal inputAmount = Convert.ToDecimal(bindableChargeAmount.FormattedAmount + value);
             decimal keyboardLabelAmount = Convert.ToDecimal(bindableChargeAmount.FormattedAmount);
@@ -102,9 +104,8 @@ namespace BelviLix
                     bindableChargeAmount.Amount = value;
                 else
                 {
-                    // A zero amount is never extended, so "0" followed by "5" leaves "0"; the
-                    // 999999.99 cap rejects any digit that would exceed it.
-                    if (inputAmount <= maxValue && keyboardLabelAmount != 0)
+                    // The 999999.99 cap rejects any digit that would exceed it.
+                    if (inputAmount <= maxValue)
                         bindableChargeAmount.Amount = inputAmount.ToString();
                 }
 
@@ -116,8 +117,8 @@ namespace BelviLix
             else
             {
                 // The check uses the amount before this key is appended, so "999999.9" still
-                // accepts one more nonzero digit; "0" is never appended to a fraction.
-                if (keyboardLabelAmount <= maxValue && value != "0")
+                // accepts one more digit.
+                if (keyboardLabelAmount <= maxValue)
                     bindableChargeAmount.Amount += value;
             }
         }
