@@ -728,7 +728,9 @@ namespace BelviLix
                         // A preset is stored as its lowercase word, so two keys cannot both use,
                         // for example, "store". The null for Custom never reaches this branch.
                         string keyDescriptionStringType = ConvertDescriptionKeyTypeToString(ChosenKeyDescriptionType);
-                        if (!string.IsNullOrWhiteSpace(keyDescriptionStringType) && existingKeyDescriptions.Any(e => e.ToLower() == keyDescriptionStringType.ToLower()))
+                        // When editing, this key's own stored description is skipped.
+                        if (!string.IsNullOrWhiteSpace(keyDescriptionStringType) && existingKeyDescriptions.Any(e => (IsNew || existingKey == null || e.ToLower() != existingKey.KeyDescription?.ToLower())
+                                                                && e.ToLower() == keyDescriptionStringType.ToLower()))
                         {
                             result = false;
                             DescriptionErrorText = "Another key exists with the same Description. Please define a different one.";
