@@ -66,7 +66,8 @@ namespace BelviLix
                 // Paused schedules offer Resume and others offer Pause, so only one of the two
                 // options is ever shown for an item.
                 var response = await this.DisplayActionSheet(LocalizedResources.CustomerRecurringOptionsTitle,
-                    title: LocalizedResources.CancelActionTitle,
+                    cancel: LocalizedResources.CancelActionTitle,
+                    destruction: null,
                     buttons:
                     item.Status == RecurringStatus.Paused ? new[] { LocalizedResources.CustomerRecurringEditOption, LocalizedResources.CustomerRecurringResumeOption, LocalizedResources.CustomerRecurringDeleteOption } :
                     new[] { LocalizedResources.CustomerRecurringEditOption, LocalizedResources.CustomerRecurringPauseOption, LocalizedResources.CustomerRecurringDeleteOption });
