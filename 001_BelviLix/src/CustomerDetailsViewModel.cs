@@ -188,12 +188,21 @@ namespace BelviLix
         {
             base.OnAppearing();
 
-            // Settings load only on the first appearance. After that, the flag prevents reloading
+            // Settings load on appearance until they have loaded once. After that, the flag prevents reloading
             // when returning from pushed pages.
             if (shouldLoadSettings)
             {
                 shouldLoadSettings = false;
-                await LoadSettings();
+                try
+                {
+                    await LoadSettings();
+                }
+                catch (Exception ex)
+                {
+                    shouldLoadSettings = true;
+                    LogError(ex);
+                    await DisplayError("Unable to load settings", "Ok");
+                }
             }
 
             // Set by OnWillBecomeVisibleAfterPop after a new transaction. The customer is
