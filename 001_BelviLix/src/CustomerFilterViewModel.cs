@@ -82,7 +82,7 @@ namespace BelviLix
             if (enterState.Keys.Count != currentState.Keys.Count) return true;
 
             // The key sum is a quick check once counts match; the loop below catches sets with
-            // equal sums but different keys, because indexing a missing key throws.
+            // equal sums but different keys, because a missing key counts as a change.
             var enterKSum = enterState.Keys.Sum(k => (int)k);
             var curKSum = currentState.Keys.Sum(k => (int)k);
 
@@ -92,7 +92,7 @@ namespace BelviLix
             {
                 // Values are compared with != on object, so this is reference equality; equal
                 // strings held in separate instances count as a change.
-                if (enterState[key] != currentState[key]) return true;
+                if (!enterState.TryGetValue(key, out var enterValue) || enterValue != currentState[key]) return true;
             }
 
             return false;

@@ -126,7 +126,7 @@ namespace BelviLix
 
             // Sum of the enum keys guards against two snapshots of equal size holding different
             // filter types; with keys 1 and 4 against 2 and 3 both sums are 5, so the per-key loop
-            // below can still hit a missing key.
+            // below counts a missing key as a change.
             var enterSum = enter.Keys.Sum(k => (int)k);
             var exitSum = exit.Keys.Sum(k => (int)k);
 
@@ -137,7 +137,7 @@ namespace BelviLix
             foreach (var key in exit.Keys) {
                 // Values are compared with reference equality on object, so a new but equal value
                 // object counts as a change, while the same boxed or shared instance does not.
-                if (enter[key] != exit[key]) {
+                if (!enter.TryGetValue(key, out var enterValue) || enterValue != exit[key]) {
                     return true;
                 }
             }
