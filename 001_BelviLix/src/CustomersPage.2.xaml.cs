@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 namespace BelviLix
 {
     [Metrics(eventCategory: "Customers")]
-    public class CustomersPage : BindableNavigablePage<CustomersViewModel>
+    public partial class CustomersPage : BindableNavigablePage<CustomersViewModel>
     {
         /// <summary>
         /// IsScrollEnded is true only while the last item is visible; an empty list gives index -1,
