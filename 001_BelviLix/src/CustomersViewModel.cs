@@ -342,7 +342,9 @@ namespace BelviLix
                     return await CustomerService.GetCustomersAsync(new CustomerOptions(ProduceHistoryFilter, nextToken: lastRequest.NextToken, 10, "Descending"));
                 });
 
-                if(response.IsSuccess)
+                // A reload during this request clears the list and its placeholder, so the page
+                // is only kept while the placeholder is still there.
+                if(response.IsSuccess && Customers.Contains(loadMoreItem))
                 {
                     HasMore = response.Data.HasMore;
                     RefNum = response.Data.RefNum;

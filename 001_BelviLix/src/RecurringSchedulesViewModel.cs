@@ -497,7 +497,9 @@ namespace BelviLix
 
 				if (response.IsSuccess)
 				{
-					if (response.Data.Result == "S")
+					// A reload during this request clears the list and its placeholder, so the page
+					// is only kept while the placeholder is still there.
+					if (response.Data.Result == "S" && Schedules.Contains(loadMoreItem))
 					{
 						var scheduleList = Map(response.Data.Schedules);
 

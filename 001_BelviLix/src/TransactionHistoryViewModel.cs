@@ -204,7 +204,9 @@ namespace BelviLix
                 var filter = BubblesViewModel.ProduceFilter();
                 var outcome = await Task.Run(async () =>
                     await transactionService.GetTransactionHistory(DateFilter, lastRequest, filter, CancellationToken.None, maxRecords, TransactionHistoryOptionsRequestConstructor.TransactionFieldsCSV));
-                if (outcome.IsSuccess)
+                // A reload during this request clears the list and its placeholder, so the page
+                // is only kept while the placeholder is still there.
+                if (outcome.IsSuccess && Transactions.Contains(loadMoreItem))
                 {
                     // The next page ends at the oldest shown transaction, so that one comes again.
                     var shown = new HashSet<string>(Items.Select(t => t.ReferenceNumber));
@@ -214,7 +216,7 @@ namespace BelviLix
                         Transactions.Insert(Transactions.Count - 1, item);
                     HasMore = outcome.Data.HasMore;
                 }
-                else
+                else if (!outcome.IsSuccess)
                 {
                     await DisplayAlert("Transactions", outcome.ErrorMessage.Message, "Ok");
                 }
