@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// Content view shell bound to DashboardCreditSummaryViewModel.
     /// </summary>
-    public class DashboardCreditSummaryContentView : BindableContentView<DashboardCreditSummaryViewModel>
+    public partial class DashboardCreditSummaryContentView : BindableContentView<DashboardCreditSummaryViewModel>
     {
     }
 }
