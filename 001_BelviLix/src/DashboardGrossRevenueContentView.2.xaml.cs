@@ -8,7 +8,7 @@ using System.ComponentModel;
 
 namespace BelviLix
 {
-    public class DashboardGrossRevenueContentView : BindableContentView<DashboardGrossRevenueViewModel>
+    public partial class DashboardGrossRevenueContentView : BindableContentView<DashboardGrossRevenueViewModel>
     {
         /// <summary>
         /// The chart is rebuilt only when Scale changes; other property changes leave it as it is.
