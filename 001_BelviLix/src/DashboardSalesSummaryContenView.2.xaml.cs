@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// Content view shell bound to DashboardSalesSummaryViewModel.
     /// </summary>
-    public class DashboardSalesSummaryContenView : BindableContentView<DashboardSalesSummaryViewModel>
+    public partial class DashboardSalesSummaryContenView : BindableContentView<DashboardSalesSummaryViewModel>
     {
     }
 }
