@@ -10,7 +10,7 @@ namespace BelviLix
     /// <summary>
     /// Content view shell bound to DashboardTransactionAcivityViewModel.
     /// </summary>
-    public class DashboardTransactionActivityContentView : BindableContentView<DashboardTransactionAcivityViewModel>
+    public partial class DashboardTransactionActivityContentView : BindableContentView<DashboardTransactionAcivityViewModel>
     {
     }
 }
