@@ -379,10 +379,14 @@ namespace BelviLix
                     // transactions.
                     RefreshContntenPage();
                 }
+                else
+                {
+                    RefreshContntenPage();
+                }
             }
             catch (Exception)
             {
-                
+                RefreshContntenPage();
             }
             finally
             {
