@@ -74,7 +74,7 @@ public class DataLoadMediator : IDataLoadMediator
     public void ClearSet()
     {
         setForDataLoad.Clear();
-        var dataLoadMediatorType = IsTransactionsSearch ? DataLoadMediatorType.TransactionList : IsCustomerSearch ? DataLoadMediatorType.Customers : DataLoadMediatorType.Recurrings;
+        var dataLoadMediatorType = IsTransactionsSearch ? DataLoadMediatorType.TransactionList : IsCustomerSearch ? DataLoadMediatorType.Customers : IsRecurringsSearch ? DataLoadMediatorType.Recurrings : DataLoadMediatorType.UserPermissions;
         HandleSet(dataLoadMediatorType);
     }
 
