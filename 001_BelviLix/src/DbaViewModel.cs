@@ -38,6 +38,7 @@ public class DbaViewModel : BaseViewModel
         }
 
         _companyName = principal.CompanyName;
+        OnPropertyChanged(nameof(CompanyName));
     }
 
 }
