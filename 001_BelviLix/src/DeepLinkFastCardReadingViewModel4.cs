@@ -26,15 +26,12 @@ namespace BelviLix
         {
             set
             {
-                // The previous device is captured before the base setter runs, so the lazy
-                // stop-transaction helper is built for the device being replaced, not the new one.
-                var prev = CurrentDevice;
                 base.CurrentDevice = value;
                 // Built lazily so the helper is only created when a connect or disconnect first
-                // asks for it; with no previous device it falls back to the no-op variant.
+                // asks for it; with no device it falls back to the no-op variant.
                 MaybeStopTransactionDisconnect = new Lazy<IMaybeVP3300SDKStopTransactionOnDisconnect>(() =>
                 {
-                    var c = prev;
+                    var c = value;
                     if (c == null)
                     {
                         return new MaybeVP3300SDKStopTransactionOnDisconnect_False();
