@@ -82,6 +82,7 @@ namespace BelviLix
             await RemoveListeners();
             CurrentDevice = null;
             PendingKickstartJob = null;
+            kickStartBusy = false;
         }
 
         public IBaseTransactionArgs GetArgs(DeepLinkArgsTarget target) => DeepLinkFastParameters.ToInternalArgs();

@@ -275,6 +275,7 @@ namespace BelviLix
             Log($"   **** Kickstart deviceFilter " + _deepLinkArgs.deviceType);
 
             IBluetoothScannedDevice maybeDevice = null;
+            kickStartBusy = true;
             Task<bool?> bluetoothOnResult = FirstBondService.BluetoothOn;
             Log("   . . . check Bluetooth ON");
             // A null answer about the Bluetooth state is treated as off.
@@ -282,6 +283,7 @@ namespace BelviLix
             {
                 Log("   . . . Bluetooth is off->cancel and exit");
                 swipeMessage("Can not search for reader\nBluetooth is off.");
+                kickStartBusy = false;
                 return;
             }
             else
@@ -317,10 +319,12 @@ namespace BelviLix
                     {
                         Log("Location Permission not granted. No connection.");
                         swipeMessage("Location Permission not granted.\nNo connection.");
+                        kickStartBusy = false;
                         return;
                     }
                     Log("ERROR: Bluetooth scan returned null -> " + LocationOffMessage);
                     swipeMessage(LocationOffMessage);
+                    kickStartBusy = false;
                     return;
                 }
             }
@@ -328,16 +332,26 @@ namespace BelviLix
             // Setting the device here makes later kickstart calls return early as already
             // connected.
             CurrentDevice = maybeDevice;
+            kickStartBusy = false;
 
             // A device that is already bonded is connected directly, and the task is kept pending
             // until the connect finishes. An unbonded device goes through the paired-device path.
             if (FirstBondService.IsDeviceBonded(CurrentDeviceName))
             {
                 PendingKickstartJob = FromUI_ConnectToDeviceDelegate(CurrentDeviceName);
-                await PendingKickstartJob;
-                // The task is cleared only after a normal completion. If the connect throws,
-                // PendingKickstartJob stays set and blocks later kickstarts.
-                PendingKickstartJob = null;
+                try
+                {
+                    await PendingKickstartJob;
+                }
+                catch (Exception ex)
+                {
+                    Log("  -  connect failed: " + ex.Message);
+                }
+                finally
+                {
+                    // The task is cleared once the connect ends, whether or not it succeeded.
+                    PendingKickstartJob = null;
+                }
                 return;
             }
 
