@@ -34,10 +34,11 @@ namespace BelviLix
         /// </summary>
         async Task FetchTransactionFromHostAsync()
         {
-            await base.bT.NetCore_DoTransactionPreProcessing(base.aX.CurrentEndpointSettings);
             // Get is used directly on the result, so the activity must already be registered.
             IDroid_DeepLinkHostActivity maybe = base.ub.Get<IDroid_DeepLinkHostActivity>();
-            await base.bT.NetCore_DoFastDeepLinkTransactionFetch(redirectUri, maybe.DeepLinkFastHost._customEndpointSettings());
+            var hostEndpointSettings = maybe.DeepLinkFastHost._customEndpointSettings();
+            await base.bT.NetCore_DoTransactionPreProcessing(hostEndpointSettings);
+            await base.bT.NetCore_DoFastDeepLinkTransactionFetch(redirectUri, hostEndpointSettings);
         }
     }
 }
