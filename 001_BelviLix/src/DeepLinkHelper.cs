@@ -4,6 +4,7 @@ using BelviLix.Domain.Args;
 using BelviLix.Domain.Services;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net;
 using System.Threading.Tasks;
 using System.Web;
@@ -15,8 +16,6 @@ namespace BelviLix
     {
         public static Dictionary<string, string> DecodeQueryParams(string query)
         {
-            query = HttpUtility.UrlDecode(query);
-
             Dictionary<string, string> result = new Dictionary<string, string>();
             string cleanedQuery = query.TrimStart(new char[] { '?' });
             string[] parameters = cleanedQuery.Split(new char[] { '&' });
@@ -32,7 +31,8 @@ namespace BelviLix
 
                 string keyName = parameter.Substring(0, firstOccurenceOfEqualSign);
                 string keyValue = parameter.Substring(firstOccurenceOfEqualSign + 1, parameter.Length - keyName.Length - 1);
-                keyValue = WebUtility.HtmlDecode(keyValue);
+                keyName = HttpUtility.UrlDecode(keyName);
+                keyValue = WebUtility.HtmlDecode(HttpUtility.UrlDecode(keyValue));
                 result.Add(keyName, keyValue);
             }
 
@@ -58,7 +58,7 @@ namespace BelviLix
                         }
                     case "xAmount":
                         {
-                            if (double.TryParse(keyValue.Value, out double dParameter))
+                            if (double.TryParse(keyValue.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out double dParameter))
                             {
                                 args.ChargeAmount = dParameter;
                             }
@@ -136,7 +136,7 @@ namespace BelviLix
                         }
                     case "xShipState":
                         {
-                            args.ShippingCountry = keyValue.Value;
+                            args.ShippingProvince = keyValue.Value;
                             break;
                         }
                     case "xShipStreet":
@@ -225,7 +225,7 @@ namespace BelviLix
                         {
                             if (int.TryParse(keyValue.Value, out int iParameter))
                             {
-                                args.Cvv = iParameter.ToString();
+                                args.Cvv = keyValue.Value;
                             }
                             break;
                         }

@@ -43,9 +43,8 @@ namespace BelviLix.Mobile.SDK.Common.UI
 
                 if (!(query is null))
                 {
-                    // Unescaping before the split means an encoded '&' or '=' inside a value is
-                    // treated as a separator.
-                    query = Uri.UnescapeDataString(query);
+                    // Each key and value is unescaped after the split, so an encoded '&' or '='
+                    // inside a value stays in it.
                     string[] pairs;
 
                     // Links whose separators were HTML-encoded as "&amp;" are split on that token;
@@ -67,14 +66,14 @@ namespace BelviLix.Mobile.SDK.Common.UI
                         if (xxxitem.IndexOf('=') > -1)
                         {
                             var values2 = xxxitem.Split('=');
-                            key = values2[0];
+                            key = Uri.UnescapeDataString(values2[0]);
                             // Only the first '=' splits the pair, so "a=b=c" gives key "a" and
                             // value "b=c".
-                            value = string.Join("=", values2, 1, values2.Length - 1);
+                            value = Uri.UnescapeDataString(string.Join("=", values2, 1, values2.Length - 1));
                         }
                         else
                         {
-                            key = xxxitem;
+                            key = Uri.UnescapeDataString(xxxitem);
                             value = string.Empty;
                         }
 

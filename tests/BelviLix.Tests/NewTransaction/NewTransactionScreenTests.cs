@@ -221,7 +221,7 @@ namespace BelviLix.Tests.NewTransaction
             app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xRedirectURL=https://caller.example/done"));
             Assert.IsType<DeepLinkErrorPage>(Detail(app).CurrentPage);
 
-            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xAmount=9.99&xRedirectURL=https://caller.example/done"));
+            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?xCommand=cc:sale&xKey=seedkey_1&xAmount=9.99&xDescription=Tea%20%26%20cake&xRedirectURL=https://caller.example/done"));
             var sale = Assert.IsType<DeepLinkNewTransactionViewModel>(((NewTransactionPage)Detail(app).CurrentPage).ViewModel);
             sale.CardNumber = "4111 1111 1111 1111";
             sale.ExpirationDate = DateTime.Today.AddYears(2);
@@ -230,6 +230,8 @@ namespace BelviLix.Tests.NewTransaction
             var processed = (TransactionProcessedViewModel)TopModal(app).BindingContext;
             processed.CloseTransactionProcessedPopup.Execute(null);
             Assert.True(await WaitFor(() => Launcher.Opened.Any(u => u.StartsWith("https://caller.example/done") && u.Contains(processed.ReferenceNumber))));
+            var details = await DIContainer.Instance.Resolve<ITransactionService>().GetTransactionDetails(double.Parse(processed.ReferenceNumber));
+            Assert.Equal("Tea & cake", details.Data.Description); // an encoded '&' stays in its value
         }
     }
 }
