@@ -96,8 +96,8 @@ namespace BelviLix
                 else
                     message = "There was a problem deleting device. Please try again.";
 
-                // Thrown from async void, so no caller can catch it.
-                throw new PEDeviceException(message);
+                // Shown here, since this is async void and no caller can catch an exception from it.
+                await Application.Current.MainPage.DisplayAlert("Error", message, "OK");
             }
         }
     }
