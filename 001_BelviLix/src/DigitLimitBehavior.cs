@@ -30,7 +30,8 @@ namespace BelviLix
             var text = e.NewTextValue;
             if (text.Length > 0 && !(text.All(char.IsDigit)))
             {
-                editor.Text = string.Concat(text.Where(char.IsDigit));
+                text = string.Concat(text.Where(char.IsDigit));
+                editor.Text = text;
             }
             if (text.Length > maxLength)
             {
