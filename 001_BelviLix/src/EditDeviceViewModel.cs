@@ -1,5 +1,6 @@
 using BelviLix.Domain.Models.PaymentEngine;
 using System.Collections.Generic;
+using System;
 using System.Linq;
 using System.Net;
 using Domain.Models.PaymentEngine.GlobalPayments;
@@ -93,6 +94,10 @@ namespace BelviLix
                     throw new PEDeviceException("Unable to update device");
                 }
 
+            }
+            catch (Exception ex)
+            {
+                await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "OK");
             }
             finally
             {
