@@ -53,12 +53,13 @@ namespace BelviLix
                 typeof(DataTemplate),
                 typeof(ExpandableItemControl),
                 null,
-                BindingMode.TwoWay
+                BindingMode.TwoWay,
+                propertyChanged: ContentBodyTemplatePropertyChanged
             );
 
         /// <summary>
-        /// Only a change of this property builds the body, from whatever template is set at that
-        /// moment. Setting BodyContentTemplate alone does not rebuild it.
+        /// A change of this property or of BodyContentTemplate builds the body, from whatever
+        /// template is set at that moment.
         /// </summary>
         public static readonly BindableProperty BodyContentBindingContextProperty =
            BindableProperty.CreateAttached
