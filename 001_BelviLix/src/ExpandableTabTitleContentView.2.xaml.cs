@@ -1,6 +1,6 @@
 namespace BelviLix;
 
-public class ExpandableTabTitleContentView : Microsoft.Maui.Controls.ContentView
+public partial class ExpandableTabTitleContentView : Microsoft.Maui.Controls.ContentView
 {
 	public string Text { set { } }
 	public bool IsExpanded { set { } }
