@@ -4,9 +4,9 @@ namespace BelviLix;
 
 public class FloatingMenu : Border, IPaddingElement
 {
-    public double VerticalShift { set => BindingContext = value; }
-    public double HorizontalShift { set => BindingContext = value; }
-    public double PointerShift { set => BindingContext = value; }
+    public double VerticalShift { set => TranslationY = value; }
+    public double HorizontalShift { set => TranslationX = value; }
+    public double PointerShift { set { if (StrokeShape is CKRoundRectangleWithPointer shape) shape.PointerShift = value; } }
 
     public FloatingMenu() : base() { }
 
