@@ -107,7 +107,7 @@ namespace BelviLix
                         }
                         else
                         {
-                            await ReportPasswordResetError(result.ErrorMessage);
+                            await (result == null ? ReportPasswordResetGenericError() : ReportPasswordResetError(result.ErrorMessage));
                         }
                     });
                 });
@@ -154,7 +154,7 @@ namespace BelviLix
                         } 
                         else
                         {
-                            await ReportPasswordResetError(result.ErrorMessage);
+                            await ReportPasswordResetError(result?.ErrorMessage ?? "There was a problem resending a new code.");
                         }
                     });
                 });
