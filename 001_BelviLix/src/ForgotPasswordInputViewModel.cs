@@ -62,7 +62,7 @@ namespace BelviLix
                         } else
                         {
                             // A failure with no usable message falls back to the generic alert.
-                            if (!result.IsSuccess && !string.IsNullOrWhiteSpace(result.ErrorMessage))
+                            if (result != null && !result.IsSuccess && !string.IsNullOrWhiteSpace(result.ErrorMessage))
                             {
                                 await ShowPasswordResetError(result.ErrorMessage);
                             } else
