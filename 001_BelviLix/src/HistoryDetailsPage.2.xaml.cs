@@ -33,6 +33,7 @@ namespace BelviLix
             // Declared before the icon's tap command so the closure sees the wrapper grid assigned
             // further down; until then it is null and the label is used.
             View labelDisclaimer = null;
+            View icon = null;
             var label = new Label()
             {
                 Text = msg,
@@ -70,11 +71,22 @@ namespace BelviLix
                                 this.AddLeftFrameMessage(labelDisclaimer ?? label,PlatformText.PartialVoidTransactionMessage,PartialVoidMessageFrame,topPadding: 14);
                                 return;
                              }
+                             if(type == DisclaimerType.NonCompliant)
+                             {
+                                this.AddLeftFrameMessage(icon,"Debit cards currently not supported",NonComplianceMessageFrame);
+                                return;
+                             }
+                             if(type == DisclaimerType.ReceiptSignature)
+                             {
+                                this.AddNormalFrameMessage(icon,msg,ReceiptSignatureMessageFrame);
+                                return;
+                             }
                             this.AddNormalFrameMessage(labelDisclaimer ?? label,msg,PartialVoidMessageFrame);
                          })
                    }
                }
             };
+            icon = image;
 
             // Only partial voids wrap the label in a tappable grid; the other types insert the
             // label or the icon itself.
@@ -100,7 +112,8 @@ namespace BelviLix
                 };
             }
 
-            // Tapping the label anchors the frame on the icon; partial void matches neither branch
+            // Tapping the label anchors the frame on the icon, or on the label itself for transaction
+            // signatures; partial void matches neither branch
             // here, so it relies on the wrapper's own tap.
             label.GestureRecognizers.Add(new TapGestureRecognizer
             {
@@ -113,7 +126,7 @@ namespace BelviLix
                     }
                     if (type == DisclaimerType.TransactionSignature || type == DisclaimerType.ReceiptSignature)
                     {
-                        this.AddNormalFrameMessage(image, msg, ReceiptSignatureMessageFrame);
+                        this.AddNormalFrameMessage(type == DisclaimerType.TransactionSignature ? labelDisclaimer ?? label : image, msg, ReceiptSignatureMessageFrame);
                         return;
                     }
 
