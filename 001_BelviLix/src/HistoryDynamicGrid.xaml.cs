@@ -67,8 +67,8 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// Rebuilds the whole layout each time DynamicItems changes. A null or empty list returns
-        /// before anything is cleared, so the previous rows and columns stay as they were.
+        /// Rebuilds the whole layout each time DynamicItems changes. A null or empty list clears
+        /// the previous rows, columns and children and leaves the grid empty.
         /// </summary>
         private static void DynamicItemsPropertyChanged_Handler(BindableObject bindable, object oldValue, object newValue)
         {
@@ -77,17 +77,19 @@ namespace BelviLix
                 return;
 
             // The bindable property is registered as IList<DynamicItem>. A list that is not also
-            // that generic type is ignored here.
+            // that generic type is treated like null here.
             IList<DynamicItem> newList = newValue as IList<DynamicItem>;
+
+            // clear old data
+            control.Children.Clear();
+            control.RowDefinitions.Clear();
+            control.ColumnDefinitions.Clear();
+
             if (newList == null)
                 return;
 
             if (newList == null || !newList.Any())
                 return;
-
-            // clear old data
-            control.RowDefinitions.Clear();
-            control.ColumnDefinitions.Clear();
 
             // create new layout
             var itemGridLength = new GridLength(0.5, GridUnitType.Star);
