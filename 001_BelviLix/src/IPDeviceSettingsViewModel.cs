@@ -291,7 +291,7 @@ namespace BelviLix
         /// </summary>
         private void TryResetDefaultTransactionMethod()
         {
-            if (ConnectedDevices.Count != 0)
+            if (ConnectedDevices.Count != 0 && !string.IsNullOrEmpty(ConnectedDevices[0].DeviceIPAddress))
             {
                 deviceConfigurationStorageService.DeviceName = ConnectedDevices[0].Name;
                 deviceConfigurationStorageService.DeviceID = ConnectedDevices[0].DeviceIPAddress;
