@@ -132,7 +132,7 @@ namespace BelviLix
 
                         // Absolute scroll target. For example, bottom 700, keyboard top 400,
                         // accessory 0 and offset 20 give 320.
-                        double howMuch = Math.Abs(elementBottomY - keyboardTopY - additionalKeyboardHeight + offsetFromKeyboard);
+                        double howMuch = Math.Abs(elementBottomY - keyboardTopY + offsetFromKeyboard);
 
                         lastY = howMuch;
 
