@@ -105,13 +105,21 @@ namespace BelviLix
 
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            // Text is written only for digits 1 to n. Earlier digits that have since been deleted
-            // keep their old text, and only an empty code resets the placeholders. Lengths above 6
-            // change nothing.
+            // Text is written for digits 1 to n and cleared for the rest, and only an empty code
+            // resets the placeholders. Lengths above 6 change nothing.
             if (propertyName == CommonProperties.CodeProperty.PropertyName)
             {
                 // Code must not be null here, or reading Length throws.
                 int lentgh = Code.Length;
+                if (lentgh <= 6)
+                {
+                    firstLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                    secondLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                    thirdLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                    fourLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                    fifthLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                    sixLabel.UpdateDependencyPropertyOnly(CustomLabel.TextProperty, "");
+                }
                 switch (lentgh)
                 {
                     case 0:
