@@ -49,11 +49,11 @@ namespace BelviLix
                 }
 				if (types.Any(t=>t == single.GetType()))
 				{
-					// A hidden child directly in a grid is placed itself; otherwise its parent
+					// A child directly in a grid is placed itself; otherwise its parent
 					// container is placed instead.
 					var view = ((single as View).IsVisible,(single as View).Parent) switch
 					{
-                        (false,Grid G)=> single,
+                        (_,Grid G)=> single,
                         _=> (single as VisualElement).Parent
 					};
 
@@ -79,10 +79,13 @@ namespace BelviLix
 					}
 
 					Grid.SetColumnSpan(view, (int)GridThreeColumn.Double);
-					// The help icon shares the row in the third column; SetRow with a null
-					// tooltip, when no icon links to this child, is still called.
-					Grid.SetRow(tooltip, row);
-					Grid.SetColumn(tooltip, 2);
+					// The help icon shares the row in the third column; it is skipped
+					// when no icon links to this child.
+					if (tooltip != null)
+					{
+						Grid.SetRow(tooltip, row);
+						Grid.SetColumn(tooltip, 2);
+					}
 					// Only matched input types take a row, so other children do not leave gaps.
 					row++;
 				}
