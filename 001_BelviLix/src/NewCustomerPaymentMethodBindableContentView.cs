@@ -13,19 +13,19 @@ public partial class NewCustomerPaymentMethodBindableContentView
     this.BindingContextChanged +=
       (_, _) =>
       {
-        this.BindingContext?.WhenAnyValue(x => x.FieldError)
+        (this.BindingContext as NewCustomerViewModel)?.WhenAnyValue(x => x.FieldError)
                             .Where( x => x == NewCustomerFieldError.AccountNumberIncorrectLength)
                             .Subscribe(  _ => accountNumber.Focus());
 
-        this.BindingContext?.WhenAnyValue(x => x.FieldError)
+        (this.BindingContext as NewCustomerViewModel)?.WhenAnyValue(x => x.FieldError)
                             .Where( x => x == NewCustomerFieldError.AccountNameIncorrectLength)
                             .Subscribe(  _ => accountName.Focus());
 
-        this.BindingContext?.WhenAnyValue(x => x.FieldError)
+        (this.BindingContext as NewCustomerViewModel)?.WhenAnyValue(x => x.FieldError)
                             .Where( x => x == NewCustomerFieldError.RoutingNoIncorrectLength)
                             .Subscribe(  _ => routingNumber.Focus());
 
-        this.BindingContext?.WhenAnyValue(x => x.FieldError)
+        (this.BindingContext as NewCustomerViewModel)?.WhenAnyValue(x => x.FieldError)
                             .Where( x => x == NewCustomerFieldError.CardNumberIncorrectLength)
                             .Subscribe(  _ => cardNumber.Focus());
       };
