@@ -81,7 +81,7 @@ namespace BelviLix
         /// </summary>
         public bool ShowAllContent => _flowState == NewDeviceFlowState.Ready || _flowState == NewDeviceFlowState.EditingDeviceFields;
 
-        public bool IsIPAddressValid { get => Regex.IsMatch(_ipAddress ?? "", @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$"); }
+        public bool IsIPAddressValid { get => Regex.IsMatch(_ipAddress ?? "", @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$") && System.Net.IPAddress.TryParse(_ipAddress, out _); }
 
         private string _ipAddressErrorText;
         public string IPAddressErrorText
@@ -115,8 +115,8 @@ namespace BelviLix
         }
 
         /// <summary>
-        /// The getter also writes the port error text as a side effect, without raising a change
-        /// notice for PortErrorText.
+        /// The getter also writes the port error text as a side effect, through PortErrorText so
+        /// a change notice is raised.
         /// </summary>
         public bool IsPortValid
         {
@@ -124,13 +124,13 @@ namespace BelviLix
             {
                 if (string.IsNullOrEmpty(_port))
                 {
-                    _portErrorText = Domain.Resources.AppResources.Cannot_be_empty;
+                    PortErrorText = Domain.Resources.AppResources.Cannot_be_empty;
                     return false;
                 }
 
                 if (!int.TryParse(_port, out var portAsInt))
                 {
-                    _portErrorText = Domain.Resources.AppResources.Has_to_be_an_integer;
+                    PortErrorText = Domain.Resources.AppResources.Has_to_be_an_integer;
                     return false;
                 }
 
@@ -138,7 +138,7 @@ namespace BelviLix
                 // bound is checked here.
                 if (portAsInt < 10000)
                 {
-                    _portErrorText = Domain.Resources.AppResources.Cannot_be_smaller_than_10000;
+                    PortErrorText = Domain.Resources.AppResources.Cannot_be_smaller_than_10000;
                     return false;
                 }
 
@@ -358,16 +358,16 @@ namespace BelviLix
                 switch (message)
                 {
                     case ResponseKeys.DEVICE_UNAVAIDABLE_BUSY:
+                        FlowState = NewDeviceFlowState.DeviceOffline;
                         Submessage = "The device is busy performing another transaction.";
                         break;
                     case ResponseKeys.DEVICE_UNAVAIDABLE_WRONG_MODE:
+                        FlowState = NewDeviceFlowState.DeviceOffline;
                         Submessage = "The device is not set to Krocs mode.";
                         break;
                     default:
                         return;
                 }
-
-                FlowState = NewDeviceFlowState.DeviceOffline;
             }
         }
 
@@ -378,20 +378,20 @@ namespace BelviLix
             switch (message)
             {
                 case ResponseKeys.TERMINAL_OFFLINE:
-                    Submessage = "The device can't connect to the terminal.";
                     FlowState = NewDeviceFlowState.DeviceOffline;
+                    Submessage = "The device can't connect to the terminal.";
                     break;
                 case ResponseKeys.PROBLEM_WITH_CONNECTION_TO_MERCHANT:
-                    Submessage = "Merchant account might not be configured.";
                     FlowState = NewDeviceFlowState.DeviceOffline;
+                    Submessage = "Merchant account might not be configured.";
                     break;
                 case ResponseKeys.TERMINAL_WRONG_MODE:
-                    Submessage = "The device is not set to the terminal mode.";
                     FlowState = NewDeviceFlowState.DeviceOffline;
+                    Submessage = "The device is not set to the terminal mode.";
                     break;
                 case ResponseKeys.TERMINAL_ABORTED:
-                    Submessage = "The device is busy performing another transaction.";
                     FlowState = NewDeviceFlowState.DeviceOffline;
+                    Submessage = "The device is busy performing another transaction.";
                     break;
 
                 // A successful key connection returns the screen to Ready without clearing
@@ -502,7 +502,13 @@ namespace BelviLix
             // results are mapped to a flow state and count as not valid.
             if (result.Result == CommonResults.OK)
             {
-                return await ConfirmDuplicateIPAsync();
+                var confirmed = await ConfirmDuplicateIPAsync();
+                if (!confirmed)
+                {
+                    FlowState = NewDeviceFlowState.Ready;
+                }
+
+                return confirmed;
             }
 
             HandleDeviceInitializationResponse(result);
