@@ -185,6 +185,7 @@ namespace BelviLix
                             await Device.InvokeOnMainThreadAsync(
                                 () =>
                                 {
+                                    if (keyboardKnown) return;
                                     KeyboardOpen = false;
 
                                     BackCommandDelayed();
@@ -290,6 +291,7 @@ namespace BelviLix
                             await Device.InvokeOnMainThreadAsync(
                                 () =>
                                 {
+                                    if (keyboardKnown) return;
                                     KeyboardOpen = false;
 
                                     NextCommandDelayed();
