@@ -84,10 +84,12 @@ namespace BelviLix
             {
                 _localUserSettingRecordData = value;
                 OnPropertyChanged();
-                // Both derived properties read the record, so they are raised together whenever
+                // The derived properties read the record, so they are raised together whenever
                 // the record is replaced.
                 OnPropertyChanged(nameof(defaultCommandType));
                 OnPropertyChanged(nameof(DisplayChosenTransactionType));
+                OnPropertyChanged(nameof(IsReceiptSettingsVisible));
+                OnPropertyChanged(nameof(IsOtherNewTransactionSettingsVisible));
             }
         }
         public bool Loading { set => SetProperty(ref _loading, value); }
