@@ -76,7 +76,15 @@ public partial class OptionsFilterViewModel : SLOptionsViewModel
             }
         }
 
-        await SecureStorage.SetAsync(FilterType.ToString(), filterResult.filterValue ?? filterResult.historyDateFilterResult?.DateType.ToString());
+        var storedValue = filterResult.filterValue ?? filterResult.historyDateFilterResult?.DateType.ToString();
+        if (storedValue is null)
+        {
+            SecureStorage.Remove(FilterType.ToString());
+        }
+        else
+        {
+            await SecureStorage.SetAsync(FilterType.ToString(), storedValue);
+        }
         WeakReferenceMessenger.Default.Send(filterResult);
         await GoBackAsync();
     }
