@@ -512,9 +512,8 @@ namespace BelviLix
             if (response.IsSuccess)
             {
                 Settings = response.Data;
-                // The stored link is URL-decoded before it is used as the previous-link
-                // parameters.
-                PreviouslyGeneratedLinkParams = HttpUtility.UrlDecode(Settings.PreviouslyGeneratedLink);
+                // The stored link is used as stored; each value is URL-decoded after the split.
+                PreviouslyGeneratedLinkParams = Settings.PreviouslyGeneratedLink;
                 if (setDefaultPaymentSite)
                 {
                     SetDefaultPaymentSite();
@@ -555,7 +554,7 @@ namespace BelviLix
                                 // The field is set on every loaded form, not only the current one.
                                 // It must run after the forms are mapped, or the value is lost on
                                 // the next load.
-                                layout.SetCurrentValue(!response.Data.AllowAdjustAmount);
+                                layout.SetCurrentValue(response.Data.AllowAdjustAmount);
                             }
                         }
                     }
@@ -588,7 +587,7 @@ namespace BelviLix
                 if (e is RefreshTokenIsExpiredException)
                 {
                     // An expired refresh token asks for the password again; once confirmed, the
-                    // popup calls LoadForm again.
+                    // popup runs the full load again.
                     await OpenConfirmPasswordPopup();
                 }
                 else if (e is NoInternetConnectionException)
@@ -609,7 +608,7 @@ namespace BelviLix
             IUserService userService = DIContainer.Instance.Resolve<IUserService>();
             IAuthenticationService authenticationService = DIContainer.Instance.Resolve<IAuthenticationService>();
 
-            MFALoginConfirmationViewModel vm = new MFALoginConfirmationViewModel(authenticationService, userService, "To continue send payment request, please enter your password.", ()=>LoadForm());
+            MFALoginConfirmationViewModel vm = new MFALoginConfirmationViewModel(authenticationService, userService, "To continue send payment request, please enter your password.", ()=>Load());
             MFALoginConfirmationPopupPage popupPage = new MFALoginConfirmationPopupPage(vm);
             await NavPage.PushProviderModalAsync(popupPage, true);
         }
@@ -759,7 +758,7 @@ namespace BelviLix
                             else if (layout.InputType == PaymentSiteInputType.Checkbox && layout.CurrentValue is bool boolValue)
                             {
                                 // The switch holds the inverse of the lock flag, as
-                                // LoadPortalFlags stores !AllowAdjustAmount, so it is flipped back
+                                // LoadPortalFlags stores AllowAdjustAmount, so it is flipped back
                                 // before being written: switch true emits AmountLocked=0, switch
                                 // false emits AmountLocked=1.
                                 if (layout.FieldName == "AmountLocked")

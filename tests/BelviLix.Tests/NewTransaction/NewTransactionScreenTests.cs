@@ -198,6 +198,8 @@ namespace BelviLix.Tests.NewTransaction
 
             request.CopyPaymentLinkCommand.Execute(null);
             Assert.True(await WaitFor(() => Clipboard.Text?.StartsWith(request.FormURL) == true));
+            // The portal flags leave amount adjustment off, so the link locks the amount.
+            Assert.Contains("AmountLocked=1", Clipboard.Text);
 
             request.OpenEmailPageCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is PaymentSiteEmailPage));
