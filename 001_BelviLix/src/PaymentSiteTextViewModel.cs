@@ -62,8 +62,12 @@ namespace BelviLix
 
         private async void HandleSendText()
         {
+            if (_phoneNumber == null)
+            {
+                return;
+            }
             Sending = true;
-            // The phone number must be set before sending. A null value throws on Trim. Only
+            // The phone number must be set before sending. Nothing is sent while it is unset. Only
             // surrounding whitespace is removed, not formatting.
             ServiceResult<SendSMSResponse> sendSMSResult = await sendPaymentRequestViaSMSService.SendPaymentRequestSMS(_phoneNumber.Trim(), paymentLink.AbsoluteUri);
             sendSMSResult.Switch(onSuccess =>
