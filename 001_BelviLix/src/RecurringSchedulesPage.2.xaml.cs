@@ -1,3 +1,4 @@
+using System.Linq;
 using BelviLix.Domain;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -15,12 +16,10 @@ namespace BelviLix
         }
         void CollectionView_Scrolled(object sender, ItemsViewScrolledEventArgs e)
         {
-            var scrollView = sender as ScrollView;
-            // VerticalDelta is this scroll step's offset as a share of the content height, e.g.
-            // 0.05 over 1000 gives 0.005 percent; any upward step is negative and also passes the
-            // check.
-            double percentage = (e.VerticalDelta / scrollView.ContentSize.Height) * 100;
-            if (percentage < 0.01)
+            var itemsView = sender as ItemsView;
+            // LastVisibleItemIndex is the index of the last item shown; the command runs once the
+            // final item of the source comes into view.
+            if (itemsView?.ItemsSource != null && e.LastVisibleItemIndex >= itemsView.ItemsSource.Cast<object>().Count() - 1)
             {
                 ViewModel.OnMovedToEndCommand?.Execute(null);
             }
