@@ -6,7 +6,7 @@ namespace BelviLix
     /// Popup shell; all behaviour comes from RemoveOnlyPaymentMethodPopupViewModel through the base
     /// class.
     /// </summary>
-    public class RemoveOnlyPaymentMethodPopup : BindablePopupPage<RemoveOnlyPaymentMethodViewModel>
+    public partial class RemoveOnlyPaymentMethodPopup : BindablePopupPage<RemoveOnlyPaymentMethodViewModel>
     {
     }
 }
