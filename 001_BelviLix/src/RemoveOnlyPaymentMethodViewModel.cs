@@ -85,11 +85,18 @@ namespace BelviLix
                     foreach (var schedule in schedules)
                     {
                         var result = await recurringSheduleService.DeleteRecurringScheduleAsync(schedule.ScheduleId);
+                        if (!result.IsSuccess)
+                        {
+                            ResultMessage = string.IsNullOrEmpty(result.ErrorMessage.Message) ?
+                                "An error occurred. Please contact customer support" :
+                                result.ErrorMessage.Message;
+                            break;
+                        }
                     }
                 }
 
-                // LoadRecurringSchedules sets ResultMessage only when the lookup fails, so a
-                // visible message here means the lookup failed and the payment method is left in
+                // ResultMessage is set only when the lookup or a schedule deletion fails, so a
+                // visible message here means one of them failed and the payment method is left in
                 // place.
                 if (!IsResultMessageVisible)
                 {
