@@ -49,6 +49,7 @@ namespace BelviLix
             }
             catch (Exception ex)
             {
+                Logger.AddLogMessage($"ERROR: {ex.Message}");
             }
         }
         private void Disconnected_UpdateNavBar()
