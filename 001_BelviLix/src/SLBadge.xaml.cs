@@ -11,7 +11,7 @@ namespace BelviLix;
 public partial class SLBadge : ContentView
 {
     #region Public properties
-    public BadgeStatus Status { set => this.statusBackingField = value; }
+    public BadgeStatus Status { set { this.statusBackingField = value; this.OnPropertyChanged(); } }
 
     public string Text { set => this.label.Text = value; }
 
