@@ -13,7 +13,8 @@ public partial class SLButton : ContentView
     public string Text { set => this.label.Text = value; }
     public double FontSize { set => this.label.FontSize = value; }
     public string FontFamily { set => this.label.FontFamily = value; }
-    public Color TextColorNormal { set => this.label.TextColor = value; }
+    private Color textColorNormal;
+    public Color TextColorNormal { set { this.textColorNormal = value; this.label.TextColor = value; } }
     public Color TextColorActive { set => this.TextColorActiveBackingField = value; }
     public Color TextColorDisabled { set => this.TextColorDisabledBackingField = value; }
     public Color BorderColorNormal { set => this.BorderColorNormalBackingField = value; }
@@ -22,7 +23,7 @@ public partial class SLButton : ContentView
     public Color BackgroundColorNormal { set => this.border.BackgroundColor = value; }
     public Color BackgroundColorDisabled { set => this.BackgroundColorDisabledBackingField = value; }
     public Color BackgroundColorActive { set => this.BackgroundColorActiveBackingField = value; }
-    public Command ButtonTapCommand { set => this.ButtonTapCommandBackingField = value; }
+    public Command ButtonTapCommand { set { this.ButtonTapCommandBackingField = value; this.OnPropertyChanged(); } }
 
     public string Icon
     {
@@ -60,7 +61,7 @@ public partial class SLButton : ContentView
         }
     }
 
-    private void SetStyle() => this.TextColorNormal = (Color)this.TextColorDisabledBackingField!;
+    private void SetStyle() => this.label.TextColor = this.IsEnabled ? this.textColorNormal : (Color)this.TextColorDisabledBackingField!;
 
     private void ClickableReact(bool addReactivity)
     {
