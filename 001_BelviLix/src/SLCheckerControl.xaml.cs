@@ -59,7 +59,8 @@ public partial class SLCheckerControl : ContentView
             field = value;
             OnPropertyChanged();
 
-            mainImage.Glyph = value ? IconFontConstants.CheckSquare : IconFontConstants.Square;
+            mainImage.Glyph = CheckerType == CheckerType.Radio ? IconFontConstants.Circle :
+                value ? IconFontConstants.CheckSquare : IconFontConstants.Square;
             mainImage.TintColor = value ? Color.FromArgb(ColorConstants.Color2395AB) : 
                 Color.FromArgb(ColorConstants.ColorDEE3F8);
         }
