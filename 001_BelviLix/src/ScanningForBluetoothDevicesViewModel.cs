@@ -93,6 +93,10 @@ namespace BelviLix
 
         async void HandleCloseMoreOptions()
         {
+            _stopScanningSource?.Cancel();
+
+            SubscribeToBluetoothScanning(false);
+
             await Navigation.PopModalAsync();
         }
 
