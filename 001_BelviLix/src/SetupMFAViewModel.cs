@@ -331,8 +331,8 @@ namespace BelviLix
                     // Enabling authenticator MFA marks the phone number as unverified, matching
                     // the phone number cleared just above.
                     settings.PhoneNumberVerified = false;
-                    // SaveMFASettings catches and logs its own errors, so the success popup below
-                    // is shown even if the save fails.
+                    // SaveMFASettings logs and rethrows its errors, so the success popup below
+                    // is shown only when the save succeeds.
                     await SaveMFASettings(settings);
 
                     await DisplaySuccessfullResultPopup("Multi Factor Authentication Settings updated");
@@ -396,10 +396,13 @@ namespace BelviLix
                 {
                     return await settingService.SaveMFASettings(settings);
                 });
+                if (!response.IsSuccess)
+                    throw new Exception("Saving MFA settings failed");
             }
             catch (Exception ex)
             {
                 LogError(ex);
+                throw;
             }
         }
 
@@ -407,6 +410,12 @@ namespace BelviLix
         {
             try
             {
+                if (EnableSoftwareMFA && !IsSoftwareMFASetted)
+                {
+                    ConfirmCodeErrorMessage = "Please enter the code to verify";
+                    return;
+                }
+
                 Saving = true;
 
                 // NOTE:
