@@ -8,7 +8,7 @@ namespace BelviLix
     /// Parses the value's text as a bool in both directions ("True"/"false", case-insensitive).
     /// Anything that does not parse, including null, is passed through unchanged.
     /// </summary>
-    public class StringToBooleanConverter : BindableObject, IValueConverter
+    public partial class StringToBooleanConverter : BindableObject, IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
