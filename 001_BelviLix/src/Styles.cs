@@ -41,7 +41,7 @@ namespace BelviLix
             get
             {
                 var buttonStyle = new Style(typeof(Button));
-                buttonStyle.Apply(Xamarin.Forms.Button.CornerRadiusProperty, 4f);
+                buttonStyle.Apply(Xamarin.Forms.Button.CornerRadiusProperty, 4);
                 buttonStyle.Apply(Xamarin.Forms.Button.BorderColorProperty, Colors.Gray2);
                 buttonStyle.Apply(Xamarin.Forms.Button.BorderWidthProperty, 1.0);
                 buttonStyle.Apply(Xamarin.Forms.Button.TextColorProperty, Colors.TextGray2);
@@ -58,7 +58,7 @@ namespace BelviLix
             get
             {
                 var buttonStyle = new Style(typeof(Button));
-                buttonStyle.Apply(Xamarin.Forms.Button.CornerRadiusProperty, 4f);
+                buttonStyle.Apply(Xamarin.Forms.Button.CornerRadiusProperty, 4);
                 buttonStyle.Apply(Xamarin.Forms.Button.BackgroundColorProperty, Colors.DefaultRed);
                 buttonStyle.Apply(Xamarin.Forms.Button.TextColorProperty, Color.White);
                 buttonStyle.Apply(Xamarin.Forms.Button.FontSizeProperty, 16.0);
