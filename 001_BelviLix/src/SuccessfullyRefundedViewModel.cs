@@ -25,11 +25,13 @@ namespace BelviLix
         #endregion
         #region Popup Properties
         /// <summary>
-        /// Write-only: values are kept in backing fields for the popup and set once from the
+        /// Values are kept in backing fields for the popup and set once from the
         /// constructor.
         /// </summary>
         public string MessageText
         {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get => _messageText;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -43,6 +45,8 @@ namespace BelviLix
         public string ReferenceNumber
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
+            get => _referenceNumber;
+            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 _referenceNumber = value;
@@ -53,7 +57,7 @@ namespace BelviLix
         /// <summary>
         /// Visible if the reference is not empty
         /// </summary>
-        public bool IsReferenceNumberVisible { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+        public bool IsReferenceNumberVisible { [MethodImpl(MethodImplOptions.NoInlining)] get => !string.IsNullOrEmpty(_referenceNumber); }
 
         /// <summary>
         /// Optional event handler run before closing the popup.
