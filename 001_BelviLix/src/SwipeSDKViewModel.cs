@@ -149,18 +149,26 @@ namespace BelviLix
 
 					// The wait allows 6.5 s beyond TransactionTimeout. For example, a 60 s limit
 					// gives 66.5 s before Timeout throws.
-					var flowResult = await flow.FlowAchievedObservable.Timeout(TransactionTimeout + TimeSpan.FromSeconds(6.5));
+					try
+					{
+						var flowResult = await flow.FlowAchievedObservable.Timeout(TransactionTimeout + TimeSpan.FromSeconds(6.5));
 
-					if (flowResult.ObjectStateIsAccurate())
-					{
-						_Logger.Info("SDK flow starting transaction swipe/insert process");
-						await StartTransactionAsync(flow).ConfigureAwait(false);
+						if (flowResult.ObjectStateIsAccurate())
+						{
+							_Logger.Info("SDK flow starting transaction swipe/insert process");
+							await StartTransactionAsync(flow).ConfigureAwait(false);
+						}
+						else
+						{
+							_Logger.Error("SDK flow aborted because of a device error");
+							await ShowMessageAsync("Card reader initialization error.");
+							await CardReader.Manager.RefreshBatteryValueAsync();
+						}
 					}
-					else
+					catch (TimeoutException)
 					{
-						_Logger.Error("SDK flow aborted because of a device error");
-						await ShowMessageAsync("Card reader initialization error.");
-						await CardReader.Manager.RefreshBatteryValueAsync();
+						TurnOffSpinner();
+						_Logger.Error("SDK flow timed out waiting for the card reader");
 					}
 				}
 			}
