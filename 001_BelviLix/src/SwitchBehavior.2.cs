@@ -43,7 +43,7 @@ namespace BelviLix
         }
         private void OnSwitchToggled(Object sender, ToggledEventArgs e)
         {
-            Command.Execute(Command);
+            Command.Execute(e.Value);
         }
 
         public ICommand Command { set; private get; }
