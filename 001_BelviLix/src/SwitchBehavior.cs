@@ -33,9 +33,10 @@ namespace BelviLix
 
         private void OnBindingContextChanged(object sender, EventArgs e)
         {
-            // DelegateProvider is never assigned in this class, so this dereference depends on it
-            // being set before the binding context changes.
-            DelegateProvider.IsToggledBindingContext = Bindable.BindingContext;
+            // DelegateProvider is never assigned in this class, so it is only updated when it
+            // has been set before the binding context changes.
+            if (DelegateProvider != null)
+                DelegateProvider.IsToggledBindingContext = Bindable.BindingContext;
         }
 
         private void OnSwitchToggled(object sender, ToggledEventArgs e)
