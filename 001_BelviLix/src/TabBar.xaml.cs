@@ -26,8 +26,8 @@ namespace BelviLix
 		{
 			InitializeComponent();
 
-            // When no view model is registered, ViewModel stays unset; SetPage tolerates that, but
-            // a PageFrom change does not.
+            // When no view model is registered, ViewModel stays unset; SetPage and a PageFrom
+            // change tolerate that.
             if(DIContainer.Instance.TryResolve(out TabBarViewModel viewModel))
             {
                 ViewModel = viewModel;
@@ -43,7 +43,7 @@ namespace BelviLix
             // the selected item follows the hosting page.
             if (propertyName == nameof(PageFrom))
             {
-                this.ViewModel.SetCurrentPage(PageFrom);
+                this.ViewModel?.SetCurrentPage(PageFrom);
             }
             else if (propertyName == nameof(ShowTabbar)) 
             {
