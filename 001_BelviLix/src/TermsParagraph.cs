@@ -3,8 +3,8 @@ using Xamarin.Forms;
 namespace BelviLix
 {
     /// <summary>
-    /// A write-only holder for one terms paragraph. Its setters store values that nothing in this
-    /// class reads back, and there are no getters to bind to.
+    /// A holder for one terms paragraph. Its properties store values that views can read
+    /// back and bind to.
     /// </summary>
     public class TermsParagraph
     {
@@ -17,12 +17,12 @@ namespace BelviLix
         string _content = null;
         FormattedString _formattedContent = null;
 
-        public int Ordinal { set => ordinal = value; }
+        public int Ordinal { get => ordinal; set => ordinal = value; }
 
-        public string Title { set => title = value; }
+        public string Title { get => title; set => title = value; }
 
-        public string Content { set => _content = value; }
+        public string Content { get => _content; set => _content = value; }
 
-        public FormattedString FormattedContent { set => _formattedContent = value; }
+        public FormattedString FormattedContent { get => _formattedContent; set => _formattedContent = value; }
     }
 }
