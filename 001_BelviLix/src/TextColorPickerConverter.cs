@@ -25,9 +25,9 @@ namespace BelviLix
         /// With no default value given, ValidColor and InvalidColor start as default(Color) until
         /// they are set in XAML.
         /// </summary>
-        public static readonly BindableProperty ValidColorProperty = BindableProperty.Create("ValidColor", typeof(Color), typeof(TextColorPickerConverter), defaultBindingMode: BindingMode.OneWayToSource, propertyChanged: null);
+        public static readonly BindableProperty ValidColorProperty = BindableProperty.Create("ValidColor", typeof(Color), typeof(TextColorPickerConverter), defaultBindingMode: BindingMode.OneWay, propertyChanged: null);
 
-        public static readonly BindableProperty InvalidColorProperty = BindableProperty.Create("InvalidColor", typeof(Color), typeof(TextColorPickerConverter), defaultBindingMode: BindingMode.OneWayToSource, propertyChanged: null);
+        public static readonly BindableProperty InvalidColorProperty = BindableProperty.Create("InvalidColor", typeof(Color), typeof(TextColorPickerConverter), defaultBindingMode: BindingMode.OneWay, propertyChanged: null);
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
