@@ -44,10 +44,10 @@ namespace BelviLix
             tooltipPointer.TranslationX += X * getTranslationFactor();
 
             // Log10(|x| - 14) - 1 is only defined for |x| > 14; at x = -24 the factor is 0, at x =
-            // -114 it is 1. For |x| ≤ 14 the result is NaN or -Infinity.
+            // -114 it is 1. For |x| ≤ 15 the argument is held at 1, so the factor is -1.
             double getTranslationFactor()
             {
-                return Math.Log10(Math.Abs(tooltipContainer.TranslationX) - 14) - 1;
+                return Math.Log10(Math.Max(Math.Abs(tooltipContainer.TranslationX) - 14, 1)) - 1;
             }
         }
     }
