@@ -157,9 +157,9 @@ namespace BelviLix
                           if (t == null) return;
                           TipCache.TryGetDefaultIndexOfTip().Result.Then(i =>
                           {
-                              // The default tip is calculated on the base amount plus convenience
-                              // fee and sales tax, so the tip includes the extras.
-                              var calcTipItem = TipCalculator.CalculateTip(t, ChargeAmountModel.AmountNumeric + AmountAdditions.ConveninceFeeAmount + AmountAdditions.SalesTaxAmount);
+                              // The default tip is calculated on the base amount alone, without
+                              // the convenience fee and sales tax.
+                              var calcTipItem = TipCalculator.CalculateTip(t, ChargeAmountModel.AmountNumeric);
                               var items = new List<BindableTipItem>()
                                 {
                                     TipCalculator.GetNoTipItem,
@@ -180,7 +180,7 @@ namespace BelviLix
                                   items[1] = calcTipItem;
 
                               // Slot 3 is dropped unless the default index is 3 or custom tips are
-                              // enabled. This leaves either four or five entries before the custom
+                              // enabled. This leaves either three or four entries before the custom
                               // option is added.
                               if (i != 3 && !_isCustomTipEnabled)
                                   items.RemoveAt(3);
@@ -200,9 +200,10 @@ namespace BelviLix
                                   _tipOption2 = x[1];
                                   _tipOption3 = x[2];
                                   _tipOption4 = x[3];
-                                  // Unlike the branch above, index 4 is read unconditionally, so
-                                  // the list must have five entries here.
-                                  _customTipOption = x[4];
+                                  // As in the branch above, index 4 is read only when the list
+                                  // has five entries.
+                                  if (x.Count == 5)
+                                      _customTipOption = x[4];
                                   HandleTipSelect(previousTip ?? NoTipOption);
                               });
                           });
@@ -227,7 +228,7 @@ namespace BelviLix
                 TipOption2.IsSelected = false;
                 TipOption3.IsSelected = false;
                 TipOption4.IsSelected = false;
-                CustomTipOption.IsSelected = false;
+                if (CustomTipOption != null) CustomTipOption.IsSelected = false;
                 TipCache.IndexOfTip = -1;
                 item.IsSelected = true;
                 AddedTipValue = item.TipAmount;
@@ -263,8 +264,8 @@ namespace BelviLix
                                 CustomTipOption.IsSelected = false;
                                 break;
                             case 2:
-                                // Index 2 calculates on the base amount alone, while the
-                                // list-building path used the base plus fee and tax.
+                                // Index 2 calculates on the base amount alone, as the
+                                // list-building path does.
                                 calcTipItem = TipCalculator.CalculateTip(t, ChargeAmountModel.AmountNumeric);
                                 NoTipOption.IsSelected = false;
                                 TipOption2.IsSelected = false;
