@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
@@ -239,11 +240,11 @@ namespace BelviLix
                 // rather than on top of it.
                 await NavPage.PopProviderModalAsync(animated: true);
 
-                // double.Parse uses the current culture and throws on blank or non-numeric
+                // double.Parse uses the invariant culture and throws on blank or non-numeric
                 // reference or amount values.
                 await SignatureViewModel.Present(
-                    double.Parse(Model.ReferenceNumber), 
-                    double.Parse(Model.AuthorizedAmount));
+                    double.Parse(Model.ReferenceNumber, CultureInfo.InvariantCulture), 
+                    double.Parse(Model.AuthorizedAmount, CultureInfo.InvariantCulture));
 
                 LogMessage($"{nameof(OpenSignaturePageCommand)} - end");
             }));
