@@ -5,7 +5,7 @@ namespace BelviLix
     /// <summary>
     /// Popup shell bound to TransactionResultPopupViewModel.
     /// </summary>
-    public class TransactionResultPopup : BindablePopupPage<TransactionResultPopupViewModel>
+    public partial class TransactionResultPopup : BindablePopupPage<TransactionResultPopupViewModel>
     {
     }
 }
