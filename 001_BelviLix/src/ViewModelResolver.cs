@@ -140,10 +140,13 @@ namespace BelviLix
                         throw new InvalidOperationException("Identical start scope already started. Tag '" + oldTag + "'");
                     }
                     CurrentScope.Dispose();
-                    CurrentScope = DIContainer.Instance.BeginLifetimeScope(newTag);
-                    // On this path the caller's parameters and custom registrations are not
+                    CurrentScope = DIContainer.Instance.BeginLifetimeScope(newTag, builder =>
+                        {
+                            customScopeRegistrations?.Invoke(builder);
+                        });
+                    // On this path the caller's parameters and custom registrations are also
                     // applied to the resolve.
-                    resolvedStartViewModel = CurrentScope.Resolve<T>();
+                    resolvedStartViewModel = CurrentScope.Resolve<T>(prms ?? new Parameter[0]);
                     return true;
                 }
                 else
