@@ -44,12 +44,12 @@ namespace BelviLix.Mobile.Data
 
                     if (converter != null)
                     {
-                        // A repeated key makes Add throw, and that throw is not caught here.
-                        propAndValues.Add(keyValue[0], converter.Cleanup(keyValue[1]));
+                        // A repeated key takes the value of its last pair.
+                        propAndValues[keyValue[0]] = converter.Cleanup(keyValue[1]);
                         continue;
                     }
 
-                    propAndValues.Add(keyValue[0], keyValue[1]);
+                    propAndValues[keyValue[0]] = keyValue[1];
                 }
             }
 

@@ -13,13 +13,14 @@ namespace BelviLix.Mobile.Data
 
         public static Dictionary<string, string> ParseResponse(string oneLineResponseBody)
         {
-            return oneLineResponseBody.Split("&")
+            return oneLineResponseBody.Split("&", System.StringSplitOptions.RemoveEmptyEntries)
                                       .Select(pair =>
                                       {
                                           string[] keyValue = pair.Split('=');
-                                          return new KeyValuePair<string, string>(key: keyValue[0], value: keyValue[1]);
+                                          return new KeyValuePair<string, string>(key: keyValue[0], value: keyValue.Length > 1 ? keyValue[1] : string.Empty);
                                       })
-                                      .ToDictionary(pair => pair.Key, elementSelector: pair => pair.Value);
+                                      .GroupBy(pair => pair.Key)
+                                      .ToDictionary(group => group.Key, elementSelector: group => group.Last().Value);
         }
     }
 }
