@@ -37,6 +37,7 @@ public class BluetoothSettingsDevice : IBluetoothScannedDevice
     #region Properties
     public string? DisplayName
     {
+        get => _displayName;
         set
         {
             _displayName = value;
@@ -48,6 +49,7 @@ public class BluetoothSettingsDevice : IBluetoothScannedDevice
     /// </summary>
     public string? Name
     {
+        get => _name;
         set
         {
             _name = value;
@@ -59,6 +61,7 @@ public class BluetoothSettingsDevice : IBluetoothScannedDevice
     /// </summary>
     public string? Identifier
     {
+        get => _identifier;
         set
         {
             _identifier = value;
@@ -67,6 +70,7 @@ public class BluetoothSettingsDevice : IBluetoothScannedDevice
 
     public bool IsSelected
     {
+        get => _isSelected;
         set
         {
             _isSelected = value;
