@@ -28,7 +28,7 @@ namespace BelviLix.Common
             string val = valWhiteSpace ? "[EMPTY STRING]" : value.ToString();
             if (val == "*ISSUED*")
             {
-                return;
+                writer.WriteNullValue();
             }
             else
             {
