@@ -2,6 +2,7 @@ using BelviLix.Mobile.Data.Model;
 using PaymentEngine;
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Serialization.Metadata;
 using PropertyInfo = System.Text.Json.Serialization.Metadata.JsonPropertyInfo;
@@ -48,7 +49,7 @@ namespace BelviLix.Common
         {
             if (typeInfo.Type != typeof(PaymentEngineResponse)) return;
 
-            foreach (PropertyInfo prop in typeInfo.Properties)
+            foreach (PropertyInfo prop in typeInfo.Properties.ToList())
             {
                 
                 AttributeCollection attributes = TypeDescriptor.GetProperties(typeInfo.Type).Find(prop.Name, true)?.Attributes;
@@ -70,7 +71,7 @@ namespace BelviLix.Common
                         .Registrar[jsonParseConverter.Key].Cleanup;
                         prop.Set(obj, converter(value as string));
                     };
-                    typeInfo.Properties.Insert(0, property);
+                    typeInfo.Properties[typeInfo.Properties.IndexOf(prop)] = property;
                 }
             }
             foreach (JsonPropertyInfo prop in typeInfo.Properties)
