@@ -7,6 +7,7 @@ namespace BelviLix.Data
     public class BelvilixUserNotConfirmedException : System.Exception
     {
         public BelvilixUserNotConfirmedException(Amazon.CognitoIdentityProvider.Model.UserNotConfirmedException amazonEx, string message)
+            : base(message, amazonEx)
         {
 
         }
