@@ -48,7 +48,7 @@ namespace BelviLix.Tests.Core
             Assert.Equal("Card number is invalid", customMessage);
 
             var unknown = "xResult=E&xErrorCode=55555".Parse().Data;
-            Assert.False(unknown.IsError(out var unknownMessage));
+            Assert.True(unknown.IsError(out var unknownMessage));
             Assert.Equal("An error occurred. Please contact customer support", unknownMessage);
         }
 

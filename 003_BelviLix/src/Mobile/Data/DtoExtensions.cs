@@ -25,7 +25,7 @@ namespace BelviLix.Mobile.Data
     /// <summary>
     /// Only "E" replies count as errors; code 99999 carries its own text in xError, any other code
     /// is looked up in ErrorHandler. If the lookup or the xError cleanup throws, a generic message
-    /// is set but false is returned.
+    /// is set and true is returned.
     /// </summary>
     public static bool IsError(this Dto.BaseDto dto, out string message)
     {
@@ -51,7 +51,7 @@ namespace BelviLix.Mobile.Data
       catch (Exception)
       {
         message = "An error occurred. Please contact customer support";
-        return false;
+        return true;
       }
     }
 
@@ -82,7 +82,7 @@ namespace BelviLix.Mobile.Data
       catch (Exception)
       {
         message = "An error occurred. Please contact customer support";
-        return false;
+        return true;
       }
     }
   }
