@@ -27,6 +27,9 @@ namespace BelviLix
 
             CheckIfDefaultTransactionMethodExistInEnabledMetods(ref disk);
 
+            if (memory == null)
+                return;
+
             disk.IdTechWFDevices.Clear();
             if (memory.IdTechWFDevices != null)
                 disk.IdTechWFDevices.AddRange(memory.IdTechWFDevices);
@@ -51,7 +54,7 @@ namespace BelviLix
 
         public DeviceConfigurationStorageService(IStorageService storageSevice)
         {
-            memory = new DeviceConfigurationSetting();
+            memory = null;
             StorageService = storageSevice;
         }
 
