@@ -44,6 +44,10 @@ namespace BelviLix.Domain
 		public async Task<ServiceResult> DeleteCustomerAsync(string customerId)
 		{
 			var schedulesList = await GetRecurringScheduleForCustomer(customerId);
+			if (schedulesList != null && schedulesList.Data == null)
+			{
+				return schedulesList;
+			}
 
 			await DisableActiveRecurringSchedules(schedulesList?.Data?.Schedules);
 
