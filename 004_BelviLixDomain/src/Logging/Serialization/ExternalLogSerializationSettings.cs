@@ -23,7 +23,7 @@ namespace BelviLix.Domain.Logging.Serialization
         }
 
         /// <summary>
-        /// Reads a property's real value; on write, any string is swapped for a fixed placeholder.
+        /// On read and on write, any string value is swapped for a fixed placeholder.
         /// </summary>
         public class RedactedValueProvider : IValueProvider
         {
@@ -37,7 +37,8 @@ namespace BelviLix.Domain.Logging.Serialization
 
             public object GetValue(object target)
             {
-                return _targetProperty.GetValue(target);
+                var value = _targetProperty.GetValue(target);
+                return value is string ? ReplacementValue : value;
             }
 
             public void SetValue(object target, object value)
