@@ -25,11 +25,10 @@ namespace BelviLix.Domain.Mappings
 				case "visa": return CardType.Visa;
 				case "diners": return CardType.Diners;
 				case "ebt": return CardType.EBT;
-				// Maestro and any unlisted name throw NotImplementedException instead of returning
-				// Unknown.
+				// Maestro and any unlisted name give Unknown.
 				case "maestro":
 				default:
-					throw new NotImplementedException("Not supported?");
+					return CardType.Unknown;
 			}
 		}
 	}
