@@ -106,10 +106,10 @@ namespace BelviLix.Domain.Models
                 // as "MMM" still prints a padded number.
                 foreach (var formatString in array)
                 {
-                    if (formatString.ToLower().Contains("mm"))
+                    if (formatString.ToLower().Contains("m"))
                     {
                         var month = hebrew.GetMonth(gregorian);
-                        if (month < 10)
+                        if (month < 10 && formatString.ToLower().Contains("mm"))
                         {
                             resultString += "0";
                         }
@@ -117,10 +117,10 @@ namespace BelviLix.Domain.Models
                         resultString += month;
                     }
 
-                    if (formatString.ToLower().Contains("dd"))
+                    if (formatString.ToLower().Contains("d"))
                     {
                         var day = hebrew.GetDayOfMonth(gregorian);
-                        if (day < 10)
+                        if (day < 10 && formatString.ToLower().Contains("dd"))
                         {
                             resultString += "0";
                         }
