@@ -285,8 +285,12 @@ namespace BelviLix.Domain.Models
             char[] digits = CardNumber.ToCharArray();
             for (int i = digits.Length - 1; i >= 0; i--)
             {
-                // GetNumericValue returns -1 for non-digits, which then enters the sum rather than
-                // failing.
+                // Any character other than 0-9 fails the check.
+                if (digits[i] < '0' || digits[i] > '9')
+                {
+                    return false;
+                }
+
                 int curDigit = (int) Char.GetNumericValue(digits[i]);
                 if (alt)
                 {
