@@ -112,8 +112,11 @@ namespace BelviLix.Domain.Models
                     return new GalnelorRecurringSchedulesRecordOptions(PrimaryKeyPrefix);
                 case SettingType.MFASettings:
                     return new GalnelorMFASettingsRecordOptions(PrimaryKeyPrefix);
-                // ConvenienceFees and SalesTax have record option classes but are not listed here,
-                // so they reach this throw. Any new setting type must be added as a case.
+                case SettingType.ConvenienceFees:
+                    return new GalnelorConvenienceFeesRecordOptions(PrimaryKeyPrefix);
+                case SettingType.SalesTax:
+                    return new GalnelorSalesTaxRecordOptions(PrimaryKeyPrefix);
+                // Types not listed here reach this throw. Any new setting type must be added as a case.
                 default:
                     throw new System.InvalidOperationException($"Must need register setting type {SettingType} in GetREcordBaseOptions");
             }
@@ -580,7 +583,7 @@ namespace BelviLix.Domain.Models
     }
 
     /// <summary>
-    /// Not handled by GetRecordBaseOptions, so calling that method with this setting type throws.
+    /// Returned by GetRecordBaseOptions for this setting type.
     /// </summary>
     public class GalnelorConvenienceFeesRecordOptions : GalnelorRecordBaseOptions
     {
