@@ -209,13 +209,13 @@ namespace BelviLix
 							args, a => transactionService.ProcessDeepLinkTransaction<DeepLinkTransaction>(a, CommandType.GiftIssue), null);
 						break;
 					// Gift balance uses its own result type and converts its text balance to an
-					// amount, for example "25.50" becomes 25.5; double.Parse uses the current
-					// culture and throws on text it cannot read.
+					// amount, for example "25.50" becomes 25.5; double.Parse reads the gateway's
+					// point whatever the device culture and throws on text it cannot read.
 					case TransactionProcessType.GiftBalance:
 						await StartCardNumberFlow<DeepLinkGiftBalanceTransaction, IDeepLinkCardNumberTransactionArgs>(
 							args,
 							a => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, CommandType.GiftBalanceInquire),
-							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance, System.Globalization.CultureInfo.InvariantCulture)); });
 						break;
 					default:
 						// Any process type not listed stops the flow instead of running an unknown
@@ -265,7 +265,7 @@ namespace BelviLix
 							args,
 							msrArgs,
 							(a, b) => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, b, CommandType.GiftBalanceInquire),
-							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance, System.Globalization.CultureInfo.InvariantCulture)); });
 						break;
 					default:
 						throw new ApplicationException($"Unrecognized transaction {Type}");
@@ -313,7 +313,7 @@ namespace BelviLix
 							args,
 							emvArgs,
 							(a, b) => transactionService.ProcessDeepLinkTransaction<DeepLinkGiftBalanceTransaction>(a, b, CommandType.GiftBalanceInquire),
-							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance)); });
+							createdTransaction => { return new Amount(double.Parse(createdTransaction.Balance, System.Globalization.CultureInfo.InvariantCulture)); });
 						break;
 					default:
 						throw new ApplicationException($"Unrecognized transaction {Type}");

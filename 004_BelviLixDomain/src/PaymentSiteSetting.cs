@@ -1,6 +1,7 @@
 using BelviLix.Common;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace BelviLix.Domain
@@ -164,10 +165,9 @@ namespace BelviLix.Domain
                                 setting.AllowedCommands = allowedCommands;
                                 break;
                             case "ConvFee_CCAmount":
-                                // Decimal amounts are parsed with the current culture, so a comma
-                                // decimal separator parses differently depending on the device
-                                // locale.
-                                if (double.TryParse(keyValue.Value, out var convFeeCCAmount))
+                                // Decimal amounts are parsed with the invariant culture, the
+                                // point separator the server sends, whatever the device locale.
+                                if (double.TryParse(keyValue.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out var convFeeCCAmount))
                                 {
                                     setting.ConvFee_CCAmount = convFeeCCAmount;
                                 }
@@ -212,7 +212,7 @@ namespace BelviLix.Domain
                                 }
                                 break;
                             case "TaxRate":
-                                if (double.TryParse(keyValue.Value, out var taxRate))
+                                if (double.TryParse(keyValue.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out var taxRate))
                                 {
                                     setting.TaxRate = taxRate;
                                 }

@@ -1,6 +1,7 @@
 using BelviLix.Common;
 using BelviLix.Data;
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace BelviLix.Domain.Models
@@ -151,17 +152,17 @@ namespace BelviLix.Domain.Models
         {
             TransactionHistory record = new TransactionHistory();
             record.Token = r.Token;
-            // Parse throws on null or non-numeric text and uses the current culture, so a decimal
-            // separator that differs from the server's fails.
-            record.ReferenceNumber = double.Parse(r.RefNum);
+            // Parse throws on null or non-numeric text; the invariant culture matches the server's
+            // point decimal separator.
+            record.ReferenceNumber = double.Parse(r.RefNum, CultureInfo.InvariantCulture);
             record.Description = r.Description;
             record.PONumber = r.PONumber;
             record.IsApproved = Mobile.Data.HistoryExtensions.IsApproved(r);
-            // Amount must be numeric text here, even for voided transactions; NetSale uses
+            // Amount is null for voided transactions and is then left at zero; NetSale uses
             // RequestAmount for voids.
-            record.Amount = double.Parse(r.Amount);
-            record.RequestAmount = double.Parse(r.RequestAmount);
-            record.ProcessingFee = double.Parse(r.ProcessingFee);
+            record.Amount = r.Amount == null ? 0 : double.Parse(r.Amount, CultureInfo.InvariantCulture);
+            record.RequestAmount = double.Parse(r.RequestAmount, CultureInfo.InvariantCulture);
+            record.ProcessingFee = double.Parse(r.ProcessingFee, CultureInfo.InvariantCulture);
             record.MaskedCardNumber = r.MaskedCardNumber;
             if (!string.IsNullOrWhiteSpace(r.MaskedCardNumber))
             {
