@@ -54,12 +54,12 @@ namespace BelviLix.Domain
                         // Some layouts need to split from single field to few fields
                         var fieldName = layout.FieldName;
                         // A combined "city, state, zip" field is split into three separate fields.
-                        // The match ignores case, but the "bill" and "zip required" checks below
-                        // are case-sensitive.
+                        // The match and the "bill" check ignore case, but the "zip required" check
+                        // below is case-sensitive.
                         if (fieldName.ToLowerInvariant().Contains("city, state, zip"))
                         {
                             // Let's check if it's a bill address or ship address
-                            var isBill = fieldName.Contains("bill");
+                            var isBill = fieldName.ToLowerInvariant().Contains("bill");
                             var cityLayout = new PaymentSiteLayout(isBill ? "xBillCity" : "xShipCity", "City", false, PaymentSiteInputType.Text, layout.ShowInPrintReceipt, layout.ShowInReceipt);
                             layouts.Add(cityLayout);
                             // State becomes a dropdown filled from the state lookup. City and
