@@ -172,6 +172,12 @@ namespace BelviLix.Domain
                                     setting.ConvFee_CCAmount = convFeeCCAmount;
                                 }
                                 break;
+                            case "ConvenienceFee":
+                                if (double.TryParse(keyValue.Value, NumberStyles.Any, CultureInfo.InvariantCulture, out var convenienceFee))
+                                {
+                                    setting.ConvenienceFee = convenienceFee;
+                                }
+                                break;
                             // Text settings are copied as they are, with no parsing or validation.
                             case "CustomFieldForDescription":
                                 setting.CustomFieldForDescription = keyValue.Value;
