@@ -41,8 +41,8 @@ namespace BelviLix.Domain
     }
 
     /// <summary>
-    /// Writes a string REST result with its Data URL-decoded and sensitive values stripped. Other
-    /// members are written as they are, and reading is not supported.
+    /// Writes a string REST result with its Data URL-decoded and sensitive values stripped, and
+    /// its exception as text. Reading is not supported.
     /// </summary>
     internal class SensitiveDataJsonRestResultConverter : JsonConverter<RestResult<string>>
     {
@@ -59,12 +59,13 @@ namespace BelviLix.Domain
 
             var decodedValue = System.Web.HttpUtility.UrlDecode(value.Data);
 
+            if (decodedValue != null)
             foreach (var _sensitiveName in GetSecureDataNames())
             {
                 // This removes name=value pairs from form-encoded text, up to and including the
-                // next & or quote character.
+                // next & or quote character, or up to the end of the text.
                 decodedValue =
-                    System.Text.RegularExpressions.Regex.Replace(decodedValue, _sensitiveName + "\\=([\\s\\S]*?)(&|\")", "");
+                    System.Text.RegularExpressions.Regex.Replace(decodedValue, _sensitiveName + "\\=([\\s\\S]*?)(&|\"|$)", "");
                 // This removes "name":"value" pairs from JSON text, along with any trailing
                 // commas.
                 decodedValue =
@@ -74,7 +75,7 @@ namespace BelviLix.Domain
             writer.WriteValue(decodedValue);
 
             writer.WritePropertyName(nameof(value.Exception));
-            writer.WriteValue(value.Exception);
+            writer.WriteValue(value.Exception?.ToString());
 
             writer.WritePropertyName(nameof(value.IsSuccessful));
             writer.WriteValue(value.IsSuccessful);
