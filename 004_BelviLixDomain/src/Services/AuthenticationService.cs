@@ -317,7 +317,7 @@ namespace BelviLix.Domain.Services
                 else
                 {
                     var currentAccountValidation = await ValidateKey(account.Key);
-                    if (currentAccountValidation.IsActive())
+                    if (currentAccountValidation?.IsActive() == true)
                     {
                         var validDomainAccount = ValidAuthItem.ToDomainWithValidationInfo(account, currentAccountValidation);
                         allAccounts.Add(validDomainAccount);
