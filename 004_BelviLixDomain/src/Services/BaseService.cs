@@ -30,8 +30,8 @@ namespace BelviLix.Domain.Services
         }
 
         /// <summary>
-        /// Later collections win on duplicate keys only if ToDictionary accepts them; a key
-        /// repeated across inputs makes ToDictionary throw ArgumentException rather than overwrite.
+        /// Later collections win on duplicate keys; a key repeated across inputs takes the value
+        /// from the last collection that holds it.
         /// </summary>
         protected bool TryMergeOptions(out ICollection<KeyValuePair<string, string>> merged, params ICollection<KeyValuePair<string, string>>[] options)
         {
@@ -57,7 +57,8 @@ namespace BelviLix.Domain.Services
                     // three inputs A, B, C this builds (A+B) then ((A+B)+C).
                     last = last
                       .Concat(option)
-                      .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+                      .GroupBy(kvp => kvp.Key)
+                      .ToDictionary(g => g.Key, g => g.Last().Value);
                 }
 
                 merged = last;
