@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using BelviLix.Domain.Models;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 
@@ -94,16 +95,16 @@ namespace BelviLix.Domain.Services
 
             if (AchFlatAmount > 0)
             {
-                // double.ToString uses the current culture, so 2.5 may come out as "2,5" under
-                // some locales.
-                dic.Add("Ach_flat_amount".ToLowerInvariant(), AchFlatAmount.ToString().ToLowerInvariant());
+                // Amounts are written with the invariant culture, so 2.5 always comes out as
+                // "2.5".
+                dic.Add("Ach_flat_amount".ToLowerInvariant(), AchFlatAmount.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
             }
 
             if (AchPercentageAmount > 0)
             {
                 if (AchPercentageAmount > 0)
                 {
-                    dic.Add("Ach_percentage_amount".ToLowerInvariant(), AchPercentageAmount.ToString().ToLowerInvariant());
+                    dic.Add("Ach_percentage_amount".ToLowerInvariant(), AchPercentageAmount.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
                 }
 
             }
@@ -127,12 +128,12 @@ namespace BelviLix.Domain.Services
 
             if (CcFlatAmount > 0)
             {
-                dic.Add("Cc_flat_amount".ToLowerInvariant(), CcFlatAmount.ToString().ToLowerInvariant());
+                dic.Add("Cc_flat_amount".ToLowerInvariant(), CcFlatAmount.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
             }
 
             if (CcPercentageAmount > 0)
             {
-                dic.Add("Cc_percentage_amount".ToLowerInvariant(), CcPercentageAmount.ToString().ToLowerInvariant());
+                dic.Add("Cc_percentage_amount".ToLowerInvariant(), CcPercentageAmount.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
             }
 
             if ((int)CcType != 0)
