@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using BelviLix.Mobile.Data.Dto.HttpRequest;
 
 namespace BelviLix.Domain.Services
@@ -78,9 +79,9 @@ namespace BelviLix.Domain.Services
 
             if (SalesTaxPercentage > 0)
             {
-                // The percentage is formatted with the current culture, so 8.25 may come out as
-                // "8,25" under some locales.
-                dic.Add("Sales_tax_percentage".ToLowerInvariant(), SalesTaxPercentage.ToString().ToLowerInvariant());
+                // The percentage is formatted with the invariant culture, so 8.25 comes out as
+                // "8.25" under every locale.
+                dic.Add("Sales_tax_percentage".ToLowerInvariant(), SalesTaxPercentage.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
             }
 
             return dic;
