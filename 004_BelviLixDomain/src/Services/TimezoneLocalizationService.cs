@@ -5,6 +5,7 @@ using BelviLix.Mobile.Data.Dto.HttpRequest;
 using BelviLix.Mobile.Data.Http;
 using BelviLix.Mobile.Data.Storage;
 using System;
+using System.Threading.Tasks;
 
 namespace BelviLix.Domain.Services
 {
@@ -31,7 +32,7 @@ namespace BelviLix.Domain.Services
 
             // Blocks on the persisted-zone lookup; the id must be a system time zone id or
             // FindSystemTimeZoneById throws.
-            var userSelectedTimeZone = TimeZoneInfo.FindSystemTimeZoneById(timezoneService.GetPersistedUserTimezone().Result);
+            var userSelectedTimeZone = TimeZoneInfo.FindSystemTimeZoneById(Task.Run(() => timezoneService.GetPersistedUserTimezone()).Result);
             var defaultSystemTimeZone = TimeZoneInfo.FindSystemTimeZoneById(timezoneService.GetDefaultTimezone());
 
             // A time that falls in the source zone's spring-forward gap is invalid, and
@@ -53,7 +54,7 @@ namespace BelviLix.Domain.Services
             // Local is read as user-zone wall time.
             var userSelectedTimeZoneDate = DateTime.SpecifyKind(d, DateTimeKind.Unspecified);
 
-            var userSelectedTimeZone = TimeZoneInfo.FindSystemTimeZoneById(timezoneService.GetPersistedUserTimezone().Result);
+            var userSelectedTimeZone = TimeZoneInfo.FindSystemTimeZoneById(Task.Run(() => timezoneService.GetPersistedUserTimezone()).Result);
             var defaultSystemTimeZone = TimeZoneInfo.FindSystemTimeZoneById(timezoneService.GetDefaultTimezone());
 
             var convertedAmericaDatetime =
