@@ -451,10 +451,10 @@ namespace BelviLix.Domain.Services
 					// Declined or voided refunds leave the refundable amount unchanged.
 					if (isRefundTransactionType && singleItem.IsApproved() && !singleItem.IsVoid())
 					{
-						// Double.Parse uses the current culture and throws on text it cannot
+						// Double.Parse uses TransactionAmountProvider and throws on text it cannot
 						// parse. Math.Abs lets negative and positive refund amounts add up the
 						// same way. For example, -30 and 20 give 50.
-						double refundTempParsed = Double.Parse(singleItem.Amount);
+						double refundTempParsed = Double.Parse(singleItem.Amount, TransactionAmountProvider);
 						currentlyRefundedAmount += Math.Abs(refundTempParsed);
 						hasAnApprovedNonVoidRefund = true;
 					}
@@ -589,7 +589,7 @@ namespace BelviLix.Domain.Services
 			var principal = await principalService.GetSelectedPrincipalAsync();
 			var opts = new TransactionRefundOptions(principal.Key);
 			opts.Add("xRefNum", refNumber.ToString());
-			opts.Add("xAmount", amount.ToString());
+			opts.Add("xAmount", amount.ToString(TransactionAmountProvider));
 			if (!string.IsNullOrWhiteSpace(description)) opts.Add("xDescription", description);
 			opts.Add("xAllowDuplicate", bool.TrueString);
 
@@ -651,9 +651,9 @@ namespace BelviLix.Domain.Services
 			var principal = await principalService.GetSelectedPrincipalAsync();
 			var opts = new TransactionCaptureOptions(principal.Key);
 			opts.Add("xRefNum", refNumber.ToString());
-			opts.Add("xAmount", amount.ToString());
+			opts.Add("xAmount", amount.ToString(TransactionAmountProvider));
 			opts.Add("xInvoice", invoice);
-			opts.Add("xTip", tip.ToString());
+			opts.Add("xTip", tip.ToString(TransactionAmountProvider));
 
 			RestResult<string> response = ExecuteHttpRequest(this.Gateway, opts);
 
@@ -796,9 +796,7 @@ namespace BelviLix.Domain.Services
 				{
 					string formattedAmout =
 						(DateDisabled ? "" : "ai") +
-						filter.Amount.ToString();
-					// The amount uses the current culture's ToString, not
-					// TransactionAmountProvider.
+						filter.Amount.ToString(TransactionAmountProvider);
 					options.Add(nameof(options.xAmount), formattedAmout);
 				}
 				if (!string.IsNullOrWhiteSpace(filter.CardholderName))
@@ -883,9 +881,9 @@ namespace BelviLix.Domain.Services
 
 			RestResult<string> restResult = ExecuteTransactionHistoryRequest(options, token);
 
-			if (restResult.IsNoInternetException())
+			if (restResult == null || restResult.IsNoInternetException())
 			{
-				return RestResult<TransactionHistoryResponse>.Failure(restResult.Exception);
+				return RestResult<TransactionHistoryResponse>.Failure(restResult?.Exception);
 			}
 
 			token.ThrowIfCancellationRequested();
@@ -1033,8 +1031,8 @@ namespace BelviLix.Domain.Services
 
 		/// <summary>
 		/// Blocks on the async POST through Task.Run so the call does not resume on a captured
-		/// synchronization context. Exceptions are logged and swallowed, and null is returned in
-		/// that case.
+		/// synchronization context. Exceptions other than a cancellation are logged and swallowed,
+		/// and null is returned in that case.
 		/// </summary>
 		private RestResult<string> ExecuteTransactionHistoryRequest(TransactionHistoryOptions options, CancellationToken token = default(CancellationToken))
 		{
@@ -1049,6 +1047,7 @@ namespace BelviLix.Domain.Services
 			{
 				LogMessage($"Async background called synchrounously resulted in exception", nameof(ExecuteTransactionHistoryRequest));
 				LogError(e, nameof(ExecuteTransactionHistoryRequest));
+				token.ThrowIfCancellationRequested();
 			}
 			LogMessage($"Parsing results", nameof(ExecuteTransactionHistoryRequest));
 			return response;
@@ -1936,7 +1935,7 @@ namespace BelviLix.Domain.Services
 
 		/// <summary>
 		/// Same blocking pattern as ExecuteTransactionHistoryRequest, but without cancellation.
-		/// Returns null when the POST throws, so callers get null instead of an exception.
+		/// Returns a failed result carrying the exception when the POST throws, instead of throwing.
 		/// </summary>
 		private RestResult<string> ExecuteHttpRequest(string url, object options)
 		{
@@ -1960,6 +1959,7 @@ namespace BelviLix.Domain.Services
 			{
 				LogMessage($"Async background called synchrounously resulted in exception", nameof(ExecuteHttpRequest));
 				LogError(e, nameof(ExecuteHttpRequest));
+				response = RestResult<string>.Failure(e);
 			}
 			return response;
 		}

@@ -150,6 +150,27 @@ namespace BelviLix.Tests.Screens
         }
 
         [Fact]
+        public async Task OnACommaDecimalDeviceARefundTakesItsAmountAndTheDetailsShowWhatIsLeft()
+        {
+            var app = await SignedIn();
+            var sale = Sell(12.34, "Comma Refund");
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.True((await DIContainer.Instance.Resolve<ITransactionService>().RefundTransaction(double.Parse(sale.ReferenceNumber), 2.5, null, null)).IsSuccess);
+                var details = await OpenDetails(sale);
+                details.RefundCommand.Execute(null);
+                Assert.True(await WaitFor(() => Detail(app).CurrentPage is HistoryRefundPage));
+                Assert.Equal(9.84, ((HistoryRefundViewModel)Detail(app).CurrentPage.BindingContext).AmountLimit, 2);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public async Task DetailsAdjustShowsTheNewDescriptionAndTheReceiptMailCarriesTheFigures()
         {
             var app = await SignedIn();
