@@ -1,5 +1,6 @@
 using BelviLix.Domain.Models;
 using System;
+using System.Globalization;
 
 namespace BelviLix.Domain
 {
@@ -57,13 +58,13 @@ namespace BelviLix.Domain
         public void SetBeginDate(DateTime date)
         {
             // Dates are formatted in 24-hour time with no time zone, for example 2023-01-05
-            // 14:30:00. The format provider is the current culture.
-            this["xBeginDate"] = date.ToString("yyyy-MM-dd HH:mm:ss");
+            // 14:30:00. The format provider is the invariant culture.
+            this["xBeginDate"] = date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         public void SetEndDate(DateTime date)
         {
-            this["xEndDate"] = date.ToString("yyyy-MM-dd HH:mm:ss");
+            this["xEndDate"] = date.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
     }
 }

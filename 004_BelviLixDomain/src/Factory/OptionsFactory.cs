@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using BelviLix.Domain.Models;
 using BelviLix.Domain.Services;
 
@@ -40,7 +41,7 @@ namespace BelviLix.Domain.Factory
 
             // Dates go out as "yyyy-MM-dd HH:mm:ss" with a 24-hour clock, so 9:05:07 PM is written
             // as "21:05:07". This must match the format used in CreateTransaction.
-            return new BatchOptions(principalKey, Common.Commands.ReportBatch, beginDateUTC.ToString("yyyy-MM-dd HH:mm:ss"), endDateUTC.ToString("yyyy-MM-dd HH:mm:ss"), batch);
+            return new BatchOptions(principalKey, Common.Commands.ReportBatch, beginDateUTC.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDateUTC.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), batch);
         }
 
         public TransactionHistoryOptions CreateDeclinedTransactionsOptions(string principalKey, DateTime beginDate, DateTime endDate, int maxRecords, string xFields)
@@ -64,7 +65,7 @@ namespace BelviLix.Domain.Factory
                 xFields = $"{Models.TransactionHistoryOptionsRequestConstructor.ShippingFieldsCSV},{Models.TransactionHistoryOptionsRequestConstructor.BillingFieldsCSV},{Models.TransactionHistoryOptionsRequestConstructor.TransactionFieldsCSV}";
             }
 
-            return new TransactionHistoryOptions(xKey, command, beginDateUTC.ToString("yyyy-MM-dd HH:mm:ss"), endDateUTC.ToString("yyyy-MM-dd HH:mm:ss"), xFields, maxRecords);
+            return new TransactionHistoryOptions(xKey, command, beginDateUTC.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDateUTC.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), xFields, maxRecords);
         }
     }
 }

@@ -948,7 +948,7 @@ namespace BelviLix.Domain.Services
 			// True when the page is exactly full. Only a full page suggests there are more records
 			// to fetch.
 			bool actualCountLowerThanMaxReturnable = recordsReturned == maxTransactions;
-			DateTime originalBeginDate = DateTime.Parse(options.xBeginDate);
+			DateTime originalBeginDate = DateTime.Parse(options.xBeginDate, CultureInfo.InvariantCulture);
 			var (beginDate, endDate, listOfRecordsOnFirstIntersectingDate) = this.GetNewStartEndDates(originalBeginDate, firstResponse.Data.xReportData);
 
 			while (actualCountLowerThanMaxReturnable)
@@ -1019,7 +1019,7 @@ namespace BelviLix.Domain.Services
 				}
 
 				// The begin date never moves. Only the end date shrinks toward it on each pass.
-				originalBeginDate = DateTime.Parse(options.xBeginDate);
+				originalBeginDate = DateTime.Parse(options.xBeginDate, CultureInfo.InvariantCulture);
 				var results = GetNewStartEndDates(originalBeginDate, parsed.Data.xReportData);
 				beginDate = results.Item1;
 				endDate = results.Item2;
