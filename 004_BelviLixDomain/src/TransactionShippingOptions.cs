@@ -12,7 +12,7 @@ public class TransactionShippingOptions : BaseOptionsDictionary
 
             if(shippingDetails != null)
             {
-                base.Add("ShipFrom-Zip", shippingDetails.FromZipCode);
+                base.Add("ShipFromZip", shippingDetails.FromZipCode);
                 base.Add("ShipToZip", shippingDetails.ToZipCode);
                 base.Add("ShipToCountry", shippingDetails.ToCountry);
             }
