@@ -42,11 +42,18 @@ namespace BelviLix.Mobile.iOS.SDK.Application
 
         private void OnManualCancel()
         {
-            Task.Factory.StartNew(async delegate
+            MainThread.BeginInvokeOnMainThread(async () =>
             {
-                while (Shell.Current.Navigation.ModalStack.Count > 0)
+                try
                 {
-                    await Shell.Current.Navigation.PopModalAsync();
+                    while (Shell.Current.Navigation.ModalStack.Count > 0)
+                    {
+                        await Shell.Current.Navigation.PopModalAsync();
+                    }
+                }
+                catch (Exception e)
+                {
+                    AppLog.For<DefaultiOSApp>().Error(e, "Manual cancel navigation error");
                 }
             });
         }
