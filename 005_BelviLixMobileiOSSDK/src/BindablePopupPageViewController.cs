@@ -8,11 +8,14 @@ namespace BelviLix.Mobile.iOS.SDK
 		public override void ViewWillAppear(bool animated)
 		{
 			base.ViewWillAppear(animated);
+			(CurrentView?.Handler as BindablePopupPageHandler)?.ViewWillAppear(animated, View);
 		}
 
 		public override void DidMoveToParentViewController(UIViewController parent)
 		{
-			(CurrentView?.Handler as BindablePopupPageHandler)?.DidMoveToParentViewController(parent, this);
+			base.DidMoveToParentViewController(parent);
+			if (parent == null)
+				(CurrentView?.Handler as BindablePopupPageHandler)?.DidMoveToParentViewController(parent, this);
 		}
 	}
 }
