@@ -47,7 +47,7 @@ namespace BelviLix.Mobile.iOS.SDK
 
 		protected override void ConnectHandler(MauiTextField platformView)
 		{
-			SetPaddings(this, VirtualView);
+			SetPaddings(this, VirtualView as CKEntry);
 
 			base.ConnectHandler(platformView);
 		}
