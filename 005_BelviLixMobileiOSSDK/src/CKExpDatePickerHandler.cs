@@ -13,6 +13,19 @@ namespace BelviLix.Mobile.iOS.SDK
 	{
 		internal CKExpDatePickerViewModel pickerViewModel { get; private set; }
 
+		public static IPropertyMapper<CKExpDatePicker, CKExpDatePickerHandler> Mapper = new PropertyMapper<CKExpDatePicker, CKExpDatePickerHandler>(ViewMapper)
+		{
+			[nameof(CKExpDatePicker.MinDate)] = MapMinDate,
+			[nameof(CKExpDatePicker.MaxDate)] = MapMaxDate,
+			[nameof(CKExpDatePicker.SelectedDate)] = MapSelectedDate,
+		};
+
+		public CKExpDatePickerHandler() : base(Mapper)
+		{
+		}
+
+		protected override UITextField CreatePlatformView() => new UITextField();
+
 		private static void MapMinDate(CKExpDatePickerHandler handler, CKExpDatePicker picker)
 		{
 			if (handler.pickerViewModel == null) return;
