@@ -63,8 +63,9 @@ namespace BelviLix.Mobile.iOS.SDK
 			if (Superview == null || Superview.Subviews == null) return;
 			if (!cKFrame.HasShadow) return;
 			var selfIndex = Array.IndexOf(Superview.Subviews, this);
+			if (selfIndex < 1) return;
 			// Relies on the shadow view sitting just before this view among the superview's
-			// subviews; at index 0 this read goes out of range.
+			// subviews; with no view before this one there is nothing to read.
 			var shadowViewMock = Superview.Subviews[selfIndex - 1];
 
 			Guard.ThrowInNonRelease<ArgumentException>(!shadowViewMock.ToString().Contains("_ShadowView"), "Expecting a ShadowView to be placed before this renderer in view hierarchy");
