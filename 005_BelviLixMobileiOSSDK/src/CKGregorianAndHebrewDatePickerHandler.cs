@@ -32,7 +32,7 @@ namespace BelviLix.Mobile.iOS.SDK
 
 		private static void MapIsEnabled(CKGregorianAndHebrewDatePickerHandler handler, CKGregorianAndHebrewDatePicker picker)
 		{
-			if (picker.IsEnabled)
+			if (!picker.IsEnabled)
 				handler.PlatformView.TextColor = new UIColor(red: 205.0f / 255.0f, green: 209.0f / 255.0f, blue: 213.0f / 255.0f, alpha: 1);
 			else
 				handler.PlatformView.TextColor = UIColor.DarkTextColor;
