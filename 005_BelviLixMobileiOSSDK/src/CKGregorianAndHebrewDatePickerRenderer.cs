@@ -348,14 +348,21 @@ namespace BelviLix.Mobile.iOS.SDK
         }
 
         /// <summary>
-        /// Rebuilds dependent lists after a column change, then reads all three selected rows to
-        /// build the date. Rows past the end of a shrunken list are clamped to its last entry; e.g.
-        /// a selected day row of 30 with 29 days maps to row 28.
+        /// Rebuilds dependent lists after a column change, then builds the date. Hebrew reads all
+        /// three selected rows; rows past the end of a shrunken list are clamped to its last entry,
+        /// e.g. a selected day row of 30 with 29 days maps to row 28. Gregorian keeps the month and
+        /// day shown before the rebuild, clamped into the new month and day range.
         /// </summary>
         public override void Selected(UIPickerView pickerView, nint row, nint component)
         {
             try
             {
+                int previousMonth = 0, previousDay = 0;
+                if (!IsHebrewCalendar())
+                {
+                    previousMonth = months.Keys.ElementAt((int)pickerView.SelectedRowInComponent(0));
+                    previousDay = days.Keys.ElementAt((int)pickerView.SelectedRowInComponent(1));
+                }
                 if (component == 0)
                 {
                     if (IsHebrewCalendar())
@@ -382,7 +389,9 @@ namespace BelviLix.Mobile.iOS.SDK
                 {
                     if (IsHebrewCalendar())
                     {
-                        SelectedDate = new DateTime(years.Keys.ElementAt((int)pickerView.SelectedRowInComponent(0)), months.Keys.ElementAt((int)pickerView.SelectedRowInComponent(1)), hebrewCalendar.GetDayOfMonth(SelectedDate), hebrewCalendar);
+                        var selectedYear = years.Keys.ElementAt((int)pickerView.SelectedRowInComponent(0));
+                        var selectedMonth = months.Keys.ElementAt((int)pickerView.SelectedRowInComponent(1));
+                        SelectedDate = new DateTime(selectedYear, selectedMonth, Math.Min(hebrewCalendar.GetDayOfMonth(SelectedDate), hebrewCalendar.GetDaysInMonth(selectedYear, selectedMonth)), hebrewCalendar);
                         //calculate day is important as month can have different number of days and we do not need to generate a new day list always
                         CalculateDays();
                     }
@@ -417,10 +426,11 @@ namespace BelviLix.Mobile.iOS.SDK
                 else
                 {
                     var year = years.Keys.ElementAt((int)pickerView.SelectedRowInComponent(2));
-                    var month = (int)pickerView.SelectedRowInComponent(0) >= months.Count() ? months.Count() - 1 : (int)pickerView.SelectedRowInComponent(0);
-                    var day = (int)pickerView.SelectedRowInComponent(1) >= days.Count() ? days.Count() - 1 : (int)pickerView.SelectedRowInComponent(1);
+                    var month = Math.Min(Math.Max(previousMonth, months.Keys.First()), months.Keys.Last());
+                    var firstDay = year == MinDate.Year && month == MinDate.Month ? MinDate.Day : 1;
+                    var day = Math.Min(Math.Max(previousDay, firstDay), gregorianCalendar.GetDaysInMonth(year, month));
 
-                    var date = new DateTime(year, months.Keys.ElementAt(month), days.Keys.ElementAt(day));
+                    var date = new DateTime(year, month, day);
                     dateChanged?.Invoke(date);
                 }
             }
@@ -429,6 +439,8 @@ namespace BelviLix.Mobile.iOS.SDK
                 dateChanged?.Invoke(SelectedDate);
 
                 CalculateComponents();
+                pickerView.ReloadAllComponents();
+                SelectDateTime(pickerView, SelectedDate);
             }
         }
 
