@@ -10,6 +10,9 @@ namespace BelviLix.Mobile.iOS.SDK
 {
 	public class CKLabelHandler : LabelHandler
 	{
+		private UIView _underlineView;
+		private nfloat _appliedUnderlineSpacing;
+
 		private static void AppendFormattedText(CKLabelHandler handler, CKLabel label)
 		{
 			var fontsized = label.FontSize == 0 ? UIFont.SystemFontSize : (nfloat)label.FontSize;
@@ -66,7 +69,10 @@ namespace BelviLix.Mobile.iOS.SDK
 			if (label.DrawUnderline)
 			{
 				var currentFrame = handler.PlatformView.Frame;
+				currentFrame.Height -= handler._appliedUnderlineSpacing;
+				var baseHeight = currentFrame.Height;
 				currentFrame.Height += label.UnderlineSpacing;
+				handler._appliedUnderlineSpacing = currentFrame.Height - baseHeight;
 				handler.PlatformView.Frame = currentFrame;
 				if (!string.IsNullOrEmpty(label.Text))
 				{
@@ -79,6 +85,8 @@ namespace BelviLix.Mobile.iOS.SDK
 							Frame = new CGRect(0, currentFrame.Height - 1, currentFrame.Width, 1)
 						};
 
+					handler._underlineView?.RemoveFromSuperview();
+					handler._underlineView = underlinePart;
 					handler.PlatformView.AddSubview(underlinePart);
 				}
 			}
@@ -88,6 +96,7 @@ namespace BelviLix.Mobile.iOS.SDK
 		public override void PlatformArrange(Microsoft.Maui.Graphics.Rect rect)
 		{
 			PlatformView.Frame = new CGRect(rect.X, rect.Y, rect.Width, rect.Height);
+			_appliedUnderlineSpacing = 0;
 		}
 
 		private static void RecalculateSpanPositions(CKLabelHandler handler, CKLabel element)
