@@ -32,7 +32,7 @@ namespace BelviLix.Mobile.iOS.SDK
                 return;
             }
 
-            var model = new CKObservablePickerViewModel(Element.ItemsSource as ObservableCollection<object>,
+            var model = new CKObservablePickerViewModel(GetItems(),
                                                         ValueChanged,
                                                         Element.SelectedItemTextColor,
                                                         Element.UnselectedItemTextColor);
@@ -48,6 +48,13 @@ namespace BelviLix.Mobile.iOS.SDK
 
             SetNativeControl(picker);
             CleanPickerViewSelectionView();
+        }
+
+        private ObservableCollection<object> GetItems()
+        {
+            if (Element.ItemsSource == null) return null;
+            return Element.ItemsSource as ObservableCollection<object>
+                   ?? new ObservableCollection<object>(Element.ItemsSource.Cast<object>());
         }
 
         private void CleanPickerViewSelectionView()
@@ -96,6 +103,8 @@ namespace BelviLix.Mobile.iOS.SDK
 
         private void Element_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            (Control?.Model as CKObservablePickerViewModel)?.SetItemSource(GetItems(), null);
+
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
