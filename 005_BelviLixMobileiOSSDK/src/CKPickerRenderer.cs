@@ -28,7 +28,7 @@ namespace BelviLix.Mobile.iOS.SDK
             base.OnElementChanged(e);
 
             // The native control is created only once; when the element changes later, the
-            // existing picker and model are reused.
+            // existing picker is reused and given a new model for the new element.
             if (Control == null)
             {
                 //Instantiate the native control and assign it to the Control property with
@@ -40,6 +40,15 @@ namespace BelviLix.Mobile.iOS.SDK
                 model.ParentValueChanged += this.ValueChanged;
                 pickerView.Model = model;
                 this.SetNativeControl(pickerView);
+            }
+            else if (e.NewElement != null)
+            {
+                if (Control.Model is CKPickerViewModel oldModel)
+                    oldModel.ParentValueChanged -= this.ValueChanged;
+                var model = new CKPickerViewModel(Element);
+                model.ParentValueChanged += this.ValueChanged;
+                Control.Model = model;
+                Control.ReloadAllComponents();
             }
 
             // Runs on every element change, not only when the control is first created.
