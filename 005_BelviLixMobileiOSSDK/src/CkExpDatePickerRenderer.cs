@@ -130,9 +130,9 @@ namespace BelviLix.Mobile.iOS.SDK
 
             MinYear = (int)Year;
             MaxYear = (int)maxDateYear;
-            // The count is the year difference, so the maximum year itself is left out: a minimum
-            // of 2024 and maximum of 2030 list 2024 to 2029.
-            Years = Enumerable.Range((int)Year, (int)(maxDateYear - Year)).Select(i => i.ToString()).ToArray();
+            // The count is the year difference plus one, so the maximum year itself is included: a
+            // minimum of 2024 and maximum of 2030 list 2024 to 2030.
+            Years = Enumerable.Range((int)Year, (int)(maxDateYear - Year) + 1).Select(i => i.ToString()).ToArray();
         }
 
         public void Cleanup()
@@ -236,8 +236,7 @@ namespace BelviLix.Mobile.iOS.SDK
 
             var index = 0;
             var year = preselectDate.Value.Year;
-            // A year outside MinYear to MaxYear selects the first year. MaxYear itself passes this
-            // check but has no row.
+            // A year outside MinYear to MaxYear selects the first year.
             if (year >= MinYear && year <= MaxYear)
             {
                 index = year - MinYear;
