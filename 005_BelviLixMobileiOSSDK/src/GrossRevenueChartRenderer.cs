@@ -26,6 +26,15 @@ namespace BelviLix.Mobile.iOS.SDK
 		double MaxValue;
 		double MinValue;
 
+		readonly List<CALayer> chartLayers = new List<CALayer>();
+		readonly List<View> chartFrames = new List<View>();
+
+		void AddChartLayer(CALayer layer)
+		{
+			Layer.AddSublayer(layer);
+			chartLayers.Add(layer);
+		}
+
 		/// <summary>
 		/// Any change to size or data redraws the whole chart.
 		/// </summary>
@@ -50,6 +59,13 @@ namespace BelviLix.Mobile.iOS.SDK
 			// point.
 			if (Element.Height < 1 || Element.Width < 1 || !(Element is GrossRevenueChart grossRevenueChart))
 				return;
+
+			foreach (var oldLayer in chartLayers)
+				oldLayer.RemoveFromSuperLayer();
+			chartLayers.Clear();
+			foreach (var oldFrame in chartFrames)
+				grossRevenueChart.Children.Remove(oldFrame);
+			chartFrames.Clear();
 
 			if (grossRevenueChart.ItemsSource == null)
 				return;
@@ -81,9 +97,9 @@ namespace BelviLix.Mobile.iOS.SDK
 			// At most 12 gridlines are drawn; a 24 hour span gives 12 intervals of 2 hours each.
 			var hoursIntervalType = hoursSpan >= 12 ? 12 : (int)Math.Ceiling((double)(grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
 			var hoursPixelsRation = graphWidth / (int)Math.Ceiling((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
-			// Hours per gridline step. It uses Round while the other spans use Ceiling, so a span
-			// of 24.4 hours gives 24 / 12 = 2 here and 25 hours for the pixel ratio.
-			var hoursRepeatDenominator = (int)Math.Round((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours) / hoursIntervalType;
+			// Hours per gridline step, from the same rounded-up span as the pixel ratio, so the
+			// last gridline sits at the end of the graph.
+			var hoursRepeatDenominator = (int)Math.Ceiling((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours) / (double)hoursIntervalType;
 			var horizontalLinesPath = new UIBezierPath();
 
 			for (int i = 0; i < hoursIntervalType + 1; i++)
@@ -94,12 +110,12 @@ namespace BelviLix.Mobile.iOS.SDK
 				horizontalLinesPath.MoveTo(new CGPoint(x, oneLabelHeight));
 				horizontalLinesPath.AddLineTo(new CGPoint(x, bottomLinesY));
 
-				// The first gridline gets no label. The hour wraps modulo 24 because the DateTime
-				// constructor throws for hour 24 and above.
+				// The first gridline gets no label. The hour wraps modulo 24 so every label stays
+				// within one day.
 				if (i > 0)
 				{
 					// Create Date Text Layer
-					var time = new DateTime(1, 1, 1, (i * hoursRepeatDenominator) % 24 , 0, 0);
+					var time = new DateTime(1, 1, 1).AddHours((i * hoursRepeatDenominator) % 24);
 					var hourString = time.ToShortTimeString();
 					var hourLayer = new CATextLayer
 					{
@@ -112,7 +128,7 @@ namespace BelviLix.Mobile.iOS.SDK
 					// Centred horizontally on the gridline, in the bottom label band.
 					hourLayer.Position = new CGPoint(x, bottomLinesY + oneRepresentativeDateSize.Height / 2);
 
-					Layer.AddSublayer(hourLayer);
+					AddChartLayer(hourLayer);
 				}
 			}
 
@@ -124,7 +140,7 @@ namespace BelviLix.Mobile.iOS.SDK
 				Path = horizontalLinesPath.CGPath,
 				StrokeColor = Colors.Gray2.ToCGColor()
 			};
-			Layer.AddSublayer(horizontalShapeLayer);
+			AddChartLayer(horizontalShapeLayer);
 			#endregion
 
 			#region Draw Dollars Line and Dollar Label
@@ -188,6 +204,7 @@ namespace BelviLix.Mobile.iOS.SDK
 					var hourShiftedTime = transaction.DateTime.AddHours(-0.5);
 					var graphValueItemFrameX = CalculateX(hourShiftedTime, grossRevenueChart.ItemsSource.BeginDateTime, hourXRatio, widthPadding);
 					grossRevenueChart.Children.Add(graphValueItemFrame, new Rectangle((double)graphValueItemFrameX, oneLabelHeight, hourXRatio, graphHeight));
+					chartFrames.Add(graphValueItemFrame);
 				}
 
 				var topShapeLayer = new CAShapeLayer
@@ -196,7 +213,7 @@ namespace BelviLix.Mobile.iOS.SDK
 					Path = bottomCurvePath.CGPath
 				};
 
-				Layer.AddSublayer(topShapeLayer);
+				AddChartLayer(topShapeLayer);
 
 				var middleShapeLayer = new CAShapeLayer
 				{
@@ -204,7 +221,7 @@ namespace BelviLix.Mobile.iOS.SDK
 					Path = middleCurvePath.CGPath
 				};
 
-				Layer.AddSublayer(middleShapeLayer);
+				AddChartLayer(middleShapeLayer);
 
 				var bottomShapeLayer = new CAShapeLayer
 				{
@@ -212,7 +229,7 @@ namespace BelviLix.Mobile.iOS.SDK
 					Path = topCurvePath.CGPath
 				};
 
-				Layer.AddSublayer(bottomShapeLayer);
+				AddChartLayer(bottomShapeLayer);
 
 				// Catmull-Rom needs a point before and after each segment, so smoothing needs at
 				// least two real points. Each list gets one mirrored point added at each end.
@@ -275,7 +292,7 @@ namespace BelviLix.Mobile.iOS.SDK
 						StrokeColor = Colors.TotalGraphColor.ToCGColor(),
 					};
 
-					Layer.AddSublayer(totalClosedShapeLayer);
+					AddChartLayer(totalClosedShapeLayer);
 
 					var creditClosedShapeLayer = new CAShapeLayer
 					{
@@ -283,7 +300,7 @@ namespace BelviLix.Mobile.iOS.SDK
 						StrokeColor = Colors.CreditGraphColor.ToCGColor(),
 					};
 
-					Layer.AddSublayer(creditClosedShapeLayer);
+					AddChartLayer(creditClosedShapeLayer);
 
 					var saleClosedShapeLayer = new CAShapeLayer
 					{
@@ -291,7 +308,7 @@ namespace BelviLix.Mobile.iOS.SDK
 						StrokeColor = Colors.SaleGraphColor.ToCGColor(),
 					};
 
-					Layer.AddSublayer(saleClosedShapeLayer);
+					AddChartLayer(saleClosedShapeLayer);
 				}
             }
 
