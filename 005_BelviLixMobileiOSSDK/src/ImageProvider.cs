@@ -104,7 +104,7 @@ namespace BelviLix.Mobile.iOS.SDK
             {
                 // Template rendering mode makes the image draw in the tint colour instead of its
                 // own colours.
-                imageView.Image = uiImage.ImageWithRenderingMode(UIImageRenderingMode.AlwaysTemplate);
+                imageView.Image = uiImage?.ImageWithRenderingMode(UIImageRenderingMode.AlwaysTemplate);
                 imageView.TintColor = tintColor;
             }
             else
