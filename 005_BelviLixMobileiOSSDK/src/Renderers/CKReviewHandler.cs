@@ -32,6 +32,11 @@ namespace BelviLix.Mobile.iOS.SDK.Renderers
 
         public static void MapContent(CKReviewHandler handler, RefreshView refreshView)
         {
+            if (refreshView.Content is null)
+            {
+                return;
+            }
+
             var platformContent = refreshView.Content.ToPlatform(handler.MauiContext!);
 
             handler.PlatformView.AddSubview(platformContent);
