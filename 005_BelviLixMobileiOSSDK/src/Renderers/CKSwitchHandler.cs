@@ -97,7 +97,7 @@ namespace BelviLix.Mobile.iOS.SDK.Renderers
             if (VirtualView is CKSwitch ckSwitch && ckSwitch.ThumbCALayer != null)
             {
                 nfloat thumbXPosition = isToggled ?
-                    (nfloat)((PlatformView.Frame.Width - ckSwitch.ThumbSize - ckSwitch.ThumbPadding)) :
+                    (nfloat)((ckSwitch.WidthRequest - ckSwitch.ThumbSize - ckSwitch.ThumbPadding)) :
                     (nfloat)((ckSwitch.ThumbSize + ckSwitch.ThumbPadding) / 2);
 
                 float yPosition = ((float)ckSwitch.HeightRequest - (ckSwitch.ThumbSize - ckSwitch.ThumbPadding)) / 2;
