@@ -11,10 +11,9 @@ namespace BelviLix.Mobile.iOS.SDK
 		: ICloseApplicationService
 	{
 		/// <inheritdoc/>
-		[System.Obsolete("Thread.CurrentThread.Abort is obsolete in net5.0 onwards")]
 		public void CloseApplication() {
 			Task.Factory.StartNew(() => {
-				Thread.CurrentThread.Abort();
+				System.Environment.Exit(0);
 			});
 		}
 	}
