@@ -219,12 +219,12 @@ namespace BelviLix.Mobile.iOS.SDK
 				Log($"UICustomCBCentralDelegate.DiscoveredPeripheral {MaybeKnownDevice?.Name}");
 				loadData();
 
-				var matchingPeripheralDevices = peripheral.Services.Where(service => service.UUID.Equals(CBUUID.FromString("7270")));
+				var matchingPeripheralDevices = (peripheral.Services ?? Array.Empty<CBService>()).Where(service => service.UUID.Equals(CBUUID.FromString("7270")));
 				Log($"UICustomCBCentralDelegate.DiscoveredPeripheral {matchingPeripheralDevices.Count()}");
 				var bestPeripheral = BestPeripheral.GetBestPeripheral(matchingPeripheralDevices);
 				Log($"UICustomCBCentralDelegate.DiscoveredPeripheral {bestPeripheral?.Name}");
 
-				if (MaybeKnownDevice == null || (bestPeripheral?.Name?.Contains(MaybeKnownDevice?.Name) ?? false)) {
+				if (bestPeripheral != null && (MaybeKnownDevice == null || (bestPeripheral?.Name?.Contains(MaybeKnownDevice?.Name) ?? false))) {
 					Logger.Log("FirstDeviceBond.DiscoveredPeripheral.CreateBond");
 					central.ConnectPeripheral(bestPeripheral);
 				} else {
