@@ -43,6 +43,7 @@ public class iOSVP3300BluetoothScanner
             if (value != null) {
                 value.OnBluetoothDisabled += BluetoothDelegate_OnBluetoothDisabled;
                 value.OnScanStarted += BluetoothDelegate_OnScanStarted;
+                value.OnNewPeripheral += OnNewPeripheralHandler;
             }
 
             bluetoothDelegate = value;
@@ -60,10 +61,12 @@ public class iOSVP3300BluetoothScanner
 
     private void BluetoothDelegate_OnBluetoothDisabled() {
         Logger.Log("iOSPlatformBinding", "BluetoothDelegate_OnBluetoothDisabled");
+        OnBluetoothDisabled?.Invoke();
     }
 
     private void BluetoothDelegate_OnScanStarted() {
         Logger.Log("iOSPlatformBinding", "BluetoothDelegate_OnScanStarted");
+        OnScanStarted?.Invoke();
     }
 
     /// <summary>
@@ -72,8 +75,6 @@ public class iOSVP3300BluetoothScanner
     /// </summary>
     public void StartScanning(CancellationToken token) {
         BluetoothDelegate = new CustomUICustomCBCentralDelegate();
-        bluetoothDelegate.OnNewPeripheral += OnNewPeripheralHandler;
-        bluetoothDelegate.OnNewPeripheral += device => OnDevicesScanned?.Invoke(device);
         CustomUIBluetoothManager = new CBCentralManager(bluetoothDelegate, null);
         token.Register(StopScanning);
     }
@@ -118,6 +119,7 @@ public class iOSVP3300BluetoothScanner
 
     private void OnNewPeripheralHandler(BluetoothScannedDevice newPeripheral) {
         Logger.Log("iOSPlatformBinding", $"{nameof(OnNewPeripheralHandler)}: {newPeripheral.Name}");
+        OnDevicesScanned?.Invoke(newPeripheral);
     }
 
     public class CustomUICustomCBCentralDelegate
@@ -144,8 +146,11 @@ public class iOSVP3300BluetoothScanner
             List<CBService> matchingPeripheralDevices = new List<CBService>();
             CBPeripheral bestPeripheral = null;
 
-            matchingPeripheralDevices = peripheral.Services.Where(service => service.UUID.Equals(CBUUID.FromString("7270"))).ToList();
+            matchingPeripheralDevices = peripheral.Services?.Where(service => service.UUID.Equals(CBUUID.FromString("7270"))).ToList() ?? matchingPeripheralDevices;
             bestPeripheral = BestPeripheral.GetBestPeripheral(matchingPeripheralDevices);
+            if (bestPeripheral == null) {
+                return;
+            }
 
             BluetoothScannedDevice newPeripheral = new BluetoothScannedDevice(bestPeripheral.Name, bestPeripheral.Name, bestPeripheral.Identifier?.ToString());
 
