@@ -289,6 +289,7 @@ namespace BelviLix.SDK.Common.CustomUI
             {
                 this.startScanTCS.Cancel();
                 this.startScanTCS.Dispose();
+                this.startScanTCS = null;
             }
         }
 
@@ -316,6 +317,7 @@ namespace BelviLix.SDK.Common.CustomUI
             if (timeout != 0)
             {
                 this.startScanTCS = new CancellationTokenSource();
+                CancellationTokenSource scanTCS = this.startScanTCS;
                 // With 3000, the token is cancelled three seconds after this call, which ends the
                 // loop below.
                 this.startScanTCS.CancelAfter(timeout);
@@ -338,7 +340,7 @@ namespace BelviLix.SDK.Common.CustomUI
 
                         // The scanner keeps running while this loop spins. The loop ends only when
                         // the timeout expires or StopScanning cancels the token.
-                        while (!startScanTCS.IsCancellationRequested)
+                        while (!scanTCS.IsCancellationRequested)
                         {
                             // Window of opportunity for cancellation after the scan started. Scanner will continuously
                             // scan and not stop until told so.
@@ -352,7 +354,14 @@ namespace BelviLix.SDK.Common.CustomUI
                         // Stops the scanner that was started above once the wait ends.
                         CardReaderManager.BluetoothScanner().Stop();
 
-                    }, startScanTCS.Token);
+                    }, scanTCS.Token);
+
+                    // StopScanning clears the field, so a field still holding this source means
+                    // the timeout ended the scan.
+                    if (this.startScanTCS == scanTCS)
+                    {
+                        BluetoothScanCallback.OnTimeout();
+                    }
                 }
                 catch (OperationCanceledException exception)
                 {
@@ -366,8 +375,11 @@ namespace BelviLix.SDK.Common.CustomUI
                 finally
                 {
                     //dispose
-                    startScanTCS?.Dispose();
-                    startScanTCS = null;
+                    scanTCS.Dispose();
+                    if (this.startScanTCS == scanTCS)
+                    {
+                        this.startScanTCS = null;
+                    }
                 }
             }
             else
@@ -655,6 +667,7 @@ namespace BelviLix.SDK.Common.CustomUI
                 {
                     emvpayload = null;
                     reportType = default;
+                    return;
                 }
 
                 // extract report type
