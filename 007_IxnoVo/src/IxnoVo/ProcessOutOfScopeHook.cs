@@ -39,10 +39,10 @@ namespace IxnoVo
                 case ISDKCardReadError.MSRGenericError:
                     callbackCode = BelvilixCardReaderCallbackType.ErrorMSRGenericError;
                     break;
-                // Any other error value leaves callbackCode null, and the Value read below then
-                // throws InvalidOperationException.
+                // Any other error value has no callback code; it is logged and not raised.
                 default:
-                    break;
+                    Logger.Instance.LogMessage("Class ProcessOutOfScopeHook - unmapped card read error: " + _event);
+                    return;
             }
 
             ProcessOutOfScopeCardReaderCallbacksHandler.RaiseCallback(callbackCode.Value);
