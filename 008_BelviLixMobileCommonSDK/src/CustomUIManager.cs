@@ -97,6 +97,7 @@ namespace BelviLix.Mobile.Common.SDK
         public async void DisconnectFromCurrentDevice()
         {
             Log($"DisconnectFromCurrentDevice IN");
+            startTransactionSubscribed = false;
             await VP3300Manager.DisconnectFromCurrentDevice(true);
             Log($"DisconnectFromCurrentDevice OUT");
         }
@@ -116,17 +117,19 @@ namespace BelviLix.Mobile.Common.SDK
         public void CancelTransaction()
         {
             Log($"CancelTransaction");
+            startTransactionSubscribed = false;
             VP3300Manager.CancelTransaction();
         }
 
         private async void OnMsrData(MsrCardReaderEventArgs msrArgs)
         {
             Log($"OnMsrData");
+            startTransactionSubscribed = false;
         }
 
         private async void OnEmvData(EmvCardReaderEventArgs emvArgs)
         {
-
+            startTransactionSubscribed = false;
         }
     }
 }
