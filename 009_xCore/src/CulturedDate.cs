@@ -120,7 +120,7 @@ namespace xCore
         /// Uses Year and Month already converted, so the count follows CalendarType. A Hijri month
         /// has 29 or 30 days.
         /// </summary>
-        public int DaysInMonth { get { return Calendar.GetDaysInMonth(Year, Month); } }
-        public int MonthsInYear { get { return Calendar.GetMonthsInYear(Year); } }
+        public int DaysInMonth { get { return Calendar.GetDaysInMonth(Year, Month, Calendar.GetEra(DateValue)); } }
+        public int MonthsInYear { get { return Calendar.GetMonthsInYear(Year, Calendar.GetEra(DateValue)); } }
     }
 }
