@@ -49,6 +49,8 @@ namespace xCore
         public static string ValidateToken(string token, string email)
         {
             var tokenHandler = new JwtSecurityTokenHandler();
+            // Keeps the claim types as the token names them ("email", "roles"), which the lookups below match.
+            tokenHandler.MapInboundClaims = false;
             // Only issuer and lifetime are enforced. ValidAudience has no effect while
             // ValidateAudience is false.
             var validationParameters = new TokenValidationParameters()
@@ -84,11 +86,16 @@ namespace xCore
                 // go on to find email in the mail or email claims. if found assign to variable
                 string username = null;
                 // Later claims overwrite earlier ones, so the priority is mailnickname, mail,
-                // roles, email. A token holding both email and roles reports the roles value.
-                if (claims_email.Count > 0) username = claims_email[0].Value;
+                // email, roles. A token holding both email and roles reports the email value.
                 if (claims_roles.Count > 0) username = claims_roles[0].Value;
+                if (claims_email.Count > 0) username = claims_email[0].Value;
                 if (claims_mail.Count > 0) username = claims_mail[0].Value;
                 if (claims_mailnickname.Count > 0) username = claims_mailnickname[0].Value;
+
+                if (email != null && !string.Equals(username, email, StringComparison.OrdinalIgnoreCase))
+                {
+                    return "Invalid token. The token was not issued for " + email;
+                }
 
                 return "Valid login for " + username;
             }
