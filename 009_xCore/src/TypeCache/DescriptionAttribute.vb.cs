@@ -10,9 +10,9 @@ namespace xCore.TypeCache
         {
             get
             {
-                // Stays null if the name fails to resolve, and the lookup repeats on each read.
+                // Resolved on first read and cached.
                 if (_Type is null)
-                    _Type = Type.GetType("System.ComponentModel.DescriptionAttribute");
+                    _Type = typeof(global::System.ComponentModel.DescriptionAttribute);
                 return _Type;
             }
         }
