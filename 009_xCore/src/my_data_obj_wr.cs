@@ -60,7 +60,7 @@ namespace xCore
             if (LogQueue.Count >= minimumToSend)
             {
                 while (LogQueue.TryDequeue(out string message1))
-                    if (message1.IsAlphaNumeric())
+                    if (!string.IsNullOrEmpty(message1))
                         _ = xSlack.SlackClient.PostMessage(hook, $"{message1}");
             }
         }
