@@ -188,7 +188,7 @@ namespace xCore
                 delim = ""; 
                 int cnt;
                 {
-                    var forEachTemp1 = data.Columns.Cast<DataColumn>();
+                    var forEachTemp1 = data.Columns.Cast<DataColumn>().ToList();
                     foreach (var columnData in forEachTemp1)
                     {
                         // Converting to string also records the character count that the next line
@@ -243,10 +243,9 @@ namespace xCore
 
             List<int> expSizes, targetSizes;
             Type colType = dc.DataType;
-            // For any column after the first, the source type checked below is taken from the
-            // preceding column, not from this one.
+            // The source type checked below is this column's own type.
             if (dc.Ordinal > 0)
-                colType = dc.Table.Columns[dc.Ordinal - 1].DataType;
+                colType = dc.DataType;
             // prohibit conversion from decimal to integer, or double to single, because those would be lossy
             bool denyConvert = false;
             // Decimal to any integer type, or Double to Single, throws here. No cell has been
@@ -295,8 +294,8 @@ namespace xCore
 
             if (denyConvert)
                 throw new InvalidOperationException("Conversion from " + colType.Name + " to " + convertTo.Name + " would result in a loss of infornation");
-            dc.Table.AsEnumerable().Where(a => a[dc.ColumnName] is not null && !ReferenceEquals(a[dc.ColumnName], DBNull.Value)).ForEach(a => a[dc.ColumnName] = a.Field<string>(dc.ColumnName).Replace(",", ""));
-            expSizes = dc.Table.Columns.Cast<DataColumn>().Select(a => (int)a.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName]).ToList();
+            dc.Table.AsEnumerable().Where(a => a[dc.ColumnName] is not null && !ReferenceEquals(a[dc.ColumnName], DBNull.Value)).ForEach(a => a[dc.ColumnName] = a[dc.ColumnName].ToString().Replace(",", ""));
+            expSizes = dc.Table.Columns.Cast<DataColumn>().Select(a => Conversions.ToInteger(a.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName])).ToList();
             targetSizes = expSizes.Select(a => (int)Math.Round((double)a / (colType == typeof(string) ? 1d : e.GetDeFaultValue(colType, false)?.ToString().Length ?? 0) * (e.GetDeFaultValue(convertTo, false)?.ToString() ?? "" ?? "").Length, 0)).ToList();
             string formatString;
             // Format shape is (max - resizeBy) zeros, then a point and resizeBy zeros when
@@ -335,14 +334,17 @@ namespace xCore
                 }
             }
 
-            dc.AutoIncrement = true;
+            dc.AutoIncrement = false;
             dc.AutoIncrementStep = 1L;
             dc.AutoIncrementSeed = 1L;
             dc.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName] = dc.Table.AsEnumerable().Max(a => (int)((dynamic)a[dc.ColumnName]).ToString().Length);
-            dc.DataType = convertTo;
             var table = dc.Table;
+            var values = table.AsEnumerable().Select(a => a[dc]).ToList();
             table.Columns.Remove(dc);
+            dc.DataType = convertTo;
             table.Columns.Add(dc);
+            for (int i = 0; i < values.Count; i++)
+                table.Rows[i][dc] = values[i];
         }
 
         public static void RemoveBlankColumns(DataTable data)
@@ -353,10 +355,9 @@ namespace xCore
                 var forEachTemp3 = data.Columns.Cast<DataColumn>().ToList().ToList();
                 foreach (var c in forEachTemp3)
                 {
-                    // A column is kept only if some row has non-empty text. Field<string> throws
-                    // InvalidCastException on non-string columns, and a table with no rows loses
-                    // every column.
-                    if (!data.AsEnumerable().Any(a => a[c.ColumnName] is not null && !ReferenceEquals(a[c.ColumnName], DBNull.Value) && a.Field<string>(c.ColumnName)?.Length > 0))
+                    // A column is kept only if some row has non-empty text, and a table with no
+                    // rows loses every column.
+                    if (!data.AsEnumerable().Any(a => a[c.ColumnName] is not null && !ReferenceEquals(a[c.ColumnName], DBNull.Value) && a[c.ColumnName].ToString().Length > 0))
                     {
                         data.Columns.Remove(c);
                     }
@@ -408,15 +409,17 @@ namespace xCore
         {
             var finalProperties = target.GetType().GetProperties();
             var tempProperties = target.GetType().BaseType.GetProperties();
+            var currentType = target.GetType().BaseType;
             var properties = new JProperty[] { };
             var cnt = 0;
             while (tempProperties.Length > 0)
             {
                 properties.CopyTo(properties = new JProperty[properties.Length + tempProperties.Length + 1], 0);
-                Array.Copy(tempProperties, 0, properties, properties.Length - tempProperties.Length - 1, tempProperties.Length);
-                if (target.GetType().BaseType.BaseType is not null)
+                Array.Copy(tempProperties.Select(p => new JProperty(p.Name, JValue.CreateNull())).ToArray(), 0, properties, properties.Length - tempProperties.Length - 1, tempProperties.Length);
+                currentType = currentType.BaseType;
+                if (currentType is not null)
                 {
-                    tempProperties = target.GetType().BaseType.BaseType.GetProperties();
+                    tempProperties = currentType.GetProperties();
                 }
                 else
                 {
@@ -424,10 +427,11 @@ namespace xCore
                 }
             }
 
-            properties[properties.Length] = new JProperty("LastAction", Activator.CreateInstance(typeof(xCore.CK.Models.LastActionNfo)));
+            properties[properties.Length - 1] = new JProperty("LastAction", Activator.CreateInstance(typeof(xCore.CK.Models.LastActionNfo)));
             var obj = (dynamic)JsonConvert.DeserializeObject(value);
             foreach (var b in properties)
             {
+                if (b is null) continue;
                 if (!ReferenceEquals(obj[b.Name], null))
                 {
                     if (finalProperties.Any(a => a.Name.ToLower() == b.Value.Path))
