@@ -209,9 +209,9 @@ namespace xCore
 
 
         /// <summary>
-        /// fileName is the NLog logger name. All callbacks are optional here, but
-        /// LogException_MsgBox, LogIgnoredException and MsgBox invoke ExceptionHandler and
-        /// CustomMsgBox without a null check.
+        /// fileName is the NLog logger name. All callbacks are optional here;
+        /// LogException_MsgBox, LogIgnoredException and MsgBox skip ExceptionHandler and
+        /// CustomMsgBox when they are null.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public solvodexLogger(string fileName, System.Action<LogLevel, string> setAdditionalLogger = null, ExceptionHandlerDelegate setExceptionHandler = null, CustomMsgBoxDelegate setMsgBox = null)
@@ -316,7 +316,7 @@ namespace xCore
                 "_UserControl_Loaded1",
                 "LoggingInformation_UserControl_SizeChanged",
             };
-            while (true)
+            while (stackIndex < stackTrace.FrameCount)
             {
                 var methodBase = stackTrace.GetFrame(stackIndex).GetMethod();
                 Type declaringType = methodBase.DeclaringType;
@@ -326,10 +326,6 @@ namespace xCore
                     if (lastMethod == null) lastMethod = stackTrace.GetFrame(stackIndex - 1).GetMethod();
                     break;
                 }
-                if (solvodexLogger.AssemblyIsLowLevel(declaringType.Assembly.GetName().Name) == false)
-                {
-                    break;
-                }
                 // Compiler-generated methods such as lambda bodies are passed over when choosing
                 // the name.
                 if (methodBase.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false) == false)
@@ -337,6 +333,7 @@ namespace xCore
                     if (methodsToIgnore.Contains(methodBase.Name) == false)
                     {
                         lastMethod = methodBase;
+                        if (declaringType != typeof(solvodexLogger)) break;
                     }
                 }
                 stackIndex = stackIndex + 1;
@@ -368,6 +365,8 @@ namespace xCore
                 System.Diagnostics.Debug.WriteLine(logLevel.ToString() + " [" + methodName + "] " + logText);
             }
 
+            logger.MyLogger.Log(NLog.LogLevel.FromOrdinal((int)logLevel), "[" + methodName + "] " + logText);
+
             // The additional logger gets the text without the method name. Anything it throws is
             // written to debug output and never reaches the caller.
             if (logger.AdditionalLogger != null)
@@ -397,11 +396,11 @@ namespace xCore
             }
             else
             {
-                CustomMsgBox(ex.Message);
+                if (CustomMsgBox != null) CustomMsgBox(ex.Message);
                 // An empty caller is replaced by the method taken from the exception's own stack.
                 if (caller == "") caller = ex.getStackMethod();
                 Log(((ex.GetType().Name + ": ") + ex.Message), LogLevel.Error, caller);
-                ExceptionHandler(ex);
+                if (ExceptionHandler != null) ExceptionHandler(ex);
             }
         }
 
@@ -420,7 +419,7 @@ namespace xCore
             else Log(ex.class_FullName(), LogLevel.Info, ex.getStackMethod());
 
             // ExceptionHandler runs in both branches.
-            ExceptionHandler(ex);
+            if (ExceptionHandler != null) ExceptionHandler(ex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -433,7 +432,7 @@ namespace xCore
         public void MsgBox(string message)
         {
             Log(message, LogLevel.Debug, "Application");
-            CustomMsgBox(message);
+            if (CustomMsgBox != null) CustomMsgBox(message);
         }
 
         /// <summary>
