@@ -45,6 +45,7 @@ namespace xCore
                 }
             }
             CheckCount();
+            Threads.Add(Task.Factory.StartNew(Run, TaskCreationOptions.LongRunning));
         }
         /// <summary>
         /// Once CompleteAllTasks has called CompleteAdding, BlockingCollection.Add throws
@@ -66,13 +67,16 @@ namespace xCore
                         i =>
                         {
                             Func<ITask, bool> testfunc = (task) => task != null && Tasks.ContainsKey(task.UniqueKey) == false;
-                            ITask task = BC.FirstOrDefault(testfunc);
-                            if (task != null)
+                            if (BC.TryTake(out ITask task) && task != null)
                             {
                                 Task t = new Task(() => task.DoTask());
                                 if (Tasks.TryAdd(task.UniqueKey, t))
                                 {
                                     t.Start();  //Not started when added.
+                                }
+                                else
+                                {
+                                    BC.Add(task);  //Key still running; queue it for a later pass.
                                 }
                             }
                         }
@@ -102,7 +106,10 @@ namespace xCore
             {
                 throw new Exception("");
             }
-            _ = Tasks.TryRemove(key.ToString(), out Task _);
+            foreach (KeyValuePair<string, Task> entry in Tasks.Where(x => x.Value == completedTask))
+            {
+                _ = Tasks.TryRemove(entry.Key, out Task _);
+            }
         }
         /// <summary>
         /// Polls every 100 ms until no Task in Tasks is unfinished and BC is empty, or until the
