@@ -492,14 +492,11 @@ namespace xCore.xGateway.Transaction
 			// Only the last two digits of the year are kept. For example, 2027 is stored as "27",
 			// and 27 stays 27.
 			year %= 100;
-			xExpirationMonth = month.xAsString();
-			if (validate && month != 4 && month != 6 && month != 9 && month != 11)
+			if (validate && (month < 1 || month > 12))
 			{
-				if (year % 4 != 0) { if (month > 28) month = 28; }
-				else if (year % 100 != 0) { if (month > 29) month = 29; }
-				else if (year % 400 != 0) { if (month > 28) month = 28; }
-				else { if (month > 29) month = 29; }
+				throw new ArgumentOutOfRangeException(nameof(month));
 			}
+			xExpirationMonth = month.xAsString();
 			xExpirationYear = year.xAsString();
 		}
 
