@@ -50,6 +50,23 @@ namespace BelviLix.Tests.xCoreTests
         }
 
         [Fact]
+        public void OnACommaDecimalDeviceAnAnswerWithATipIsRead()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                var response = Parse("xResult=A&xStatus=Approved&xRefNum=3051466872&xTip=1.50&xCashbackAmount=20.00");
+                Assert.Equal("A", response.xResult);
+                Assert.Equal("3051466872", response.xRefNum);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ParsedDictionaryPathKeepsStatusAndClearsErrorCodeOne()
         {
             var dictionary = Encoding.UTF8.GetBytes("xresult=D&xStatus=Declined&xERRORCODE=1&xError=Card+declined").ToymwDictionary();

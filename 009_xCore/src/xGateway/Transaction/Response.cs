@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
@@ -883,13 +884,12 @@ namespace xCore.xGateway.Transaction
             _xPaymentID = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xPaymentID", false, "") as string;
             _xIssuerResponseCode = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xIssuerResponseCode", false, "") as string;
             _xBenefitExpEBTW = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xBenefitExpEBTW", false, "") as string;
-            // Amount keys pass through Convert.ToDecimal, which parses strings using the current
-            // thread culture. A value such as "1.50" may therefore fail or read differently under
-            // a culture that uses a comma as the decimal mark. A non-numeric value throws
+            // Amount keys pass through Convert.ToDecimal with the invariant culture, so a value
+            // such as "1.50" reads the same under any thread culture. A non-numeric value throws
             // FormatException.
-            _xConvenienceFee = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xConvenienceFee", false, 0));
-            _xCashbackAmount = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xCashbackAmount", false, 0));
-            _xTip = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xTip", false, 0));
+            _xConvenienceFee = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xConvenienceFee", false, 0), CultureInfo.InvariantCulture);
+            _xCashbackAmount = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xCashbackAmount", false, 0), CultureInfo.InvariantCulture);
+            _xTip = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xTip", false, 0), CultureInfo.InvariantCulture);
             var signature = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xSignature", false, "") as string;
             this.xSignature = signature;
             // The wire key is read as xSignaturerRequired, matching the obsolete property's
