@@ -65,7 +65,7 @@ namespace xCore.Forms
             while (CurrentLine < this.Count)
             {
                 Offset = this.MyFont.Height * (CurrentLine - FirstLine);
-                if (Offset > e.PageBounds.Bottom && CurrentLine > FirstLine)
+                if (Offset + this.MyFont.Height > e.MarginBounds.Height && CurrentLine > FirstLine)
                 {
                     e.HasMorePages = true;
                     break;
