@@ -51,10 +51,17 @@ namespace BelviLix.Mobile.SDK.Common
             }
             TryInitializeStyles();
 
-            // Navigation hooks attach only if MainPage is already a NavigationPage at this point;
-            // if MainPage is set later, no Pushed or Popped handler is wired.
+            // Navigation hooks attach now if MainPage is already a NavigationPage, and again
+            // whenever MainPage is set later.
             if (Device.RuntimePlatform == Device.Android)
+            {
                 TrySetupAndroidEvents();
+                PropertyChanged += (s, a) =>
+                {
+                    if (a.PropertyName == nameof(MainPage))
+                        TrySetupAndroidEvents();
+                };
+            }
             TrySetCurrencyFormatting();
         }
 
@@ -117,6 +124,8 @@ namespace BelviLix.Mobile.SDK.Common
             {
                 if (MainPage is NavigationPage navigationPage)
                 {
+                    navigationPage.Pushed -= Nav_Pushed;
+                    navigationPage.Popped -= Nav_Popped;
                     navigationPage.Pushed += Nav_Pushed;
                     navigationPage.Popped += Nav_Popped;
                 }
