@@ -119,52 +119,52 @@ namespace VP3300IOSSDK {
 	[BaseType (typeof(NSObject))]
 	interface BRAMETOEmvData {
 		// @property (copy, nonatomic) BRAMETOMsrData * cardData;
-		[Export ("setCardData:", ArgumentSemantic.Copy)]
-		BRAMETOMsrData CardData { set; }
+		[Export ("cardData", ArgumentSemantic.Copy)]
+		BRAMETOMsrData CardData { get; set; }
 
 		// @property (assign, nonatomic) BRAMETOCardType cardType;
-		[Export ("setCardType:", ArgumentSemantic.Assign)]
-		BRAMETOCardType CardType { set; }
+		[Export ("cardType", ArgumentSemantic.Assign)]
+		BRAMETOCardType CardType { get; set; }
 
 		// @property (copy, nonatomic) NSMutableDictionary * encryptedTags;
-		[Export ("setEncryptedTags:", ArgumentSemantic.Copy)]
-		NSMutableDictionary EncryptedTags { set; }
+		[Export ("encryptedTags", ArgumentSemantic.Copy)]
+		NSMutableDictionary EncryptedTags { get; set; }
 
 		// @property (assign, nonatomic) BRAMETOCaptureEncryptType encryptionMode;
-		[Export ("setEncryptionMode:", ArgumentSemantic.Assign)]
-		BRAMETOCaptureEncryptType EncryptionMode { set; }
+		[Export ("encryptionMode", ArgumentSemantic.Assign)]
+		BRAMETOCaptureEncryptType EncryptionMode { get; set; }
 
 		// @property (assign, nonatomic) int errorCode;
-		[Export ("setErrorCode:")]
-		int ErrorCode { set; }
+		[Export ("errorCode")]
+		int ErrorCode { get; set; }
 
 		// @property (assign, nonatomic) BOOL hasAdvise;
-		[Export ("setHasAdvise:")]
-		bool HasAdvise { set; }
+		[Export ("hasAdvise")]
+		bool HasAdvise { get; set; }
 
 		// @property (assign, nonatomic) BOOL hasReversal;
-		[Export ("setHasReversal:")]
-		bool HasReversal { set; }
+		[Export ("hasReversal")]
+		bool HasReversal { get; set; }
 
 		// @property (copy, nonatomic) NSData * KSN;
-		[Export ("setKSN:", ArgumentSemantic.Copy)]
-		NSData KSN { set; }
+		[Export ("KSN", ArgumentSemantic.Copy)]
+		NSData KSN { get; set; }
 
 		// @property (copy, nonatomic) NSMutableDictionary * maskedTags;
-		[Export ("setMaskedTags:", ArgumentSemantic.Copy)]
-		NSMutableDictionary MaskedTags { set; }
+		[Export ("maskedTags", ArgumentSemantic.Copy)]
+		NSMutableDictionary MaskedTags { get; set; }
 
 		// @property (assign, nonatomic) BRAMETOResult result;
-		[Export ("setResult:", ArgumentSemantic.Assign)]
-		BRAMETOResult Result { set; }
+		[Export ("result", ArgumentSemantic.Assign)]
+		BRAMETOResult Result { get; set; }
 
 		// @property (assign, nonatomic) BRAMETOEmvResultCodesV2 resultCode;
-		[Export ("setResultCode:", ArgumentSemantic.Assign)]
-		BRAMETOEmvResultCodesV2 ResultCode { set; }
+		[Export ("resultCode", ArgumentSemantic.Assign)]
+		BRAMETOEmvResultCodesV2 ResultCode { get; set; }
 
 		// @property (copy, nonatomic) NSMutableDictionary * unencryptedTags;
-		[Export ("setUnencryptedTags:", ArgumentSemantic.Copy)]
-		NSMutableDictionary UnencryptedTags { set; }
+		[Export ("unencryptedTags", ArgumentSemantic.Copy)]
+		NSMutableDictionary UnencryptedTags { get; set; }
 
 		// -(void)updateEncryptedTags:(NSDictionary *)tags;
 		[Export ("updateEncryptedTags:")]
