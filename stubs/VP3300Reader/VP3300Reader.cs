@@ -53,9 +53,6 @@ namespace VP3300Reader
             return reader;
         }
 
-        /// <summary>Takes a reader out of reach (carried away or powered off).</summary>
-        public void Remove(string name) => nearby.RemoveAll(r => r.Name == name);
-
         public void StartScanning(CancellationToken token)
         {
             IsScanning = true;

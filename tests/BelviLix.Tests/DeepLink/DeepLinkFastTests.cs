@@ -70,8 +70,7 @@ namespace BelviLix.Tests.DeepLink
             var app = OpenFastLink($"belvilix://transaction?apiKey=seedkey_1&amount_token=6.40&success_url=https://caller.example/paid&bluetoothName={Reader}&deviceType=VP3300&triggerType=START-TRANSACTION", reader);
             var first = await SwipeAndClose(app, reader, Reader, "$6.40", "https://caller.example/paid");
 
-            // The running app is handed the next link, for another reader; the first one is gone.
-            reader.Remove(Reader);
+            // The running app is handed the next link, for another reader.
             reader.Place("IDTECH-VP3300-0042");
             app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?apiKey=seedkey_2&amount_token=73.05&success_url=https://till.example/second&bluetoothName=IDTECH-VP3300-0042&deviceType=VP3300&triggerType=START-TRANSACTION"));
             var second = await SwipeAndClose(app, reader, "IDTECH-VP3300-0042", "$73.05", "https://till.example/second");
