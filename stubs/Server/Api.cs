@@ -53,33 +53,33 @@ public static class Api
 		var key = s.ActiveKey(gatewayKey);
 		if (key == null)
 			return Fail(s, "Unauthorized", 401);
-		var m = key.Merchant;
+		var merchant = key.Merchant;
 		Item customer;
 		switch (action)
 		{
 			case "DescribeMerchant":
-				return Ok(s, (JsonObject)m.Settings.DeepClone());
+				return Ok(s, (JsonObject)merchant.Settings.DeepClone());
 			case "UpdateMerchant":
-				if (Int(body["Revision"]) != Int(m.Settings["Revision"]))
+				if (Int(body["Revision"]) != Int(merchant.Settings["Revision"]))
 					return Fail(s, "Invalid: Revision");
 				foreach (var name in new[] { "ScheduleReportSettings", "MaxRetriesReachedNotification" })
 					if (body[name] is JsonObject part)
-						m.Settings[name] = Bools(part);
-				m.Settings["Revision"] = Int(m.Settings["Revision"]) + 1;
+						merchant.Settings[name] = Bools(part);
+				merchant.Settings["Revision"] = Int(merchant.Settings["Revision"]) + 1;
 				return Ok(s);
 
 			case "CreateCustomer":
-				return Ok(s, new JsonObject { ["CustomerId"] = (string)Create(s, s.Customers, m, "CustomerId", "c", body).Data["CustomerId"] });
+				return Ok(s, new JsonObject { ["CustomerId"] = (string)Create(s, s.Customers, merchant, "CustomerId", "c", body).Data["CustomerId"] });
 			case "GetCustomer":
-				customer = Find(s.Customers, m, "CustomerId", body);
+				customer = Find(s.Customers, merchant, "CustomerId", body);
 				return customer == null ? Fail(s, "Invalid: CustomerId") : Ok(s, WithSchedules(s, customer.Data));
 			case "ListCustomers":
-				return List(s, s.Customers, m, body, "Customers", c => WithSchedules(s, c));
+				return List(s, s.Customers, merchant, body, "Customers", c => WithSchedules(s, c));
 			case "UpdateCustomer":
 			case "UpdatePaymentMethod":
 			case "UpdateSchedule":
 				var (list, idName) = action == "UpdateCustomer" ? (s.Customers, "CustomerId") : action == "UpdateSchedule" ? (s.Schedules, "ScheduleId") : (s.Methods, "PaymentMethodId");
-				var item = Find(list, m, idName, body);
+				var item = Find(list, merchant, idName, body);
 				if (item == null)
 					return Fail(s, "Invalid: " + idName);
 				if (Int(body["Revision"]) is int revision && revision != 0 && revision != Int(item.Data["Revision"]))
@@ -91,7 +91,7 @@ public static class Api
 				// The method is the stored card: its new expiry is the one the next charge with its token uses.
 				if (action == "UpdatePaymentMethod" && Str(body, "Exp") is string exp && s.Tokens.TryGetValue(Str(item.Data, "Token") ?? "", out var held))
 					s.Tokens[Str(item.Data, "Token")] = (held.Number, exp, held.Name);
-				customer = action == "UpdatePaymentMethod" && Bool(body["SetAsDefault"]) == true ? Find(s.Customers, m, "CustomerId", item.Data) : null;
+				customer = action == "UpdatePaymentMethod" && Bool(body["SetAsDefault"]) == true ? Find(s.Customers, merchant, "CustomerId", item.Data) : null;
 				if (customer != null)
 					customer.Data["DefaultPaymentMethodId"] = (string)item.Data["PaymentMethodId"];
 				return Ok(s, action == "UpdatePaymentMethod" ? new JsonObject { ["PaymentMethodId"] = (string)item.Data["PaymentMethodId"] } : null);
@@ -99,25 +99,25 @@ public static class Api
 			case "DeletePaymentMethod":
 			case "DeleteSchedule":
 				(list, idName) = action == "DeleteCustomer" ? (s.Customers, "CustomerId") : action == "DeleteSchedule" ? (s.Schedules, "ScheduleId") : (s.Methods, "PaymentMethodId");
-				item = Find(list, m, idName, body);
+				item = Find(list, merchant, idName, body);
 				if (item == null)
 					return Fail(s, "Invalid: " + idName);
 				item.Data["IsDeleted"] = true;
 				if (action == "DeleteSchedule")
 					item.Data["IsActive"] = false;
-				customer = action == "DeletePaymentMethod" ? Find(s.Customers, m, "CustomerId", item.Data) : null;
+				customer = action == "DeletePaymentMethod" ? Find(s.Customers, merchant, "CustomerId", item.Data) : null;
 				if (customer != null && Str(customer.Data, "DefaultPaymentMethodId") == Str(item.Data, "PaymentMethodId"))
-					customer.Data["DefaultPaymentMethodId"] = s.Methods.LastOrDefault(p => p.Merchant == m && Bool(p.Data["IsDeleted"]) != true
+					customer.Data["DefaultPaymentMethodId"] = s.Methods.LastOrDefault(p => p.Merchant == merchant && Bool(p.Data["IsDeleted"]) != true
 						&& Str(p.Data, "CustomerId") == Str(customer.Data, "CustomerId"))?.Data["PaymentMethodId"]?.DeepClone();
 				return Ok(s);
 
 			case "CreatePaymentMethod":
-				customer = Find(s.Customers, m, "CustomerId", body);
+				customer = Find(s.Customers, merchant, "CustomerId", body);
 				if (customer == null)
 					return Fail(s, "Invalid: CustomerId");
 				if (string.IsNullOrWhiteSpace(Str(body, "Token")))
 					return Fail(s, "Invalid: Token");
-				var method = Create(s, s.Methods, m, "PaymentMethodId", "pm", body).Data;
+				var method = Create(s, s.Methods, merchant, "PaymentMethodId", "pm", body).Data;
 				method["TokenType"] = Str(method, "TokenType") ?? "CC";
 				if (s.Tokens.TryGetValue(Str(body, "Token"), out var card))
 				{
@@ -131,17 +131,17 @@ public static class Api
 					customer.Data["DefaultPaymentMethodId"] = (string)method["PaymentMethodId"];
 				return Ok(s, new JsonObject { ["PaymentMethodId"] = (string)method["PaymentMethodId"] });
 			case "ListPaymentMethods":
-				return List(s, s.Methods, m, body, "PaymentMethods");
+				return List(s, s.Methods, merchant, body, "PaymentMethods");
 
 			case "CreateSchedule":
-				customer = Find(s.Customers, m, "CustomerId", body);
+				customer = Find(s.Customers, merchant, "CustomerId", body);
 				if (customer == null)
 					return Fail(s, "Invalid: CustomerId");
 				if (!(decimal.TryParse(Str(body, "Amount"), NumberStyles.Number, Inv, out var amount) && amount > 0))
 					return Fail(s, "Invalid: Amount");
 				if (string.IsNullOrEmpty(Str(body, "IntervalType")) || !DateTime.TryParseExact(Str(body, "StartDate"), "yyyy-MM-dd", Inv, DateTimeStyles.None, out _))
 					return Fail(s, "Invalid: Schedule");
-				var schedule = Create(s, s.Schedules, m, "ScheduleId", "s", body).Data;
+				var schedule = Create(s, s.Schedules, merchant, "ScheduleId", "s", body).Data;
 				foreach (var name in new[] { "CustomerNumber", "Email", "BillFirstName", "BillMiddleName", "BillLastName", "BillCompany" })
 					schedule[name] = customer.Data[name]?.DeepClone();
 				schedule["PaymentMethodId"] = customer.Data["DefaultPaymentMethodId"]?.DeepClone();
@@ -150,16 +150,16 @@ public static class Api
 				schedule["NextScheduledRunTime"] = NextRun(schedule);
 				return Ok(s, new JsonObject { ["ScheduleId"] = (string)schedule["ScheduleId"], ["CustomerId"] = Str(schedule, "CustomerId"), ["PaymentMethodeId"] = Str(schedule, "PaymentMethodId") });
 			case "ListSchedules":
-				return List(s, s.Schedules, m, body, "Schedules");
+				return List(s, s.Schedules, merchant, body, "Schedules");
 			case "EnableSchedule":
 			case "DisableSchedule":
-				item = Find(s.Schedules, m, "ScheduleId", body);
+				item = Find(s.Schedules, merchant, "ScheduleId", body);
 				if (item == null)
 					return Fail(s, "Invalid: ScheduleId");
 				item.Data["IsActive"] = action == "EnableSchedule";
 				return Ok(s);
 			case "GetUpcomingPaymentDates":
-				item = Find(s.Schedules, m, "ScheduleId", body);
+				item = Find(s.Schedules, merchant, "ScheduleId", body);
 				if (item == null)
 					return Fail(s, "Invalid: ScheduleId");
 				var dates = new JsonArray(Dates(item.Data, Int(body["NumberOfPayments"]) ?? 12).Select(d => (JsonNode)d.ToString("yyyy-MM-dd", Inv)).ToArray());
@@ -169,7 +169,7 @@ public static class Api
 		}
 	}
 
-	static Item Create(State s, List<Item> list, Merchant m, string idName, string prefix, JsonObject body)
+	static Item Create(State s, List<Item> list, Merchant merchant, string idName, string prefix, JsonObject body)
 	{
 		var data = Obj();
 		Merge(data, body, idName);
@@ -177,7 +177,7 @@ public static class Api
 		data["Revision"] = 1;
 		data["CreatedDate"] = Now();
 		data["IsDeleted"] = false;
-		var item = new Item { Merchant = m, Data = data };
+		var item = new Item { Merchant = merchant, Data = data };
 		list.Add(item);
 		return item;
 	}
@@ -188,13 +188,13 @@ public static class Api
 			target[member.Key] = member.Value.DeepClone();
 	}
 
-	static Item Find(List<Item> list, Merchant m, string idName, JsonObject body) =>
-		list.FirstOrDefault(i => i.Merchant == m && Bool(i.Data["IsDeleted"]) != true && Str(i.Data, idName) == Str(body, idName));
+	static Item Find(List<Item> list, Merchant merchant, string idName, JsonObject body) =>
+		list.FirstOrDefault(i => i.Merchant == merchant && Bool(i.Data["IsDeleted"]) != true && Str(i.Data, idName) == Str(body, idName));
 
-	static IResult List(State s, List<Item> list, Merchant m, JsonObject body, string name, Func<JsonObject, JsonObject> shape = null)
+	static IResult List(State s, List<Item> list, Merchant merchant, JsonObject body, string name, Func<JsonObject, JsonObject> shape = null)
 	{
 		var filters = body["Filters"] as JsonObject;
-		var rows = list.Where(i => i.Merchant == m && Matches(i.Data, filters)).Select(i => i.Data).ToList();
+		var rows = list.Where(i => i.Merchant == merchant && Matches(i.Data, filters)).Select(i => i.Data).ToList();
 		if (!NoCase.Equals(Str(body, "SortOrder"), "Ascending"))
 			rows.Reverse();
 		var offset = int.TryParse(Str(body, "NextToken"), out var o) ? o : 0;
@@ -244,17 +244,17 @@ public static class Api
 
 	/// <summary>The schedule's next payment dates from today on: every IntervalCount days, weeks,
 	/// months or years from StartDate, up to EndDate and TotalPayments.</summary>
-	static List<DateTime> Dates(JsonObject d, int count)
+	static List<DateTime> Dates(JsonObject schedule, int count)
 	{
 		var dates = new List<DateTime>();
-		if (!DateTime.TryParseExact(Str(d, "StartDate"), "yyyy-MM-dd", Inv, DateTimeStyles.None, out var start))
+		if (!DateTime.TryParseExact(Str(schedule, "StartDate"), "yyyy-MM-dd", Inv, DateTimeStyles.None, out var start))
 			return dates;
-		DateTime? end = DateTime.TryParseExact(Str(d, "EndDate"), "yyyy-MM-dd", Inv, DateTimeStyles.None, out var e) ? e : null;
-		var step = Math.Max(1, Int(d["IntervalCount"]) ?? 1);
-		var left = Int(d["TotalPayments"]) - (Int(d["PaymentsProcessed"]) ?? 0);
+		DateTime? end = DateTime.TryParseExact(Str(schedule, "EndDate"), "yyyy-MM-dd", Inv, DateTimeStyles.None, out var e) ? e : null;
+		var step = Math.Max(1, Int(schedule["IntervalCount"]) ?? 1);
+		var left = Int(schedule["TotalPayments"]) - (Int(schedule["PaymentsProcessed"]) ?? 0);
 		for (var n = 0; dates.Count < count && (left == null || dates.Count < left) && n < 100000; n++)
 		{
-			var next = (Str(d, "IntervalType") ?? "").ToLowerInvariant() switch
+			var next = (Str(schedule, "IntervalType") ?? "").ToLowerInvariant() switch
 			{
 				"day" => start.AddDays(step * n), "week" => start.AddDays(7 * step * n), "year" => start.AddYears(step * n), _ => start.AddMonths(step * n)
 			};
@@ -326,14 +326,14 @@ public static class Api
 		var admin = s.ActiveKey(Str(body, "adminKey"));
 		if (admin == null)
 			return Json(Answer("Invalid admin key"));
-		var m = admin.Merchant;
+		var merchant = admin.Merchant;
 		var data = body["data"] as JsonObject ?? Obj();
 		switch (action)
 		{
 			case "listkeys":
 				var types = (body["filtervalue"] as JsonArray)?.Select(v => v?.ToString()).ToList();
 				var keys = new JsonObject();
-				foreach (var k in s.Keys.Values.Where(k => k.Merchant == m && !k.Inactive && (types == null || types.Contains(Str(k.Details, "KeyType"), NoCase))))
+				foreach (var k in s.Keys.Values.Where(k => k.Merchant == merchant && !k.Inactive && (types == null || types.Contains(Str(k.Details, "KeyType"), NoCase))))
 					keys[k.Id] = new JsonObject
 					{
 						["Role"] = Str(k.Details, "Role"), ["KeyType"] = Str(k.Details, "KeyType"), ["KeyDescription"] = Str(k.Details, "KeyDescription"),
@@ -347,18 +347,18 @@ public static class Api
 				var email = Str(body, "email");
 				if (type == "sso" && string.IsNullOrWhiteSpace(email))
 					return Json(Answer("Email required"));
-				if (type == "sso" && m.Users.Contains(email, NoCase))
+				if (type == "sso" && merchant.Users.Contains(email, NoCase))
 					return Json(Answer("User already exists"));
 				if (type == "sso")
-					m.Users.Add(email);
-				var key = s.AddKey(m, (type == "sso" ? "sso_" : "") + State.Random(16), type, Str(data, "role") ?? "standard", type == "sso" ? email : Str(data, "keyDescription"), false);
+					merchant.Users.Add(email);
+				var key = s.AddKey(merchant, (type == "sso" ? "sso_" : "") + State.Random(16), type, Str(data, "role") ?? "standard", type == "sso" ? email : Str(data, "keyDescription"), false);
 				key.Details["WhiteList_ServerIPs"] = Str(data, "WhiteList_ServerIPs") ?? "";
 				var created = Answer();
 				created["key"] = key.Id;
 				return Json(created);
 			case "save":
 				var saved = s.Keys.GetValueOrDefault(Str(data, "Key2") ?? "");
-				if (saved == null || saved.Merchant != m)
+				if (saved == null || saved.Merchant != merchant)
 					return Json(Answer("Key not found"));
 				if (Int(data["DDB_Revision"]) is int revision && revision != 0 && revision != Int(saved.Details["DDB_Revision"]))
 					return Json(Answer("Invalid: Revision"));
@@ -368,7 +368,7 @@ public static class Api
 				saved.Details["DDB_ModifiedDate"] = DateTime.UtcNow.ToString("s", Inv);
 				saved.Role = Str(saved.Details, "Role");
 				if (saved.Inactive && Str(saved.Details, "KeyType") == "sso")
-					m.Users.RemoveAll(u => NoCase.Equals(u, Str(saved.Details, "KeyDescription")));
+					merchant.Users.RemoveAll(u => NoCase.Equals(u, Str(saved.Details, "KeyDescription")));
 				return Json(Answer());
 			default:
 				return Results.NotFound();
@@ -378,9 +378,9 @@ public static class Api
 	/// <summary>E-mail send: the mail is kept in the sent-mail list (GET mail).</summary>
 	public static IResult Email(State s, JsonObject body)
 	{
-		var p = body["template_params"] as JsonObject ?? Obj();
-		var to = p["toEmail"] is JsonArray all ? string.Join(",", all.Select(a => a?.ToString())) : Str(p, "toEmail");
-		s.AddMail(to, Str(p, "subject") ?? Str(body, "template_id"), Str(p, "content") ?? Str(p, "note") ?? p.ToJsonString());
+		var template = body["template_params"] as JsonObject ?? Obj();
+		var to = template["toEmail"] is JsonArray all ? string.Join(",", all.Select(a => a?.ToString())) : Str(template, "toEmail");
+		s.AddMail(to, Str(template, "subject") ?? Str(body, "template_id"), Str(template, "content") ?? Str(template, "note") ?? template.ToJsonString());
 		return Results.Text("OK", "text/plain");
 	}
 
