@@ -83,10 +83,10 @@ public static class Gateway
 	static string Validate(State s, Key key)
 	{
 		var info = key.Merchant.Info;
-		string i(string name) => (string)info[name] ?? "";
+		string InfoField(string name) => (string)info[name] ?? "";
 		return Line(("xResult", "A"), ("xStatus", "Approved"), ("xError", ""), ("xErrorCode", "00000"), ("xRefNum", s.NextRef()),
-			("xMerchantDBA", key.Dba ?? key.Merchant.Name), ("xMerchantAddress", i("address")), ("xMerchantCity", i("city")),
-			("xMerchantState", i("state")), ("xMerchantZip", i("zip")), ("xMerchantPhone", i("phone")), ("xMerchantEmail", i("email")),
+			("xMerchantDBA", key.Dba ?? key.Merchant.Name), ("xMerchantAddress", InfoField("address")), ("xMerchantCity", InfoField("city")),
+			("xMerchantState", InfoField("state")), ("xMerchantZip", InfoField("zip")), ("xMerchantPhone", InfoField("phone")), ("xMerchantEmail", InfoField("email")),
 			("xMerchantID", key.Merchant.Mid), ("xMerchantCurrency", "USD"), ("xMerchantLanguage", "en-US"),
 			("xCreditSignature", "True"), ("xCreditPin", "False"), ("xCreditNoCVM", "True"), ("xDebitSignature", "False"),
 			("xDebitPin", "True"), ("xDebitNoCVM", "False"), ("xBatchReportingEnabled", "True"), ("xACHEnabled", "True"),
