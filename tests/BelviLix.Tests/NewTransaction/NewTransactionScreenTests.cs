@@ -34,8 +34,7 @@ namespace BelviLix.Tests.NewTransaction
             home.ChargeAmountModel.AmountNumeric = amount;
             home.ContinueToTransactionFormCommand.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage is NewTransactionPage));
-            var sale = (SaleViewModel)((NewTransactionPage)Detail(app).CurrentPage).ViewModel;
-            return sale;
+            return (SaleViewModel)((NewTransactionPage)Detail(app).CurrentPage).ViewModel;
         }
 
         private static void Card(SaleViewModel sale, string number)

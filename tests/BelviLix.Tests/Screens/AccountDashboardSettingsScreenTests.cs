@@ -268,8 +268,7 @@ namespace BelviLix.Tests.Screens
             var before = Detail(app).CurrentPage;
             open.Execute(null);
             Assert.True(await WaitFor(() => Detail(app).CurrentPage != before && Detail(app).CurrentPage.BindingContext is T));
-            var viewModel = (T)Detail(app).CurrentPage.BindingContext;
-            return viewModel;
+            return (T)Detail(app).CurrentPage.BindingContext;
         }
 
         private static async Task<bool> SavedWithSuccess(Application app) =>
