@@ -20,8 +20,7 @@ namespace BelviLix.Mobile.Data
         public Func<string, object> Cleanup => (urlEncodedValue) =>
         {
             var json = WebUtility.UrlDecode(urlEncodedValue);
-            var jsonToken = JArray.Parse(json);
-            return jsonToken;
+            return JArray.Parse(json);
         };
     }
 }

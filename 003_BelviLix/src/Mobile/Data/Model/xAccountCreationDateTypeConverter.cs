@@ -15,8 +15,7 @@ namespace BelviLix.Mobile.Data.Model
         protected override SingleValueType<DateTime> Provide(JToken val)
         {
             var date = DateTime.Parse(val.ToString());
-            var d = new xAccountCreationDate(date);
-            return d;
+            return new xAccountCreationDate(date);
         }
     }
 }

@@ -15,8 +15,7 @@ namespace BelviLix.Mobile.Data.Model
         protected override SingleValueType<DateTime> Provide(JToken val)
         {
             var date = DateTime.Parse(val.ToString());
-            var d = new xDate(date);
-            return d;
+            return new xDate(date);
         }
     }
 }
