@@ -120,7 +120,7 @@ namespace BelviLix.Mobile.Data.Amazon
 
                 signup.UserAttributes.Add(emailAttribute);
 
-                var response = await client.SignUpAsync(signup);
+                await client.SignUpAsync(signup);
             }
             catch (Exception e)
             {
@@ -193,7 +193,7 @@ namespace BelviLix.Mobile.Data.Amazon
 
             try
             {
-                var response = await client.ConfirmSignUpAsync(signUpConfirmRequest);
+                await client.ConfirmSignUpAsync(signUpConfirmRequest);
             }
             catch (Exception e)
             {
@@ -214,7 +214,7 @@ namespace BelviLix.Mobile.Data.Amazon
 
             try
             {
-                var response = await client.ResendConfirmationCodeAsync(resendRequest);
+                await client.ResendConfirmationCodeAsync(resendRequest);
             }
             catch (Exception e)
             {
@@ -240,7 +240,7 @@ namespace BelviLix.Mobile.Data.Amazon
 
             try
             {
-                var response = await client.ForgotPasswordAsync(forgot);
+                await client.ForgotPasswordAsync(forgot);
             }
             catch (Exception e)
             {
@@ -264,7 +264,7 @@ namespace BelviLix.Mobile.Data.Amazon
 
             try
             {
-                var response = await client.ConfirmForgotPasswordAsync(request);
+                await client.ConfirmForgotPasswordAsync(request);
             }
             catch (Exception e)
             {
@@ -317,7 +317,7 @@ namespace BelviLix.Mobile.Data.Amazon
                 request.FriendlyDeviceName = MFAFriendlyDeviceName;
                 request.UserCode = confirmationCode;
 
-                var response = await provider.VerifySoftwareTokenAsync(request);
+                await provider.VerifySoftwareTokenAsync(request);
             }
             catch (Exception)
             {
@@ -348,7 +348,7 @@ namespace BelviLix.Mobile.Data.Amazon
                 request.AccessToken = userTokens?.AccessToken;
                 request.UserAttributes = attributes;
 
-                var response = await provider.UpdateUserAttributesAsync(request);
+                await provider.UpdateUserAttributesAsync(request);
             }
             catch (Exception e)
             {
