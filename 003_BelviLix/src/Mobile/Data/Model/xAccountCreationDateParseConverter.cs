@@ -20,10 +20,10 @@ namespace BelviLix.Mobile.Data.Model
             {
                 // Decode first, then swap '+' for space, since encoded spaces may appear either
                 // way.
-                var dasTime = HttpUtility.UrlDecode(input, System.Text.Encoding.UTF8);
-                dasTime = dasTime.Replace('+', ' ');
+                var dateText = HttpUtility.UrlDecode(input, System.Text.Encoding.UTF8);
+                dateText = dateText.Replace('+', ' ');
                 var culture = CultureInfo.CreateSpecificCulture(xAccountCreationDate.CultureInfoIdentifier);
-                d = DateTime.Parse(dasTime, culture);
+                d = DateTime.Parse(dateText, culture);
             }
 
             return new xAccountCreationDate(d);

@@ -17,10 +17,10 @@ namespace BelviLix.Mobile.Data.Model
 
             if (!string.IsNullOrWhiteSpace(input))
             {
-                var dasTime = HttpUtility.UrlDecode(input, System.Text.Encoding.UTF8);
-                dasTime = dasTime.Replace('+', ' ');
+                var dateText = HttpUtility.UrlDecode(input, System.Text.Encoding.UTF8);
+                dateText = dateText.Replace('+', ' ');
                 var culture = CultureInfo.CreateSpecificCulture(xDate.CultureInfoIdentifier);
-                d = DateTime.Parse(dasTime, culture);
+                d = DateTime.Parse(dateText, culture);
             }
 
             return new xDate(d);
