@@ -21,12 +21,12 @@ public class IDTechBluetoothManager : IDTechManager, IIDTechBluetoothManager
     {
     }
 
-    private async void ConnectAddress_PermissionsHandler(object sender, OnRequestPermissionArg ar)
+    private async void ConnectAddress_PermissionsHandler(object sender, OnRequestPermissionArg args)
     {
         
     }
 
-    private async void ConnectName_PermissionsHandler(object sender, OnRequestPermissionArg ar)
+    private async void ConnectName_PermissionsHandler(object sender, OnRequestPermissionArg args)
     {
         
     }

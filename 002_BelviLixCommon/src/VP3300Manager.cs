@@ -235,9 +235,9 @@ namespace BelviLix.Common
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private async void RequestPermissionHandler(object sender, OnRequestPermissionArg ar)
+        private async void RequestPermissionHandler(object sender, OnRequestPermissionArg args)
         {
-            OnRequestPermissions?.Invoke(ar.AllGranted);
+            OnRequestPermissions?.Invoke(args.AllGranted);
         }
 
         // The following event is added intentionally, so that the client can be notified
