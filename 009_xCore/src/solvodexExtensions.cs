@@ -180,13 +180,13 @@ namespace xCore
             string delim;
 
             { 
-                var withBlock = new StringBuilder();
+                var csv = new StringBuilder();
                 if (includeColumnHeaders)
-                    withBlock.AppendLine(string.Join(",", data.Columns.Cast<DataColumn>().Select(a => a.ColumnName)));
+                    csv.AppendLine(string.Join(",", data.Columns.Cast<DataColumn>().Select(a => a.ColumnName)));
                 // The first column needs no leading separator because the header line already ends
                 // with a newline. The last column line has no trailing newline.
                 delim = ""; 
-                int cnt;
+                int characterCount;
                 {
                     var forEachTemp1 = data.Columns.Cast<DataColumn>().ToList();
                     foreach (var columnData in forEachTemp1)
@@ -194,7 +194,7 @@ namespace xCore
                         // Converting to string also records the character count that the next line
                         // reads.
                         ConvertType(columnData, typeof(string));
-                        cnt = Conversions.ToInteger(columnData.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName]);
+                        characterCount = Conversions.ToInteger(columnData.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName]);
                         
                         // The two keepNumericColumnTypes clauses differ only in the first-row
                         // emptiness test and together cover both of its outcomes, so a column goes
@@ -206,20 +206,20 @@ namespace xCore
                             // column must exist and hold non-null doubles, or Field<double> throws
                             // InvalidCastException. Each value is padded on the right to the
                             // column's recorded character count.
-                            withBlock.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => a[columnData.ColumnName].ToString().PadRight(cnt, ' '))));
+                            csv.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => a[columnData.ColumnName].ToString().PadRight(characterCount, ' '))));
                         }
                         else
                         {
                             // Embedded qualifiers are doubled before padding, and the padding sits
                             // inside the qualifiers. For example, a"b with a count of 5 becomes
                             // "a""b " with the default qualifier.
-                            withBlock.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => textQualifier + a[columnData.ColumnName].ToString().Replace(textQualifier, textQualifier + textQualifier).PadRight(cnt, ' ') + textQualifier)));
+                            csv.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => textQualifier + a[columnData.ColumnName].ToString().Replace(textQualifier, textQualifier + textQualifier).PadRight(characterCount, ' ') + textQualifier)));
                         }
 
                         delim = Environment.NewLine;
                     }
                 }
-                File.WriteAllText(filePath, withBlock.ToString());
+                File.WriteAllText(filePath, csv.ToString());
             }
         }
 
@@ -236,9 +236,9 @@ namespace xCore
             // longest text among non-null cells. Enumerable.Max throws on a table with no rows.
             if (!dc.ExtendedProperties.ContainsKey(solvodexDataTable.CharacterCountPropertyName))
             {
-                int cnt;
-                cnt = convertTo == typeof(string) ? dc.Table.AsEnumerable().Max(a => a[dc.ColumnName] is object && !ReferenceEquals(a[dc.ColumnName], DBNull.Value) ? a[dc.ColumnName].ToString().Length : 0) : Conversions.ToInteger(dc.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName]);
-                dc.ExtendedProperties.Add(solvodexDataTable.CharacterCountPropertyName, cnt);
+                int characterCount;
+                characterCount = convertTo == typeof(string) ? dc.Table.AsEnumerable().Max(a => a[dc.ColumnName] is object && !ReferenceEquals(a[dc.ColumnName], DBNull.Value) ? a[dc.ColumnName].ToString().Length : 0) : Conversions.ToInteger(dc.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName]);
+                dc.ExtendedProperties.Add(solvodexDataTable.CharacterCountPropertyName, characterCount);
             }
 
             List<int> expSizes, targetSizes;
@@ -436,14 +436,14 @@ namespace xCore
                 {
                     if (finalProperties.Any(a => a.Name.ToLower() == b.Value.Path))
                     {
-                        var tp = finalProperties.Where(a => a.Name.ToLower() == b.Value.Path).First();
-                        if (Nullable.GetUnderlyingType(tp.PropertyType) != null)
+                        var property = finalProperties.Where(a => a.Name.ToLower() == b.Value.Path).First();
+                        if (Nullable.GetUnderlyingType(property.PropertyType) != null)
                         {
-                            tp.SetValue(target, Conversion.CTypeDynamic(obj[b.Name], tp.PropertyType));
+                            property.SetValue(target, Conversion.CTypeDynamic(obj[b.Name], property.PropertyType));
                         }
                         else
                         {
-                            tp.SetValue(target, Conversion.CTypeDynamic(obj[b.Name], tp.PropertyType));
+                            property.SetValue(target, Conversion.CTypeDynamic(obj[b.Name], property.PropertyType));
                         }
                     }
                     else if (b.Value.Path.Contains(".") && obj[b.Name].HasValues)
@@ -464,9 +464,9 @@ namespace xCore
                         if (b.Value.Count() == 1)
                         {
                             dynamic src = obj[b.Name];
-                            string prf = b.Name;
+                            string prefix = b.Name;
                             var dict = new Dictionary<string, string>();
-                            FillDictionaryFromJToken(dict, src, prf, true);
+                            FillDictionaryFromJToken(dict, src, prefix, true);
                         }
                     }
                 }
@@ -518,8 +518,8 @@ namespace xCore
         /// </summary>
         public static void Wipe(ref solvodexDictionary source)
         {
-            var x = source is null ? new string[] { } : source.Keys.ToArray();
-            foreach (var key in x)
+            var keys = source is null ? new string[] { } : source.Keys.ToArray();
+            foreach (var key in keys)
                 source.Remove(key);
             source = null;
         }
@@ -529,8 +529,8 @@ namespace xCore
         /// </summary>
         public static void Wipe(ref NameValueCollection source)
         {
-            var x = source.AllKeys;
-            foreach (var key in x)
+            var keys = source.AllKeys;
+            foreach (var key in keys)
                 source.Remove(key);
             source = null;
         }
@@ -548,7 +548,7 @@ namespace xCore
         /// happens only between attempts, so 3 attempts at 500 ms sleep at most 1 s. The last
         /// failure is rethrown with its original stack.
         /// </summary>
-        public static void ExecuteWithRetry(int attempts, int sleepMilliseconds, Action A)
+        public static void ExecuteWithRetry(int attempts, int sleepMilliseconds, Action action)
         {
             int tries = 0;
             while (tries < attempts)
@@ -556,7 +556,7 @@ namespace xCore
                 try
                 {
                     tries += 1;
-                    A();
+                    action();
                     break;
                 }
                 catch (Exception e)
@@ -568,26 +568,26 @@ namespace xCore
             }
         }
 
-        public static void ExecuteWithRetryAndBackup(Action A, Action backup, int attempts, int sleepMilliseconds, bool forceBackup, solvodexDictionary alertInfo)
+        public static void ExecuteWithRetryAndBackup(Action action, Action backup, int attempts, int sleepMilliseconds, bool forceBackup, solvodexDictionary alertInfo)
         {
-            System.Exception B = null;
+            System.Exception failure = null;
             if (forceBackup == false)
             {
                 try
                 {
-                    // B is reset at the start of each attempt, so only the last attempt's failure
+                    // failure is reset at the start of each attempt, so only the last attempt's exception
                     // survives, and a success leaves it null.
                     foreach (var attempt in Range(1, attempts))
                     {
-                        B = null;
+                        failure = null;
                         try
                         {
-                            A();
+                            action();
                             break;
                         }
-                        catch (Exception C)
+                        catch (Exception ex)
                         {
-                            B = C;
+                            failure = ex;
                             // The delay also runs after the final failed attempt, before the
                             // backup.
                             Task.Run(async () =>
@@ -597,36 +597,36 @@ namespace xCore
                         }
                     }
                 }
-                catch (Exception C)
+                catch (Exception ex)
                 {
-                    B = C;
+                    failure = ex;
                 }
             }
 
             // The backup runs when forceBackup is set or every attempt failed. The failure is
             // logged to a fixed file and copied into alertInfo first.
-            if (B is not null || forceBackup == true)
+            if (failure is not null || forceBackup == true)
             {
                 try
                 {
-                    if (B is not null)
+                    if (failure is not null)
                     {
-                        File.AppendAllText(@"c:\Users\Public\solvodexErrorTrap.txt", xCore.solvodexCommon.ExtractText(B));
+                        File.AppendAllText(@"c:\Users\Public\solvodexErrorTrap.txt", xCore.solvodexCommon.ExtractText(failure));
                         if (alertInfo is not null)
                         {
-                            alertInfo.Add("ErrorMessage", B.Message);
-                            alertInfo.Add("ErrorSource", B.Source);
-                            alertInfo.Add("ExtendedText", xCore.solvodexCommon.ExtractText(B));
+                            alertInfo.Add("ErrorMessage", failure.Message);
+                            alertInfo.Add("ErrorSource", failure.Source);
+                            alertInfo.Add("ExtendedText", xCore.solvodexCommon.ExtractText(failure));
                         }
                     }
 
                     backup();
                 }
-                catch (Exception C)
+                catch (Exception ex)
                 {
                     // Failures from the log write, from alertInfo, or from the backup itself all
                     // arrive here. The original failure is placed first when there is one.
-                    throw B is null ? new AggregateException(C) : new AggregateException(B, C);
+                    throw failure is null ? new AggregateException(ex) : new AggregateException(failure, ex);
                 }
             }
         }
