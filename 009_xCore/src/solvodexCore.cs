@@ -239,28 +239,28 @@ namespace xCore
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        public static void InvokeTimeout(Action<CancellationToken> A, int timeout)
+        public static void InvokeTimeout(Action<CancellationToken> action, int timeout)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        public static void InvokeTimeout<T>(Action<T, CancellationToken> A, T param, int timeout)
+        public static void InvokeTimeout<T>(Action<T, CancellationToken> action, T param, int timeout)
         {
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        public static void InvokeTimeout<T1, T2>(Action<T1, T2, CancellationToken> A, T1 param1, T2 param2, int timeout)
+        public static void InvokeTimeout<T1, T2>(Action<T1, T2, CancellationToken> action, T1 param1, T2 param2, int timeout)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        public static void InvokeTimeout<T1, T2, T3>(Action<T1, T2, T3, CancellationToken> A, T1 param1, T2 param2, T3 param3, int timeout)
+        public static void InvokeTimeout<T1, T2, T3>(Action<T1, T2, T3, CancellationToken> action, T1 param1, T2 param2, T3 param3, int timeout)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        public static void InvokeTimeout(Task T, int timeout, CancellationTokenSource cts)
+        public static void InvokeTimeout(Task task, int timeout, CancellationTokenSource cts)
         {
         }
 

@@ -26,14 +26,14 @@ namespace xCore
             [MethodImpl(MethodImplOptions.NoInlining)] get
             {
                 string path;
-                System.Reflection.MethodBase m;
-                string DefaultMsg;
+                System.Reflection.MethodBase entryPoint;
+                string fileName;
 
                 path = @"C:/Log/";
                 try
                 {
-                    m = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Assembly.EntryPoint;
-                    if (m == null)
+                    entryPoint = System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Assembly.EntryPoint;
+                    if (entryPoint == null)
                     {
                         // Without an entry point, only the LINQPad host gets the name "Default".
                         // Anywhere else the throw lands in the empty catch below.
@@ -41,13 +41,13 @@ namespace xCore
                         {
                             throw new System.Exception("Don't know how to determine app entry point");
                         }
-                        DefaultMsg = "Default";
+                        fileName = "Default";
                     }
                     else
                     {
-                        DefaultMsg = m.DeclaringType.Name;
+                        fileName = entryPoint.DeclaringType.Name;
                     }
-                    path = path + DefaultMsg + ".txt";
+                    path = path + fileName + ".txt";
                 }
                 catch (System.Exception)
                 {
@@ -441,36 +441,36 @@ namespace xCore
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BackgroundThread(System.Action method, RunWorkerCompletedEventHandler WorkCompletedHandler=null)
         {
-            var m = new MethodContainer(method);
-            m.InvokeBackgroundThread(this, WorkCompletedHandler);
+            var container = new MethodContainer(method);
+            container.InvokeBackgroundThread(this, WorkCompletedHandler);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BackgroundThread(System.Action<object> method, object T, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
+        public void BackgroundThread(System.Action<object> method, object arg, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
         {
-            var m = new MethodContainer(method, T);
-            m.InvokeBackgroundThread(this, WorkCompletedHandler);
+            var container = new MethodContainer(method, arg);
+            container.InvokeBackgroundThread(this, WorkCompletedHandler);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BackgroundThread(System.Action<object, object> method, object T1, object T2, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
+        public void BackgroundThread(System.Action<object, object> method, object arg1, object arg2, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
         {
-            var m = new MethodContainer(method, T1, T2);
-            m.InvokeBackgroundThread(this, WorkCompletedHandler);
+            var container = new MethodContainer(method, arg1, arg2);
+            container.InvokeBackgroundThread(this, WorkCompletedHandler);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BackgroundThread(System.Action<object, object, object> method, object T1, object T2, object T3, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
+        public void BackgroundThread(System.Action<object, object, object> method, object arg1, object arg2, object arg3, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
         {
-            var m = new MethodContainer(method, T1, T2, T3);
-            m.InvokeBackgroundThread(this, WorkCompletedHandler);
+            var container = new MethodContainer(method, arg1, arg2, arg3);
+            container.InvokeBackgroundThread(this, WorkCompletedHandler);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BackgroundThread(System.Action<object, object, object, object> method, object T1, object T2, object T3, object T4, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
+        public void BackgroundThread(System.Action<object, object, object, object> method, object arg1, object arg2, object arg3, object arg4, RunWorkerCompletedEventHandler WorkCompletedHandler = null)
         {
-            var m = new MethodContainer(method, T1, T2, T3, T4);
-            m.InvokeBackgroundThread(this, WorkCompletedHandler);
+            var container = new MethodContainer(method, arg1, arg2, arg3, arg4);
+            container.InvokeBackgroundThread(this, WorkCompletedHandler);
         }
     }
 
