@@ -257,9 +257,9 @@ namespace xCore.xGateway
         /// an end before the begin is stored as given.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetEndDate(DateTime beginDate)
+        public void SetEndDate(DateTime endDate)
         {
-            xEndDate = beginDate.ToString("yyyy-MM-dd HH:mm:ss.fffff");
+            xEndDate = endDate.ToString("yyyy-MM-dd HH:mm:ss.fffff");
         }
 
         private string _xCardNum;
