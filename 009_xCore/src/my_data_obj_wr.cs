@@ -59,9 +59,9 @@ namespace xCore
             // is drained, including ones added concurrently.
             if (LogQueue.Count >= minimumToSend)
             {
-                while (LogQueue.TryDequeue(out string message1))
-                    if (!string.IsNullOrEmpty(message1))
-                        _ = xSlack.SlackClient.PostMessage(hook, $"{message1}");
+                while (LogQueue.TryDequeue(out string queued))
+                    if (!string.IsNullOrEmpty(queued))
+                        _ = xSlack.SlackClient.PostMessage(hook, $"{queued}");
             }
         }
 

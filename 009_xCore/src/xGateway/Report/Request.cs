@@ -73,22 +73,22 @@ namespace xCore.xGateway.Report
 
             // Raw reply fields are copied after construction, so they are present whichever branch
             // built the dictionary.
-            Response Operation = new Response(responseDictionary);
-            Operation.xResult = responseReport.GetValueFromKey("xResult", true);
-            Operation.xStatus = responseReport.GetValueFromKey("xStatus", true);
-            Operation.xError = responseReport.GetValueFromKey("xError", true);
-            Operation.xRefNum = responseReport.GetValueFromKey("xRefNum", true);
-            Operation.xReportData = responseReport.GetValueFromKey("xReportData", true);
-            Operation.xReportUrl = responseReport.GetValueFromKey("xReportUrl", true);
+            Response response = new Response(responseDictionary);
+            response.xResult = responseReport.GetValueFromKey("xResult", true);
+            response.xStatus = responseReport.GetValueFromKey("xStatus", true);
+            response.xError = responseReport.GetValueFromKey("xError", true);
+            response.xRefNum = responseReport.GetValueFromKey("xRefNum", true);
+            response.xReportData = responseReport.GetValueFromKey("xReportData", true);
+            response.xReportUrl = responseReport.GetValueFromKey("xReportUrl", true);
 
             // The gateway sends counts as text; they are loaded as int here.
-            Operation.xRecordsReturned = responseReport.GetValueFromKey("xRecordsReturned", true).__Load<int>();
-            Operation.xReportingMaxTransactions = responseReport.GetValueFromKey("xReportingMaxTransactions", true).__Load<int>();
+            response.xRecordsReturned = responseReport.GetValueFromKey("xRecordsReturned", true).__Load<int>();
+            response.xReportingMaxTransactions = responseReport.GetValueFromKey("xReportingMaxTransactions", true).__Load<int>();
 
-            Operation.xReceipt = responseReport.GetValueFromKey("xReceipt", true);
-            Operation.xAdditionalData = responseReport.GetValueFromKey("xAdditionalData", true);
+            response.xReceipt = responseReport.GetValueFromKey("xReceipt", true);
+            response.xAdditionalData = responseReport.GetValueFromKey("xAdditionalData", true);
 
-            return Operation;
+            return response;
         }
 
 
