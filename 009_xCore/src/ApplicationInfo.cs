@@ -27,8 +27,7 @@ namespace xCore
             {
                 var vInfo = FileVersionInfo.GetVersionInfo(MyAssembly.Location);
                 // Built from the file's product version parts, not from the assembly version.
-                var retVal = new Version(vInfo.ProductMajorPart, (short)vInfo.ProductMinorPart, vInfo.ProductBuildPart, vInfo.ProductPrivatePart);
-                return retVal;
+                return new Version(vInfo.ProductMajorPart, (short)vInfo.ProductMinorPart, vInfo.ProductBuildPart, vInfo.ProductPrivatePart);
             }
         }
 
@@ -37,8 +36,7 @@ namespace xCore
             get
             {
                 // CodeBase is a URI; LocalPath turns it into a file system path.
-                var vDirectoryPath = System.IO.Path.GetDirectoryName((new Uri(MyAssembly.GetName().CodeBase)).LocalPath);
-                return vDirectoryPath;
+                return System.IO.Path.GetDirectoryName((new Uri(MyAssembly.GetName().CodeBase)).LocalPath);
             }
         }
 
@@ -47,8 +45,7 @@ namespace xCore
             get
             {
                 var vInfo = FileVersionInfo.GetVersionInfo(MyAssembly.Location);
-                var retVal = vInfo.ProductName.Trim();
-                return retVal;
+                return vInfo.ProductName.Trim();
             }
         }
     }

@@ -67,8 +67,7 @@ namespace xCore
                     List<SecurityKey> keys = new List<SecurityKey>();
                     // Resolves to the same RSA key GenerateToken signs with, so tokens from this
                     // class verify.
-                    RsaSecurityKey key = OurRSAKey();
-                    keys.Add(key);
+                    keys.Add(OurRSAKey());
                     return keys;
                 })
             };

@@ -188,8 +188,7 @@ namespace xCore
                 delim = ""; 
                 int characterCount;
                 {
-                    var forEachTemp1 = data.Columns.Cast<DataColumn>().ToList();
-                    foreach (var columnData in forEachTemp1)
+                    foreach (var columnData in data.Columns.Cast<DataColumn>().ToList())
                     {
                         // Converting to string also records the character count that the next line
                         // reads.
@@ -352,8 +351,7 @@ namespace xCore
             {
                 // Columns are snapshotted first, because removing from data.Columns while
                 // enumerating it would throw.
-                var forEachTemp3 = data.Columns.Cast<DataColumn>().ToList().ToList();
-                foreach (var c in forEachTemp3)
+                foreach (var c in data.Columns.Cast<DataColumn>().ToList().ToList())
                 {
                     // A column is kept only if some row has non-empty text, and a table with no
                     // rows loses every column.
@@ -390,8 +388,7 @@ namespace xCore
             // it. With matchValue, a null current value never matches.
             dynamic listOfKVPtoRemove = dataToRemove.Where(a => data.ContainsKey(a.Key) && (matchValue == false || data[a.Key]?.Equals(a.Value) == true)).ToList();
             {
-                dynamic forEachTemp4 = listOfKVPtoRemove;
-                foreach (var kvp in forEachTemp4)
+                foreach (var kvp in listOfKVPtoRemove)
                     data.Remove(kvp.Key);
             }
         }

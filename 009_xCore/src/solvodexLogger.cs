@@ -554,7 +554,6 @@ namespace xCore
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InvokeBackgroundThread(solvodexLogger logger, RunWorkerCompletedEventHandler WorkCompletedMethod = null)
         {
-            System.Reflection.MethodInfo m = MethodInfo;
             // The work is skipped and only a Debug line is logged when there is no delegate or the
             // process is not user-interactive, as in a service.
             if (MethodInfo == null) logger.LogCaller("BackgroundThread method is null");

@@ -228,8 +228,7 @@ namespace xCore.Forms
                         withBlock.MoveFile(Filepath, Filepath + ".Bak");
                     }
 
-                    var P = this;
-                    P.Save(Filepath, RemoveDefaultValues);
+                    this.Save(Filepath, RemoveDefaultValues);
                 }
             }
 

@@ -865,8 +865,7 @@ namespace xCore.xGateway.Transaction
             _xCvvResult = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xCvvResult", false, "") as string;
             _xCvvResultCode = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xCvvResultCode", false, "") as string;
             _xMaskedCardNumber = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xMaskedCardNumber", false, "") as string;
-            var encryptedPayload = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xEncryptedPayload", false, "") as string;
-            this.xEncryptedPayload = encryptedPayload;
+            this.xEncryptedPayload = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xEncryptedPayload", false, "") as string;
             _xMaskedAccountNumber = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xMaskedAccountNumber", false, "") as string;
             _xName = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xName", false, "") as string;
             _xRemainingBalance = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xRemainingBalance", false, "") as string;
@@ -890,8 +889,7 @@ namespace xCore.xGateway.Transaction
             _xConvenienceFee = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xConvenienceFee", false, 0), CultureInfo.InvariantCulture);
             _xCashbackAmount = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xCashbackAmount", false, 0), CultureInfo.InvariantCulture);
             _xTip = Convert.ToDecimal(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xTip", false, 0), CultureInfo.InvariantCulture);
-            var signature = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xSignature", false, "") as string;
-            this.xSignature = signature;
+            this.xSignature = ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xSignature", false, "") as string;
             // The wire key is read as xSignaturerRequired, matching the obsolete property's
             // spelling, and is stored in _xSignatureRequired.
             _xSignatureRequired = Convert.ToBoolean(ymwLists.GetProperty(ymwDictionaryKeyTypes.StringCombined, dictionaryProperty, "xSignaturerRequired", false, false));
@@ -1006,8 +1004,7 @@ namespace xCore.xGateway.Transaction
             _xCvvResult = dictionary.xGetStringCI("xCvvResult");
             _xCvvResultCode = dictionary.xGetStringCI("xCvvResultCode");
             _xMaskedCardNumber = dictionary.xGetStringCI("xMaskedCardNumber");
-            var encryptedPayload = dictionary.xGetStringCI("xEncryptedPayload");
-            this.xEncryptedPayload = encryptedPayload;
+            this.xEncryptedPayload = dictionary.xGetStringCI("xEncryptedPayload");
             this.xMaskedAccountNumber = dictionary.xGetStringCI("xMaskedAccountNumber");
             this.xName = dictionary.xGetStringCI("xName");
             this.xRemainingBalance = dictionary.xGetStringCI("xRemainingBalance");
@@ -1028,8 +1025,7 @@ namespace xCore.xGateway.Transaction
             this.xConvenienceFee = dictionary.xGetDecimalCI("xConvenienceFee");
             this.xCashbackAmount = dictionary.xGetDecimalCI("xCashbackAmount");
             this.xTip = dictionary.xGetDecimalCI("xTip");
-            var signature = dictionary.xGetStringCI("xSignature");
-            this.xSignature = signature;
+            this.xSignature = dictionary.xGetStringCI("xSignature");
             this.xSignatureRequired = dictionary.xGetBooleanCI("xSignaturerRequired");
             this.xActivationStatus = dictionary.xGetStringCI("xActivationStatus");
             this.xIsDebit = dictionary.xGetBooleanCI("xIsDebit");
@@ -1074,16 +1070,11 @@ namespace xCore.xGateway.Transaction
 
             // Receipt sections come from xGetListCI here, not from the DictionaryLineListsKey
             // lookup that the byte[] path uses.
-            var receiptLineListHeader = dictionary.xGetListCI("xReceiptHeader");
-            _ReceiptHeader = receiptLineListHeader;
-            var receiptLineListBody1 = dictionary.xGetListCI("xReceiptBody1");
-            _ReceiptBody1 = receiptLineListBody1;
-            var receiptLineListBody2CVM = dictionary.xGetListCI("xReceiptBody2_CVM");
-            _ReceiptBody2_CVM = receiptLineListBody2CVM;
-            var receiptLineListBody3 = dictionary.xGetListCI("xReceiptBody3");
-            _ReceiptBody3 = receiptLineListBody3;
-            var receiptLineListFotter = dictionary.xGetListCI("xReceiptFooter");
-            _ReceiptFooter = receiptLineListFotter;
+            _ReceiptHeader = dictionary.xGetListCI("xReceiptHeader");
+            _ReceiptBody1 = dictionary.xGetListCI("xReceiptBody1");
+            _ReceiptBody2_CVM = dictionary.xGetListCI("xReceiptBody2_CVM");
+            _ReceiptBody3 = dictionary.xGetListCI("xReceiptBody3");
+            _ReceiptFooter = dictionary.xGetListCI("xReceiptFooter");
         }
 
         /// <summary>
@@ -1123,8 +1114,7 @@ namespace xCore.xGateway.Transaction
             _xCvvResult = response._xCvvResult;
             _xCvvResultCode = response._xCvvResultCode;
             _xMaskedCardNumber = response._xMaskedCardNumber;
-            var encryptedPayload = response._xEncryptedPayload;
-            this.xEncryptedPayload = encryptedPayload;
+            this.xEncryptedPayload = response._xEncryptedPayload;
             _xMaskedAccountNumber = response._xMaskedAccountNumber;
             _xName = response._xName;
             _xRemainingBalance = response._xRemainingBalance;
@@ -1145,8 +1135,7 @@ namespace xCore.xGateway.Transaction
             _xConvenienceFee = response._xConvenienceFee;
             _xCashbackAmount = response._xCashbackAmount;
             _xTip = response._xTip;
-            var signature = response._xSignature;
-            this.xSignature = signature;
+            this.xSignature = response._xSignature;
             _xSignatureRequired = response._xSignatureRequired;
             _xActivationStatus = response._xActivationStatus;
             _xIsDebit = response._xIsDebit;
