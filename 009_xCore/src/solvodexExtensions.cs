@@ -317,8 +317,8 @@ namespace xCore
 
             dc.SetOrdinal(dc.Table.Columns.Count - 1);
             {
-                dynamic forEachTemp2 = dc.Table.AsEnumerable();
-                foreach (var dr in forEachTemp2)
+                dynamic rows = dc.Table.AsEnumerable();
+                foreach (var dr in rows)
                 {
                     switch (Type.GetTypeCode(convertTo))
                     {

@@ -55,13 +55,13 @@ namespace xCore.Forms
             foreach (string file in signaturesDirectory.GetFiles())
             {
                 {
-                    var withBlock = GlobalMethods.fso;
-                    if (withBlock.FileExists(DestinationFolder + @"\" + @"Signature.bmp") == true)
+                    var fileSystem = GlobalMethods.fso;
+                    if (fileSystem.FileExists(DestinationFolder + @"\" + @"Signature.bmp") == true)
                     {
-                        withBlock.DeleteFile(DestinationFolder + @"\" + @"Signature.bmp");
+                        fileSystem.DeleteFile(DestinationFolder + @"\" + @"Signature.bmp");
                     }
 
-                    withBlock.CopyFile(file, System.IO.Path.Combine(DestinationFolder, "Signature.bmp"), true);
+                    fileSystem.CopyFile(file, System.IO.Path.Combine(DestinationFolder, "Signature.bmp"), true);
                 }
 
                 break;
@@ -222,10 +222,10 @@ namespace xCore.Forms
             public void Update(string Filepath, bool RemoveDefaultValues = true)
             {
                 {
-                    var withBlock = GlobalMethods.fso;
-                    if (withBlock.FileExists(Filepath))
+                    var fileSystem = GlobalMethods.fso;
+                    if (fileSystem.FileExists(Filepath))
                     {
-                        withBlock.MoveFile(Filepath, Filepath + ".Bak");
+                        fileSystem.MoveFile(Filepath, Filepath + ".Bak");
                     }
 
                     this.Save(Filepath, RemoveDefaultValues);

@@ -53,72 +53,72 @@ namespace xCore.Forms.xGateway
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void GenerateReceiptData(Transaction.Response response, Receipt r, bool isReprintFromReporting)
+        public static void GenerateReceiptData(Transaction.Response response, Receipt receipt, bool isReprintFromReporting)
         {
-            AddReceiptBody3(response, r, isReprintFromReporting);
+            AddReceiptBody3(response, receipt, isReprintFromReporting);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void AddReceiptBody3(Transaction.Response response, Receipt r, bool isReprintFromReporting)
+        static void AddReceiptBody3(Transaction.Response response, Receipt receipt, bool isReprintFromReporting)
         {
 
             string copyLine;
             string errorMessage;
-            switch (r.Copy)
+            switch (receipt.Copy)
             {
                 case -1:
                     {
-                        if (r.HasEBT == true)
+                        if (receipt.HasEBT == true)
                         {
                             AddRemainingBalanceEbtw(response, solvodexCoreF.Receipt_EBTW_RemainingBalance, isReprintFromReporting);
                         }
 
-                        r.Add(""); // don't remove me!
-                        r.AddHeader1();
-                        r.AddHeader2();
-                        r.AddHeader3();
+                        receipt.Add(""); // don't remove me!
+                        receipt.AddHeader1();
+                        receipt.AddHeader2();
+                        receipt.AddHeader3();
                         // Main
                         switch (response.Status)
                         {
                             case Transaction.Response.TransactionStatus.Approved:
                                 {
-                                    r.AddMessage(response.AuthMessage + " " + ((response.RegulatoryResponseCode == "R") ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : string.Empty));
-                                    r.AddApprovalCode();
-                                    r.AddTransactionId();
-                                    r.AddAuthorizedAmount();
+                                    receipt.AddMessage(response.AuthMessage + " " + ((response.RegulatoryResponseCode == "R") ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : string.Empty));
+                                    receipt.AddApprovalCode();
+                                    receipt.AddTransactionId();
+                                    receipt.AddAuthorizedAmount();
                                     break;
                                 }
 
                             case Transaction.Response.TransactionStatus.PartialApproved:
                                 {
-                                    r.AddMessage(response.AuthMessage + " " + ((response.RegulatoryResponseCode == "R") ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : string.Empty));
-                                    r.AddApprovalCode();
-                                    r.AddTransactionId();
-                                    r.AddAuthorizedAmount();
-                                    r.Add(xGatewayReceipt.MSG_Balance, response.RemainingBalance);
+                                    receipt.AddMessage(response.AuthMessage + " " + ((response.RegulatoryResponseCode == "R") ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : string.Empty));
+                                    receipt.AddApprovalCode();
+                                    receipt.AddTransactionId();
+                                    receipt.AddAuthorizedAmount();
+                                    receipt.Add(xGatewayReceipt.MSG_Balance, response.RemainingBalance);
                                     break;
                                 }
 
                             case Transaction.Response.TransactionStatus.Declined:
                                 {
                                     // Messages should always be shortened to fit a line
-                                    r.AddMessage(response.RegulatoryResponseCode == "R" ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : response.AuthMessage);
-                                    r.AddTransactionId();
-                                    r.AddTransactionAmount();
+                                    receipt.AddMessage(response.RegulatoryResponseCode == "R" ? xGatewayReceipt.MSG_according_to_my_card_issuer_agreement : response.AuthMessage);
+                                    receipt.AddTransactionId();
+                                    receipt.AddTransactionAmount();
                                     break;
                                 }
 
                             case Transaction.Response.TransactionStatus.Timeout:
                                 {
-                                    r.AddMessage(xGatewayReceipt.MSG_Timed_out_on_User_Input);
-                                    r.AddTransactionAmount();
+                                    receipt.AddMessage(xGatewayReceipt.MSG_Timed_out_on_User_Input);
+                                    receipt.AddTransactionAmount();
                                     break;
                                 }
 
                             case Transaction.Response.TransactionStatus.Cancelled:
                                 {
-                                    r.AddMessage(xGatewayReceipt.MSG_Cancelled_by_User);
-                                    r.AddTransactionAmount();
+                                    receipt.AddMessage(xGatewayReceipt.MSG_Cancelled_by_User);
+                                    receipt.AddTransactionAmount();
                                     break;
                                 }
 
@@ -130,35 +130,35 @@ namespace xCore.Forms.xGateway
                                         errorMessage = response.ErrorMessage;
                                     }
 
-                                    r.AddMessage(errorMessage);
-                                    r.AddTransactionAmount();
+                                    receipt.AddMessage(errorMessage);
+                                    receipt.AddTransactionAmount();
                                     break;
                                 }
                         }
 
                         // Merchant Copy
-                        if (r.IsMerchantCopy == true)
+                        if (receipt.IsMerchantCopy == true)
                         {
-                            r.AddMessage("");
-                            r.AddSignature();
+                            receipt.AddMessage("");
+                            receipt.AddSignature();
                         }
                         else
                         {
-                            r.AddMessage("");
-                            r.AddMessage(xGatewayReceipt.MSG_Thank_you_for_your_patronage + (response.TransactionType == "GIFCRD" ? ". " : "! ") + xGatewayReceipt.MSG_Refunds_can_be_obtained_within_30_days + " " + xGatewayReceipt.MSG_of_purchase_with_receipt + ".");
+                            receipt.AddMessage("");
+                            receipt.AddMessage(xGatewayReceipt.MSG_Thank_you_for_your_patronage + (response.TransactionType == "GIFCRD" ? ". " : "! ") + xGatewayReceipt.MSG_Refunds_can_be_obtained_within_30_days + " " + xGatewayReceipt.MSG_of_purchase_with_receipt + ".");
                         }
 
-                        r.Add("");
-                        r.AddFooter1();
-                        r.AddFooter2();
-                        r.AddFooter3();
+                        receipt.Add("");
+                        receipt.AddFooter1();
+                        receipt.AddFooter2();
+                        receipt.AddFooter3();
                         break;
                     }
 
                 default:
                     {
-                        copyLine = "Copy #" + r.Copy.ToString() + " - " + (r.IsMerchantCopy == true ? xGatewayReceipt.MSG_MERCHANT_COPY : xGatewayReceipt.MSG_CUSTOMER_COPY) + "#End";
-                        r.Add(copyLine);
+                        copyLine = "Copy #" + receipt.Copy.ToString() + " - " + (receipt.IsMerchantCopy == true ? xGatewayReceipt.MSG_MERCHANT_COPY : xGatewayReceipt.MSG_CUSTOMER_COPY) + "#End";
+                        receipt.Add(copyLine);
                         break;
                     }
             }
@@ -171,25 +171,25 @@ namespace xCore.Forms.xGateway
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void AddSignature(Receipt R, solvodexDictionaryLines Receipt)
+        static void AddSignature(Receipt receipt, solvodexDictionaryLines lines)
         {
 
-            if (R.ReceiptTemplate.Disabled == true)
+            if (receipt.ReceiptTemplate.Disabled == true)
             {
                 return;
             }
 
-            Receipt.Add("");
-            Receipt.Add("");
-            if (!string.IsNullOrEmpty(R.SignatureLine1))
+            lines.Add("");
+            lines.Add("");
+            if (!string.IsNullOrEmpty(receipt.SignatureLine1))
             {
-                Receipt.Add(R.SignatureLine1);
+                lines.Add(receipt.SignatureLine1);
             }
 
-            Receipt.Add(R.SignatureLine2);
-            if (!string.IsNullOrEmpty(R.SignatureLine3))
+            lines.Add(receipt.SignatureLine2);
+            if (!string.IsNullOrEmpty(receipt.SignatureLine3))
             {
-                Receipt.Add(R.SignatureLine3);
+                lines.Add(receipt.SignatureLine3);
             }
         }
     }
