@@ -143,10 +143,10 @@ namespace xCore
         }
 
         /// <summary>Value helpers of the DataTable conversions.</summary>
-        private static class e
+        private static class ValueHelpers
         {
             /// <summary>The type's default value (0, false, ...; null for a reference type, and for any type with asNullable).</summary>
-            public static object GetDeFaultValue(System.Type type, bool asNullable)
+            public static object GetDefaultValue(System.Type type, bool asNullable)
                 => asNullable || !type.IsValueType ? null : System.Activator.CreateInstance(type);
 
             /// <summary>The integer part of value, rounded down (Int(2.7) is 2, Int(-2.7) is -3).</summary>

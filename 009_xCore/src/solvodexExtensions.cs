@@ -295,7 +295,7 @@ namespace xCore
                 throw new InvalidOperationException("Conversion from " + colType.Name + " to " + convertTo.Name + " would result in a loss of infornation");
             dc.Table.AsEnumerable().Where(a => a[dc.ColumnName] is not null && !ReferenceEquals(a[dc.ColumnName], DBNull.Value)).ForEach(a => a[dc.ColumnName] = a[dc.ColumnName].ToString().Replace(",", ""));
             expSizes = dc.Table.Columns.Cast<DataColumn>().Select(a => Conversions.ToInteger(a.ExtendedProperties[solvodexDataTable.CharacterCountPropertyName])).ToList();
-            targetSizes = expSizes.Select(a => (int)Math.Round((double)a / (colType == typeof(string) ? 1d : e.GetDeFaultValue(colType, false)?.ToString().Length ?? 0) * (e.GetDeFaultValue(convertTo, false)?.ToString() ?? "" ?? "").Length, 0)).ToList();
+            targetSizes = expSizes.Select(a => (int)Math.Round((double)a / (colType == typeof(string) ? 1d : ValueHelpers.GetDefaultValue(colType, false)?.ToString().Length ?? 0) * (ValueHelpers.GetDefaultValue(convertTo, false)?.ToString() ?? "" ?? "").Length, 0)).ToList();
             string formatString;
             // Format shape is (max - resizeBy) zeros, then a point and resizeBy zeros when
             // resizeBy is nonzero. With resizeBy 1, a max of 12 gives eleven zeros, a point and
@@ -311,7 +311,7 @@ namespace xCore
             else
             {
                 int resizeBy;
-                resizeBy = e.Int(Math.Log((double)targetSizes.Max(), 10d));
+                resizeBy = ValueHelpers.Int(Math.Log((double)targetSizes.Max(), 10d));
                 formatString = (new string('0', targetSizes.Max() - resizeBy) + (resizeBy == 0 ? "" : "." + new string('0', resizeBy)));
             }
 
