@@ -229,15 +229,15 @@ namespace BelviLix
                 base.OnManagedDispose();
                 cakeLog.LogMessageFormat(Log.DeepLinkTrans.ViewModelManagedDisposeEnded);
             }
-            catch (Exception val)
+            catch (Exception ex)
             {
-                cakeLog.LogException(val);
+                cakeLog.LogException(ex);
                 cakeLog.LogMessageFormat(Log.DeepLinkTrans.BaseViewModelDisposeError);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Flow_CanOpenManual_Changed(object sender, System.ComponentModel.PropertyChangedEventArgs a)
+        private void Flow_CanOpenManual_Changed(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The watchdog stops only when manual entry becomes allowed. Other property changes,
             // and CanOpenManual turning false, leave it running.
@@ -306,10 +306,10 @@ namespace BelviLix
                     });
                     base.Logger.LogMessageFormat(Log.DeepLinkTrans.KickstarterStarted);
                 }
-                catch (Exception val)
+                catch (Exception ex)
                 {
                     base.Logger.LogMessageFormat(Log.DeepLinkTrans.KickstarterMessagesHookUpError);
-                    base.Logger.LogException(val);
+                    base.Logger.LogException(ex);
                     // If the hookup fails, the whole main page is replaced. The deep link cannot
                     // continue without kickstarter messages.
                     Application.Current.MainPage = new ContentPage
@@ -395,11 +395,11 @@ namespace BelviLix
             async Task Start()
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_Check);
-                await msg();
-                bool flag = await CardReader.CheckForReader(doConnect: false);
+                await beginKickstart();
+                bool readerFound = await CardReader.CheckForReader(doConnect: false);
                 RunOnCorrectThread(delegate
                 {
-                    if (flag)
+                    if (readerFound)
                     {
                         try
                         {
@@ -412,18 +412,18 @@ namespace BelviLix
                             {
                                 RunTransaction_MSR(args);
                             }
-                            else if (baseTransactionArgs is IEmvTransactionArgs args2)
+                            else if (baseTransactionArgs is IEmvTransactionArgs emvArgs)
                             {
-                                RunTransaction_EMV(args2);
+                                RunTransaction_EMV(emvArgs);
                             }
                             else
                             {
                                 SetMessage(AppResources.Message_ThreefoldUnrecognizedTransactionType);
                             }
                         }
-                        catch (Exception val)
+                        catch (Exception ex)
                         {
-                            HandleArgumentProvideError(val);
+                            HandleArgumentProvideError(ex);
                         }
                     }
                     else
@@ -433,15 +433,15 @@ namespace BelviLix
                 });
             }
 
-            async Task msg()
+            async Task beginKickstart()
             {
                 await Kickstarter.BeginKickstart();
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_FetchingArgs);
             }
 
-            async void lis(object? a, EventArgs args)
+            async void onPairingCompleted(object? sender, EventArgs args)
             {
-                CardReader.PairingCompleted -= lis;
+                CardReader.PairingCompleted -= onPairingCompleted;
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_PairingCompleted);
                 await Start();
             }
@@ -457,14 +457,14 @@ namespace BelviLix
                 // This subscribes after the bond flow has started. A PairingCompleted event raised
                 // synchronously inside RunBondDeviceFlow_DeepLinkStrict would not reach this
                 // handler.
-                CardReader.PairingCompleted += lis;
+                CardReader.PairingCompleted += onPairingCompleted;
             }
             else
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_Preparing);
-                async void res(object? S, CardReaderToggledEventArgs args)
+                async void onListeningModeToggled(object? sender, CardReaderToggledEventArgs args)
                 {
-                    CardReader.ToggledListeningMode -= res;
+                    CardReader.ToggledListeningMode -= onListeningModeToggled;
                     base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_ListeningModeToggled);
                     await Start();
                 }
@@ -477,7 +477,7 @@ namespace BelviLix
                 {
                     SetMessage(AppResources.Message_DeepLinkPairingPrompt);
                     CardReader.ToggleSpecificListeningMode(reconnectToSavedDevice: false);
-                    CardReader.ToggledListeningMode += res;
+                    CardReader.ToggledListeningMode += onListeningModeToggled;
                 });
             }
         }
@@ -488,12 +488,12 @@ namespace BelviLix
             async Task CheckReaderAndRunTransaction()
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.FromKickstarter_ConnectedToDevice_Flow);
-                bool flag = await CardReader.CheckForReader(doConnect: false);
+                bool readerFound = await CardReader.CheckForReader(doConnect: false);
                 RunOnCorrectThread(delegate
                 {
                     if (CurrentPageIsCorrect)
                     {
-                        if (flag)
+                        if (readerFound)
                         {
                             base.Logger.LogMessageFormat(Log.DeepLinkTrans.FromKickstarter_ConnectedToDevice_CheckForReaderSuccess);
                             try
@@ -505,18 +505,18 @@ namespace BelviLix
                                 {
                                     RunTransaction_MSR(args);
                                 }
-                                else if (baseTransactionArgs is IEmvTransactionArgs args2)
+                                else if (baseTransactionArgs is IEmvTransactionArgs emvArgs)
                                 {
-                                    RunTransaction_EMV(args2);
+                                    RunTransaction_EMV(emvArgs);
                                 }
                                 else
                                 {
                                     SetMessage(AppResources.Message_ThreefoldUnrecognizedTransactionType);
                                 }
                             }
-                            catch (Exception val)
+                            catch (Exception ex)
                             {
-                                HandleArgumentProvideError(val);
+                                HandleArgumentProvideError(ex);
                             }
                         }
                         else
@@ -574,8 +574,8 @@ namespace BelviLix
             async Task CheckReaderAndStart()
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_Check);
-                await msg();
-                bool flag = await CardReader.CheckForReader(doConnect: false);
+                await logFetchingArgs();
+                bool readerFound = await CardReader.CheckForReader(doConnect: false);
                 RunOnCorrectThread(delegate
                 {
                     base.DialogService.HideActivityIndicator();
@@ -583,7 +583,7 @@ namespace BelviLix
                     // HasActivityIndicator is still true, another indicator is showing. That case,
                     // an alert, or a failed reader check falls back to OnConnecting instead of
                     // starting the transaction.
-                    if (flag && CurrentPageIsCorrect && !base.DialogService.HasActivityIndicator && !base.DialogService.HasAlert)
+                    if (readerFound && CurrentPageIsCorrect && !base.DialogService.HasActivityIndicator && !base.DialogService.HasAlert)
                     {
                         try
                         {
@@ -594,18 +594,18 @@ namespace BelviLix
                             {
                                 RunTransaction_MSR(args);
                             }
-                            else if (baseTransactionArgs is IEmvTransactionArgs args2)
+                            else if (baseTransactionArgs is IEmvTransactionArgs emvArgs)
                             {
-                                RunTransaction_EMV(args2);
+                                RunTransaction_EMV(emvArgs);
                             }
                             else
                             {
                                 SetMessage(AppResources.Message_ThreefoldUnrecognizedTransactionType);
                             }
                         }
-                        catch (Exception val)
+                        catch (Exception ex)
                         {
-                            HandleArgumentProvideError(val);
+                            HandleArgumentProvideError(ex);
                         }
                     }
                     else
@@ -615,7 +615,7 @@ namespace BelviLix
                 });
             }
 
-            Action<CakeLogMessage> onMessage = delegate (CakeLogMessage a)
+            Action<CakeLogMessage> onMessage = delegate (CakeLogMessage logMessage)
             {
                 RunOnCorrectThread(delegate
                 {
@@ -628,19 +628,19 @@ namespace BelviLix
 
             // The inner logger is disposed when this block ends, after BeginKickstart and after
             // the reader check has been called.
-            using (ObservableInnerLoggerV5<CakeLogMessage> use = new ObservableInnerLoggerV5<CakeLogMessage>(onMessage))
+            using (ObservableInnerLoggerV5<CakeLogMessage> innerLogger = new ObservableInnerLoggerV5<CakeLogMessage>(onMessage))
             {
                 // Logger.InnerMessage is always assigned on the main thread. The direct branch
                 // avoids a queued assignment landing after later UI updates.
                 if (MainThread.IsMainThread)
                 {
-                    base.Logger.InnerMessage = use;
+                    base.Logger.InnerMessage = innerLogger;
                 }
                 else
                 {
                     Device.BeginInvokeOnMainThread(delegate
                     {
-                        base.Logger.InnerMessage = use;
+                        base.Logger.InnerMessage = innerLogger;
                     });
                 }
 
@@ -659,7 +659,7 @@ namespace BelviLix
                 CheckReaderAndStart();
             }
 
-            async Task msg()
+            async Task logFetchingArgs()
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.Threefold_FetchingArgs);
             }
@@ -1061,10 +1061,10 @@ namespace BelviLix
                     base.Logger.LogMessageFormat(Log.DeepLinkTrans.SetKickstarterCounterToZero);
                     _cardReadingViewModel.KickstarterCounter = 0;
                 }
-                catch (Exception val)
+                catch (Exception ex)
                 {
-                    base.Logger.LogException("OnTransactionProvideArguments", val);
-                    HandleException(val, showAlert: false);
+                    base.Logger.LogException("OnTransactionProvideArguments", ex);
+                    HandleException(ex, showAlert: false);
                 }
             }
             else
@@ -1129,9 +1129,9 @@ namespace BelviLix
                 base.Logger.LogFormat(Log.DeepLinkTrans.ProvidingArgsForTransactionMethod, baseTransactionArgs.Method);
                 base.Logger.LogFormat(Log.DeepLinkTrans.ProvidingArgsForTransactionOptions, baseTransactionArgs.Options);
             }
-            catch (Exception val)
+            catch (Exception ex)
             {
-                HandleArgumentProvideError(val);
+                HandleArgumentProvideError(ex);
                 return;
             }
 
@@ -1143,23 +1143,23 @@ namespace BelviLix
                 METHOD = baseTransactionArgs.Method.ToNiceString()
             });
             base.DialogService.ShowActivityIndicator(restartTransMsg);
-            async void prov()
+            async void checkReaderAndRun()
             {
-                bool flag = await CardReader.CheckForReader(doConnect: false);
+                bool readerFound = await CardReader.CheckForReader(doConnect: false);
                 RunOnCorrectThread(delegate
                 {
                     base.DialogService.HideActivityIndicator();
                     // MSR and EMV start a transaction. Any other argument type does nothing here,
                     // without the fallback message used by the other flows.
-                    if (flag && CurrentPageIsCorrect && !base.DialogService.HasActivityIndicator && !base.DialogService.HasAlert)
+                    if (readerFound && CurrentPageIsCorrect && !base.DialogService.HasActivityIndicator && !base.DialogService.HasAlert)
                     {
-                        if (baseTransactionArgs is IMsrTransactionArgs args2)
+                        if (baseTransactionArgs is IMsrTransactionArgs msrArgs)
                         {
-                            RunTransaction_MSR(args2);
+                            RunTransaction_MSR(msrArgs);
                         }
-                        else if (baseTransactionArgs is IEmvTransactionArgs args3)
+                        else if (baseTransactionArgs is IEmvTransactionArgs emvArgs)
                         {
-                            RunTransaction_EMV(args3);
+                            RunTransaction_EMV(emvArgs);
                         }
                     }
                     else
@@ -1169,7 +1169,7 @@ namespace BelviLix
                 });
             }
 
-            prov();
+            checkReaderAndRun();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -1187,9 +1187,9 @@ namespace BelviLix
                 SetPairedDeviceName(CardReader.PairedDeviceNameGivenToSDK);
                 ShowPopup_InitiateTransaction();
             }
-            catch (Exception val)
+            catch (Exception ex)
             {
-                HandleArgumentProvideError(val);
+                HandleArgumentProvideError(ex);
                 return;
             }
         }
@@ -1254,11 +1254,11 @@ namespace BelviLix
             base.Logger.LogMessageFormat(Log.DeepLinkTrans.SetKickstarterCounterToZero);
             DeepLinkFastTimeoutProvider.Update(stop: true);
             LoadingViewDeepLinkFastModel loading = base.Loading;
-            string str = AppResources.Message_DeepLink_AwaitingCardScan;
+            string awaitingScanText = AppResources.Message_DeepLink_AwaitingCardScan;
             string pairedDeviceName = CardReader.PairedDeviceName2;
             // The device name may be null. In that case the detail becomes the awaiting-scan text
             // followed by a single space.
-            loading.MessageDetail = str + " " + ((pairedDeviceName != null) ? pairedDeviceName : "");
+            loading.MessageDetail = awaitingScanText + " " + ((pairedDeviceName != null) ? pairedDeviceName : "");
             ShowLoadingDevicePickerAtStartup();
             // The full loading view is shown only when the picker was not opened just to connect a
             // reader for the manual form.
@@ -1367,7 +1367,7 @@ namespace BelviLix
         {
             // Every inner log message replaces the screen text with the preparing message. The
             // logged content itself is not shown.
-            Action<CakeLogMessage> onMessage = delegate (CakeLogMessage a)
+            Action<CakeLogMessage> onMessage = delegate (CakeLogMessage logMessage)
             {
                 RunOnCorrectThread(delegate
                 {
@@ -1379,9 +1379,9 @@ namespace BelviLix
             };
             // The logger is disposed when this method returns, while Logger.InnerMessage still
             // refers to it.
-            using (ObservableInnerLoggerV5<CakeLogMessage> use = new ObservableInnerLoggerV5<CakeLogMessage>(onMessage))
+            using (ObservableInnerLoggerV5<CakeLogMessage> innerLogger = new ObservableInnerLoggerV5<CakeLogMessage>(onMessage))
             {
-                base.Logger.InnerMessage = use;
+                base.Logger.InnerMessage = innerLogger;
                 PermissionViewModel.CurrentPage = Permissioning.DeepLinkPairing;
             }
         }
