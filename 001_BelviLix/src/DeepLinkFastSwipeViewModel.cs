@@ -1227,8 +1227,7 @@ namespace BelviLix
         {
             // The timeout starts only once the card reading model is known. Without it, the page
             // goes straight to the error page.
-            bool flag = IsCardReadingModelSet();
-            if (flag)
+            if (IsCardReadingModelSet())
             {
                 DeepLinkFastTimeoutProvider.Start();
                 return;
@@ -1295,16 +1294,14 @@ namespace BelviLix
 
             // Update() with no argument returns false once the timeout has elapsed. In that case
             // no navigation happens here, and the timeout path handles the screen.
-            bool flag = DeepLinkFastTimeoutProvider.Update();
-            if (!flag)
+            if (!DeepLinkFastTimeoutProvider.Update())
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.DidTimeout);
                 return;
             }
 
             base.Logger.LogMessageFormat(Log.DeepLinkTrans.DidNotTimeout);
-            bool flag2 = IsCardReadingModelSet();
-            if (!flag2)
+            if (!IsCardReadingModelSet())
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet);
                 NavigateToErrorPage(Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet, Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet);
@@ -1344,8 +1341,7 @@ namespace BelviLix
                 return;
             }
 
-            bool flag = IsCardReadingModelSet();
-            if (!flag)
+            if (!IsCardReadingModelSet())
             {
                 base.Logger.LogMessageFormat(Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet);
                 NavigateToErrorPage(Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet, Log.DeepLinkTrans.KickstarterCardReadingViewModelModelNotSet);
