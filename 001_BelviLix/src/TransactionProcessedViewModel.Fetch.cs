@@ -10,20 +10,18 @@ namespace BelviLix
 {
     /// <summary>
     /// What the fast link's result screen (DeepLinkFastTransactionProcessedViewModel) reads of its
-    /// base in its fetches, under the names it reads them by: the fetch (bT, HM), the endpoint in
-    /// use (aX) and the registered services (ub).
+    /// base in its fetches, under the names it reads them by: the fetch (TransactionFetch), the endpoint
+    /// in use (Endpoints) and the registered services (RegisteredServices).
     /// </summary>
     public partial class TransactionProcessedViewModel
     {
         private DeepLinkFastTransactionFetch fetch;
 
-        protected DeepLinkFastTransactionFetch bT => fetch ?? (fetch = new DeepLinkFastTransactionFetch(this));
+        protected DeepLinkFastTransactionFetch TransactionFetch => fetch ?? (fetch = new DeepLinkFastTransactionFetch(this));
 
-        protected DeepLinkFastTransactionFetch HM => bT;
+        protected EndpointSettingsSource Endpoints { get; } = new EndpointSettingsSource();
 
-        protected EndpointSettingsSource aX { get; } = new EndpointSettingsSource();
-
-        protected RegisteredServices ub { get; } = new RegisteredServices();
+        protected RegisteredServices RegisteredServices { get; } = new RegisteredServices();
     }
 
     /// <summary>
