@@ -140,25 +140,25 @@ namespace BelviLix
             if (ValidatingKey) return;
 
             ValidatingKey = true;
-            var bc = (BelviLix.BindableCompany)bindableItem;
+            var company = (BelviLix.BindableCompany)bindableItem;
             Action toInvoke;
             // The selection change is only prepared here and runs after the key validates, so an
             // error leaves the current company untouched.
             if(SelectedCompany == null) {
                 toInvoke = () => {
-                    bc.Select();
-                    SelectedCompany = bc;
+                    company.Select();
+                    SelectedCompany = company;
                 };
             } else {
                 toInvoke = () => {
                     // The previous company's flag is toggled off before the new one is marked,
                     // keeping a single selected item.
                     SelectedCompany?.ToggleSelection();
-                    bc.Select();
-                    SelectedCompany = bc;
+                    company.Select();
+                    SelectedCompany = company;
                 };
             }
-            var keyValidationOutcome = await authenticationService.TryValidateKey(bc.CompanyId);
+            var keyValidationOutcome = await authenticationService.TryValidateKey(company.CompanyId);
 
             switch(keyValidationOutcome.Data) {
                 case ValidateKeyResultType.SuccessKeyValid:

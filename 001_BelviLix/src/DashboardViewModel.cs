@@ -250,16 +250,16 @@ namespace BelviLix
         private int CalculateNextPage(int number)
         {
             var max = Enum.GetValues(typeof(DashboardSectionType)).Length;
-            var pageNumerator = number % max;
+            var pageNumber = number % max;
 
             // A remainder of 0 means the last page, because 0 is not a valid page number here.
             // With 4 sections, 4 % 4 is 0, so the result is 4.
-            if (pageNumerator <= 0)
+            if (pageNumber <= 0)
             {
-                pageNumerator = max;
+                pageNumber = max;
             }
 
-            return pageNumerator;
+            return pageNumber;
         }
 
         /// <summary>

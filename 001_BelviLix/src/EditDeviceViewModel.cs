@@ -29,37 +29,37 @@ namespace BelviLix
                 if (await this.IsEcrLive)
                 {
                     StartSaving();
-                    var od = device;
+                    var editedDevice = device;
 
                     // Any port typed into the address is stripped; the Port property supplies the
                     // port.
                     var ipAddr = IPExtension.RemovePort(IPAddress);
 
-                    od.IPAddress = ipAddr;
-                    od.Port = Port.ToString();
+                    editedDevice.IPAddress = ipAddr;
+                    editedDevice.Port = Port.ToString();
 
-                    var isOnline = await DeviceManager.CheckIfDeviceIsOnline(od);
+                    var isOnline = await DeviceManager.CheckIfDeviceIsOnline(editedDevice);
                     if (isOnline)
                     {
                         // Looked up by the edited device's Name; with no match the edit is
                         // rejected before a token is requested.
-                        var existingDevice = existingDevices.FirstOrDefault(d => d.Name == od.Name);
+                        var existingDevice = existingDevices.FirstOrDefault(d => d.Name == editedDevice.Name);
                         if (existingDevice == null)
                             throw new PEDeviceException("Invalid Device");
 
-                        var (tokenSuccess, result) = await DeviceTokenService.Obtain(od);
+                        var (tokenSuccess, result) = await DeviceTokenService.Obtain(editedDevice);
                         if (tokenSuccess)
                         {
                             // The shared list is changed only after storage accepts the update.
-                            if (await storageService.UpdateIPDevice(od))
+                            if (await storageService.UpdateIPDevice(editedDevice))
                             {
-                                existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
+                                existingDevices.ReplaceFirst(d => d.Name == editedDevice.Name, editedDevice);
                                 // When the form's Name differs, the old entry is removed from the
                                 // list and from storage so no stale entry remains.
                                 if (existingDevice.Name != Name)
                                 {
                                     existingDevices.RemoveFirst(d => d.Name == existingDevice.Name);
-                                    existingDevices.ReplaceFirst(d => d.Name == od.Name, od);
+                                    existingDevices.ReplaceFirst(d => d.Name == editedDevice.Name, editedDevice);
                                     await storageService.RemoveIPDevice(existingDevice.Name);
                                 }
                                 InvokeRefreshDelegate(DeviceOperation.edit);

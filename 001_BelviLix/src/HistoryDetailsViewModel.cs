@@ -527,18 +527,18 @@ namespace BelviLix
         public Command NewTransactionCommand { get; }
 
 
-        private Command _ctrc;
+        private Command _closeTransactionRefunedCommand;
         public Command CloseTransactionRefunedCommand
         {
             get
             {
-                if (_ctrc is null)
-                    _ctrc = new Command(async () =>
+                if (_closeTransactionRefunedCommand is null)
+                    _closeTransactionRefunedCommand = new Command(async () =>
                     {
                         await NavPage?.PopProviderModalAsync();
 
                     });
-                return _ctrc;
+                return _closeTransactionRefunedCommand;
             }
         }
 

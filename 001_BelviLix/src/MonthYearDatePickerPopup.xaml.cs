@@ -36,7 +36,7 @@ namespace BelviLix
             NavPage.PopProviderModalAsync(true);
         }
 
-        private void ClosePopupOnDone(bool asd)
+        private void ClosePopupOnDone(bool ignored)
         {
             // Always reports Next as the focus direction; the bool argument is not read.
             OnOk?.Invoke(DatePickerFocusDirection.Next);

@@ -19,9 +19,9 @@ namespace BelviLix
 
         private void OpenNewTransaction(object sender, System.EventArgs e)
         {
-            var hi = Container.Resolve<SaleViewModel>();
+            var saleViewModel = Container.Resolve<SaleViewModel>();
 
-            NavigationService.PresentModallyAsync<NewTransactionPage>(hi);
+            NavigationService.PresentModallyAsync<NewTransactionPage>(saleViewModel);
         }
 
         private void OpenNewTransactionCustomer(object sender, System.EventArgs e)

@@ -53,7 +53,7 @@ namespace BelviLix
 					// container is placed instead.
 					var view = ((single as View).IsVisible,(single as View).Parent) switch
 					{
-                        (_,Grid G)=> single,
+                        (_,Grid parentGrid)=> single,
                         _=> (single as VisualElement).Parent
 					};
 
@@ -68,9 +68,9 @@ namespace BelviLix
 					}
                     else
                     {
-						if (view is StackLayout l)
+						if (view is StackLayout stackLayout)
 						{
-							l.HorizontalOptions = horizontal;
+							stackLayout.HorizontalOptions = horizontal;
 						}
 						else
 						{

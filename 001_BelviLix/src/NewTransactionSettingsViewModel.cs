@@ -54,7 +54,7 @@ namespace BelviLix
 
         public override string LeftText => "Reset";
 
-        public override EventHandler LeftTextClick => (ss, ee) =>
+        public override EventHandler LeftTextClick => (sender, e) =>
         {
             // The prompt shows Ignore as "None", matching DisplayChosenTransactionType.
             CustomDialog.DisplayAlert(
@@ -279,20 +279,20 @@ namespace BelviLix
         {
             // Marks the item whose ID equals the current type as selected and all others as not
             // selected; a null list is skipped.
-            void resetState(List<BindableOptionsViewItem> i)
+            void resetState(List<BindableOptionsViewItem> items)
             {
-                if (i == null)
+                if (items == null)
                     return;
 
-                foreach (var ii in i)
+                foreach (var item in items)
                 {
-                    if ((ii.ID == (int)_chosenTransactonType))
+                    if ((item.ID == (int)_chosenTransactonType))
                     {
-                        ii.SelectState = BindableOptionsViewItem.State.SELECTED;
+                        item.SelectState = BindableOptionsViewItem.State.SELECTED;
                     }
                     else
                     {
-                        ii.SelectState = BindableOptionsViewItem.State.NOT_SELECTED;
+                        item.SelectState = BindableOptionsViewItem.State.NOT_SELECTED;
                     }
                 }
             }

@@ -136,7 +136,7 @@ namespace BelviLix
             CloseKeyboard();
         }
 
-        private void Items_CollectionChanged(object unused, NotifyCollectionChangedEventArgs u)
+        private void Items_CollectionChanged(object unused, NotifyCollectionChangedEventArgs args)
         {
             ElementSelected = Items?.FirstOrDefault(e => e.IsSelected) != null;
             ButtonClickCommand?.ChangeCanExecute();

@@ -17,10 +17,10 @@ namespace BelviLix.Core.DependencyService
             {
                 if (t.Key == "9F34")
                 {
-                    var z = t.Value?.ToUpper() ?? string.Empty;
+                    var tagValue = t.Value?.ToUpper() ?? string.Empty;
                     // In tag 9F34 a leading "1E" selects signature; any other value, including
                     // empty, selects online PIN.
-                    if (!string.IsNullOrWhiteSpace(z) && z.StartsWith("1E"))
+                    if (!string.IsNullOrWhiteSpace(tagValue) && tagValue.StartsWith("1E"))
                     {
                         args.CVMResult = CVMResult.Signature;
                     }
@@ -60,8 +60,8 @@ namespace BelviLix.Core.DependencyService
                 // including an empty value, selects signature.
                 if (t.Key == "FFEE01")
                 {
-                    var z = t.Value?.ToUpper() ?? string.Empty;
-                    if (!string.IsNullOrWhiteSpace(z) && z.Contains("DF520100"))
+                    var tagValue = t.Value?.ToUpper() ?? string.Empty;
+                    if (!string.IsNullOrWhiteSpace(tagValue) && tagValue.Contains("DF520100"))
                     {
                         args.CVMResult = CVMResult.OnlinePin;
                     }
