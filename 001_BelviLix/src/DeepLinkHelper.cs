@@ -505,8 +505,7 @@ namespace BelviLix
             parameters.RedirectUrl.ToDIParameter()))
             {
                 viewModel.Type = parameters.CommandType;
-                Xamarin.Forms.Page page = pageResolver.Resolve(viewModel);
-                return page;
+                return pageResolver.Resolve(viewModel);
 
             }
             else
@@ -525,8 +524,7 @@ namespace BelviLix
             {
                 viewModel.Message = message;
 
-                Xamarin.Forms.Page page = pageResolver.Resolve(viewModel);
-                return page;
+                return pageResolver.Resolve(viewModel);
             }
             else
             {

@@ -58,8 +58,7 @@ public partial class EditPaymentMethodViewModel : AbstractCUPaymentMethodViewMod
         {
             var paymentMethodForUpdate = ModelFromProperties();
 
-            var result = await CustomerService.UpdatePaymentMethod(paymentMethodForUpdate);
-            return result;
+            return await CustomerService.UpdatePaymentMethod(paymentMethodForUpdate);
 
         }
         return null;

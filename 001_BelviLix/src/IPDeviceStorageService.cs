@@ -137,9 +137,7 @@ namespace BelviLix
                 row.Add(device);
             }
             // Rows not matched keep their stored values, including any old placeholder.
-            var saved = await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(row));
-
-            return saved;
+            return await storageService.SaveAsync(StorageKey, JsonConvert.SerializeObject(row));
         }
     }
 }
