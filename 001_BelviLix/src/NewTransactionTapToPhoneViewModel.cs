@@ -26,7 +26,7 @@ namespace BelviLix
     /// </summary>
     public class NewTransactionTapToPhoneViewModel : AbstractTapToPhoneViewModel
     {
-        private Func<CommandType> _func;
+        private Func<CommandType> _commandProvider;
         private Func<ITapToPhoneTransactionArgs> _dataFunc;
         private readonly ITransactionService _transactionService;
         private readonly ITapToPhoneService _tapToPhoneService;
@@ -48,7 +48,7 @@ namespace BelviLix
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                _func = value;
+                _commandProvider = value;
             }
         }
         /// <summary>
