@@ -517,7 +517,7 @@ namespace BelviLix
 
             desiredDestinationPage.OnSelect(result =>
             {
-                SelectedCalendarType = _calendarTypeValues.FirstOrDefault(cpmdv => cpmdv.Value == result).Key;
+                SelectedCalendarType = _calendarTypeValues.FirstOrDefault(ctv => ctv.Value == result).Key;
                 _ = dataLoadMediator.GoBackAsync();
             });
         });

@@ -192,8 +192,8 @@ namespace BelviLix
             // The popup receives the delete callback, so the list reload happens only after the
             // popup reports a deletion.
             var vm = DeleteCustomerViewModel.Create(CustomerId, deleteDelgate);
-            var x = new DeleteCustomerPopup(vm);
-            await NavPage.PushProviderModalAsync(x, true);
+            var popup = new DeleteCustomerPopup(vm);
+            await NavPage.PushProviderModalAsync(popup, true);
         }
 
         async void HandleNewTransaction()

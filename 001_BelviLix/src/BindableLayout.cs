@@ -158,11 +158,11 @@ namespace BelviLix
                     {
                         // Matching uses Equals, so a boxed value matches an equal value held in
                         // the options.
-                        var asd =  DropdownValues.FirstOrDefault(e => Equals(e.Value, CurrentValue));
+                        var selectedOption =  DropdownValues.FirstOrDefault(e => Equals(e.Value, CurrentValue));
 
-                        if (asd != null)
+                        if (selectedOption != null)
                         {
-                            return asd.Text.ToString();
+                            return selectedOption.Text.ToString();
                         }
                         else
                         {

@@ -90,8 +90,8 @@ namespace BelviLix
                         }
                         // Fields start with no current value; checkboxes still begin as false in
                         // the BindableLayout constructor.
-                        var ff = new BindableLayout(layout.FieldName, layout.Label, layout.Required, layout.InputType, layout.ShowInPrintReceipt, layout.ShowInReceipt, layout.Values, null, GenerateKeyboardByFieldName(layout.FieldName));
-                        section.SectLayout.Add(ff);
+                        var bindableField = new BindableLayout(layout.FieldName, layout.Label, layout.Required, layout.InputType, layout.ShowInPrintReceipt, layout.ShowInReceipt, layout.Values, null, GenerateKeyboardByFieldName(layout.FieldName));
+                        section.SectLayout.Add(bindableField);
                     }
                     result.Add(section);
                 }

@@ -161,9 +161,9 @@ namespace BelviLix
                 // state when the page was set.
                 BrandIconClick = async (o, args) =>
                 {
-                    await LogicMaze();
+                    await PopOrToggleMenu();
 
-                    async Task LogicMaze() {
+                    async Task PopOrToggleMenu() {
                         // A TransparentPage on top means no view-model page is showing, so the
                         // click can only toggle the master menu.
                         var thisIsViewModelPage = !(Navigation.NavigationStack.Last() is TransparentPage);

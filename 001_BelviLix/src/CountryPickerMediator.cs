@@ -33,8 +33,8 @@ namespace BelviLix
         {
             this.CountryPickerViewModel = CountryPickerViewModel.Create(CountryPicker_OnCountrySelected, preselectCountry);
 
-            var pr = DIContainer.Instance.Resolve<IPageResolver>();
-            var page = pr.Resolve<CountryPickerViewModel>(this.CountryPickerViewModel);
+            var pageResolver = DIContainer.Instance.Resolve<IPageResolver>();
+            var page = pageResolver.Resolve<CountryPickerViewModel>(this.CountryPickerViewModel);
 
             var NavPage = DIContainer.Instance.Resolve<INavigationPage>();
             await NavPage.PushProviderAsync(page);

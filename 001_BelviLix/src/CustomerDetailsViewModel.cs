@@ -72,8 +72,8 @@ namespace BelviLix
         {
             // Tells the previous page whether the customer was reloaded, by comparing references.
             // Any successful reload replaces the instance.
-            bool c = forwardedCustomer != Customer;
-            this.NavPage.PopProviderAsync(c);
+            bool customerReloaded = forwardedCustomer != Customer;
+            this.NavPage.PopProviderAsync(customerReloaded);
         }
 		#endregion
 

@@ -466,9 +466,9 @@ namespace BelviLix
                 shouldLoadDataInOnAppearing = stateAfterCreatedCustomer.ShoudLoadData;
             }
 
-            if(data is bool ta)
+            if(data is bool shouldLoad)
             {
-                shouldLoadDataInOnAppearing = ta;
+                shouldLoadDataInOnAppearing = shouldLoad;
             }
 
             if(data is StateAftreCreatedCustomerNewTransaction afterCreateCustomerNewTransaction)
