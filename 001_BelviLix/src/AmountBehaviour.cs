@@ -93,9 +93,7 @@ namespace BelviLix
                 hasSeparator = false;
             }
 
-            var result = regex.Replace(input, "");
-
-            return result;
+            return regex.Replace(input, "");
         }
     }
 }

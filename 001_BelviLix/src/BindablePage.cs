@@ -282,8 +282,7 @@ namespace BelviLix
 
 		protected async Task<bool> InternalDisplayActionableAlert(string title, string message, string ok, string cancel)
 		{
-			bool ret = await DisplayAlert(title, message, ok, cancel);
-			return ret;
+			return await DisplayAlert(title, message, ok, cancel);
 		}
 
 		public ILogger Logger => DIContainer.Instance.Resolve<ILogger>();

@@ -78,8 +78,7 @@ namespace BelviLix
             if (string.IsNullOrEmpty(deviceString))
                 return null;
 
-            var devices = JsonConvert.DeserializeObject<List<BluetoothSettingsDevice>> (deviceString);
-            return devices;
+            return JsonConvert.DeserializeObject<List<BluetoothSettingsDevice>> (deviceString);
         }
 
         public Task<bool> SaveDevices(List<BluetoothSettingsDevice> devices) =>

@@ -31,8 +31,7 @@ namespace BelviLix
 				int indexOfMask = maskedNumber.LastIndexOf('x');
                 int indexForLast4Digit = indexOfMask + 1;
                 List<char> cardLast4DigitNumberAsArray = maskedNumber?.Skip(indexForLast4Digit).ToList();
-                string removeMask = string.Join("", cardLast4DigitNumberAsArray);
-                return removeMask;
+                return string.Join("", cardLast4DigitNumberAsArray);
 			}
 			return string.Empty;
 		}

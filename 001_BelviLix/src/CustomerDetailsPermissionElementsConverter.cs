@@ -16,8 +16,7 @@ namespace BelviLix
 			{
 				return CustomerDetailsPermissionElements.None;
 			}
-			var test = (CustomerDetailsPermissionElements)value;
-			return test;
+			return (CustomerDetailsPermissionElements)value;
 		}
 
 		/// <summary>

@@ -246,8 +246,7 @@ namespace BelviLix {
 
         private BindableCustomerRecurringSchedule GetNewEmptyRecurringSchedule()
         {
-            var schedule = new BindableCustomerRecurringSchedule(recurringSheduleService, null, customerDetailsViewModel.Customer, this.showPopupDelegate,this.showTooltipMessageDelegate, customerDetailsViewModel?.userSettings, customerDetailsViewModel?.recurringSettings, customerDetailsViewModel?.principal, true);
-            return schedule;
+            return new BindableCustomerRecurringSchedule(recurringSheduleService, null, customerDetailsViewModel.Customer, this.showPopupDelegate,this.showTooltipMessageDelegate, customerDetailsViewModel?.userSettings, customerDetailsViewModel?.recurringSettings, customerDetailsViewModel?.principal, true);
         }
 
         /// <summary>

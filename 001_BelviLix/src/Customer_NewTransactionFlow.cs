@@ -21,8 +21,7 @@ public partial class Customer_NewTransactionFlow : AbstractNewTransactionFlow
     }
 
     public override bool CanOpenSwipe { get {
-            var query = base.CanOpenSwipe;
-            return query;
+            return base.CanOpenSwipe;
         } }
     public override bool CanOpenManual { get => base.CanOpenManual; }
     public Customer_NewTransactionFlow() : base(Ctor_FirstCommandType, DIContainer.Instance.Resolve<ITransactionRequiredFieldsCache>(), DIContainer.Instance.Resolve<ITransactionCustomLabelsCache>())
