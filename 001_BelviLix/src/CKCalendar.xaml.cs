@@ -149,8 +149,8 @@ namespace BelviLix
             LayoutRoot.RowDefinitions.Clear();
             // Row height divides the space left below the header evenly. Before the first layout,
             // Width and Height are -1, which yields negative sizes.
-            var rowHeight = Convert.ToInt32(Math.Floor((double)(Height - CalendarHead.Height) / numOfRows));
-            var columnWidth = Convert.ToInt32(Math.Floor((double)Width / 7));
+            var rowHeight = Convert.ToInt32(Math.Floor((Height - CalendarHead.Height) / numOfRows));
+            var columnWidth = Convert.ToInt32(Math.Floor(Width / 7));
             for (int i = 0; i < numOfRows; ++i)
             {
                 // A width that is not a multiple of 7 widens every column by one pixel, once, on

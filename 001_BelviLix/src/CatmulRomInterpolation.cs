@@ -18,7 +18,7 @@ namespace BelviLix
 			// spacing.
 			var c = (float)Math.Pow(b, a * 0.5f);
 
-			return (float)(c + t);
+			return c + t;
 		}
 
 
