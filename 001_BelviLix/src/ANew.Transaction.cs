@@ -224,7 +224,7 @@ namespace BelviLix
                     // it is shown and saved.
                     tr = serviceMethodResultCustomLogic == null ? tr : serviceMethodResultCustomLogic(tr);
 
-                    serviceResult.Data = tr as U;
+                    serviceResult.Data = tr;
 
                     await ProcessedViewModel.IsPOST_Async(tr);
                     await TransactionProcessedPopup.Setup(commandType, _processedViewModel);
