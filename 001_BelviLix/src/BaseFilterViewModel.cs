@@ -26,7 +26,7 @@ namespace BelviLix
     public abstract partial class BaseFilterViewModel : BaseViewModel
     {
         private bool resetNavStateOnAppearing;
-        private Dictionary<FilterType, object> dict;
+        private Dictionary<FilterType, object> savedEnterState;
         private readonly ObservableCollectionFast<BaseBindableFilter> _filters;
         private readonly BaseFilterBubblesViewModel _bubblesViewModel;
         private bool saveState;

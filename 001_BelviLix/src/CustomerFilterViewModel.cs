@@ -12,7 +12,7 @@ namespace BelviLix
     {
         #region Init
 
-        private Dictionary<CustomerFilterType, object> dict;
+        private Dictionary<CustomerFilterType, object> savedEnterState;
 
         public CustomerFilterViewModel(CustomerFilterBubblesViewModel bubblesViewModel)
         {
@@ -63,14 +63,14 @@ namespace BelviLix
 
         private void SaveEnterState()
         {
-            dict = SnapshotCurrentFilterState();
+            savedEnterState = SnapshotCurrentFilterState();
         }
 
-        private void ClearEnterState() => dict = null;
+        private void ClearEnterState() => savedEnterState = null;
 
         private bool HasStateChanged()
         {
-            var enterState = dict;
+            var enterState = savedEnterState;
             var currentState = SnapshotCurrentFilterState();
 
             // A null snapshot means no bubbles, so empty to empty counts as unchanged.
