@@ -47,7 +47,7 @@ namespace BelviLix
 
                 // First() throws if the value has no matching item. Hours always match 1 to 12 and
                 // minutes always match 0 to 59.
-                var hourStrings = (from h in HoursPicker.ItemsSource.Cast<string>()
+                var hourString = (from h in HoursPicker.ItemsSource.Cast<string>()
                                    where int.Parse(h) == hour
                                    select h).First();
 
@@ -55,7 +55,7 @@ namespace BelviLix
                                     where int.Parse(m) == min
                                     select m).First();
 
-                HoursPicker.SelectedItem = hourStrings;
+                HoursPicker.SelectedItem = hourString;
                 MinutesPicker.SelectedItem = minuteString;
                 // Index 0 is AM and index 1 is PM, following the order set in
                 // SetPickersItemSource.
