@@ -34,15 +34,14 @@ namespace BelviLix
         {
             if (value != null)
             {
-                var tim = value;
-                var hour = tim.Hours;
-                var min = tim.Minutes;
+                var hour = value.Hours;
+                var min = value.Minutes;
 
                 // Converts the 24-hour value to the 12-hour clock. Example: 13 gives 1 and 0 gives
                 // 12, while 12 stays 12 and becomes PM below.
-                if (tim.Hours > 12)
-                    hour = tim.Hours - 12;
-                else if (tim.Hours == 0)
+                if (value.Hours > 12)
+                    hour = value.Hours - 12;
+                else if (value.Hours == 0)
                     hour = 12;
 
                 // First() throws if the value has no matching item. Hours always match 1 to 12 and
@@ -59,7 +58,7 @@ namespace BelviLix
                 MinutesPicker.SelectedItem = minuteString;
                 // Index 0 is AM and index 1 is PM, following the order set in
                 // SetPickersItemSource.
-                AmPmPicker.SelectedItem = AmPmPicker.ItemsSource[tim.Hours >= 12 ? 1 : 0];
+                AmPmPicker.SelectedItem = AmPmPicker.ItemsSource[value.Hours >= 12 ? 1 : 0];
             }
         }
 
