@@ -10,20 +10,20 @@ namespace BelviLix
 {
     /// <summary>
     /// What the fast link's result screen (DeepLinkFastTransactionProcessedViewModel) reads of its
-    /// base in its fetches, under the names it reads them by: the fetch (bT, HM), the endpoint in
-    /// use (aX) and the registered services (ub).
+    /// base in its fetches, under the names it reads them by: the fetch (TransactionFetch, FetchCleanup), the endpoint in
+    /// use (EndpointSource) and the registered services (PlatformServices).
     /// </summary>
     public partial class TransactionProcessedViewModel
     {
         private DeepLinkFastTransactionFetch fetch;
 
-        protected DeepLinkFastTransactionFetch bT => fetch ?? (fetch = new DeepLinkFastTransactionFetch(this));
+        protected DeepLinkFastTransactionFetch TransactionFetch => fetch ?? (fetch = new DeepLinkFastTransactionFetch(this));
 
-        protected DeepLinkFastTransactionFetch HM => bT;
+        protected DeepLinkFastTransactionFetch FetchCleanup => TransactionFetch;
 
-        protected EndpointSettingsSource aX { get; } = new EndpointSettingsSource();
+        protected EndpointSettingsSource EndpointSource { get; } = new EndpointSettingsSource();
 
-        protected RegisteredServices ub { get; } = new RegisteredServices();
+        protected RegisteredServices PlatformServices { get; } = new RegisteredServices();
     }
 
     /// <summary>
