@@ -76,7 +76,7 @@ namespace BelviLix
                     // connecting.
                     if (!Session.IsConnecting3300)
                     {
-                        if (App.Settings.BuildType.IsT())
+                        if (App.Settings.BuildType.IsTestBuild())
                         {
                             string message = "Show_PeripheralFoundUIUpdate_WhileScanning, " + CardReader.PairedDeviceNameGivenToSDK + ", " + base.IsBonding;
                             base.Logger.LogFormat(message);
@@ -122,7 +122,7 @@ namespace BelviLix
             {
                 if (CurrentPageIsCorrect && !Session.IsConnecting3300)
                 {
-                    if (App.Settings.BuildType.IsT())
+                    if (App.Settings.BuildType.IsTestBuild())
                     {
                         string message = "Show_PeripheralFoundUIUpdate_OnConnecting, " + CardReader.PairedDeviceNameGivenToSDK + ", " + base.IsBonding;
                         base.Logger.LogFormat(message);

@@ -287,7 +287,7 @@ namespace BelviLix
 
     public static class BuildTypeExtensions
     {
-        public static bool IsT(this BuildType buildType) => buildType != BuildType.Release;
+        public static bool IsTestBuild(this BuildType buildType) => buildType != BuildType.Release;
     }
 
     public class AppSettings
