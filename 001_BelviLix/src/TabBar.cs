@@ -273,16 +273,14 @@ namespace BelviLix
             {
                 if (ViewModelResolver.ResolveStartViewModel(out NewReccuringScheduleViewModel newRecurringScheduleViewModel))
                 {
-                    Page page = PageResolver.Resolve(newRecurringScheduleViewModel);
-                    return page;
+                    return PageResolver.Resolve(newRecurringScheduleViewModel);
                 }
             }
             else
             {
                 if (ViewModelResolver.ResolveStartViewModel(out NewCustomerViewModel viewModel))
                 {
-                    Page page = PageResolver.Resolve(viewModel);
-                    return page;
+                    return PageResolver.Resolve(viewModel);
                 }
             }
 

@@ -39,8 +39,7 @@ namespace BelviLix
                 return new TokenTransactionArgs();
             if (flow == AppFlow.CheckTransaction)
                 return new CheckTransactionArgs();
-            var args = new CreditCardTransactionArgs();
-            return args;
+            return new CreditCardTransactionArgs();
         }
     }
 }
