@@ -54,11 +54,11 @@ namespace BelviLix
             // The current customer is handed over as a resolve parameter, so the new transaction
             // screen starts bound to it.
             this.ResolveViewModel<RecurringScheduleCustomerNewTransactionViewModel>(
-                out var toDo,
+                out var newTransactionViewModel,
                 null,
                 new Parameter[] { Customer.ToDIParameter() }
             );
-            var page = this.PageResolver.Resolve<RecurringScheduleCustomerNewTransactionViewModel>(toDo);
+            var page = this.PageResolver.Resolve<RecurringScheduleCustomerNewTransactionViewModel>(newTransactionViewModel);
             await NavPage.PushProviderAsync(page);
         }
 
@@ -69,13 +69,13 @@ namespace BelviLix
             {
                 // HandleAfterDeleteCustomer runs as the after-delete callback once the popup
                 // finishes.
-                var dc = new DeleteCustomerPopup(
+                var deleteCustomerPopup = new DeleteCustomerPopup(
                     DeleteCustomerViewModel.Create(
                         Customer.CustomerId,
                         new DeleteDelgate<Customer>(HandleAfterDeleteCustomer)
                     )
                 );
-                await NavPage.PushProviderModalAsync(dc, true);
+                await NavPage.PushProviderModalAsync(deleteCustomerPopup, true);
             }
         }
         #endregion

@@ -244,14 +244,14 @@ namespace BelviLix
         /// <summary>
         /// BubblesViewModel_OnBeforeBubblRemove
         /// </summary>
-        /// <param name="b"></param>
-        void BubblesViewModel_OnBeforeBubblRemove(Bubble2<RecurringScheduleFilterType> b)
+        /// <param name="bubble"></param>
+        void BubblesViewModel_OnBeforeBubblRemove(Bubble2<RecurringScheduleFilterType> bubble)
         {
             // Runs before a bubble is removed, so its filter row is cleared to match; First throws
             // if no row has this type.
-            var t = Filters.First(e => e.FilterType == b.FilterType);
-            t.ClearFilter();
-            Filters.RefreshItem(t);
+            var filter = Filters.First(e => e.FilterType == bubble.FilterType);
+            filter.ClearFilter();
+            Filters.RefreshItem(filter);
         }
 
         /// <summary>
@@ -365,11 +365,11 @@ namespace BelviLix
                 // leaves every option unchecked.
                 var checkedTypes = value as IEnumerable<RecurringScheduleActiveType>;
                 if (checkedTypes != null) {
-                    foreach (var tt in checkedTypes) {
+                    foreach (var checkedType in checkedTypes) {
                         // Each stored type must have a matching option in the map, or First
                         // throws.
-                        var type_ = activeList.First(e => e.Value != null && (RecurringScheduleActiveType)e.Value == tt);
-                        type_.Select();
+                        var activeOption = activeList.First(e => e.Value != null && (RecurringScheduleActiveType)e.Value == checkedType);
+                        activeOption.Select();
                     }
                 }
 

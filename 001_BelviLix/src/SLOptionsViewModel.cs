@@ -34,8 +34,8 @@ public partial class SLOptionsViewModel : BaseViewModel
 
             if (!IsMultiSelectionEnabled)
             {
-                foreach (var ii in ItemsSource)
-                    ii.IsSelected = ii == i;
+                foreach (var item in ItemsSource)
+                    item.IsSelected = item == i;
 
                 await ApplySelection();
                 return;

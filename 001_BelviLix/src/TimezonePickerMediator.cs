@@ -29,18 +29,18 @@ namespace BelviLix
             source.OnAppearingEvent += Source_OnAppearingEvent;
         }
 
-        private async Task ShowPickerInternal(string preselectCountry)
+        private async Task ShowPickerInternal(string preselectTimezone)
         {
-            this.TimezonePickerViewModel = TimezonePickerViewModel.Create(CountryPicker_OnCountrySelected, preselectCountry);
+            this.TimezonePickerViewModel = TimezonePickerViewModel.Create(TimezonePicker_OnTimezoneSelected, preselectTimezone);
 
-            var pr = DIContainer.Instance.Resolve<IPageResolver>();
-            var page = pr.Resolve<TimezonePickerViewModel>(this.TimezonePickerViewModel);
+            var pageResolver = DIContainer.Instance.Resolve<IPageResolver>();
+            var page = pageResolver.Resolve<TimezonePickerViewModel>(this.TimezonePickerViewModel);
 
             var NavPage = DIContainer.Instance.Resolve<INavigationPage>();
             await NavPage.PushProviderAsync(page);
         }
 
-        void CountryPicker_OnCountrySelected(string timezone)
+        void TimezonePicker_OnTimezoneSelected(string timezone)
         {
             (source as ITimezonePickedReciver).RecivedTimezone(timezone);
         }
