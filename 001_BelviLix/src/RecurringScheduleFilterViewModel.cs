@@ -15,7 +15,7 @@ namespace BelviLix
         /// Filter snapshot taken in OnAppearing and cleared in OnDisappearing; it is read by
         /// HasStateChanged to report whether filters changed while the page was shown.
         /// </summary>
-        Dictionary<RecurringScheduleFilterType, object> dict;
+        Dictionary<RecurringScheduleFilterType, object> enterState;
         public override string LeftIcon => Images.ArrowLeft;
         public override Color LeftIconColor => Colors.NavigationBackButtonImageTint;
         public override EventHandler LeftIconClick => BackClick_Handler;
@@ -100,10 +100,10 @@ namespace BelviLix
         /// Called on every appearing, so returning from a popup resets the baseline that
         /// HasStateChanged compares against.
         /// </summary>
-        private void SaveEnterState() => dict = this.SnapshotCurrentFilterState();
-        private void ClearEnterState() => dict = null;
+        private void SaveEnterState() => enterState = this.SnapshotCurrentFilterState();
+        private void ClearEnterState() => enterState = null;
         private bool HasStateChanged() {
-            var enter = dict;
+            var enter = enterState;
             var exit = this.SnapshotCurrentFilterState();
 
             if (enter == null && exit == null) {
