@@ -17,8 +17,8 @@ namespace BelviLix
         internal static async Task ShowPicker<T>(T source, string preselectTimezone)
             where T : BaseViewModel, ITimezonePickedReciver
         {
-            var vm = new TimezonePickerMediator(source);
-            await vm.ShowPickerInternal(preselectTimezone);
+            var mediator = new TimezonePickerMediator(source);
+            await mediator.ShowPickerInternal(preselectTimezone);
         }
 
         private TimezonePickerMediator(BaseViewModel _source)
