@@ -16,7 +16,7 @@ namespace BelviLix
 	/// </summary>
 	public partial class SDKFlow : AbstractNewTransactionFlow
 	{
-		private IVP3300Manager SdkCardReaderCallback
+		private IVP3300Manager CardReaderEventSource
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -40,17 +40,17 @@ namespace BelviLix
 			// which would pass every reader event on more than once.
 			UnsubscribeForCardReaderEvents();
 
-			SdkCardReaderCallback.OnConnecting += CardReaderManager_OnConnecting;
-			SdkCardReaderCallback.OnConnected += CardReaderManager_OnConnected;
-			SdkCardReaderCallback.OnDisconnected += CardReaderManager_OnDisconnected;
-			SdkCardReaderCallback.OnMessage += CardReaderManager_OnMessage;
-			SdkCardReaderCallback.OnBluetoothOnAndReady += CardReaderManager_OnBluetoothOnAndReady;
-			SdkCardReaderCallback.OnTransactionStarting += CardReaderManager_OnTransactionStarting;
-			SdkCardReaderCallback.OnTransactionStart += CardReaderManager_OnTransactionStart;
-			SdkCardReaderCallback.OnTransactionCancelled += CardReaderManager_OnTransactionCancelled;
+			CardReaderEventSource.OnConnecting += CardReaderManager_OnConnecting;
+			CardReaderEventSource.OnConnected += CardReaderManager_OnConnected;
+			CardReaderEventSource.OnDisconnected += CardReaderManager_OnDisconnected;
+			CardReaderEventSource.OnMessage += CardReaderManager_OnMessage;
+			CardReaderEventSource.OnBluetoothOnAndReady += CardReaderManager_OnBluetoothOnAndReady;
+			CardReaderEventSource.OnTransactionStarting += CardReaderManager_OnTransactionStarting;
+			CardReaderEventSource.OnTransactionStart += CardReaderManager_OnTransactionStart;
+			CardReaderEventSource.OnTransactionCancelled += CardReaderManager_OnTransactionCancelled;
 			// Transaction completion goes straight to the transaction callback, not through a
 			// local forwarding handler like the other events.
-			SdkCardReaderCallback.OnTransactionCompleted += SDKCallback.OnSdkTransactionCompleted;
+			CardReaderEventSource.OnTransactionCompleted += SDKCallback.OnSdkTransactionCompleted;
 
 			Log(nameof(SubscribeForCardReaderEvents));
 		}
@@ -62,17 +62,17 @@ namespace BelviLix
 			// unsubscribe, including the one at the start of a subscribe, also disposes it.
 			CardReaderManager.OnDispose();
 
-			SdkCardReaderCallback.OnConnecting -= this.CardReaderManager_OnConnecting;
-			SdkCardReaderCallback.OnConnected -= this.CardReaderManager_OnConnected;
-			SdkCardReaderCallback.OnDisconnected -= this.CardReaderManager_OnDisconnected;
-			SdkCardReaderCallback.OnMessage -= this.CardReaderManager_OnMessage;
-			SdkCardReaderCallback.OnBluetoothOnAndReady -= this.CardReaderManager_OnBluetoothOnAndReady;
-			SdkCardReaderCallback.OnTransactionStarting -= this.CardReaderManager_OnTransactionStarting;
-			SdkCardReaderCallback.OnTransactionStart -= this.CardReaderManager_OnTransactionStart;
-			SdkCardReaderCallback.OnTransactionCancelled -= this.CardReaderManager_OnTransactionCancelled;
+			CardReaderEventSource.OnConnecting -= this.CardReaderManager_OnConnecting;
+			CardReaderEventSource.OnConnected -= this.CardReaderManager_OnConnected;
+			CardReaderEventSource.OnDisconnected -= this.CardReaderManager_OnDisconnected;
+			CardReaderEventSource.OnMessage -= this.CardReaderManager_OnMessage;
+			CardReaderEventSource.OnBluetoothOnAndReady -= this.CardReaderManager_OnBluetoothOnAndReady;
+			CardReaderEventSource.OnTransactionStarting -= this.CardReaderManager_OnTransactionStarting;
+			CardReaderEventSource.OnTransactionStart -= this.CardReaderManager_OnTransactionStart;
+			CardReaderEventSource.OnTransactionCancelled -= this.CardReaderManager_OnTransactionCancelled;
 			// Removing a handler that was never attached does nothing in C#, so this is harmless
 			// on a first subscribe.
-			SdkCardReaderCallback.OnTransactionCompleted -= this.SDKCallback.OnSdkTransactionCompleted;
+			CardReaderEventSource.OnTransactionCompleted -= this.SDKCallback.OnSdkTransactionCompleted;
 
 			Log(nameof(UnsubscribeForCardReaderEvents));
 		}
