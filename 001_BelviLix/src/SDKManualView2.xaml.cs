@@ -20,7 +20,7 @@ public partial class SDKManualView2 : BindableContentView<AbstractManualViewMode
         var tapGestureRecognizer = new TapGestureRecognizer();
         tapGestureRecognizer.Tapped += (s, e) =>
         {
-            ((IDeviceInfo)DeviceInfo).OnDismissKeyboardRequested();
+            DeviceInfo.OnDismissKeyboardRequested();
         };
         scroll.GestureRecognizers.Add(tapGestureRecognizer);
     }
@@ -39,7 +39,7 @@ public partial class SDKManualView2 : BindableContentView<AbstractManualViewMode
     {
         if (e.PropertyName == "IsEnabled")
         {
-            ((IDeviceInfo)DeviceInfo).OnDismissKeyboardRequested();
+            DeviceInfo.OnDismissKeyboardRequested();
         }
     }
     public override void SubscribeToViewModel()

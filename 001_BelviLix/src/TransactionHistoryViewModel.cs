@@ -334,7 +334,7 @@ namespace BelviLix
             await NavPage.PushProviderAsync(PageResolver.Resolve(vm));
         }
 
-        void SetNumOfFilters(int value) => appliedFiltersCount = value > 0 ? value : (int?)null;
+        void SetNumOfFilters(int value) => appliedFiltersCount = value > 0 ? value : null;
 
         void SetNumOfFiltersAndNotify(int value)
         {
