@@ -551,9 +551,7 @@ namespace BelviLix
 				if (outcome.IsSuccess)
 				{
 					var mapper = DIContainer.Instance.Resolve<IMapper>();
-					Customer customerData = mapper.Map<Customer>(outcome.Data);
-
-					return customerData;
+					return mapper.Map<Customer>(outcome.Data);
 				}
 				else
 				{
