@@ -17,12 +17,12 @@ namespace BelviLix.Mobile.SDK.Common
 
         public SDKRequestBaseValidator(T request)
         {
-            bool iv = this.InternalGetValidation(request);
-            bool xv = this.GetValidation(request);
+            bool isBaseValid = this.InternalGetValidation(request);
+            bool isRequestValid = this.GetValidation(request);
 
             // Both parts always run, and the request is valid only when the shared and the
             // request-specific checks both pass.
-            request.IsValid = iv && xv;
+            request.IsValid = isBaseValid && isRequestValid;
 
             // Shared messages come first in the list, then request-specific ones.
             var internalHolder = new List<string>();

@@ -14,7 +14,7 @@ namespace BelviLix.Mobile.Common.SDK
     public class CustomUIManagerBLE : CustomUIManager, ICustomUIManagerBLE, ICustomUIManagerBLEAndroid, ICustomUIManagerBLEiOS, IDisposable
     {
         private HashSet<IBluetoothScannedDevice> scannedDevices;
-        private CancellationTokenSource startScanTCS;
+        private CancellationTokenSource startScanCTS;
         private string currentConnectToDeviceName;
         private Boolean scanSubscribed = false;
 
@@ -128,11 +128,11 @@ namespace BelviLix.Mobile.Common.SDK
         {
             try
             {
-                startScanTCS = new CancellationTokenSource(timeout);
+                startScanCTS = new CancellationTokenSource(timeout);
 
                 OnBluetoothScanStarted();
 
-                await VP3300_Bluetooth_Manager.BluetoothScanner.StartScan(VP3300_LibTypeProvider.VP3300_TYPE, startScanTCS.Token);
+                await VP3300_Bluetooth_Manager.BluetoothScanner.StartScan(VP3300_LibTypeProvider.VP3300_TYPE, startScanCTS.Token);
             }
             catch (TimeoutException timeoutEx)
             {

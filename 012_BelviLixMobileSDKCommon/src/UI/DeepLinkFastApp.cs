@@ -58,22 +58,22 @@ namespace BelviLix.Mobile.SDK.Common.UI
                         pairs = query.Split('&');
                     }
 
-                    foreach (var xxxitem in pairs)
+                    foreach (var pair in pairs)
                     {
                         string key;
                         string value;
 
-                        if (xxxitem.IndexOf('=') > -1)
+                        if (pair.IndexOf('=') > -1)
                         {
-                            var values2 = xxxitem.Split('=');
-                            key = Uri.UnescapeDataString(values2[0]);
+                            var keyAndValue = pair.Split('=');
+                            key = Uri.UnescapeDataString(keyAndValue[0]);
                             // Only the first '=' splits the pair, so "a=b=c" gives key "a" and
                             // value "b=c".
-                            value = Uri.UnescapeDataString(string.Join("=", values2, 1, values2.Length - 1));
+                            value = Uri.UnescapeDataString(string.Join("=", keyAndValue, 1, keyAndValue.Length - 1));
                         }
                         else
                         {
-                            key = Uri.UnescapeDataString(xxxitem);
+                            key = Uri.UnescapeDataString(pair);
                             value = string.Empty;
                         }
 

@@ -58,7 +58,7 @@ namespace BelviLix.SDK.Common.CustomUI
         /// <summary>
         /// Bounds a timed scan; StopScanning cancels it early.
         /// </summary>
-        private CancellationTokenSource startScanTCS;
+        private CancellationTokenSource startScanCTS;
         #endregion
 
         #region [--Public Properties--]
@@ -285,11 +285,11 @@ namespace BelviLix.SDK.Common.CustomUI
 
             // Only a timed scan creates the token source, so it is null when no timed scan has
             // run.
-            if (startScanTCS != null)
+            if (startScanCTS != null)
             {
-                this.startScanTCS.Cancel();
-                this.startScanTCS.Dispose();
-                this.startScanTCS = null;
+                this.startScanCTS.Cancel();
+                this.startScanCTS.Dispose();
+                this.startScanCTS = null;
             }
         }
 
@@ -316,11 +316,11 @@ namespace BelviLix.SDK.Common.CustomUI
 
             if (timeout != 0)
             {
-                this.startScanTCS = new CancellationTokenSource();
-                CancellationTokenSource scanTCS = this.startScanTCS;
+                this.startScanCTS = new CancellationTokenSource();
+                CancellationTokenSource scanCTS = this.startScanCTS;
                 // With 3000, the token is cancelled three seconds after this call, which ends the
                 // loop below.
-                this.startScanTCS.CancelAfter(timeout);
+                this.startScanCTS.CancelAfter(timeout);
                 try
                 {
                     string errorFoundEarlyOut = "Unable to start scanning as VP3300Manager is null. Possible platform error.";
@@ -340,7 +340,7 @@ namespace BelviLix.SDK.Common.CustomUI
 
                         // The scanner keeps running while this loop spins. The loop ends only when
                         // the timeout expires or StopScanning cancels the token.
-                        while (!scanTCS.IsCancellationRequested)
+                        while (!scanCTS.IsCancellationRequested)
                         {
                             // Window of opportunity for cancellation after the scan started. Scanner will continuously
                             // scan and not stop until told so.
@@ -354,11 +354,11 @@ namespace BelviLix.SDK.Common.CustomUI
                         // Stops the scanner that was started above once the wait ends.
                         CardReaderManager.BluetoothScanner().Stop();
 
-                    }, scanTCS.Token);
+                    }, scanCTS.Token);
 
                     // StopScanning clears the field, so a field still holding this source means
                     // the timeout ended the scan.
-                    if (this.startScanTCS == scanTCS)
+                    if (this.startScanCTS == scanCTS)
                     {
                         BluetoothScanCallback.OnTimeout();
                     }
@@ -375,10 +375,10 @@ namespace BelviLix.SDK.Common.CustomUI
                 finally
                 {
                     //dispose
-                    scanTCS.Dispose();
-                    if (this.startScanTCS == scanTCS)
+                    scanCTS.Dispose();
+                    if (this.startScanCTS == scanCTS)
                     {
-                        this.startScanTCS = null;
+                        this.startScanCTS = null;
                     }
                 }
             }
