@@ -75,11 +75,11 @@ namespace BelviLix.Mobile.SDK.Common
         {
             try
             {
-                var user = DependencyService.Get<BelviLix.Domain.IUserService>();
-                var defaultGateway = DependencyService.Get<BelviLix.Domain.ISettingLoaderService>();
+                var userService = DependencyService.Get<BelviLix.Domain.IUserService>();
+                var settingLoader = DependencyService.Get<BelviLix.Domain.ISettingLoaderService>();
                 var authenticationService = DependencyService.Get<BelviLix.Domain.Services.IAuthenticationService>();
 
-                await BelviLix.TryInitLocalSettings.ForDefaultApp(user, defaultGateway, authenticationService);
+                await BelviLix.TryInitLocalSettings.ForDefaultApp(userService, settingLoader, authenticationService);
             }
             catch (Exception ex)
             {
@@ -148,14 +148,14 @@ namespace BelviLix.Mobile.SDK.Common
 
             try
             {
-                var n = sender as NavigationPage;
-                if (n == null)
+                var navigationPage = sender as NavigationPage;
+                if (navigationPage == null)
                 return;
 
-                var p = n.CurrentPage as BindablePage;
+                var currentPage = navigationPage.CurrentPage as BindablePage;
                 // Analytics are sent only when the current page is a BindablePage whose analytics
                 // field is still null.
-                if (p == null || p.analytics != null)
+                if (currentPage == null || currentPage.analytics != null)
                 return;
 
                 // right now only child content pages
@@ -167,8 +167,8 @@ namespace BelviLix.Mobile.SDK.Common
                             // Maps the default e-receipt type to a label: cash or cheque gives
                             // "Cash/Check", barcode gives "Bar Code", custom label gives the
                             // user's own label text, and anything else gives "Invoice Number".
-                            var btn = BarcodeType.CASH_OR_CHEQUE.Equals(userSettings.eReceiptAllowDefault) ? "Cash/Check" : (BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : (BarcodeType.CUSTOM_LABEL.Equals(userSettings.eReceiptAllowDefault) ? userSettings.eReceiptLabelType : "Invoice Number"));
-                            p.TrackPageEvent("Receipt", btn);
+                            var eReceiptType = BarcodeType.CASH_OR_CHEQUE.Equals(userSettings.eReceiptAllowDefault) ? "Cash/Check" : (BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : (BarcodeType.CUSTOM_LABEL.Equals(userSettings.eReceiptAllowDefault) ? userSettings.eReceiptLabelType : "Invoice Number"));
+                            currentPage.TrackPageEvent("Receipt", eReceiptType);
                         }
                         break;
                     default: break;
@@ -203,7 +203,7 @@ namespace BelviLix.Mobile.SDK.Common
         }
 
         /// <summary>
-        /// Runs after the pop, so p is the page now showing and e.Page is the page that was just
+        /// Runs after the pop, so currentPage is the page now showing and e.Page is the page that was just
         /// removed.
         /// </summary>
         private async void Nav_Popped(object sender, NavigationEventArgs e)
@@ -213,16 +213,16 @@ namespace BelviLix.Mobile.SDK.Common
 
             try
             {
-                var n = sender as NavigationPage;
-                if (n == null)
+                var navigationPage = sender as NavigationPage;
+                if (navigationPage == null)
                     return;
 
-                var p = n.CurrentPage as BindablePage;
-                if (p == null || p.analytics != null)
+                var currentPage = navigationPage.CurrentPage as BindablePage;
+                if (currentPage == null || currentPage.analytics != null)
                     return;
 
                 // send Payment Success Fail event
-                switch (p)
+                switch (currentPage)
                 {
                     // log receipt details if it's a screen state
                     case ResultShowingScreen e2:
@@ -236,9 +236,9 @@ namespace BelviLix.Mobile.SDK.Common
                             // so the success and failure events always carry a non-empty
                             // reference.
                             if (e2.IsAuthorized)
-                                p.TrackMetricsEventPaymentSuccess(referenceNumber, e2.viewModel.Amount);
+                                currentPage.TrackMetricsEventPaymentSuccess(referenceNumber, e2.viewModel.Amount);
                             else
-                                p.TrackMetricsEventPaymentFailed(referenceNumber, e2.viewModel.Amount);
+                                currentPage.TrackMetricsEventPaymentFailed(referenceNumber, e2.viewModel.Amount);
                             break;
                         }
                     default: break;
@@ -248,20 +248,20 @@ namespace BelviLix.Mobile.SDK.Common
                 switch (e.Page)
                 {
                     case CashPaymentScreen _:
-                        p.TrackPageEvent("Receipt", "Cash / Check"); break;
+                        currentPage.TrackPageEvent("Receipt", "Cash / Check"); break;
                     case InvoicePaymentScreen _:
-                        p.TrackPageEvent("Receipt", "Invoice Number"); break;
+                        currentPage.TrackPageEvent("Receipt", "Invoice Number"); break;
                     case InvoiceScanScreen _:
                         {
                             var userSettings = await BelviLixApp.UserService.LoadGalnelorUserSettingAsync();
                             // Everything that is not a barcode is reported as "Custom Field",
                             // including the cash or cheque setting.
                             var eReceiptType = BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : "Custom Field";
-                            p.TrackPageEvent("Receipt", eReceiptType);
+                            currentPage.TrackPageEvent("Receipt", eReceiptType);
                         }
                         break;
                     case ChequePaymentScreen _:
-                        p.TrackPageEvent("Receipt", "Cash / Check"); break;
+                        currentPage.TrackPageEvent("Receipt", "Cash / Check"); break;
 
                     // log receipt details if it's not a screen state
                     case ResultShowingScreen e2:
@@ -269,8 +269,8 @@ namespace BelviLix.Mobile.SDK.Common
                             if (!e2.ValidTransaction)
                             {
                                 var userSettings = await BelviLixApp.UserService.LoadGalnelorUserSettingAsync();
-                                var btn = BarcodeType.CASH_OR_CHEQUE.Equals(userSettings.eReceiptAllowDefault) ? "Cash/Check" : (BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : (BarcodeType.CUSTOM_LABEL.Equals(userSettings.eReceiptAllowDefault) ? userSettings.eReceiptLabelType : "Invoice Number"));
-                                p.TrackPageEvent("Receipt", btn);
+                                var eReceiptType = BarcodeType.CASH_OR_CHEQUE.Equals(userSettings.eReceiptAllowDefault) ? "Cash/Check" : (BarcodeType.BARCODE.Equals(userSettings.eReceiptAllowDefault) ? "Bar Code" : (BarcodeType.CUSTOM_LABEL.Equals(userSettings.eReceiptAllowDefault) ? userSettings.eReceiptLabelType : "Invoice Number"));
+                                currentPage.TrackPageEvent("Receipt", eReceiptType);
                             }
                         }
                         break;

@@ -13,9 +13,9 @@ namespace BelviLix
         /// <summary>
         /// Nothing is loaded without a stored user and a valid session; a failed load throws.
         /// </summary>
-        public static async Task ForDefaultApp(IUserService user, ISettingLoaderService settingLoader, IAuthenticationService authenticationService)
+        public static async Task ForDefaultApp(IUserService userService, ISettingLoaderService settingLoader, IAuthenticationService authenticationService)
         {
-            if (string.IsNullOrEmpty(user.GetPersistedUserEmail()) || !await authenticationService.IsTokensValid())
+            if (string.IsNullOrEmpty(userService.GetPersistedUserEmail()) || !await authenticationService.IsTokensValid())
                 return;
 
             var result = await settingLoader.LoadUserSettings();

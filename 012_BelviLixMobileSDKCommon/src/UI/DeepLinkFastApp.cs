@@ -160,11 +160,11 @@ namespace BelviLix.Mobile.SDK.Common.UI
 
         public DeepLinkFastApp(ILogger logger, IPageResolver pageResolver, IVP3300Manager cardReaderManager,
                                IDeepLinkFastTimeoutProvider deepLinkFastTimeoutProvider, IFirstDeviceBondService firstBondService,
-                               IDeepLinkFastKickstarter _kickstarter)
+                               IDeepLinkFastKickstarter kickstarter)
         {
-            _kickstarter.LogMetric = null;
+            kickstarter.LogMetric = null;
             _logger = logger;
-            this._kickstarter = _kickstarter;
+            _kickstarter = kickstarter;
             _pageResolver = pageResolver;
             _cardReaderManager = cardReaderManager;
             _deepLinkFastTimeoutProvider = deepLinkFastTimeoutProvider;

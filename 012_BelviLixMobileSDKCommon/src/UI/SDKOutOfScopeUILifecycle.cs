@@ -38,12 +38,12 @@ namespace BelviLix.Mobile.SDK.Common.UI
                 .SingleInstance();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SDKOutOfScopeUILifecycle(ViewModelResolver viewModelResolver, IVP3300Manager _cardReaderManager,
-                                        ILogger _logger)
+        public SDKOutOfScopeUILifecycle(ViewModelResolver viewModelResolver, IVP3300Manager cardReaderManager,
+                                        ILogger logger)
         {
             _viewModelResolver = viewModelResolver;
-            this._cardReaderManager = _cardReaderManager;
-            this._logger = _logger;
+            _cardReaderManager = cardReaderManager;
+            _logger = logger;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
