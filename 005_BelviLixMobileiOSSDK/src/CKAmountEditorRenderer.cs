@@ -15,9 +15,9 @@ namespace BelviLix.Mobile.iOS.SDK
             base.OnElementChanged(e);
             // Only CKAmountEditor elements get the cursor tint and have touch disabled, so text
             // reaches the editor only through Text, not the keyboard.
-            if (e.NewElement is CKAmountEditor coolEditor)
+            if (e.NewElement is CKAmountEditor amountEditor)
             {
-                Control.TintColor = coolEditor.CursorColor.ToUIColor();
+                Control.TintColor = amountEditor.CursorColor.ToUIColor();
                 Control.UserInteractionEnabled = false;
             }
         }

@@ -109,8 +109,8 @@ namespace BelviLix.Mobile.iOS.SDK
 						textLayer.FontSize = textFontSize;
 
 						var stringAttr = new UIStringAttributes { Font = UIFont.FromName(font, textFontSize) };
-						var f = new NSString(text);
-						var textSize = f.GetSizeUsingAttributes(stringAttr);
+						var nsText = new NSString(text);
+						var textSize = nsText.GetSizeUsingAttributes(stringAttr);
 
 						var textAngle = previousPointOnCircle + (pointOnCircle - previousPointOnCircle) / 2;
 						// Labels sit at 80% of the radius, in the ring between the 50% disc and

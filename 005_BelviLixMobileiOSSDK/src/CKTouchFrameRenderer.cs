@@ -32,17 +32,17 @@ namespace BelviLix.Mobile.iOS.SDK
 				nativeFrame = GetControl();
 				
 				nativeFrame.UserInteractionEnabled = true;
-				UITapGestureRecognizer g = new UITapGestureRecognizer(TapHandler);
-				nativeFrame.AddGestureRecognizer(g);
+				UITapGestureRecognizer tapRecognizer = new UITapGestureRecognizer(TapHandler);
+				nativeFrame.AddGestureRecognizer(tapRecognizer);
 			}
 		}
 		
-		public void TapHandler(UITapGestureRecognizer trg)
+		public void TapHandler(UITapGestureRecognizer recognizer)
 		{
 			// The point in window coordinates minus the point inside the frame gives the frame's
 			// origin in the window.
-			CGPoint touchLocation = trg.LocationInView(null);
-			CGPoint locationInView = trg.LocationInView(nativeFrame);
+			CGPoint touchLocation = recognizer.LocationInView(null);
+			CGPoint locationInView = recognizer.LocationInView(nativeFrame);
 
 			var statusAndNaviBarHeight = GetStatusBarAndNavigationBarHeight();
 

@@ -404,9 +404,9 @@ namespace BelviLix.Mobile.iOS.SDK
                     // Caps the left button so it stops before the centred logo, e.g. screen width
                     // 375, logo 100: 187.5 - 100 - 25 = 62.5 points. A logo wider than half the
                     // screen gives a negative limit.
-                    nfloat color = (TopViewController.NavigationController.View.Frame.Width) / 2 - (nfloat)viewModel.BrandIconWidth - brandLogoSpacing;
+                    nfloat maxButtonWidth = (TopViewController.NavigationController.View.Frame.Width) / 2 - (nfloat)viewModel.BrandIconWidth - brandLogoSpacing;
                     NSLayoutConstraint.ActivateConstraints(new NSLayoutConstraint[] {
-                        button.WidthAnchor.ConstraintLessThanOrEqualTo(color)
+                        button.WidthAnchor.ConstraintLessThanOrEqualTo(maxButtonWidth)
                     });
                 }
             }

@@ -221,7 +221,7 @@ namespace BelviLix.Mobile.iOS.SDK
                     // Reads settings and plug status only; the values are not used afterwards.
                     var share = BRAMETOShare.ShareController;
                     var settings = share.Settings;
-                    var plugin = share.IsPlugged;
+                    var isPlugged = share.IsPlugged;
                 }
                 catch (Exception ex)
                 {
@@ -439,8 +439,8 @@ namespace BelviLix.Mobile.iOS.SDK
                 case "DISCONNECTED":
                     _IsConnected = false;
                     LogMessage("IDT -> raising _DisconnectedEvent");
-                    var dei = new DisconnectedEventArgs();
-                    _DisconnectedEvent?.Invoke(null, dei);
+                    var disconnectedEventArgs = new DisconnectedEventArgs();
+                    _DisconnectedEvent?.Invoke(null, disconnectedEventArgs);
                     break;
                 case "CONNECTIONFAILED":
                     _IsConnected = false;
@@ -527,9 +527,9 @@ namespace BelviLix.Mobile.iOS.SDK
             }
         }
 
-        private static void FireMsrCardReadEvent(BRAMETOMsrData p0)
+        private static void FireMsrCardReadEvent(BRAMETOMsrData msrData)
         {
-            var eventargs = ExtractMsrData(p0);
+            var eventargs = ExtractMsrData(msrData);
             _MsrCardReadEvent?.Invoke(null, eventargs);
         }
 
@@ -538,24 +538,24 @@ namespace BelviLix.Mobile.iOS.SDK
         /// blank yields an empty payload. A track containing "**" is masked, so the encrypted
         /// payload is assembled in its place.
         /// </summary>
-        private static MsrCardReaderEventArgs ExtractMsrData(BRAMETOMsrData p0)
+        private static MsrCardReaderEventArgs ExtractMsrData(BRAMETOMsrData msrData)
         {
-            var track = p0.Track1 ?? p0.Track2 ?? p0.Track3;
+            var track = msrData.Track1 ?? msrData.Track2 ?? msrData.Track3;
             if (!string.IsNullOrWhiteSpace(track) && track.Length >= 2)
             {
                 if (track.Contains("**"))
                 {
                     return new MsrCardReaderEventArgs
                     {
-                        ICCPresent = p0.IccPresent,
-                        xMagstripeArgument = VP3300EncryptedPayloadAssembler.Assemble(new ParsedMsrData(p0))
+                        ICCPresent = msrData.IccPresent,
+                        xMagstripeArgument = VP3300EncryptedPayloadAssembler.Assemble(new ParsedMsrData(msrData))
                     };
                 }
                 else
                 {
                     return new MsrCardReaderEventArgs
                     {
-                        ICCPresent = p0.IccPresent,
+                        ICCPresent = msrData.IccPresent,
                         xMagstripeArgument = track
                     };
                 }
@@ -564,7 +564,7 @@ namespace BelviLix.Mobile.iOS.SDK
             {
                 return new MsrCardReaderEventArgs
                 {
-                    ICCPresent = p0.IccPresent,
+                    ICCPresent = msrData.IccPresent,
                     xMagstripeArgument = string.Empty
                 };
             }
@@ -572,20 +572,20 @@ namespace BelviLix.Mobile.iOS.SDK
 
         private static void FireSwipeOrEnterCardEvent() => _SwipeOrEnterCardEvent?.Invoke(null, null);
 
-        private void FireEmvCardReadEvent(BRAMETOEmvData p0)
+        private void FireEmvCardReadEvent(BRAMETOEmvData emvData)
         {
             // A null payload raises no event at all, not even an error.
             var evargs = new EmvCardReaderEventArgs();
-            if (p0 == null)
+            if (emvData == null)
             {
                 LogMessage("IDT -> BRAMETOEmvData was null. Cannot fire event.");
                 return;
             }
 
-            var cardType = (p0.CardType == BRAMETOCardType.BDCardType_CONTACT) ? "Contact" : "Contactless";
-            var errorCode = p0.ErrorCode;
-            var encMode = (int)p0.EncryptionMode;
-            var resultCode = p0.ResultCode;
+            var cardType = (emvData.CardType == BRAMETOCardType.BDCardType_CONTACT) ? "Contact" : "Contactless";
+            var errorCode = emvData.ErrorCode;
+            var encMode = (int)emvData.EncryptionMode;
+            var resultCode = emvData.ResultCode;
 
             evargs.ErrorCode = errorCode;
             evargs.CardType = cardType;
@@ -611,7 +611,7 @@ namespace BelviLix.Mobile.iOS.SDK
                     {
                         // Here a chip transaction was answered by a swipe, so the card data is
                         // routed to the MSR handler, not the EMV one.
-                        var cardData = p0?.CardData;
+                        var cardData = emvData?.CardData;
                         var data = ExtractMsrData(cardData);
                         _MsrCardReadEvent?.Invoke(null, data);
                         evargs.Result = "MSR_SUCCESS";
@@ -622,12 +622,12 @@ namespace BelviLix.Mobile.iOS.SDK
                 // flags for the app to act on.
                 case BRAMETOEmvResultCodesV2.UnableToReachHost:
                 {
-                    evargs.HasAdvise = p0.HasAdvise;
-                    evargs.HasReversal = p0.HasReversal;
+                    evargs.HasAdvise = emvData.HasAdvise;
+                    evargs.HasReversal = emvData.HasReversal;
                     evargs.Result = "START_TRANS_SUCCESS";
-                    if (p0.UnencryptedTags != null)
+                    if (emvData.UnencryptedTags != null)
                     {
-                        foreach (var item in p0.UnencryptedTags)
+                        foreach (var item in emvData.UnencryptedTags)
                         {
                             LogMessage($"Unencrypted tags -> Key={item.Key}");
                             // Add throws on a duplicate key; each tag dictionary is expected to
@@ -635,17 +635,17 @@ namespace BelviLix.Mobile.iOS.SDK
                             evargs.UnencryptedTags.Add($"{item.Key}", ParseItem(item.Value));
                         }
                     }
-                    if (p0.EncryptedTags != null)
+                    if (emvData.EncryptedTags != null)
                     {
-                        foreach(var item in p0.EncryptedTags)
+                        foreach(var item in emvData.EncryptedTags)
                         {
                             LogMessage($"Encrypted Tags -> Key={item.Key} Value={ParseItem(item.Value)}");
                             evargs.EncryptedTags.Add($"{item.Key}", ParseItem(item.Value));
                         }
                     }
-                    if (p0.MaskedTags != null)
+                    if (emvData.MaskedTags != null)
                     {
-                        foreach (var item in p0.MaskedTags)
+                        foreach (var item in emvData.MaskedTags)
                         {
                             LogMessage($"Masked Tags -> Key={item.Key} Value={ParseItem(item.Value)}");
                             evargs.MaskedTags.Add($"{item.Key}", ParseItem(item.Value));

@@ -247,8 +247,8 @@ namespace BelviLix.Mobile.iOS.SDK
 							System.Threading.Thread.Sleep(1000);
 						}
 					}).Start();
-					foreach (EAAccessory account in myAccesories) {
-						Log($"UICustomCBCentralDelegate {account.Name}");
+					foreach (EAAccessory accessory in myAccesories) {
+						Log($"UICustomCBCentralDelegate {accessory.Name}");
 					}
 				}
 			}
