@@ -7,8 +7,6 @@ public class iOSAppVersionProvider: BaseiOSSDKVersionProvider
 {
     /// <inheritdoc/>
     public override NSBundle ProvideBundle() {
-        var bundle = NSBundle.MainBundle;
-
-        return bundle;
+        return NSBundle.MainBundle;
     }
 }

@@ -23,8 +23,7 @@ namespace BelviLix.Mobile.SDK.Common
 
             // The service comes from the container at construction, so the container must be set
             // up before any request is built.
-            var service = DIContainer.Instance.Resolve<Domain.Services.ITransactionService>();
-            this.Service = service;
+            this.Service = DIContainer.Instance.Resolve<Domain.Services.ITransactionService>();
         }
 
         /// <summary>

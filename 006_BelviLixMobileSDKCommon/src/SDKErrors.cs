@@ -32,10 +32,7 @@ namespace BelviLix.Mobile.SDK.Common
 			// If the input was null, sdkEx stays null and this serializes to the JSON literal
 			// null.
 			var sdkExeString = JsonConvert.SerializeObject(sdkEx);
-			var sdkException = new Exception(sdkExeString);
-
-
-			return sdkException;
+			return new Exception(sdkExeString);
 		}
 
 		/// <summary>

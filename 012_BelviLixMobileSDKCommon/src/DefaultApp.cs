@@ -291,8 +291,7 @@ namespace BelviLix.Mobile.SDK.Common
             // is rethrown wrapped in an AggregateException.
             var initial = Task.Run(() => EntryScreenResolver.Value.ResolveRootScreen());
 
-            var p = initial.Result;
-            this.MainPage = p;
+            this.MainPage = initial.Result;
         }
 
         public async void UseLoginScreen()

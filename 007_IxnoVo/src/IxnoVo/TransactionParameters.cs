@@ -35,8 +35,7 @@ namespace IxnoVo
             {
                 // Input that cannot be parsed resets the date to unset instead of throwing, so bad
                 // input is silently dropped.
-                var convertedDate = BelviLix.Common.ExpirationDate.TryCreate(value, out ExpirationDate date) ? date.DateValue : default(DateTime);
-                ExpirationDate = convertedDate;
+                ExpirationDate = BelviLix.Common.ExpirationDate.TryCreate(value, out ExpirationDate date) ? date.DateValue : default(DateTime);
             }
         }
 
