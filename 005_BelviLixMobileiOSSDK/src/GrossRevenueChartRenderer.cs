@@ -95,7 +95,7 @@ namespace BelviLix.Mobile.iOS.SDK
 			// and the division below divide by zero.
 			var hoursSpan = (int)Math.Ceiling((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
 			// At most 12 gridlines are drawn; a 24 hour span gives 12 intervals of 2 hours each.
-			var hoursIntervalType = hoursSpan >= 12 ? 12 : (int)Math.Ceiling((double)(grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
+			var hoursIntervalType = hoursSpan >= 12 ? 12 : (int)Math.Ceiling((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
 			var hoursPixelsRation = graphWidth / (int)Math.Ceiling((grossRevenueChart.ItemsSource.EndDateTime - grossRevenueChart.ItemsSource.BeginDateTime).TotalHours);
 			// Hours per gridline step, from the same rounded-up span as the pixel ratio, so the
 			// last gridline sits at the end of the graph.
