@@ -57,7 +57,7 @@ namespace IxnoVo
                 Logger.Instance.LogMessage("Error message: " + ex.Message);
             }
 
-            // CKSDK-120 - we will throw the exception at this point, with a strong message
+            // we will throw the exception at this point, with a strong message
             var sb = new StringBuilder();
             sb.AppendLine("Method (ProvideImage) in class (ObjectiveCSDKImageProvider) could not find an UIImage object.");
             sb.AppendLine("Used methods were:");
