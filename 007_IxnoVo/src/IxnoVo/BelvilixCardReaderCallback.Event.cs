@@ -5,7 +5,7 @@ namespace IxnoVo
     public partial class BelvilixCardReaderCallback
     {
         /// <summary>A reader event for the vendor (CardReaderCallbacksHandler): its code, and its text when it has one.</summary>
-        public BelvilixCardReaderCallback() : this(-1)
+        public BelvilixCardReaderCallback() : this(BelviLix.Mobile.SDK.Common.ExternalSDKConstants.ProcessOutOfScope_CardReaderCallbacks.EventCode.InvalidCallback)
         {
         }
 

@@ -1,5 +1,6 @@
 using BelviLix.Mobile.iOS.SDK;
 using Foundation;
+using EventCode = BelviLix.Mobile.SDK.Common.ExternalSDKConstants.ProcessOutOfScope_CardReaderCallbacks.EventCode;
 
 namespace IxnoVo
 {
@@ -53,7 +54,7 @@ namespace IxnoVo
         /// </summary>
         internal static BelvilixCardReaderCallback InvalidCallback()
         {
-            return new BelvilixCardReaderCallback(-1);
+            return new BelvilixCardReaderCallback(EventCode.InvalidCallback);
         }
 
         internal static BelvilixCardReaderCallback FromCode(int code)
@@ -70,33 +71,33 @@ namespace IxnoVo
     public class BelvilixCardReaderCallbackType : NSObject
     {
         [Export("connected")]
-        public static int Connected => 1;
+        public static int Connected => EventCode.Connected;
 
         [Export("connecting")]
-        public static int Connecting => 2;
+        public static int Connecting => EventCode.Connecting;
 
         [Export("connectingTimeout")]
-        public static int ConnectingTimeout => 3;
+        public static int ConnectingTimeout => EventCode.ConnectingTimeout;
 
         [Export("disconnected")]
-        public static int Disconnected => 4;
+        public static int Disconnected => EventCode.Disconnected;
 
         [Export("transactionStarted")]
-        public static int TransactionStarted => 5;
+        public static int TransactionStarted => EventCode.TransactionStarted;
 
         [Export("transactionCancelled")]
-        public static int TransactionCancelled => 6;
+        public static int TransactionCancelled => EventCode.TranscationCancelled;
 
         [Export("errorCardReadTimeout")]
-        public static int ErrorCardReadTimeout => 7;
+        public static int ErrorCardReadTimeout => EventCode.CardReadTimeout;
 
         [Export("errorEMVCardDeclined")]
-        public static int ErrorEMVCardDeclined => 8;
+        public static int ErrorEMVCardDeclined => EventCode.EMVCardDeclined;
 
         [Export("errorEMVGenericError")]
-        public static int ErrorEMVGenericError => 9;
+        public static int ErrorEMVGenericError => EventCode.EMVGenericError;
 
         [Export("errorMSRGenericError")]
-        public static int ErrorMSRGenericError => 10;
+        public static int ErrorMSRGenericError => EventCode.MSRGenericError;
     }
 }
