@@ -106,28 +106,28 @@ namespace BelviLix.Domain.Services
 	  ServiceResult<Transaction> CreateSaleTransactionWithCheck(ICheckTransactionArgs args);
 	  ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs);
 	  ServiceResult<Transaction> CreateCreditTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs);
-	  ServiceResult<Transaction> CreateCreditTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<Transaction> CreateCreditTransactionWithToken(ITokenTransactionArgs a);
-	  ServiceResult<Transaction> AuthOnlyTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<Transaction> AuthOnlyTransactionWithToken(ITokenTransactionArgs a);
-	  ServiceResult<Transaction> AuthOnlyTransaction(IBaseTransactionArgs a, IEmvTransactionArgs b);
-	  ServiceResult<Transaction> AuthOnlyTransaction(IBaseTransactionArgs a, IMsrTransactionArgs b);
-	  ServiceResult<Transaction> GiftRedeemTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<Transaction> GiftRedeemTransaction(IBaseTransactionArgs a, IEmvTransactionArgs b);
-	  ServiceResult<Transaction> GiftRedeemTransaction(IBaseTransactionArgs a, IMsrTransactionArgs b);
-	  ServiceResult<GiftBalanceTransaction> CreateGiftBalanceTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<GiftBalanceTransaction> GiftBalanceTransaction(IBaseTransactionArgs a, IEmvTransactionArgs b);
-	  ServiceResult<GiftBalanceTransaction> GiftBalanceTransaction(IBaseTransactionArgs a, IMsrTransactionArgs b);
-	  ServiceResult<Transaction> CreateGiftIssueTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<Transaction> GiftIssueTransaction(IBaseTransactionArgs a, IMsrTransactionArgs b);
-	  ServiceResult<Transaction> GiftIssueTransaction(IBaseTransactionArgs a, IEmvTransactionArgs b);
+	  ServiceResult<Transaction> CreateCreditTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<Transaction> CreateCreditTransactionWithToken(ITokenTransactionArgs args);
+	  ServiceResult<Transaction> AuthOnlyTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<Transaction> AuthOnlyTransactionWithToken(ITokenTransactionArgs args);
+	  ServiceResult<Transaction> AuthOnlyTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs);
+	  ServiceResult<Transaction> AuthOnlyTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs);
+	  ServiceResult<Transaction> GiftRedeemTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<Transaction> GiftRedeemTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs);
+	  ServiceResult<Transaction> GiftRedeemTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs);
+	  ServiceResult<GiftBalanceTransaction> CreateGiftBalanceTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<GiftBalanceTransaction> GiftBalanceTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs);
+	  ServiceResult<GiftBalanceTransaction> GiftBalanceTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs);
+	  ServiceResult<Transaction> CreateGiftIssueTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<Transaction> GiftIssueTransaction(IBaseTransactionArgs args, IMsrTransactionArgs msrArgs);
+	  ServiceResult<Transaction> GiftIssueTransaction(IBaseTransactionArgs args, IEmvTransactionArgs emvArgs);
 	  ServiceResult<Transaction> CreateCheckSaleTransactionWithToken(ITokenTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaveTransactionWithCheck(ICheckTransactionArgs args);
 
-	  ServiceResult<Transaction> CreateVoidTransactionWithReferenceNumber(IReferenceNumberTransactionArgs a);
-	  ServiceResult<Transaction> CreateCaptureTransactionWithReferenceNumber(IReferenceNumberTransactionArgs a);
-	  ServiceResult<Transaction> CreateSaveTransactionWithCardNumber(ICardNumberTransactionArgs a);
-	  ServiceResult<Transaction> CreateSaveTransactionWithToken(ITokenTransactionArgs a);
+	  ServiceResult<Transaction> CreateVoidTransactionWithReferenceNumber(IReferenceNumberTransactionArgs args);
+	  ServiceResult<Transaction> CreateCaptureTransactionWithReferenceNumber(IReferenceNumberTransactionArgs args);
+	  ServiceResult<Transaction> CreateSaveTransactionWithCardNumber(ICardNumberTransactionArgs args);
+	  ServiceResult<Transaction> CreateSaveTransactionWithToken(ITokenTransactionArgs args);
 	  ServiceResult<Transaction> CreatePostAuthTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  /// <summary>
 	  /// Takes token args despite the card-number name; it is the token variant of post-auth.
@@ -157,7 +157,7 @@ namespace BelviLix.Domain.Services
 		  where T : DeepLinkTransaction;
 	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IEmvTransactionArgs emvArgs, CommandType command)
 		  where T : DeepLinkTransaction;
-	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IMsrTransactionArgs mserArgs, CommandType command)
+	  ServiceResult<T> ProcessDeepLinkTransaction<T>(IDeepLinkCardNumberTransactionArgs args, IMsrTransactionArgs msrArgs, CommandType command)
 		  where T : DeepLinkTransaction;
 	  /// <summary>
 	  /// The SDK custom UI's sale of a read card: the reader's payload (the magstripe text, or the
