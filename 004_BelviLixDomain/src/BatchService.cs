@@ -69,8 +69,7 @@ namespace BelviLix.Domain
 
             var encodeData = HttpUtility.UrlDecode(response?.Data);
 
-            var parsed = OneLineHttpResponseParser.Parse<BatchResponseDto>(encodeData);
-            return parsed;
+            return OneLineHttpResponseParser.Parse<BatchResponseDto>(encodeData);
         }
 
         private async Task<BatchOptions> ApplyFilter(BatchFilter filter)
@@ -78,8 +77,7 @@ namespace BelviLix.Domain
             var principal = await principalService.GetSelectedPrincipalAsync();
             var beginDate = filter.BeginDate;
             var endDate = filter.EndDate;
-            var options = optionsFactory.CreateClosedBatchOptions(principal.Key, beginDate, endDate, filter.Batch);
-            return options;
+            return optionsFactory.CreateClosedBatchOptions(principal.Key, beginDate, endDate, filter.Batch);
         }
         public async Task<ServiceResult<BatchResponse>> GetBetches(BatchFilter filter)
         {

@@ -94,8 +94,7 @@ namespace BelviLix.Domain
 				PageSize = null,
 			};
 
-			var recurringSchedules = await recurringSheduleService.GetRecurringScheduleListAsync(recuringScheduleListOptions);
-			return recurringSchedules;
+			return await recurringSheduleService.GetRecurringScheduleListAsync(recuringScheduleListOptions);
 		}
 
 		private async Task DisableActiveRecurringSchedules(IEnumerable<RecurringSchedule> schedules)

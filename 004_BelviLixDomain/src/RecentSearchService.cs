@@ -29,8 +29,7 @@ namespace BelviLix.Domain
                 var stored = await storageService.GetAsync(BatchRecentSearchKey);
                 if (stored != null)
                 {
-                    var recentSearch = JsonConvert.DeserializeObject<List<string>>(stored);
-                    return recentSearch;
+                    return JsonConvert.DeserializeObject<List<string>>(stored);
                 }
                 else
                 {

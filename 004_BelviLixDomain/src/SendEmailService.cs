@@ -29,8 +29,7 @@ namespace BelviLix.Domain
         /// </summary>
         private async Task<Headers[]> GetHeaders()
         {
-            var headers = new Headers[] { new Headers("origin", SoftwareName), new Headers("referer", SoftwareName) };
-            return headers;
+            return new Headers[] { new Headers("origin", SoftwareName), new Headers("referer", SoftwareName) };
         }
 
         private async Task<ServiceResult> InternalSendMail<T>(T options)

@@ -96,9 +96,7 @@ namespace BelviLix.Domain
             var options = new GalnelorSendPaymentRequestManagementUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateSendPaymentRequestManagement(options);
-
-            return response;
+            return await this.galnelorService.UpdateSendPaymentRequestManagement(options);
         }
 
         /// <summary>
@@ -143,9 +141,7 @@ namespace BelviLix.Domain
             var options = new GalnelorPaymentSiteSettingsUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdatePaymentSiteSettings(options);
-
-            return response;
+            return await this.galnelorService.UpdatePaymentSiteSettings(options);
         }
 
         /// <summary>
@@ -158,9 +154,7 @@ namespace BelviLix.Domain
             var options = new GalnelorUserSettingsUpdateRecordOptions(userEmail);
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateUserSettings(options);
-
-            return response;
+            return await this.galnelorService.UpdateUserSettings(options);
         }
 
         /// <summary>
@@ -195,9 +189,7 @@ namespace BelviLix.Domain
             var options = new GalnelorDashboardSettingsUpdateRecordOptions(userEmail);
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateDashboardSettings(options);
-
-            return response;
+            return await this.galnelorService.UpdateDashboardSettings(options);
         }
 
         /// <summary>
@@ -232,9 +224,7 @@ namespace BelviLix.Domain
             var options = new GalnelorNotificationsUpdateRecordOptions(userEmail);
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateNotifications(options);
-
-            return response;
+            return await this.galnelorService.UpdateNotifications(options);
         }
 
         /// <summary>
@@ -269,9 +259,7 @@ namespace BelviLix.Domain
             var options = new GalnelorPortalFlagsUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdatePortalFlags(options);
-
-            return response;
+            return await this.galnelorService.UpdatePortalFlags(options);
         }
 
         /// <summary>
@@ -306,9 +294,7 @@ namespace BelviLix.Domain
             var options = new GalnelorRecurringSchedulesUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateRecurringSchedulesSettings(options);
-
-            return response;
+            return await this.galnelorService.UpdateRecurringSchedulesSettings(options);
         }
 
         /// <summary>
@@ -343,9 +329,7 @@ namespace BelviLix.Domain
             var options = new GalnelorMFASettingsUpdateRecordOptions(userEmail);
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateMFASettings(options);
-
-            return response;
+            return await this.galnelorService.UpdateMFASettings(options);
         }
 
         /// <summary>
@@ -380,9 +364,7 @@ namespace BelviLix.Domain
             var options = new GalnelorConvenienceFeesUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateConvenienceFees(options);
-
-            return response;
+            return await this.galnelorService.UpdateConvenienceFees(options);
         }
 
         /// <summary>
@@ -417,9 +399,7 @@ namespace BelviLix.Domain
             var options = new GalnelorSalesTaxUpdateRecordOptions(merchantId.Value.ToString());
             options.Data = recordData;
 
-            var response = await this.galnelorService.UpdateSalesTax(options);
-
-            return response;
+            return await this.galnelorService.UpdateSalesTax(options);
         }
 
         public async Task<ServiceResult<GalnelorTipRecordData>> LoadTip()

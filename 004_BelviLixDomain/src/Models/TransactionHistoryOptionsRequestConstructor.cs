@@ -85,9 +85,7 @@ namespace BelviLix.Domain.Models
                 var customAttributes = pi.CustomAttributes;
                 var customData = customAttributes.First();
 
-                object rspnds = customData.ConstructorArguments.First().Value;
-
-                return rspnds.ToString();
+                return customData.ConstructorArguments.First().Value.ToString();
             }
         }
 

@@ -121,8 +121,7 @@ namespace BelviLix.Domain.Services
                     key: xKey,
                     revision: "",
                     null);
-            var dummyPrincipalSimple = new PrincipalSimple(dummyValidAuthItem, string.Empty, false);
-            return dummyPrincipalSimple;
+            return new PrincipalSimple(dummyValidAuthItem, string.Empty, false);
         }
 
         public PrincipalSimple GetSelectedPrincipal()

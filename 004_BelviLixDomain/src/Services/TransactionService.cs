@@ -75,8 +75,7 @@ namespace BelviLix.Domain.Services
 
 		private Magstripe ConstructMSRMagstripe(IMsrTransactionArgs args)
 		{
-			var msrData = new Magstripe(args.xMagstripeArgument);
-			return msrData;
+			return new Magstripe(args.xMagstripeArgument);
 		}
 
 		/// <summary>
@@ -532,9 +531,7 @@ namespace BelviLix.Domain.Services
 
 			if (restResult.IsSuccessful)
 			{
-				var parsed = restResult.Data.Parse<TransactionHistoryResponse>();
-
-				return parsed;
+				return restResult.Data.Parse<TransactionHistoryResponse>();
 			}
 			else if (restResult.IsNoInternetException())
 			{
