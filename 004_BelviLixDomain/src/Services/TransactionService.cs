@@ -496,7 +496,7 @@ namespace BelviLix.Domain.Services
 			extended.CanRefund = canRefund;
 
 			//canRefundAmount
-			double canRefundAmount = canRefund ? (double)(domainModel.Amount - currentlyRefundedAmount) : 0;
+			double canRefundAmount = canRefund ? domainModel.Amount - currentlyRefundedAmount : 0;
 
 			bool canCapture = true;
 			canCapture &= isApproved;
