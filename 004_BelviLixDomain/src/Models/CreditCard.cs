@@ -192,7 +192,7 @@ namespace BelviLix.Domain.Models
             var cardType = GetCardType(number);
             if (cardType == null)
                 return number;
-            int nDiv;
+            int groupCount;
             IEnumerable<int> indices;
             List<string> groups;
             var formatString = string.Empty;
@@ -225,9 +225,9 @@ namespace BelviLix.Domain.Models
                 case CardType.JCB:
                     // Other types use groups of four, at most four groups; e.g. 10 digits gives
                     // ceil(10/4) = 3 groups: 4, 4, 2.
-                    nDiv = (int) Math.Ceiling(number.Length / (float) ChunkSize);
-                    nDiv = Math.Min(MaxChunkNumber, nDiv);
-                    indices = Enumerable.Range(0, nDiv);
+                    groupCount = (int) Math.Ceiling(number.Length / (float) ChunkSize);
+                    groupCount = Math.Min(MaxChunkNumber, groupCount);
+                    indices = Enumerable.Range(0, groupCount);
                     groups = indices.Select((int i) =>
                     {
                         var thisLen = ChunkSize;

@@ -120,8 +120,8 @@ namespace BelviLix.Domain.Services
 					{
 						LogMessage("Transaction is approved.", nameof(InternalProcessGiftBalanceTransactionWithMsrData));
 
-						var testOut = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
-						return ServiceResult<GiftBalanceTransaction>.Success(testOut);
+						var giftBalance = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
+						return ServiceResult<GiftBalanceTransaction>.Success(giftBalance);
 					}
 					else if (restServiceResult.Data.IsDeclined(out string declinedMsg))
 					{
@@ -814,31 +814,31 @@ namespace BelviLix.Domain.Services
 				// type not listed in the switch adds only the comma.
 				if (filter.TransactionTypes != null && filter.TransactionTypes.Any())
 				{//starting with default filtering so not to have to change anything
-					string rav = null;
+					string filterCommands = null;
 					foreach (var ttSelected in filter.TransactionTypes)
 					{
 						switch (ttSelected)
 						{
 							case TransactionType.Sale:
-								rav += "cc_sale,check_sale,ebtfs_sale,ebtcb_sale,ebtw_sale";
+								filterCommands += "cc_sale,check_sale,ebtfs_sale,ebtcb_sale,ebtw_sale";
 								break;
 							case TransactionType.AuthOnly:
-								rav += "cc_authonly";
+								filterCommands += "cc_authonly";
 								break;
 							case TransactionType.Capture:
-								rav += "cc_capture";
+								filterCommands += "cc_capture";
 								break;
 							case TransactionType.Credit:
-								rav += "cc_credit,check_credit";
+								filterCommands += "cc_credit,check_credit";
 								break;
 							case TransactionType.Refund:
-								rav += "cc_refund,check_refund";
+								filterCommands += "cc_refund,check_refund";
 								break;
 						}
 
-						rav += ",";
+						filterCommands += ",";
 					}
-					string apiTransactionTypes = rav;
+					string apiTransactionTypes = filterCommands;
 					options.Add(nameof(options.xFilterCommand), apiTransactionTypes);
 				}
 
@@ -1225,8 +1225,8 @@ namespace BelviLix.Domain.Services
 					{
 						LogMessage("Transaction is approved.", nameof(InternalProcessGiftBalanceTransactionWithEmvData));
 
-						var testOut = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
-						return ServiceResult<GiftBalanceTransaction>.Success(testOut);
+						var giftBalance = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
+						return ServiceResult<GiftBalanceTransaction>.Success(giftBalance);
 					}
 					else if (restServiceResult.Data.IsDeclined(out string declinedMsg))
 					{
