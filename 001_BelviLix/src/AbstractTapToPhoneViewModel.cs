@@ -100,7 +100,7 @@ namespace BelviLix
             if (IsDontShowAgainChecked)
             {
                 //Send request to update
-                await TapToPhoneService.set_DoNotShowTapToPhoneAgain(Config.Current.MerchantToken, IsDontShowAgainChecked);
+                await TapToPhoneService.SetDoNotShowTapToPhoneAgain(Config.Current.MerchantToken, IsDontShowAgainChecked);
             }
 
 

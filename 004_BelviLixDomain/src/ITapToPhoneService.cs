@@ -22,6 +22,6 @@ namespace BelviLix.Domain
         /// <summary>
         /// Records, for the merchant, that the tap-to-phone explanation is not to be shown again.
         /// </summary>
-        Task<bool> set_DoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain);
+        Task<bool> SetDoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain);
     }
 }

@@ -65,7 +65,7 @@ namespace BelviLix.Domain
         /// <summary>
         /// Kept per merchant key.
         /// </summary>
-        public Task<bool> set_DoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain) =>
+        public Task<bool> SetDoNotShowTapToPhoneAgain(string merchantToken, bool doNotShowAgain) =>
             StorageService.SaveAsync($"{KeyWarningRationale}_{merchantToken}", doNotShowAgain ? Constants.YES : string.Empty);
     }
 }
