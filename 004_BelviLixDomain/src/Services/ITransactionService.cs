@@ -129,10 +129,7 @@ namespace BelviLix.Domain.Services
 	  ServiceResult<Transaction> CreateSaveTransactionWithCardNumber(ICardNumberTransactionArgs args);
 	  ServiceResult<Transaction> CreateSaveTransactionWithToken(ITokenTransactionArgs args);
 	  ServiceResult<Transaction> CreatePostAuthTransactionWithCardNumber(ICardNumberTransactionArgs args);
-	  /// <summary>
-	  /// Takes token args despite the card-number name; it is the token variant of post-auth.
-	  /// </summary>
-	  ServiceResult<Transaction> CreatePostAuthTransactionWithCardNuber(ITokenTransactionArgs args);
+	  ServiceResult<Transaction> CreatePostAuthTransactionWithToken(ITokenTransactionArgs args);
 	  /// <summary>
 	  /// Settles the current batch; takes no arguments, so the scope is decided by the
 	  /// implementation.

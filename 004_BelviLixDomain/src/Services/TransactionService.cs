@@ -2024,7 +2024,7 @@ namespace BelviLix.Domain.Services
 			return ProcessTransactionWithCardNumber<Transaction>(args, CommandType.Save);
 		}
 
-		public ServiceResult<Transaction> CreatePostAuthTransactionWithCardNuber(ITokenTransactionArgs args)
+		public ServiceResult<Transaction> CreatePostAuthTransactionWithToken(ITokenTransactionArgs args)
 		{
 			return ProcessPostAuthTransactionWithToken(args, CommandType.AuthOnlyAdjust);
 		}
