@@ -496,8 +496,8 @@ namespace BelviLix.Domain.Services
             // Sends form-encoded data to the gateway and parses the one-line reply. Returns null
             // when there is no response or it cannot be parsed.
             RestResult<string> oneLineResponse = await plainTextHttpService.PostAsync<string>(GatewayEndpoint, "", args, null, ContentType.FormUrlEncoded);
-            var r = OneLineHttpResponseParser.Parse<ValidateKeyDto>(oneLineResponse?.Data);
-            return r?.Data;
+            var parsed = OneLineHttpResponseParser.Parse<ValidateKeyDto>(oneLineResponse?.Data);
+            return parsed?.Data;
         }
 
         public async Task<PasswordResetResult> SendPasswordResetEmailAsync(string email)

@@ -268,11 +268,11 @@ namespace BelviLix.Domain.Services
 				var principal = await principalService.GetSelectedPrincipalAsync();
 				var options = new VoidTransactionOptions(refNumber, principal.Key);
 
-				RestResult<string> r = ExecuteHttpRequest(Gateway, options);
+				RestResult<string> restResult = ExecuteHttpRequest(Gateway, options);
 
-				if (r.IsSuccessful)
+				if (restResult.IsSuccessful)
 				{
-					var response = r?.Data.Parse();
+					var response = restResult?.Data.Parse();
 					if (response.Data.IsError(out string errorCode))
 					{
 						LogMessage("Transaction previously voided - ref number: " + refNumber, nameof(VoidTransaction));
@@ -281,7 +281,7 @@ namespace BelviLix.Domain.Services
 
 					return ServiceResult.Success();
 				}
-				else if (r.IsNoInternetException())
+				else if (restResult.IsNoInternetException())
 				{
 					return ServiceResult.NoInternetConnection(null);
 				}
@@ -409,8 +409,8 @@ namespace BelviLix.Domain.Services
 
 			if (response.IsSuccessful)
 			{
-				var r = response?.Data.Parse<TransactionHistoryResponse>();
-				var domainModels = r.Data.xReportData.Select(restModel => TransactionHistory.MapRESTModel(restModel)).ToList();
+				var parsed = response?.Data.Parse<TransactionHistoryResponse>();
+				var domainModels = parsed.Data.xReportData.Select(restModel => TransactionHistory.MapRESTModel(restModel)).ToList();
 
 				var map = domainModels.First();
 
@@ -1510,8 +1510,8 @@ namespace BelviLix.Domain.Services
 					return ServiceResult<T>.Failure(ServiceError.NoInternetConnectionMessage());
 				}
 
-				string r = restResult?.Data;
-				restServiceResult = r.Parse<U>();
+				string payload = restResult?.Data;
+				restServiceResult = payload.Parse<U>();
 
 				// Mapped before the status checks, so the payload can be attached on every branch
 				// below.
@@ -1520,21 +1520,21 @@ namespace BelviLix.Domain.Services
 				if (restServiceResult.Data.IsApproved())
 				{
 					LogMessage("Transaction is successful.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Success(serviceModel);
 				}
 				if (restServiceResult.Data.IsDeclined(out string declinedState))
 				{
 					LogMessage("Transaction is declined.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Failure(serviceModel, declinedState);
 				}
 				if (restServiceResult.Data.IsError(out string errorState))
 				{
 					LogMessage("Transaction is in error.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Failure(serviceModel, errorState);
 				}
@@ -1903,11 +1903,11 @@ namespace BelviLix.Domain.Services
 		{
 			var xKey = (await principalService.GetSelectedPrincipalAsync()).Key;
 			var opts = new CaptureSignatureOptions(xKey, refNum, signatureBytes);
-			var r = this.ExecuteHttpRequest(Gateway, opts);
+			var restResult = this.ExecuteHttpRequest(Gateway, opts);
 
-			if (r.IsSuccessful)
+			if (restResult.IsSuccessful)
 			{
-				var parsed = r.Data.Parse();
+				var parsed = restResult.Data.Parse();
 				if (parsed.IsSuccessful)
 				{
 					if (parsed.Data.IsApproved())
@@ -1920,7 +1920,7 @@ namespace BelviLix.Domain.Services
 					return parsed.CreateServiceErrorResultWithRefNum();
 				}
 			}
-			else if (r.IsNoInternetException())
+			else if (restResult.IsNoInternetException())
 			{
 				return ServiceResult.NoInternetConnection(null);
 			}
@@ -2071,14 +2071,14 @@ namespace BelviLix.Domain.Services
 			{
 				var principal = await principalService.GetSelectedPrincipalAsync();
 				var options = new Models.BaseOptions(principal.Key, Commands.CCSettle);
-				RestResult<string> r = this.ExecuteHttpRequest(Gateway, options);
+				RestResult<string> restResult = this.ExecuteHttpRequest(Gateway, options);
 
-				if (r.IsNoInternetException())
+				if (restResult.IsNoInternetException())
 				{
 					return ServiceResult<Mobile.Data.Dto.HttpRequest.BaseResponse>.NoInternetConnection(null);
 				}
 
-				var response = r?.Data.Parse();
+				var response = restResult?.Data.Parse();
 				if (response.Data.IsError(out string error))
 				{
 					return response.CreateServiceErrorResultWithRefNum<BaseDto, Mobile.Data.Dto.HttpRequest.BaseResponse>(error);
