@@ -48,18 +48,18 @@ namespace BelviLix.Domain.Models
         /// Maps a dto to the domain model. ValidationInfo is converted only when the dto has one,
         /// otherwise it is null.
         /// </summary>
-        public static ValidAuthItem ToDomain(AuthItemDto domainModel)
+        public static ValidAuthItem ToDomain(AuthItemDto dto)
         {
-            Guard.NotNull(domainModel);
+            Guard.NotNull(dto);
 
             ValidationInfo ValidInfoFromDto()
             {
-                return domainModel.ValidationInfo != null
-                    ? ValidationInfo.FromDto(domainModel.ValidationInfo)
+                return dto.ValidationInfo != null
+                    ? ValidationInfo.FromDto(dto.ValidationInfo)
                     : null;
             }
             
-            return new ValidAuthItem(domainModel.Dba, domainModel.DbaAlias, domainModel.Key, domainModel.Revision, ValidInfoFromDto());
+            return new ValidAuthItem(dto.Dba, dto.DbaAlias, dto.Key, dto.Revision, ValidInfoFromDto());
         }
 
         /// <summary>
