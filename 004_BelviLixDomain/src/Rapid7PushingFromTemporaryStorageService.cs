@@ -33,13 +33,13 @@ namespace BelviLix.Domain
                     exception.ExceptionMessage,
                     exception.ExceptionSource,
                     exception.ExceptionStackTrace,
-                    second =>
+                    extraFields =>
                     {
-                        second.Add(nameof(exception.ErrorType), exception.ErrorType);
-                        second.Add(nameof(exception.DeviceModel), exception.DeviceModel);
-                        second.Add(nameof(exception.DeviceManufacturer), exception.DeviceManufacturer);
-                        second.Add(nameof(exception.DeviceOSVersion), exception.DeviceOSVersion);
-                        second.Add(nameof(exception.ExceptionDateTime), exception.ExceptionDateTime);
+                        extraFields.Add(nameof(exception.ErrorType), exception.ErrorType);
+                        extraFields.Add(nameof(exception.DeviceModel), exception.DeviceModel);
+                        extraFields.Add(nameof(exception.DeviceManufacturer), exception.DeviceManufacturer);
+                        extraFields.Add(nameof(exception.DeviceOSVersion), exception.DeviceOSVersion);
+                        extraFields.Add(nameof(exception.ExceptionDateTime), exception.ExceptionDateTime);
                     }
                 );
             }
