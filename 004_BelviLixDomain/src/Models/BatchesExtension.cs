@@ -149,9 +149,9 @@ namespace BelviLix.Domain.Models
         public static async Task<IEnumerable<Batch>> CalculateBatchesFromTransaction(this IEnumerable<TransactionHistory> transactions ,IEnumerable<Batch> closedBatches)
         {
             var batchIds = closedBatches.Select(e => e.BatchId).ToList();
-            // PaymentType 0 is the only payment type kept. Grouping by Batch gives one group per
+            // Only credit-card transactions are kept. Grouping by Batch gives one group per
             // batch id.
-            var transactionBatches = transactions.Where(p => p.PaymentType == 0 && !string.IsNullOrEmpty(p.Batch) && !batchIds.Contains(p.Batch) && !p.Batch.Equals("0")).GroupBy(e => e.Batch);
+            var transactionBatches = transactions.Where(p => p.PaymentType == PaymentType.CreditCard && !string.IsNullOrEmpty(p.Batch) && !batchIds.Contains(p.Batch) && !p.Batch.Equals("0")).GroupBy(e => e.Batch);
             var openBatches = new List<Batch>();
 
             if (transactionBatches != null && transactionBatches.Any())
@@ -196,7 +196,7 @@ namespace BelviLix.Domain.Models
                         }
 
                         //Sales
-                        var sales = item.Where(p => p.TransactionType == 0);
+                        var sales = item.Where(p => p.TransactionType == TransactionType.Sale);
 
                         var amexSale = sales.Where(p => p.CardType == CardType.Amex);
                         if (amexSale != null && amexSale.Any())
