@@ -111,7 +111,7 @@ namespace BelviLix.Domain.Services
 
             // Fee types are stored by their numeric value, so a type whose value is 2 is written
             // as "2".
-            if ((int)AchType != 0)
+            if (AchType != ConvenienceFeeType.Unknown)
             {
                 dic.Add("Ach_type".ToLowerInvariant(), ((int)AchType).ToString().ToLowerInvariant());
             }
@@ -136,7 +136,7 @@ namespace BelviLix.Domain.Services
                 dic.Add("Cc_percentage_amount".ToLowerInvariant(), CcPercentageAmount.ToString(CultureInfo.InvariantCulture).ToLowerInvariant());
             }
 
-            if ((int)CcType != 0)
+            if (CcType != ConvenienceFeeType.Unknown)
             {
                 dic.Add("Cc_type".ToLowerInvariant(), ((int)CcType).ToString().ToLowerInvariant());
             }
