@@ -75,8 +75,7 @@ namespace BelviLix.Domain.Services
 
 		private Magstripe ConstructMSRMagstripe(IMsrTransactionArgs args)
 		{
-			var msrData = new Magstripe(args.xMagstripeArgument);
-			return msrData;
+			return new Magstripe(args.xMagstripeArgument);
 		}
 
 		/// <summary>
@@ -121,8 +120,8 @@ namespace BelviLix.Domain.Services
 					{
 						LogMessage("Transaction is approved.", nameof(InternalProcessGiftBalanceTransactionWithMsrData));
 
-						var testOut = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
-						return ServiceResult<GiftBalanceTransaction>.Success(testOut);
+						var giftBalance = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
+						return ServiceResult<GiftBalanceTransaction>.Success(giftBalance);
 					}
 					else if (restServiceResult.Data.IsDeclined(out string declinedMsg))
 					{
@@ -269,11 +268,11 @@ namespace BelviLix.Domain.Services
 				var principal = await principalService.GetSelectedPrincipalAsync();
 				var options = new VoidTransactionOptions(refNumber, principal.Key);
 
-				RestResult<string> r = ExecuteHttpRequest(Gateway, options);
+				RestResult<string> restResult = ExecuteHttpRequest(Gateway, options);
 
-				if (r.IsSuccessful)
+				if (restResult.IsSuccessful)
 				{
-					var response = r?.Data.Parse();
+					var response = restResult?.Data.Parse();
 					if (response.Data.IsError(out string errorCode))
 					{
 						LogMessage("Transaction previously voided - ref number: " + refNumber, nameof(VoidTransaction));
@@ -282,7 +281,7 @@ namespace BelviLix.Domain.Services
 
 					return ServiceResult.Success();
 				}
-				else if (r.IsNoInternetException())
+				else if (restResult.IsNoInternetException())
 				{
 					return ServiceResult.NoInternetConnection(null);
 				}
@@ -410,8 +409,8 @@ namespace BelviLix.Domain.Services
 
 			if (response.IsSuccessful)
 			{
-				var r = response?.Data.Parse<TransactionHistoryResponse>();
-				var domainModels = r.Data.xReportData.Select(restModel => TransactionHistory.MapRESTModel(restModel)).ToList();
+				var parsed = response?.Data.Parse<TransactionHistoryResponse>();
+				var domainModels = parsed.Data.xReportData.Select(restModel => TransactionHistory.MapRESTModel(restModel)).ToList();
 
 				var map = domainModels.First();
 
@@ -497,7 +496,7 @@ namespace BelviLix.Domain.Services
 			extended.CanRefund = canRefund;
 
 			//canRefundAmount
-			double canRefundAmount = canRefund ? (double)(domainModel.Amount - currentlyRefundedAmount) : 0;
+			double canRefundAmount = canRefund ? domainModel.Amount - currentlyRefundedAmount : 0;
 
 			bool canCapture = true;
 			canCapture &= isApproved;
@@ -532,9 +531,7 @@ namespace BelviLix.Domain.Services
 
 			if (restResult.IsSuccessful)
 			{
-				var parsed = restResult.Data.Parse<TransactionHistoryResponse>();
-
-				return parsed;
+				return restResult.Data.Parse<TransactionHistoryResponse>();
 			}
 			else if (restResult.IsNoInternetException())
 			{
@@ -817,31 +814,31 @@ namespace BelviLix.Domain.Services
 				// type not listed in the switch adds only the comma.
 				if (filter.TransactionTypes != null && filter.TransactionTypes.Any())
 				{//starting with default filtering so not to have to change anything
-					string rav = null;
+					string filterCommands = null;
 					foreach (var ttSelected in filter.TransactionTypes)
 					{
 						switch (ttSelected)
 						{
 							case TransactionType.Sale:
-								rav += "cc_sale,check_sale,ebtfs_sale,ebtcb_sale,ebtw_sale";
+								filterCommands += "cc_sale,check_sale,ebtfs_sale,ebtcb_sale,ebtw_sale";
 								break;
 							case TransactionType.AuthOnly:
-								rav += "cc_authonly";
+								filterCommands += "cc_authonly";
 								break;
 							case TransactionType.Capture:
-								rav += "cc_capture";
+								filterCommands += "cc_capture";
 								break;
 							case TransactionType.Credit:
-								rav += "cc_credit,check_credit";
+								filterCommands += "cc_credit,check_credit";
 								break;
 							case TransactionType.Refund:
-								rav += "cc_refund,check_refund";
+								filterCommands += "cc_refund,check_refund";
 								break;
 						}
 
-						rav += ",";
+						filterCommands += ",";
 					}
-					string apiTransactionTypes = rav;
+					string apiTransactionTypes = filterCommands;
 					options.Add(nameof(options.xFilterCommand), apiTransactionTypes);
 				}
 
@@ -1228,8 +1225,8 @@ namespace BelviLix.Domain.Services
 					{
 						LogMessage("Transaction is approved.", nameof(InternalProcessGiftBalanceTransactionWithEmvData));
 
-						var testOut = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
-						return ServiceResult<GiftBalanceTransaction>.Success(testOut);
+						var giftBalance = mapper.Map<GiftBalanceTransaction>(restServiceResult.Data);
+						return ServiceResult<GiftBalanceTransaction>.Success(giftBalance);
 					}
 					else if (restServiceResult.Data.IsDeclined(out string declinedMsg))
 					{
@@ -1513,8 +1510,8 @@ namespace BelviLix.Domain.Services
 					return ServiceResult<T>.Failure(ServiceError.NoInternetConnectionMessage());
 				}
 
-				string r = restResult?.Data;
-				restServiceResult = r.Parse<U>();
+				string payload = restResult?.Data;
+				restServiceResult = payload.Parse<U>();
 
 				// Mapped before the status checks, so the payload can be attached on every branch
 				// below.
@@ -1523,21 +1520,21 @@ namespace BelviLix.Domain.Services
 				if (restServiceResult.Data.IsApproved())
 				{
 					LogMessage("Transaction is successful.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Success(serviceModel);
 				}
 				if (restServiceResult.Data.IsDeclined(out string declinedState))
 				{
 					LogMessage("Transaction is declined.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Failure(serviceModel, declinedState);
 				}
 				if (restServiceResult.Data.IsError(out string errorState))
 				{
 					LogMessage("Transaction is in error.", nameof(ExecuteProcessDeepLinkTransaction));
-					serviceModel.RedirectUrlKeyValuePairsPayload = r;
+					serviceModel.RedirectUrlKeyValuePairsPayload = payload;
 
 					return ServiceResult<T>.Failure(serviceModel, errorState);
 				}
@@ -1906,11 +1903,11 @@ namespace BelviLix.Domain.Services
 		{
 			var xKey = (await principalService.GetSelectedPrincipalAsync()).Key;
 			var opts = new CaptureSignatureOptions(xKey, refNum, signatureBytes);
-			var r = this.ExecuteHttpRequest(Gateway, opts);
+			var restResult = this.ExecuteHttpRequest(Gateway, opts);
 
-			if (r.IsSuccessful)
+			if (restResult.IsSuccessful)
 			{
-				var parsed = r.Data.Parse();
+				var parsed = restResult.Data.Parse();
 				if (parsed.IsSuccessful)
 				{
 					if (parsed.Data.IsApproved())
@@ -1923,7 +1920,7 @@ namespace BelviLix.Domain.Services
 					return parsed.CreateServiceErrorResultWithRefNum();
 				}
 			}
-			else if (r.IsNoInternetException())
+			else if (restResult.IsNoInternetException())
 			{
 				return ServiceResult.NoInternetConnection(null);
 			}
@@ -2027,7 +2024,7 @@ namespace BelviLix.Domain.Services
 			return ProcessTransactionWithCardNumber<Transaction>(args, CommandType.Save);
 		}
 
-		public ServiceResult<Transaction> CreatePostAuthTransactionWithCardNuber(ITokenTransactionArgs args)
+		public ServiceResult<Transaction> CreatePostAuthTransactionWithToken(ITokenTransactionArgs args)
 		{
 			return ProcessPostAuthTransactionWithToken(args, CommandType.AuthOnlyAdjust);
 		}
@@ -2074,14 +2071,14 @@ namespace BelviLix.Domain.Services
 			{
 				var principal = await principalService.GetSelectedPrincipalAsync();
 				var options = new Models.BaseOptions(principal.Key, Commands.CCSettle);
-				RestResult<string> r = this.ExecuteHttpRequest(Gateway, options);
+				RestResult<string> restResult = this.ExecuteHttpRequest(Gateway, options);
 
-				if (r.IsNoInternetException())
+				if (restResult.IsNoInternetException())
 				{
 					return ServiceResult<Mobile.Data.Dto.HttpRequest.BaseResponse>.NoInternetConnection(null);
 				}
 
-				var response = r?.Data.Parse();
+				var response = restResult?.Data.Parse();
 				if (response.Data.IsError(out string error))
 				{
 					return response.CreateServiceErrorResultWithRefNum<BaseDto, Mobile.Data.Dto.HttpRequest.BaseResponse>(error);
