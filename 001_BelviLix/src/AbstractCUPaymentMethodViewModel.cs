@@ -150,7 +150,7 @@ namespace BelviLix
                 AccountType.CorporateSavings,
                 AccountType.Checking,
                 AccountType.Savings,
-            }).Select(transactionType => new SelectionOption(transactionType.ToString(), EnumUtils.ToDescriptionString(transactionType))).ToList());
+            }).Select(transactionType => new SelectionOption(transactionType, EnumUtils.ToDescriptionString(transactionType))).ToList());
 
             await NavigationHelper.GoToModal(ViewName.SLOptionsView, new Dictionary<string, object>()
             {
@@ -161,7 +161,7 @@ namespace BelviLix
 
             SelectedAccountType = selectedOptionValue switch
             {
-                CancellationSelection => AccountType.Reject,
+                CancellationSelection => _selectedAccountType,
                 _ => (AccountType)slOptionsViewModel.SelectedOption.Value
             };
         }
