@@ -35,7 +35,7 @@ namespace BelviLix
 
             MaskedNumber = paymentMethod.CardNumberMask;
             ExpDate = paymentMethod.Expiration;
-            IsDefaultPaymentMethod = customer.PaymentMethods.Any(x => x == paymentMethod);
+            IsDefaultPaymentMethod = paymentMethod.PaymentMethodId == customer.DefaultPaymentMethodId;
         }
 
         public bool IsDefaultPaymentMethod { get; }
