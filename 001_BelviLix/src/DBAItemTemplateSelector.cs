@@ -20,6 +20,6 @@ public class DBAItemTemplateSelector : DataTemplateSelector
         object itemSelected,
         BindableObject container)
     {
-        return _checkDBAItemTemplate;
+        return (itemSelected as BindableCompany)?.Selected == true ? _checkDBAItemTemplate : _uncheckDBAItemTemplate;
     }
 }
