@@ -46,6 +46,7 @@ namespace BelviLix
                         var existingDevice = existingDevices.FirstOrDefault(d => d.Name == editedDevice.Name);
                         if (existingDevice == null)
                             throw new PEDeviceException("Invalid Device");
+                        editedDevice.Name = Name;
 
                         var (tokenSuccess, result) = await DeviceTokenService.Obtain(editedDevice);
                         if (tokenSuccess)
