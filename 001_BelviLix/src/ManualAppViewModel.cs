@@ -59,12 +59,17 @@ namespace BelviLix
 				"Menu.png" :
 				"LeftArrow.png";
 
-		public override EventHandler LeftIconClick => ((ISelfWiringView)PageChildContentHolder).Handle_OpenMenu;
+		public override EventHandler LeftIconClick =>
+			_flow == AppFlow.NewCardTransactionInTransactionsTab ?
+				((ISelfWiringView)PageChildContentHolder).Handle_OpenMenu :
+				(sender, e) => GoBackAsync();
 
 		public override string LeftText =>
 			_flow == AppFlow.NewCardTransactionInTransactionsTab ?
 			null :
 			"Back";
+
+		public override EventHandler LeftTextClick => LeftIconClick;
 
 		internal override string ProcessTransactionText => "Process Transaction";
 		#endregion END // Inherited Properties
