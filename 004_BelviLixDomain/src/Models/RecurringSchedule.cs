@@ -290,8 +290,19 @@ namespace BelviLix.Domain.Models
             // instead of failing.
             if(CalendarExtension.TryParse(scheduleDto.StartDate, DateExtension.Dateformats, schedule.CalendarCulture, out DateTime startDate))
                 schedule.StartDate = startDate;
-            // ScheduleRule and UseDefaultPaymentMethodOnly are not read from the DTO, so they stay
-            // at their defaults after this mapping.
+            // The rule and the payment-method flag are read back, so saving the schedule again
+            // sends what the server holds.
+            if (scheduleDto.ScheduleRule != null)
+                schedule.ScheduleRule = new ScheduleRule
+                {
+                    DayOfMonth = scheduleDto.ScheduleRule.DayOfMonth,
+                    DayOfWeek = scheduleDto.ScheduleRule.DayOfWeek,
+                    MonthOfYear = scheduleDto.ScheduleRule.MonthOfYear,
+                    N = scheduleDto.ScheduleRule.N,
+                    NthOfType = Enum.TryParse(scheduleDto.ScheduleRule.NthOfType, out NthOfType nthOfType) ? nthOfType : NthOfType.None,
+                    RuleType = Enum.TryParse(scheduleDto.ScheduleRule.RuleType, out RuleType ruleType) ? ruleType : RuleType.Nth
+                };
+            schedule.UseDefaultPaymentMethodOnly = scheduleDto.UseDefaultPaymentMethodOnly;
             schedule.TotalPayments = scheduleDto.TotalPayments;
             schedule.UseDefaultCardOnly = scheduleDto.UseDefaultCardOnly;
             return schedule;

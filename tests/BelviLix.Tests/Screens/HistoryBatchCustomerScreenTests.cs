@@ -441,5 +441,36 @@ namespace BelviLix.Tests.Screens
             ((RecurringScheduleDeleteViewModel)TopModal(app).BindingContext).DeleteRecurringScheduleCommand.Execute(null);
             Assert.True(await WaitFor(() => !schedules.IsRefreshing && !schedules.Schedules.Any(s => s.ScheduleName == name)));
         }
+
+        /// <summary>
+        /// A monthly schedule the server holds with a rule (on the 15th) and the default payment
+        /// method only, its amount edited on the customer's schedules tab: the rule and the flag stay.
+        /// </summary>
+        [Fact]
+        public async Task ScheduleEditedOnTheTabKeepsItsRuleAndDefaultPaymentMethodFlag()
+        {
+            var app = await SignedIn();
+            var name = "Rule " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var customerId = (await DIContainer.Instance.Resolve<ICustomerService>().CreateCustomerAsync(new Customer { BillFirstName = "Ray", BillLastName = name })).Data.CustomerId;
+            var service = DIContainer.Instance.Resolve<IRecurringSheduleService>();
+            Assert.True((await service.CreateRecurringSchedule(new RecurringSchedule
+            {
+                CustomerId = customerId, ScheduleName = name, Amount = 4, IntervalType = IntervalType.Month, IntervalCount = 1, StartDate = DateTime.Today.AddDays(1),
+                CalendarCulture = CalendarType.Gregorian, UseDefaultPaymentMethodOnly = true, ScheduleRule = new ScheduleRule { RuleType = RuleType.On, DayOfMonth = 15 }
+            })).IsSuccess);
+            var (schedules, _) = Root<RecurringSchedulesViewModel>();
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Any(s => s.ScheduleName == name)));
+
+            schedules.Schedules.First(s => s.ScheduleName == name).OpenScheduleDetails.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage.BindingContext is RecurringScheduleCustomerDetailsViewModel));
+            var tab = ((RecurringScheduleCustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext).CustomerRecurringScheduleViewModel;
+            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules.Count == 1));
+            tab.Schedules[0].Amount = "6.00";
+            tab.SaveSchedulesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !tab.Saving && !tab.IsLoading && tab.Schedules.Count == 1 && tab.Schedules[0].Amount == "6.00"));
+
+            var stored = (await service.GetRecurringScheduleListAsync(new RecurringScheduleOptions(filters: new RecurringScheduleFilter { CustomerId = customerId }))).Data.Schedules.Single();
+            Assert.Equal((6.0, true, (RuleType?)RuleType.On, (int?)15), (stored.Amount, stored.UseDefaultPaymentMethodOnly, stored.ScheduleRule?.RuleType, stored.ScheduleRule?.DayOfMonth));
+        }
     }
 }
