@@ -397,12 +397,18 @@ namespace BelviLix.Domain.Services
                 };
                 var response = await httpService.PostAsync<CreateKeyResponse>(CreateKeyUrl, null, requestData, headers);
 
-                // Unlike CreateKey, a successful HTTP exchange is returned as success here without
-                // checking response.Data.result. A body reporting an error still reaches the
-                // caller as Success.
+                // As in CreateKey, a successful HTTP exchange is not enough: a body reporting an
+                // error, such as a user that already exists, reaches the caller as a failure.
                 if (response.IsSuccessful)
                 {
-                    return ServiceResult<CreateKeyResponse>.Success(response.Data);
+                    if (response.Data.result == "Success")
+                    {
+                        return ServiceResult<CreateKeyResponse>.Success(response.Data);
+                    }
+                    else
+                    {
+                        return ServiceResultErrorProducer.Create<CreateKeyResponse>(response.Data.refnum, response.Data.errormessage);
+                    }
                 }
                 else if (response.IsNoInternetException())
                 {

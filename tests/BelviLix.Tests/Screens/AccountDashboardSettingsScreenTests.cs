@@ -438,6 +438,19 @@ namespace BelviLix.Tests.Screens
         }
 
         /// <summary>
+        /// A new user with an e-mail the merchant already has: the server answers the request with an
+        /// error in the body, and the key-settings service gives it back as a failure, not a user created.
+        /// </summary>
+        [Fact]
+        public async Task NewUserWithAnEmailAlreadyListedIsAFailureWithTheServersError()
+        {
+            await SignedIn();
+            var created = await DIContainer.Instance.Resolve<IKeySettingService>().CreateUser(new CreateUser(Merchant, RoleType.ViewOnly));
+            Assert.False(created.IsSuccess);
+            Assert.StartsWith("User already exists", created.ErrorMessage?.Message);
+        }
+
+        /// <summary>
         /// The six-digit code an authenticator app shows for the secret (RFC 6238, 30-second step).
         /// </summary>
         private static string Totp(string secret)
