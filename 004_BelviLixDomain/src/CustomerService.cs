@@ -49,7 +49,11 @@ namespace BelviLix.Domain
 				return schedulesList;
 			}
 
-			await DisableActiveRecurringSchedules(schedulesList?.Data?.Schedules);
+			var disableResult = await DisableActiveRecurringSchedules(schedulesList?.Data?.Schedules);
+			if (!disableResult.IsSuccess)
+			{
+				return disableResult;
+			}
 
 			return await InternalDeleteCustomerAsync(customerId);
 		}
@@ -97,7 +101,7 @@ namespace BelviLix.Domain
 			return await recurringSheduleService.GetRecurringScheduleListAsync(recuringScheduleListOptions);
 		}
 
-		private async Task DisableActiveRecurringSchedules(IEnumerable<RecurringSchedule> schedules)
+		private async Task<ServiceResult> DisableActiveRecurringSchedules(IEnumerable<RecurringSchedule> schedules)
 		{
 			var activeSchedules = schedules?.Where(e => e.IsActive);
 			if (activeSchedules != null && activeSchedules.Any())
@@ -105,8 +109,13 @@ namespace BelviLix.Domain
 				foreach (var schedule in activeSchedules)
 				{
 					var disableResponse = await recurringSheduleService.DisableRecurringScheduleAsync(schedule.ScheduleId);
+					if (!disableResponse.IsSuccess)
+					{
+						return disableResponse;
+					}
 				}
 			}
+			return ServiceResult.Success();
 		}
 
 		public async Task<ServiceResult<CustomersResponse>> GetCustomersAsync(CustomerOptions options)
@@ -154,7 +163,12 @@ namespace BelviLix.Domain
 				response = await httpService.PostAsync<BaseResponse>(UpdateCustomerUrl, null, customerForUpadte, headers);
 				if (response.IsSuccessful)
 				{
-					return ServiceResult.Success();
+					if (response.Data.Result == "S")
+					{
+						return ServiceResult.Success();
+					}
+
+					return response.CreateServiceErrorResultWithRefNum();
 				}
 
 				if (response.IsNoInternetException())

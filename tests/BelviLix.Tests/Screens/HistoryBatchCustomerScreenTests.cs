@@ -472,5 +472,33 @@ namespace BelviLix.Tests.Screens
             var stored = (await service.GetRecurringScheduleListAsync(new RecurringScheduleOptions(filters: new RecurringScheduleFilter { CustomerId = customerId }))).Data.Schedules.Single();
             Assert.Equal((6.0, true, (RuleType?)RuleType.On, (int?)15), (stored.Amount, stored.UseDefaultPaymentMethodOnly, stored.ScheduleRule?.RuleType, stored.ScheduleRule?.DayOfMonth));
         }
+
+        /// <summary>
+        /// A customer changed elsewhere (another device) after the details screen loaded it: the
+        /// screen's save sends the revision it loaded, the server refuses it, and the screen shows
+        /// the server's error, not a successful update.
+        /// </summary>
+        [Fact]
+        public async Task CustomerChangedElsewhereIsNotShownAsUpdatedByAStaleSave()
+        {
+            var app = await SignedIn();
+            var last = "Stale" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var service = DIContainer.Instance.Resolve<ICustomerService>();
+            var customerId = (await service.CreateCustomerAsync(new Customer { BillFirstName = "Sam", BillLastName = last })).Data.CustomerId;
+            var (customers, _) = Root<CustomersViewModel>();
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Any(c => c.FullName == "Sam " + last)));
+            customers.Customers.Single(c => c.FullName == "Sam " + last).OpenCustomerGeneralInformationCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            var details = ((CustomerDetailsPage)Detail(app).CurrentPage).ViewModel;
+            Assert.True(await WaitFor(() => !details.Loading && details.Customer?.CustomerId == customerId));
+
+            var elsewhere = (await service.GetCustomerAsync(customerId)).Data;
+            Assert.True((await service.UpdateCustomerAsync(new Customer { CustomerId = customerId, Revision = elsewhere.Revision, BillFirstName = "Sam", BillLastName = last, BillCompany = "Other Co" })).IsSuccess);
+            details.GeneralInformationViewModel.Customer.BillCompany = "Stale Co";
+            details.GeneralInformationViewModel.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is CKPopup || TopModal(app)?.BindingContext is ResultPopupViewModel));
+            Assert.StartsWith("Invalid: Revision", TopModal(app).FindByName<Label>("MessageLbl")?.Text);
+            Assert.Equal("Other Co", (await service.GetCustomerAsync(customerId)).Data.BillCompany);
+        }
     }
 }
