@@ -43,10 +43,10 @@ namespace BelviLix.Common
 
         #region Constructors
         [System.Text.Json.Serialization.JsonConstructor]
-        public PrincipalSimple(ValidAuthItem model, string _mid, bool selected = false)
+        public PrincipalSimple(ValidAuthItem currentKey, string mid, bool selected = false)
         {
-            CurrentKey = model;
-            this._mid = _mid;
+            CurrentKey = currentKey;
+            _mid = mid;
             _selected = selected;
         }
 
