@@ -441,5 +441,64 @@ namespace BelviLix.Tests.Screens
             ((RecurringScheduleDeleteViewModel)TopModal(app).BindingContext).DeleteRecurringScheduleCommand.Execute(null);
             Assert.True(await WaitFor(() => !schedules.IsRefreshing && !schedules.Schedules.Any(s => s.ScheduleName == name)));
         }
+
+        /// <summary>
+        /// A monthly schedule the server holds with a rule (on the 15th) and the default payment
+        /// method only, its amount edited on the customer's schedules tab: the rule and the flag stay.
+        /// </summary>
+        [Fact]
+        public async Task ScheduleEditedOnTheTabKeepsItsRuleAndDefaultPaymentMethodFlag()
+        {
+            var app = await SignedIn();
+            var name = "Rule " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var customerId = (await DIContainer.Instance.Resolve<ICustomerService>().CreateCustomerAsync(new Customer { BillFirstName = "Ray", BillLastName = name })).Data.CustomerId;
+            var service = DIContainer.Instance.Resolve<IRecurringSheduleService>();
+            Assert.True((await service.CreateRecurringSchedule(new RecurringSchedule
+            {
+                CustomerId = customerId, ScheduleName = name, Amount = 4, IntervalType = IntervalType.Month, IntervalCount = 1, StartDate = DateTime.Today.AddDays(1),
+                CalendarCulture = CalendarType.Gregorian, UseDefaultPaymentMethodOnly = true, ScheduleRule = new ScheduleRule { RuleType = RuleType.On, DayOfMonth = 15 }
+            })).IsSuccess);
+            var (schedules, _) = Root<RecurringSchedulesViewModel>();
+            Assert.True(await WaitFor(() => !schedules.IsRefreshing && schedules.Schedules.Any(s => s.ScheduleName == name)));
+
+            schedules.Schedules.First(s => s.ScheduleName == name).OpenScheduleDetails.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage.BindingContext is RecurringScheduleCustomerDetailsViewModel));
+            var tab = ((RecurringScheduleCustomerDetailsViewModel)Detail(app).CurrentPage.BindingContext).CustomerRecurringScheduleViewModel;
+            Assert.True(await WaitFor(() => !tab.IsLoading && tab.Schedules.Count == 1));
+            tab.Schedules[0].Amount = "6.00";
+            tab.SaveSchedulesCommand.Execute(null);
+            Assert.True(await WaitFor(() => !tab.Saving && !tab.IsLoading && tab.Schedules.Count == 1 && tab.Schedules[0].Amount == "6.00"));
+
+            var stored = (await service.GetRecurringScheduleListAsync(new RecurringScheduleOptions(filters: new RecurringScheduleFilter { CustomerId = customerId }))).Data.Schedules.Single();
+            Assert.Equal((6.0, true, (RuleType?)RuleType.On, (int?)15), (stored.Amount, stored.UseDefaultPaymentMethodOnly, stored.ScheduleRule?.RuleType, stored.ScheduleRule?.DayOfMonth));
+        }
+
+        /// <summary>
+        /// A customer changed elsewhere (another device) after the details screen loaded it: the
+        /// screen's save sends the revision it loaded, the server refuses it, and the screen shows
+        /// the server's error, not a successful update.
+        /// </summary>
+        [Fact]
+        public async Task CustomerChangedElsewhereIsNotShownAsUpdatedByAStaleSave()
+        {
+            var app = await SignedIn();
+            var last = "Stale" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var service = DIContainer.Instance.Resolve<ICustomerService>();
+            var customerId = (await service.CreateCustomerAsync(new Customer { BillFirstName = "Sam", BillLastName = last })).Data.CustomerId;
+            var (customers, _) = Root<CustomersViewModel>();
+            Assert.True(await WaitFor(() => !customers.IsRefreshing && customers.Customers.Any(c => c.FullName == "Sam " + last)));
+            customers.Customers.Single(c => c.FullName == "Sam " + last).OpenCustomerGeneralInformationCommand.Execute(null);
+            Assert.True(await WaitFor(() => Detail(app).CurrentPage is CustomerDetailsPage));
+            var details = ((CustomerDetailsPage)Detail(app).CurrentPage).ViewModel;
+            Assert.True(await WaitFor(() => !details.Loading && details.Customer?.CustomerId == customerId));
+
+            var elsewhere = (await service.GetCustomerAsync(customerId)).Data;
+            Assert.True((await service.UpdateCustomerAsync(new Customer { CustomerId = customerId, Revision = elsewhere.Revision, BillFirstName = "Sam", BillLastName = last, BillCompany = "Other Co" })).IsSuccess);
+            details.GeneralInformationViewModel.Customer.BillCompany = "Stale Co";
+            details.GeneralInformationViewModel.SaveCommand.Execute(null);
+            Assert.True(await WaitFor(() => TopModal(app) is CKPopup || TopModal(app)?.BindingContext is ResultPopupViewModel));
+            Assert.StartsWith("Invalid: Revision", TopModal(app).FindByName<Label>("MessageLbl")?.Text);
+            Assert.Equal("Other Co", (await service.GetCustomerAsync(customerId)).Data.BillCompany);
+        }
     }
 }
