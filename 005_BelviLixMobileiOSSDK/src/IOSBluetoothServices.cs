@@ -1,5 +1,5 @@
 using BelviLix.Common;
-using ExternalAccessory;
+using CoreBluetooth;
 
 namespace BelviLix.Mobile.iOS.SDK
 {
@@ -9,10 +9,12 @@ namespace BelviLix.Mobile.iOS.SDK
 	public class IOSBluetoothServices
 		: IBluetoothServices
 	{
+		private readonly CBCentralManager bluetoothManager = new CBCentralManager();
+
 		/// <summary>
 		/// IBluetoothServices.BluetoothEnabled implementation for iOS
 		/// </summary>
 		public bool BluetoothEnabled
-			=> EAAccessoryManager.SharedAccessoryManager.ConnectedAccessories.Length > 0;
+			=> bluetoothManager.State == CBManagerState.PoweredOn;
 	}
 }
