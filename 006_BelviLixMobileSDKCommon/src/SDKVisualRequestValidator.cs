@@ -24,12 +24,12 @@ namespace BelviLix.Mobile.SDK.Common
         {
             switch (request.FormVisibilityType)
             {
-                // A card-reader-only form accepts any command, so the command check always passes
-                // here.
+                // A card-reader-only form only passes when the command can be processed with a
+                // card reader.
                 case NewTransactionFormVisibilityType.CardReaderFormOnly:
                     isFormVisibilityTypeValid = true;
 
-                    isCardReaderCommand = true;
+                    isCardReaderCommand = CommandTypeValidator.IsCardNumberCommand(request.xCommand);
                     break;
 
                 case NewTransactionFormVisibilityType.BothManualAndCardReader:

@@ -226,5 +226,24 @@ namespace BelviLix.Tests.SDK
                 ui.Destroy();
             }
         }
+
+        [Fact]
+        public void CardReaderOnlyVisualRequest_RefusesACommandTheReaderCannotProcess()
+        {
+            var (keyed, reader) = (PaymentTransactionRequest.EnableKeyedEntry, PaymentTransactionRequest.EnableDeviceInsertSwipeTap);
+            PaymentTransactionRequest.EnableKeyedEntry = false;
+            PaymentTransactionRequest.EnableDeviceInsertSwipeTap = true;
+            try
+            {
+                var request = PaymentTransactionRequest.CreateOutOfScopeCardReaderRequest("cc:capture", new TransactionParameters { ReferenceNumber = "1", ChargeAmount = 5 });
+
+                Assert.False(request.IsValid);
+                Assert.Equal(new[] { "Command cc:capture is not a command that can be processed with a card reader. Specify one of the following commands to process with a card reader: cc:sale, cc:credit, cc:authonly" }, request.ValidationErrors);
+            }
+            finally
+            {
+                (PaymentTransactionRequest.EnableKeyedEntry, PaymentTransactionRequest.EnableDeviceInsertSwipeTap) = (keyed, reader);
+            }
+        }
     }
 }
