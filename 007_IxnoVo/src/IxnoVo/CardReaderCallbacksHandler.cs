@@ -14,9 +14,10 @@ namespace IxnoVo
     internal static class CardReaderCallbacksHandler
     {
         /// <summary>
-        /// Observers subscribe with this exact string; changing it silently stops delivery.
+        /// Observers read the callback from the notification's userInfo under this key, as
+        /// BelvilixCardReaderCallback.CallbackCodeFromNSNotification does.
         /// </summary>
-        private const string KEY_EVENTARGS = "CardReaderCallbacks_Notification_Key";
+        private const string KEY_EVENTARGS = "processOutOfScopeCardReaderCallbacks_Notification_Key";
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaiseCallback(CardReaderCallbacks.EventCode eventCode)
@@ -44,7 +45,7 @@ namespace IxnoVo
             var eventArgs = new NotificationEventArgs();
             eventArgs.UserInfo = new ProcessedNotificationEventArgs(callback);
 
-            var notif = new NSNotification(new NSString(KEY_EVENTARGS), eventArgs);
+            var notif = new NSNotification(new NSString(PaymentTransactionRequest.CardReaderCallbacksTag), eventArgs, NSDictionary.FromObjectAndKey(callback, new NSString(KEY_EVENTARGS)));
 
             // PostNotification delivers synchronously on the calling thread.
             NSNotificationCenter.DefaultCenter.PostNotification(notif);
