@@ -26,9 +26,9 @@ namespace xCore
             request.Content = multiContent;
             request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", xExternalWeb.Token);
             var response = await xExternalWeb.RestClient(request).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
 
-            // Returns the multipart body that was sent. The response content is not read.
-            return await multiContent.ReadAsStringAsync().ConfigureAwait(false);
+            return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
         }
     }
 }
