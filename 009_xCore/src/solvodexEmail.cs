@@ -42,7 +42,9 @@ namespace xCore
             solvodexEmail.Email_Global_BCC_To = globalBccTo;
             Email_DefaultFromAddress = defaultFromAddress;
             Email_DefaultFromName = defaultFromName;
-            // The flag is set only after the recipient and sender fields have been assigned.
+            xEmail.xEmail.Email_Provider_Primary = new Email_Provider(host, port, username, password) { EnableSsl = enableSsl };
+            xEmail.xEmail.Email_Provider_Failover = failoverProvider;
+            // The flag is set only after the providers, recipient and sender fields have been assigned.
             solvodexEmail.Email_SettingsSet = true;
         }
     }
