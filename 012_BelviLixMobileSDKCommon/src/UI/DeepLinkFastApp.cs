@@ -126,7 +126,7 @@ namespace BelviLix.Mobile.SDK.Common.UI
 
                 if (_kickstarter._DeepLinkFastResultIKickstarter == DeepLinkFast.ErrorParametrsValidator.ValideDeepLinkFastResult.All_parameters_are_correct)
                 {
-                    KickstartDeepLinkFlow();
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(KickstartDeepLinkFlow);
                 }
                 else
                 {
@@ -197,9 +197,16 @@ namespace BelviLix.Mobile.SDK.Common.UI
 
             DeepLinkFastParser.Parse(uri).ContinueWith(t =>
             {
-                // Runs on a thread-pool thread; if parsing faulted, Result throws inside the
-                // continuation and the exception is not observed here.
-                this.DeepLinkArgs = t.Result;
+                // Runs on a thread-pool thread; if parsing or the setter fails, the error screen
+                // shows why.
+                try
+                {
+                    this.DeepLinkArgs = t.Result;
+                }
+                catch (Exception ex)
+                {
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(() => ShowDeepLinkErrorScreen(ex.GetBaseException().Message));
+                }
             });
         }
 

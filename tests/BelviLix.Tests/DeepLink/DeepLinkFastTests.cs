@@ -92,5 +92,16 @@ namespace BelviLix.Tests.DeepLink
             Assert.Equal("amount token is missing or not a positive amount.", ((DeepLinkErrorViewModel)Shown(app).BindingContext).Message);
             Assert.False(reader.IsConnected);
         }
+
+        [Fact]
+        public async Task ALinkThatCannotBeReadShowsWhyOnTheErrorScreen()
+        {
+            var app = OpenFastLink($"belvilix://transaction?apiKey=seedkey_1&success_url=https://caller.example/paid&bluetoothName={Reader}", new VP3300ReaderStandIn());
+            Assert.True(await WaitFor(() => Shown(app) is DeepLinkErrorPage));
+
+            app.OpenAppLinkRequestReceived(new Uri("transaction?apiKey=seedkey_1&amount_token=6.40&success_url=https://caller.example/paid", UriKind.Relative));
+
+            Assert.True(await WaitFor(() => ((DeepLinkErrorViewModel)Shown(app).BindingContext).Message == "This operation is not supported for a relative URI."));
+        }
     }
 }
