@@ -426,9 +426,10 @@ namespace BelviLix
         private ICardReaderManager CardReaderManager { get; }
         public DBADropdownViewModel DbaDropdownViewModel { get; }
         public ChargeAmountViewModel ChargeAmountModel { get; }
-        public HomeViewModel(INewTransactionManager newTransactionManager, ChargeAmountViewModel chargeAmountModel, CardReadingViewModel cardReadingViewModel, DBADropdownViewModel dbaDropdownViewModel, ISettingService settingService, BelviLix.Domain.Args.IBaseTransactionArgs prefillArgs = null, BelviLix.Domain.Args.ITokenTransactionArgs followUpArgs = null)
+        public HomeViewModel(INewTransactionManager newTransactionManager, ChargeAmountViewModel chargeAmountModel, CardReadingViewModel cardReadingViewModel, ICardReaderManager cardReaderManager, DBADropdownViewModel dbaDropdownViewModel, ISettingService settingService, BelviLix.Domain.Args.IBaseTransactionArgs prefillArgs = null, BelviLix.Domain.Args.ITokenTransactionArgs followUpArgs = null)
         {
             CardReadingViewModel = cardReadingViewModel;
+            CardReaderManager = cardReaderManager;
             DbaDropdownViewModel = dbaDropdownViewModel;
             this.newTransactionManager = newTransactionManager;
             ChargeAmountModel = chargeAmountModel;

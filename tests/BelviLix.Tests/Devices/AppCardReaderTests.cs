@@ -51,5 +51,22 @@ namespace BelviLix.Tests.Devices
             home.LogoutClick(null, EventArgs.Empty);
             Assert.True(await WaitFor(() => !reader.Connected && app.MainPage is CKNavigationPage));
         }
+
+        [Fact]
+        public async Task CancelOnTheHomeScreenStopsTheReaderSearch()
+        {
+            var reader = new CardReaderStandIn.CardReaderStandIn { DeviceOn = false };
+            DependencyService.RegisterSingleton<ICardReaderService>(reader);
+            var app = await SignedIn();
+
+            DIContainer.Instance.Resolve<ViewModelResolver>().ResolveStartViewModel(out HomeViewModel home);
+            app.UseRootScreen(DIContainer.Instance.Resolve<IPageResolver>().Resolve(home));
+            home.Handle_RightIconClick(null, EventArgs.Empty);
+            var manager = DIContainer.Instance.Resolve<ICardReaderManager>();
+            Assert.Equal(CardReadingState.BluetoothEnabledReaderNotPaired, manager.GetCurrentCardReadingState());
+
+            home.LeftTextClick(null, EventArgs.Empty);
+            Assert.Equal(CardReadingState.ScanningOff, manager.GetCurrentCardReadingState());
+        }
     }
 }
