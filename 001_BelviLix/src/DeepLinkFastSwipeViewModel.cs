@@ -331,6 +331,9 @@ namespace BelviLix
             // OnDisappearing detaches this same handler, so each appear and disappear pair adds
             // and removes exactly one subscription.
             CardReader.DisconnectCompleted += this.OnPopupInitiatedDisconnect_OnDisconnected;
+            // Off before on, as the resubscribe does: the constructor has subscribed already, and
+            // the screen appears again after each popup, so the handlers stay attached once.
+            CardReaderManagerSubscriptionOff();
             CardReaderManagerSubscriptionOn();
             // Kickstarter hookup runs on the UI thread after the subscriptions above. Callbacks
             // can therefore arrive only once the disconnect and manager handlers are attached.
