@@ -558,7 +558,8 @@ namespace BelviLix
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void OnManagedDispose()
         {
-            // The screen is gone: it takes no more cards, the next one may be made, and finds its own reader.
+            // The screen is gone: it takes no more cards or reader messages, the next one may be made, and finds its own reader.
+            CardReaderManagerSubscription(false);
             CardReaderManager.OnCardInserted -= Utility_CardReaderManager_OnCardInserted;
             CardReaderManager.OnMsrData -= Utility_CardReaderManager_OnMsrData;
             CardReaderManager.OnEmvData -= Utility_CardReaderManager_OnEmvData;

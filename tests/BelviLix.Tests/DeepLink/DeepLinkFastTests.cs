@@ -92,5 +92,25 @@ namespace BelviLix.Tests.DeepLink
             Assert.Equal("amount token is missing or not a positive amount.", ((DeepLinkErrorViewModel)Shown(app).BindingContext).Message);
             Assert.False(reader.IsConnected);
         }
+
+        [Fact]
+        public async Task AFastLinkScreenLeftForTheNextLinkHearsNoMoreOfTheReader()
+        {
+            BelviLixApp.Instance = false; // a fresh process: no swipe screen of an earlier test's app
+            var reader = new VP3300ReaderStandIn();
+            reader.Place(Reader);
+            var app = OpenFastLink($"belvilix://transaction?apiKey=seedkey_1&amount_token=6.40&success_url=https://caller.example/paid&bluetoothName={Reader}&deviceType=VP3300&triggerType=START-TRANSACTION", reader);
+            Assert.True(await WaitFor(() => Shown(app) is NewSwipePage && reader.CurrentBLEDevice == Reader));
+            var first = Shown(app).BindingContext;
+
+            reader.Place("IDTECH-VP3300-0042");
+            app.OpenAppLinkRequestReceived(new Uri("belvilix://transaction?apiKey=seedkey_2&amount_token=73.05&success_url=https://till.example/second&bluetoothName=IDTECH-VP3300-0042&deviceType=VP3300&triggerType=START-TRANSACTION"));
+            Assert.True(await WaitFor(() => Shown(app) is NewSwipePage && Shown(app).BindingContext != first && reader.CurrentBLEDevice == "IDTECH-VP3300-0042"));
+
+            // The app-wide reader manager's message handlers: none is the screen that is gone.
+            var manager = DIContainer.Instance.Resolve<IVP3300Manager>();
+            var onMessage = (Delegate)manager.GetType().GetField(nameof(IVP3300Manager.OnMessage), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(manager);
+            Assert.DoesNotContain(onMessage.GetInvocationList(), handler => handler.Target == first);
+        }
     }
 }
