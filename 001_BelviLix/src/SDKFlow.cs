@@ -58,10 +58,6 @@ namespace BelviLix
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UnsubscribeForCardReaderEvents()
 		{
-			// The reader manager is disposed before the handlers are detached, so every
-			// unsubscribe, including the one at the start of a subscribe, also disposes it.
-			CardReaderManager.OnDispose();
-
 			CardReaderEventSource.OnConnecting -= this.CardReaderManager_OnConnecting;
 			CardReaderEventSource.OnConnected -= this.CardReaderManager_OnConnected;
 			CardReaderEventSource.OnDisconnected -= this.CardReaderManager_OnDisconnected;
@@ -119,8 +115,9 @@ namespace BelviLix
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void OnManagedDispose()
 		{
-			// Disposal detaches every reader handler so the reader callback no longer holds this
-			// flow.
+			// Disposal stops the reader's transaction, then detaches every reader handler so the
+			// reader callback no longer holds this flow.
+			CardReaderManager.OnDispose();
 			UnsubscribeForCardReaderEvents();
 		}
 
