@@ -38,6 +38,8 @@ namespace BelviLix
         private readonly List<Action> subscribers = new List<Action>();
 
         public void Subscribe(Action action) => subscribers.Add(action);
+
+        public void Unsubscribe(Action action) => subscribers.Remove(action);
     }
 
     public class Publisher<T>
@@ -45,6 +47,8 @@ namespace BelviLix
         private readonly List<Action<T>> subscribers = new List<Action<T>>();
 
         public void Subscribe(Action<T> action) => subscribers.Add(action);
+
+        public void Unsubscribe(Action<T> action) => subscribers.Remove(action);
     }
 
     public abstract partial class AbstractManualViewModel

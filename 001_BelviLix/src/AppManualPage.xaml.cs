@@ -68,7 +68,19 @@ public partial class AppManualPage : BindableNavigablePage<AbstractManualViewMod
 
     protected override void UnsubscribeFromViewModel()
     {
+        base.UnsubscribeFromViewModel();
 
+        ViewModel.ClearManualDataPublisher.Unsubscribe(view.Clear);
+        ViewModel.ClearLookupFieldsPublisher.Unsubscribe(view.ClearLookupFields);
+
+        ViewModel.AfterAnimationFinished.Unsubscribe(view.SubscribeToKeyboardFrameChanged);
+        ViewModel.BeforeAnimationStarted.Unsubscribe(view.UnsubscribeFromKeyboardFrameChanged);
+
+        ViewModel.DisplayDisclaimer.Unsubscribe(view.DisplayDisclaimer);
+        if (ViewModel.CardReaderInitialized)
+        {
+            ViewModel.DisplayScanButton.Unsubscribe(view.DisplayScanButton);
+        }
     }
     private void CardReaderViewModel_OnBeforeCardScannerOpened()
     {
