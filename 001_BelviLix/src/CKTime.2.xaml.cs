@@ -73,12 +73,14 @@ public partial class CKTime : ContentView
 
     private void SetPickersValue(TimeSpan value)
     {
-        var periodOfDayIndex = value.Hours is > 12 ? 1 : 0;
+        var periodOfDayIndex = value.Hours is >= 12 ? 1 : 0;
         var hoursIndex = periodOfDayIndex is 0
             ? value.Hours is 0
                 ? 11
                 : value.Hours - 1
-            : value.Hours - 13;
+            : value.Hours is 12
+                ? 11
+                : value.Hours - 13;
 
         periodOfDayPicker.SelectedIndex = periodOfDayIndex;
         hoursPicker.SelectedIndex = hoursIndex;
@@ -100,8 +102,9 @@ public partial class CKTime : ContentView
 
         var hoursValue = hoursSelectedIndex switch
         {
-            < 11 => hoursSelectedIndex + 1,
-            > 10 and < 23 => hoursSelectedIndex + 13 -
+            < 11 => hoursSelectedIndex + 1 +
+                    (periodOfDaySelectedIndex is 0 ? 0 : 12),
+            > 10 and < 23 => hoursSelectedIndex + 1 -
                              (periodOfDaySelectedIndex is 0 ? 12 : 0),
             _ => hoursSelectedIndex - 10
         };
