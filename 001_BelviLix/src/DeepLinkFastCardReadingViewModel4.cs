@@ -151,9 +151,8 @@ namespace BelviLix
                     PopupService.OpenNewPopup(new PopupCardReading4(ID, new List<BluetoothDeviceCardReaderPair>(), CurrentState,
                         ListPopupInterface, ClosePopupInterface, withPairingProcessResult: bondresp));
                 }, AavPreferencesService.PublicKey, headerMessage: "Please select a nearby device below"));
-                // The state is set to ready even though permission was denied, because an
-                // already-bonded reader can still connect.
-                SetState(CardReaderState4.True_Paired_Ready_To_Read_Card);
+                // The reader was just disconnected, so the state says so, not ready to read a card.
+                SetState(CardReaderState4.True_Disconnected);
             }
             else
             {
