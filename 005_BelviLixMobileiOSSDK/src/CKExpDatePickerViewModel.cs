@@ -101,13 +101,13 @@ namespace BelviLix.Mobile.iOS.SDK
                 case 0:
                     //We can chage the selected month, only to values that are posible inside the year that is selected
                     if (SelectedDate.Year == MinDate.Year)
-                        SelectedDate = new DateTime(SelectedDate.Year, (int)row + Months.GetFirstKeyInDictionary(), SelectedDate.Day);
+                        SelectedDate = SelectedDate.AddMonths((int)row + Months.GetFirstKeyInDictionary() - SelectedDate.Month);
                     else
-                        SelectedDate = new DateTime(SelectedDate.Year, (int)row + 1, SelectedDate.Day);
+                        SelectedDate = SelectedDate.AddMonths((int)row + 1 - SelectedDate.Month);
                     break;
                 case 1:
                     //We can chage the selected year
-                    SelectedDate = new DateTime((int)row + Years.GetFirstKeyInDictionary(), SelectedDate.Month, SelectedDate.Day);
+                    SetSelectedDate(SelectedDate.AddYears((int)row + Years.GetFirstKeyInDictionary() - SelectedDate.Year));
 
                     //We need to recalculate the months we can use, since it could be a year different that the one selected
                     CalculateMonths();
