@@ -63,6 +63,7 @@ namespace BelviLix.Mobile.iOS.SDK
 			base.ConnectHandler(platformView);
 			platformView.Started += OnStarted;
 			platformView.Ended += OnEnded;
+			pickerViewModel = new CKExpDatePickerViewModel(DateChagned);
 			SetupPicker();
 			platformView.InputView = pickerViewModel.PickerView;
 			if (VirtualView != null)
