@@ -51,6 +51,7 @@ namespace BelviLix.Mobile.iOS.SDK
 
 			platformView.Started += OnStarted;
 			platformView.Ended += OnEnded;
+			pickerViewModel = new GregorianAndHebrewDatePickerViewModel(DateChagned);
 
 			SetupPicker();
 
