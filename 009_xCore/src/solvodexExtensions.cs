@@ -172,8 +172,8 @@ namespace xCore
         }
 
         /// <summary>
-        /// Output is column-major. Each column becomes one line of comma-joined values, and lines
-        /// are separated by newlines. The optional header line lists the column names unquoted.
+        /// Output is row-major. Each row becomes one line of comma-joined values, and lines are
+        /// separated by newlines. The optional header line lists the column names unquoted.
         /// </summary>
         public static void SaveAsCsv(DataTable data, string filePath, bool includeColumnHeaders = true, bool keepNumericColumnTypes = false, string textQualifier = "\"")
         {
@@ -183,10 +183,15 @@ namespace xCore
                 var csv = new StringBuilder();
                 if (includeColumnHeaders)
                     csv.AppendLine(string.Join(",", data.Columns.Cast<DataColumn>().Select(a => a.ColumnName)));
-                // The first column needs no leading separator because the header line already ends
-                // with a newline. The last column line has no trailing newline.
+                // The first column needs no leading separator. The last row line has no trailing
+                // newline.
                 delim = ""; 
                 int characterCount;
+                // Rows are ordered by the row-number column read as double, so that column must
+                // exist and hold non-null doubles, or Field<double> throws InvalidCastException.
+                // They are ordered once, before the conversions below turn that column to strings.
+                var rows = data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).ToList();
+                var lines = new string[rows.Count];
                 {
                     foreach (var columnData in data.Columns.Cast<DataColumn>().ToList())
                     {
@@ -201,23 +206,22 @@ namespace xCore
                         // and its numeric flag is nonzero.
                         if (Conversions.ToBoolean(columnData.ExtendedProperties[solvodexDataTable.PassThroughColumnPropertyName]) || (keepNumericColumnTypes && data.AsEnumerable().Select(dr => dr.Field<string>(columnData.ColumnName)?.Length == 0).FirstOrDefault() && Conversions.ToInteger(columnData.ExtendedProperties[solvodexDataTable.IsNumericColumnPropertyName]) != 0) || (keepNumericColumnTypes && data.AsEnumerable().Select(dr => dr.Field<string>(columnData.ColumnName)?.Length == 0).FirstOrDefault() == false && Conversions.ToInteger(columnData.ExtendedProperties[solvodexDataTable.IsNumericColumnPropertyName]) != 0))
                         {
-                            // Rows are ordered by the row-number column read as double, so that
-                            // column must exist and hold non-null doubles, or Field<double> throws
-                            // InvalidCastException. Each value is padded on the right to the
-                            // column's recorded character count.
-                            csv.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => a[columnData.ColumnName].ToString().PadRight(characterCount, ' '))));
+                            // Each value is padded on the right to the column's recorded character
+                            // count and added to its row's line.
+                            lines = lines.Zip(rows.Select(a => a[columnData.ColumnName].ToString().PadRight(characterCount, ' ')), (line, value) => line + delim + value).ToArray();
                         }
                         else
                         {
                             // Embedded qualifiers are doubled before padding, and the padding sits
                             // inside the qualifiers. For example, a"b with a count of 5 becomes
                             // "a""b " with the default qualifier.
-                            csv.AppendFormat("{0}{1}", delim, string.Join(",", data.AsEnumerable().OrderBy(a => a.Field<double>(solvodexDataTable.RowNumberColumnName)).Select(a => textQualifier + a[columnData.ColumnName].ToString().Replace(textQualifier, textQualifier + textQualifier).PadRight(characterCount, ' ') + textQualifier)));
+                            lines = lines.Zip(rows.Select(a => textQualifier + a[columnData.ColumnName].ToString().Replace(textQualifier, textQualifier + textQualifier).PadRight(characterCount, ' ') + textQualifier), (line, value) => line + delim + value).ToArray();
                         }
 
-                        delim = Environment.NewLine;
+                        delim = ",";
                     }
                 }
+                csv.Append(string.Join(Environment.NewLine, lines));
                 File.WriteAllText(filePath, csv.ToString());
             }
         }
