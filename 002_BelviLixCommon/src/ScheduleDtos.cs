@@ -7,97 +7,97 @@ namespace BelviLix.Common;
 
 public class RecurringScheduleResult : BaseResponse, IRecurringScheduleDto
 {
-    public int Revision { set; private get; }
+    public int Revision { get; set; }
 
-    public string ScheduleId { set; private get; }
+    public string ScheduleId { get; set; }
 
-    public string ScheduleName { set; private get; }
+    public string ScheduleName { get; set; }
 
-    public string CustomerId { set; private get; }
+    public string CustomerId { get; set; }
 
-    public string PaymentMethodId { set; private get; }
+    public string PaymentMethodId { get; set; }
 
-    public bool IsDeleted { set; private get; }
+    public bool IsDeleted { get; set; }
 
-    public bool UseDefaultCardOnly { set; private get; }
+    public bool UseDefaultCardOnly { get; set; }
 
-    public int FailedTransactionRetryTimes { set; private get; }
+    public int FailedTransactionRetryTimes { get; set; }
 
-    public int DaysBetweenRetries { set; private get; }
+    public int DaysBetweenRetries { get; set; }
 
-    public ScheduleRuleDto ScheduleRule { set; private get; }
+    public ScheduleRuleDto ScheduleRule { get; set; }
 
-    public string StartDate { set; private get; }
+    public string StartDate { get; set; }
 
-    public string EndDate { set; private get; }
+    public string EndDate { get; set; }
 
-    public bool AllowInitialTransactionToDecline { set; private get; }
+    public bool AllowInitialTransactionToDecline { get; set; }
 
-    public string Description { set; private get; }
+    public string Description { get; set; }
 
-    public decimal Amount { set; private get; }
+    public decimal Amount { get; set; }
 
-    public int? TotalPayments { set; private get; }
+    public int? TotalPayments { get; set; }
 
-    public int PaymentsProcessed { set; private get; }
+    public int PaymentsProcessed { get; set; }
 
-    public bool SkipSaturdayAndHolidays { set; private get; }
+    public bool SkipSaturdayAndHolidays { get; set; }
 
-    public string IntervalType { set; private get; }
+    public string IntervalType { get; set; }
 
-    public int IntervalCount { set; private get; }
+    public int IntervalCount { get; set; }
 
-    public string LastTransactionStatus { set; private get; }
+    public string LastTransactionStatus { get; set; }
 
-    public string LastTransactionError { set; private get; }
+    public string LastTransactionError { get; set; }
 
-    public string LastProjectedPaymentDate { set; private get; }
+    public string LastProjectedPaymentDate { get; set; }
 
-    public string Invoice { set; private get; }
+    public string Invoice { get; set; }
 
-    public string PONumber { set; private get; }
+    public string PONumber { get; set; }
 
-    public bool CustReceipt { set; private get; }
+    public bool CustReceipt { get; set; }
 
-    public DateTime NextScheduledRunTime { set; private get; }
+    public DateTime NextScheduledRunTime { get; set; }
 
-    public string InitialRunTime { set; private get; }
+    public string InitialRunTime { get; set; }
 
-    public string LastRunTime { set; private get; }
+    public string LastRunTime { get; set; }
 
-    public bool IsActive { set; private get; }
+    public bool IsActive { get; set; }
 
-    public string CalendarCulture { set; private get; }
+    public string CalendarCulture { get; set; }
 
-    public string CreatedDate { set; private get; }
+    public string CreatedDate { get; set; }
 
-    public string CustomerNumber { set; private get; }
+    public string CustomerNumber { get; set; }
 
-    public string Email { set; private get; }
+    public string Email { get; set; }
 
-    public string BillFirstName { set; private get; }
+    public string BillFirstName { get; set; }
 
-    public string BillMiddleName { set; private get; }
+    public string BillMiddleName { get; set; }
 
-    public string BillLastName { set; private get; }
+    public string BillLastName { get; set; }
 
-    public string BillCompany { set; private get; }
+    public string BillCompany { get; set; }
 
-    public string AfterMaxRetriesAction { set; private get; }
+    public string AfterMaxRetriesAction { get; set; }
 
-    public string Custom01 { set; private get; }
+    public string Custom01 { get; set; }
 
-    public string Custom02 { set; private get; }
+    public string Custom02 { get; set; }
 
-    public string Custom03 { set; private get; }
+    public string Custom03 { get; set; }
 
-    public bool UseDefaultPaymentMethodOnly { set; private get; }
+    public bool UseDefaultPaymentMethodOnly { get; set; }
 }
 
 #if COMMON_REPEATED_DEFINITIONS // the three classes again, as in 003's UpcomingPaymentDatesResult.cs and ScheduleReportSettingDto.cs (built): one copy
 public class UpcomingPaymentDatesResult : BaseResponse
 {
-    public IEnumerable<string> UpcomingPaymentDates { set; private get; }
+    public IEnumerable<string> UpcomingPaymentDates { get; set; }
 }
 
 public class RecurringScheduleUpcomingPaymentDateDto
@@ -105,34 +105,34 @@ public class RecurringScheduleUpcomingPaymentDateDto
     public string SoftwareName { get; }
     public string SoftwareVersion { get; }
 
-    public string CalendarCulture { set; private get; }
+    public string CalendarCulture { get; set; }
 
-	public string ScheduleId { set; private get; }
+	public string ScheduleId { get; set; }
 
-	public int NumberOfPayments { set; private get; }
+	public int NumberOfPayments { get; set; }
 }
 
 public class ScheduleReportSettingDto
 {
-    public bool ShowDetails { set; private get; }
+    public bool ShowDetails { get; set; }
 
-    public string Enabled { set; private get; }
+    public string Enabled { get; set; }
 
-    public List<string> EmailAddresses { set; private get; }
+    public List<string> EmailAddresses { get; set; }
 }
 #endif
 
 public class ScheduleRuleDto
 {
-    public string RuleType { set; private get; }
+    public string RuleType { get; set; }
 
-    public int DayOfWeek { set; private get; }
+    public int DayOfWeek { get; set; }
 
-    public int DayOfMonth { set; private get; }
+    public int DayOfMonth { get; set; }
 
-    public int MonthOfYear { set; private get; }
+    public int MonthOfYear { get; set; }
 
-    public int N { set; private get; }
+    public int N { get; set; }
 
-    public string NthOfType { set; private get; }
+    public string NthOfType { get; set; }
 }
