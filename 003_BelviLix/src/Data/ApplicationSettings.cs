@@ -26,21 +26,22 @@ namespace BelviLix.Data
         public const string SendSMSForPayment = "sendsms";
 
         /// <summary>
-        /// Every address set here is fixed. No build flag from Environment is checked, so debug,
-        /// staging and release builds all get the same values.
+        /// A release build (Environment.IsRelease) gets the production hosts and settings table;
+        /// debug and staging builds get the development ones, named with the "dev" prefix.
         /// </summary>
         static ApplicationSettings()
         {
+            var dev = Environment.IsRelease ? "" : "dev";
             ApiEndpoint = ServerUrl("https://x1.payments.example/");
-            RecurringApiEndpoint = ServerUrl("https://devapi.payments.example/v2");
+            RecurringApiEndpoint = ServerUrl($"https://{dev}api.payments.example/v2");
 
-            LoginEndpoint = ServerUrl("https://devapi.payments.example/sso/oauth/gateway/");
-            GalnelorAuthority = "devkvaas.payments.example";
+            LoginEndpoint = ServerUrl($"https://{dev}api.payments.example/sso/oauth/gateway/");
+            GalnelorAuthority = $"{dev}kvaas.payments.example";
 
             GalnelorEndpoint = ServerUrl($"https://{GalnelorAuthority}/v1/");
             GalnelorMinorVersion = "1.0";
-            SettingsTableName = "devBelvilixPortalSettings";
-            PaymentSiteApiEndpoint = ServerUrl("https://devpsm-us-west-2.payments.example/");
+            SettingsTableName = $"{dev}BelvilixPortalSettings";
+            PaymentSiteApiEndpoint = ServerUrl($"https://{dev}psm-us-west-2.payments.example/");
             PrimaryTxnBaseUrl = ServerUrl("https://x1.payments.example");
         }
 
