@@ -35,13 +35,19 @@ namespace BelviLix
         /// <summary>
         /// Called with null arguments when Command is replaced. On Android the enabled state is
         /// shown by the frame background; on other platforms it is shown by the label text colour,
-        /// both using CachedBackgroundColor as the enabled colour.
+        /// both using CachedBackgroundColor as the enabled colour, kept while the enabled look is
+        /// shown.
         /// </summary>
         void CanExecuteChangedHandler(object sender, EventArgs a)
         {
             if (Command == null)
             {
                 return;
+            }
+
+            if (TapGestureRecognizer.IsEnabled)
+            {
+                CachedBackgroundColor = Device.RuntimePlatform == Device.Android ? BackgroundColor : InnerLabel.TextColor;
             }
 
             // AlwaysEnabled keeps the button tappable even when the command says it cannot run.
@@ -81,8 +87,8 @@ namespace BelviLix
             OnClickEnd = ClickEndedCanceled_Handler;
             OnClickCanceled = ClickEndedCanceled_Handler;
 
-            // The Android background is set here, while CachedBackgroundColor is never assigned in
-            // this class, so the enabled state restores whatever value that property holds.
+            // The Android background is set here; CanExecuteChangedHandler keeps the background
+            // shown while enabled as CachedBackgroundColor, which the enabled state restores.
             if (Device.RuntimePlatform == Device.Android)
             {
                 BackgroundColor = Color.LightGreen;
@@ -97,8 +103,8 @@ namespace BelviLix
 
         /// <summary>
         /// Runs on every property change. With three rows, the middle row is half the width and the
-        /// outer rows split the remaining height equally. For example, width 100 and height 80 give
-        /// rows of 15, 50 and 15.
+        /// outer rows split the remaining height equally, none below zero (before layout the size is
+        /// -1). For example, width 100 and height 80 give rows of 15, 50 and 15.
         /// </summary>
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
@@ -107,18 +113,18 @@ namespace BelviLix
             // Indexes 0 to 2 assume exactly three rows or columns once there is more than one.
             if (RowDefinitions.Count > 1)
             {
-                RowDefinitions[1].Height = this.Width / 2;
+                RowDefinitions[1].Height = Math.Max(0, this.Width / 2);
 
-                RowDefinitions[0].Height = (this.Height - RowDefinitions[1].Height.Value) / 2;
+                RowDefinitions[0].Height = Math.Max(0, (this.Height - RowDefinitions[1].Height.Value) / 2);
                 RowDefinitions[2].Height = RowDefinitions[0].Height;
             }
 
             if (ColumnDefinitions.Count > 1)
             {
                 // With width 100 the columns come out as 25, 50 and 25.
-                ColumnDefinitions[1].Width = this.Width / 2;
+                ColumnDefinitions[1].Width = Math.Max(0, this.Width / 2);
 
-                ColumnDefinitions[0].Width = (this.Width - ColumnDefinitions[1].Width.Value) / 2;
+                ColumnDefinitions[0].Width = Math.Max(0, (this.Width - ColumnDefinitions[1].Width.Value) / 2);
                 ColumnDefinitions[2].Width = ColumnDefinitions[0].Width;
             }
         }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using BelviLix.Mobile.iOS.SDK.Application;
@@ -73,6 +75,23 @@ namespace BelviLix.Tests.App
             login.LoginCommand.Execute(null);
             Assert.Same(login, ShownLogin(app));
         }
+
+        [Fact]
+        public void TheSignInButtonShowsItsWhiteTextAgainOnceBothFieldsAreValid()
+        {
+            var app = StartApp();
+            var page = Assert.IsType<LoginPage>(((CKNavigationPage)app.MainPage).CurrentPage);
+            var button = Descendants(page).OfType<PlaceboButton>().Single();
+
+            Type(page.ViewModel.EmailTextChangedCommand, Merchant);
+            Type(page.ViewModel.PasswordTextChangedCommand, "Passw0rd!");
+
+            Assert.True(page.ViewModel.LoginCommand.CanExecute(null));
+            Assert.Equal(Color.White, button.TextColor);
+        }
+
+        private static IEnumerable<Element> Descendants(Element element) =>
+            ((IElementController)element).LogicalChildren.SelectMany(child => Descendants(child).Prepend(child));
 
         [Fact]
         public void TheDefaultProviderBuildsTheAppsContainer_OnThePlatformsDeviceInfo_AndItsLoginScreenResolves()
