@@ -123,7 +123,7 @@ namespace BelviLix
 
         /// <summary>
         /// Setting ReturnType.Next subscribes Goto once for each assignment, so repeated
-        /// assignments stack handlers until Goto removes one.
+        /// assignments stack handlers.
         /// </summary>
         public new ReturnType ReturnType
         {
@@ -148,9 +148,6 @@ namespace BelviLix
             // another such handler to Next.
             Next.Completed += (o, ea) => Unfocus();
             Next.Focus();
-
-            // Unregister handler
-            Completed -= Goto;
         }
 
         public void InvokeCompleted()

@@ -90,6 +90,20 @@ namespace BelviLix.Tests.App
             Assert.Equal(Color.White, button.TextColor);
         }
 
+        [Fact]
+        public void AnEntryCompletedAgainMovesTheFocusToItsNextEntryAgain()
+        {
+            var next = new CKEntry();
+            var entry = new CKEntry { ReturnType = ReturnType.Next, Next = next };
+            var focusRequests = 0;
+            next.FocusChangeRequested += (s, e) => focusRequests++;
+
+            entry.InvokeCompleted();
+            entry.InvokeCompleted();
+
+            Assert.Equal(2, focusRequests);
+        }
+
         private static IEnumerable<Element> Descendants(Element element) =>
             ((IElementController)element).LogicalChildren.SelectMany(child => Descendants(child).Prepend(child));
 
