@@ -83,8 +83,8 @@ public partial class CKTime : ContentView
                 : value.Hours - 13;
 
         periodOfDayPicker.SelectedIndex = periodOfDayIndex;
-        hoursPicker.SelectedIndex = hoursIndex;
-        minutesPicker.SelectedIndex = value.Minutes;
+        hoursPicker.SelectedIndex = hoursPicker.ItemsSource.IndexOf(hoursIndex + 1);
+        minutesPicker.SelectedIndex = minutesPicker.ItemsSource.IndexOf(value.Minutes.ToString().PadLeft(2, '0'));
     }
 
     private void TimePickers_PropertyChanged(object? sender, PropertyChangedEventArgs e)
@@ -94,8 +94,14 @@ public partial class CKTime : ContentView
 
         var periodOfDaySelectedIndex =
             periodOfDayPicker.SelectedIndex;
-        var hoursSelectedIndex = hoursPicker.SelectedIndex;
-        var minutesSelectedIndex = minutesPicker.SelectedIndex;
+        // A minimum time shortens the lists, so the selected items, not their positions, give the
+        // hour (as its index in the full list 1 to 12) and the minutes.
+        var hoursSelectedIndex = hoursPicker.SelectedIndex is -1
+            ? -1
+            : (int)hoursPicker.ItemsSource[hoursPicker.SelectedIndex] - 1;
+        var minutesSelectedIndex = minutesPicker.SelectedIndex is -1
+            ? -1
+            : int.Parse((string)minutesPicker.ItemsSource[minutesPicker.SelectedIndex]);
 
         if (periodOfDaySelectedIndex is -1 || hoursSelectedIndex is -1 ||
             minutesSelectedIndex is -1) return;
@@ -121,13 +127,15 @@ public partial class CKTime : ContentView
     {
         var hours = Enumerable
             .Range(
-                MinimumTime is null
+                MinimumTime is null ||
+                MinimumTime.Value.Hours % 12 == 0
                     ? 1
-                    : SelectedTime.Hours,
+                    : MinimumTime.Value.Hours % 12,
                 12
-                - (MinimumTime is null
+                - (MinimumTime is null ||
+                   MinimumTime.Value.Hours % 12 == 0
                     ? 0
-                    : MinimumTime.Value.Hours
+                    : MinimumTime.Value.Hours % 12
                 ))
             .ToArray();
 
