@@ -100,7 +100,7 @@ namespace BelviLix
             // diff is the part of the content that does not fit in the bar's height; it is zero or
             // negative when everything fits.
             var diff = _bindedScrollView.ContentSize.Height - this.Height;
-            var relativeDiff = diff / _ratio;
+            var relativeDiff = diff / (_bindedScrollView.ContentSize.Height / this.Height);
             // Track height scales content height by bar height over viewport height; for example
             // content 2000, viewport 500 and bar 500 give a track of 2000.
             _track.HeightRequest = _bindedScrollView.ContentSize.Height / (_bindedScrollView.Height / this.Height);
@@ -110,8 +110,7 @@ namespace BelviLix
             // the clamped thumb still reaches the bottom.
             if (_thumb.HeightRequest < MINIMUM_THUMB_SIZE)
             {
-                _ratio = (this.Height - MINIMUM_THUMB_SIZE) /
-                    (Math.Abs(diff) - (Math.Abs(diff) / (this.Height / Math.Abs(diff))));
+                _ratio = (this.Height - MINIMUM_THUMB_SIZE) / Math.Abs(diff);
                 _thumb.HeightRequest = MINIMUM_THUMB_SIZE;
             }
             else if (_thumb.HeightRequest == this.Height)
