@@ -11,6 +11,11 @@ namespace BelviLix
     {
         readonly Login Login;
 
+        public ConfirmEmailOTPViewModel(IAuthenticationService authService, Login login) : base(authService)
+        {
+            Login = login;
+        }
+
         public override event Action OnRegistrationConfirmedGoToSignIn;
 
         protected override async void ConfirmRegistrationAsync()
