@@ -82,33 +82,42 @@ namespace BelviLix
             // IsConfirmCodeErrorMessageVisible tracks whether this text is blank.
             ConfirmCodeErrorMessage = "";
 
-            if (!string.IsNullOrWhiteSpace(ConfirmationCode))
+            try
             {
-                // The service call runs on a worker thread; the await resumes on the calling
-                // context, so the properties set afterwards are raised from the UI thread.
-                var confirmCodeResponse = await System.Threading.Tasks.Task.Run(async () => { return await authService.ConfirmCodeAsync(loginResult.MFASesionId, ConfirmationCode, loginResult.MFAType, true); });
-
-                if (confirmCodeResponse.Result == LoginResult.Success)
+                if (!string.IsNullOrWhiteSpace(ConfirmationCode))
                 {
-                    // The root screen is installed before this modal is popped, so the pop reveals
-                    // the main screen and not the sign-in page underneath.
-                    App.UseRootScreen();
-                    await NavPage.PopProviderModalAsync();
+                    // The service call runs on a worker thread; the await resumes on the calling
+                    // context, so the properties set afterwards are raised from the UI thread.
+                    var confirmCodeResponse = await System.Threading.Tasks.Task.Run(async () => { return await authService.ConfirmCodeAsync(loginResult.MFASesionId, ConfirmationCode, loginResult.MFAType, true); });
+
+                    if (confirmCodeResponse.Result == LoginResult.Success)
+                    {
+                        // The root screen is installed before this modal is popped, so the pop reveals
+                        // the main screen and not the sign-in page underneath.
+                        App.UseRootScreen();
+                        await NavPage.PopProviderModalAsync();
+                    }
+                    else
+                    {
+                        ConfirmCodeErrorMessage = confirmCodeResponse.Error;
+                    }
+
                 }
                 else
                 {
-                    ConfirmCodeErrorMessage = confirmCodeResponse.Error;
+                    ConfirmCodeErrorMessage = "Please enter the code to verify";
                 }
-
             }
-            else
+            catch (Exception)
             {
-                ConfirmCodeErrorMessage = "Please enter the code to verify";
+                ConfirmCodeErrorMessage = "An error occurred. Please contact customer support";
             }
-
-            // Reached on success, failure and empty input alike; an exception from the service
-            // would skip it and leave Loading true, which also blocks HandleBack.
-            Loading = false;
+            finally
+            {
+                // Reached on success, failure, empty input and an exception from the service alike,
+                // so HandleBack is never blocked.
+                Loading = false;
+            }
         }
 
         private async void HandleBack()
