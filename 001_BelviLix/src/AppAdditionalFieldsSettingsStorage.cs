@@ -73,7 +73,7 @@ namespace BelviLix
             }
         }
 
-        public async void SetIsEnabledAsync(AdditionalFieldsSettingsType type, bool newValue)
+        public async Task SetIsEnabledAsync(AdditionalFieldsSettingsType type, bool newValue)
         {
             var srRead = await StorageService.TryGetFromSecureAsync(StorageKey);
 
@@ -90,7 +90,7 @@ namespace BelviLix
                 disk[type] = newValue;
 
                 string json = JsonSerializer.Serialize(disk);
-                StorageService.SaveToSecureAsync(StorageKey, json);
+                await StorageService.SaveToSecureAsync(StorageKey, json);
             }
         }
 
@@ -118,11 +118,11 @@ namespace BelviLix
         /// </summary>
         public Dictionary<AdditionalFieldsSettingsType, bool> GetSettings() => new Dictionary<AdditionalFieldsSettingsType, bool>(memory);
 
-        public Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue)
+        public async Task<bool> Upsert(AdditionalFieldsSettingsType type, bool newValue)
         {
             memory[type] = newValue;
-            SetIsEnabledAsync(type, newValue);
-            return Task.FromResult(true);
+            await SetIsEnabledAsync(type, newValue);
+            return true;
         }
 
         public Task<bool> ClearAll()
