@@ -68,12 +68,12 @@ namespace BelviLix
         protected override Task OnOpenInstalledTapToPhone() => Xamarin.Essentials.Launcher.OpenAsync(BelviLix.Data.TapToPhoneExstension.TapToPhoneDeepLinkBaseUrl);
 
         /// <summary>
-        /// Flipping the flag only updates the screen; the stored value is written only by
-        /// UpsertTapToPhoneInStorage, which this class never calls.
+        /// Flipping the flag updates the screen and writes the new value to the device configuration.
         /// </summary>
         private void HandleToggleEnable()
         {
             IsTapToPhoneEnabled = !_isTapToPhoneEnabled;
+            UpsertTapToPhoneInStorage();
         }
 
         private void UpsertTapToPhoneInStorage()
