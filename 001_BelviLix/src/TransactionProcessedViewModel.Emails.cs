@@ -18,7 +18,11 @@ namespace BelviLix
 
         protected IRecurringSheduleService RecurringSheduleService => DIContainer.Instance.Resolve<IRecurringSheduleService>();
 
-        protected void LoadEmailsOnInit() => ReceiptEmails.Clear();
+        protected virtual Task LoadEmailsOnInit()
+        {
+            ReceiptEmails.Clear();
+            return Task.CompletedTask;
+        }
 
         protected void CheckIfEmailExists(string email)
         {
