@@ -2,9 +2,9 @@ namespace BelviLix;
 
 public partial class Customer_TransactionProcessedViewModel : TransactionProcessedViewModel
 {
-    protected new async Task LoadEmailsOnInit()
+    protected override async Task LoadEmailsOnInit()
     {
-        base.LoadEmailsOnInit();
+        await base.LoadEmailsOnInit();
         var email = await CustomerService.GetEmail(TransactionResult!.CustomerNumber);
 
         if (email != null)
