@@ -2,9 +2,9 @@ namespace BelviLix;
 
 public partial class Recurring_TransactionProcessedViewModel : Customer_TransactionProcessedViewModel
 {    
-    private new async Task LoadEmailsOnInit()
+    protected override async Task LoadEmailsOnInit()
     {
-        base.LoadEmailsOnInit();
+        await base.LoadEmailsOnInit();
         var email = await RecurringSheduleService.GetEmail(TransactionResult!.CustomerNumber);
         if (email != null)
             this.CheckIfEmailExists(email);
