@@ -101,7 +101,7 @@ namespace BelviLix
             return ConfirmationEmailValid && ConfirmationCodeValid;
         }
 
-        private async void ConfirmRegistrationAsync()
+        protected virtual async void ConfirmRegistrationAsync()
         {
             Busy = true;
             try
@@ -131,7 +131,7 @@ namespace BelviLix
             }
         }
 
-        public event Action OnRegistrationConfirmedGoToSignIn;
+        public virtual event Action OnRegistrationConfirmedGoToSignIn;
         public event Action<string> OnRegistrationConfirmationError;
 
         private void HandleConfirmRegistrationFailure(string message)
